@@ -1,0 +1,54 @@
+#region using
+
+using App.Security;
+using DrasaVo.Core.Languages;
+using DrasaVo.Support;
+using Text;
+
+#endregion
+
+namespace AccountServices
+{
+    /// <summary>initialization of paths, caches and stores.</summary>
+    public static class DownloadLauncher
+    {
+        #region Methods
+        /// <summary>sets the default root folder.</summary>
+        public static void Startup()
+        {
+            // Only sets the root folder; no caches are loaded here.
+            AppPaths.SetRootFolder(StringTable.GetString265());
+        }
+        /// <summary>initializes all caches and stores.</summary>
+        public static void Shutdown()
+        {
+            // The order is kept as written, since later stores may read what earlier ones load.
+            DrasaVo.Support.U.F();
+            LicenseManager.Initialize();
+            K.a();
+            // The true flag loads the full set of price data files; StartWithKey passes false.
+            DrasaVo.Support.PriceDataStore.LoadFiles(true);
+            ScriptRuleStore.ReloadRules();
+            DrasaVo.Support.u.a();
+            App.Security.Q.a();
+            RefundRuleCache.Load();
+            OrderFileStore.Initialize();
+            ExportFileManager.InitializeDirectory();
+            App.Security.M.A();
+        }
+        /// <summary>sets the given root folder and initializes the basic caches.</summary>
+        /// <param name="_RootFolder">root folder.</param>
+        public static void StartWithKey(string _RootFolder)
+        {
+            // The root folder must be set before any cache is loaded, because the stores build
+            // their paths from it.
+            AppPaths.SetRootFolder(_RootFolder);
+            LangManager.Initialize();
+            K.a();
+            DrasaVo.Support.PriceDataStore.LoadFiles(false);
+            RefundRuleCache.Load();
+            App.Security.M.A();
+        }
+        #endregion
+    }
+}

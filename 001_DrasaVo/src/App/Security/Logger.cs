@@ -1,0 +1,17 @@
+using DrasaVo.Support;
+using Text;
+
+namespace App.Security
+{
+	public static class Logger
+	{
+		/// <summary>
+		/// Each call writes one property/value pair to the same fixed file under the application
+		/// root.
+		/// </summary>
+		public static void Log(string property, string value)
+		{
+			B.A(AppPaths.GetRootFilePath(StringTable.GetString70()), property, value);
+		}
+	}
+}
