@@ -1,8 +1,14 @@
 using DrasaVo.Core.Enums;
 using System;
+using System.Collections.Generic;
 
 namespace DrasaVo.Core
 {
+	public enum CurrencyFormatType
+	{
+		Symbol
+	}
+
 	[System.Diagnostics.DebuggerStepThrough]
 	public static class CurrencyUtils
 	{
@@ -12,6 +18,14 @@ namespace DrasaVo.Core
 		/// </summary>
 		public const string FORMAT_MONEY_BASE2 = "#,0.00;-#,0.00;---";
 		public const string FORMAT_MONEY_SIGN = "+#,0.00;-#,0.00;0";
+
+		/// <summary>
+		/// Symbol is a price with five decimals, e.g. 1.34560.
+		/// </summary>
+		public static readonly Dictionary<CurrencyFormatType, string> Formats = new Dictionary<CurrencyFormatType, string> ()
+		{
+			{ CurrencyFormatType.Symbol, "0.00000" }
+		};
 
 		public static string MoneyFormatForOLV
 		{

@@ -15,32 +15,6 @@ namespace DrasaVo.Core.Enums
         Weighted
     }
 
-    public enum BarRanges
-    {
-        none = 0,
-        /// <summary>
-        /// Each range shares the minute count of its time frame, so the two enums convert by value.
-        /// </summary>
-        H1 = TimeFrames.H1,
-        H2 = TimeFrames.H2,
-        H6 = TimeFrames.H6,
-        H12 = TimeFrames.H12,
-        D1 = TimeFrames.D1,
-        D2 = TimeFrames.D2,
-        D3 = TimeFrames.D3,
-        /// <summary>
-        /// D4 has no matching time frame; 5760 is four days of 1440 minutes.
-        /// </summary>
-        D4 = 5760,
-        Week = TimeFrames.W1,
-        Month = TimeFrames.MN1,
-        Year = TimeFrames.YR1,
-        /// <summary>
-        /// Negative, so it cannot collide with any minute count.
-        /// </summary>
-        All = -1
-    }
-
     /// <summary>
     /// Numbers start at 1; keep them fixed, as they may be stored or compared as integers.
     /// </summary>

@@ -15,7 +15,7 @@ namespace DrasaVo.Core.Enums
 		/// <summary>
 		/// Values are minutes, but Month and Year are nominal and not real lengths.
 		/// </summary>
-		Year = 522000
+		Year = 525600
 	}
 
 	public static class BarRangesHelper

@@ -18,6 +18,10 @@ namespace DrasaVo.Core.Languages
    {
       private static string sm_emptyValue = "---";
       public static string EmptyValue { get { return sm_emptyValue; } }
+      /// <summary>
+      /// The current culture's short date with short time, e.g. 3/5/2012 2:30 PM.
+      /// </summary>
+      public static string DateTimeFormatShort { get { return "g"; } }
 
       /// <summary>
       /// Client-side exceptions get localized text unless marked CustomFormatted, which keeps its
@@ -64,6 +68,7 @@ namespace DrasaVo.Core.Languages
             case ClientSideTypes.User_Deleted: return LangManager.Current.Error_User_Deleted;
             case ClientSideTypes.User_NotFound: return LangManager.Current.Error_User_NotFound;
             case ClientSideTypes.Bar_Corrupted: return LangManager.Current.Error_Bar_Corrupted;
+            case ClientSideTypes.WrongSymbolForData: return "The symbol does not match the account currency.";
             case ClientSideTypes.Undefined:
             default: throw new NotSupportedException();
          }

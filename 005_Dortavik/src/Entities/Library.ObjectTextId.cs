@@ -152,7 +152,7 @@ namespace Entities
         /// </summary>
         public WearableRecord() { }
 
-        protected override void LoadFields()
+        protected override void WearDataRow()
         {
             // The argument order fixes the mapping: index 0 fills Payload and index 1 fills
             // Revision.
