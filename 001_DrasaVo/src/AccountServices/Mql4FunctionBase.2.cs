@@ -10,22 +10,25 @@ namespace AccountServices
     public abstract partial class Mql4FunctionBase
     {
         /// <summary>
-        /// Copies the whole source array into the destination array.
+        /// Copies count elements of the source array, from srcStart, into the destination array
+        /// from dstStart.
         /// </summary>
         /// <param name="saDst"></param>
         /// <param name="svaRev"></param>
         /// <param name="dstStart"></param>
-        /// <param name="dstEnd"></param>
         /// <param name="srcStart"></param>
+        /// <param name="count"></param>
         /// <returns></returns>
-        public int CopyArray(double[] saDst, double[] svaRev, int dstStart = 0, int dstEnd = 0, int srcStart = 0)
+        public override int ArrayCopy(double[] saDst, double[] svaRev, int dstStart = 0, int srcStart = 0, int count = 0)
         {
-            // Only the source length is used, so the destination must be at least as long as the
-            // source or Array.Copy throws. The start and end arguments have no effect on what is
-            // copied.
-            Array.Copy(svaRev, saDst, svaRev.Length);
-            // Returns the destination length, not the number of elements copied.
-            return saDst.Length;
+            // A count of 0 copies the rest of the source; the copy stops at the end of the
+            // destination.
+            if (count <= 0 || count > svaRev.Length - srcStart)
+                count = svaRev.Length - srcStart;
+            count = Math.Min(count, saDst.Length - dstStart);
+            Array.Copy(svaRev, srcStart, saDst, dstStart, count);
+            // Returns the number of elements copied.
+            return count;
         }
 
         /// <summary>
@@ -34,7 +37,7 @@ namespace AccountServices
         /// <param name="saDst"></param>
         /// <param name="intVal"></param>
         /// <returns></returns>
-        public int FillArrayValue(double[] saDst, double intVal)
+        public override int ArrayInitialize(double[] saDst, double intVal)
         {
             // Overwrites every slot, so an empty array is left as it is and the method returns 0.
             for (int i = 0; i < saDst.Length; i++)
@@ -51,7 +54,7 @@ namespace AccountServices
         /// <param name="saDst"></param>
         /// <param name="intVal"></param>
         /// <returns></returns>
-        public int FillSeries(Series<double> saDst, double intVal)
+        public override int ArrayInitialize(Series<double> saDst, double intVal)
         {
             for (int i = 0; i < saDst.Count; i++)
             {
@@ -72,28 +75,28 @@ namespace AccountServices
         /// <returns>
         /// Returns the index of the maximal element in the given array.
         /// </returns>
-        public int IndexOfMaxValue(double[] arr, int counted_bars = 0, int start = 0)
+        public override int ArrayMaximum(double[] arr, int counted_bars = 0, int start = 0)
         {
             // If no element beats the starting value, the result stays 0. This happens for an
-            // empty array or when start is at or past the limit.
+            // empty array or when start is at or past the end.
             int max_idx = 0;
             // Starting at the lowest double means any finite element replaces it. A NaN element
             // never compares greater, so it is never picked.
             double max_val = double.MinValue;
 
-            // Zero means search the whole array. Any other count is capped at the array length, so
-            // a count that is too large cannot overrun.
+            // Zero means search to the end of the array. Any other count is capped there, so a
+            // count that is too large cannot overrun.
             if (counted_bars == 0)
             {
                 counted_bars = arr.Length;
             }
             else
             {
-                counted_bars = Math.Min(counted_bars, arr.Length);
+                counted_bars = Math.Min(start + counted_bars, arr.Length);
             }
 
-            // counted_bars is an end index, not a count from start. For example, start 2 with
-            // counted_bars 5 examines indices 2, 3 and 4.
+            // counted_bars now holds the end index. For example, start 2 with a count of 3
+            // examines indices 2, 3 and 4.
             for (int i = start; i < counted_bars; i++)
             {
                 // Strict comparison keeps the first index when several elements tie for the
@@ -117,21 +120,21 @@ namespace AccountServices
         /// <returns>
         /// Returns the index of the minimal element in the given array.
         /// </returns>
-        public int IndexOfMinValue(double[] arr, int counted_bars = 0, int start = 0)
+        public override int ArrayMinimum(double[] arr, int counted_bars = 0, int start = 0)
         {
-            // Returns 0 when nothing is examined, the same as IndexOfMaxValue.
+            // Returns 0 when nothing is examined, the same as ArrayMaximum.
             int min_idx = 0;
             double min_val = double.MaxValue;
 
-            // Same rule as IndexOfMaxValue: zero means the full length, and other values are
-            // capped at the length.
+            // Same rule as ArrayMaximum: zero means to the end, and other counts end at start +
+            // count, capped at the length.
             if (counted_bars == 0)
             {
                 counted_bars = arr.Length;
             }
             else
             {
-                counted_bars = Math.Min(counted_bars, arr.Length);
+                counted_bars = Math.Min(start + counted_bars, arr.Length);
             }
 
             for (int i = start; i < counted_bars; i++)
@@ -154,7 +157,7 @@ namespace AccountServices
         /// <param name="arr"></param>
         /// <param name="newSize"></param>
         /// <returns></returns>
-        public int ResizeIntArray(ref int[] arr, int newSize)
+        public override int ArrayResize(ref int[] arr, int newSize)
         {
             // Array.Resize allocates a new array and rebinds the reference. It keeps elements up
             // to the smaller size and zero-fills any growth. A negative size throws.
@@ -168,9 +171,9 @@ namespace AccountServices
         /// <param name="arr"></param>
         /// <param name="newSize"></param>
         /// <returns></returns>
-        public int ResizeDoubleArray(ref double[] arr, int newSize)
+        public override int ArrayResize(ref double[] arr, int newSize)
         {
-            // Same behaviour as ResizeIntArray. New slots read as 0.0.
+            // Same behaviour as the int[] overload. New slots read as 0.0.
             Array.Resize(ref arr, newSize);
             return arr.Length;
         }
@@ -180,7 +183,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="arr"></param>
         /// <returns></returns>
-        public int IntArrayLength(int[] arr)
+        public override int ArraySize(int[] arr)
         {
             return arr.Length;
         }
@@ -190,7 +193,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="arr"></param>
         /// <returns></returns>
-        public int ArrayLengthOf(double[] arr)
+        public override int ArraySize(double[] arr)
         {
             return arr.Length;
         }
@@ -205,7 +208,7 @@ namespace AccountServices
         /// <param name="maMethod"></param>
         /// <param name="shift"></param>
         /// <returns></returns>
-        public double MovingAverageOnArray(Series<double> array, int total, int period, int maShift, MA_METHODS maMethod, int shift)
+        public override double iMAOnArray(Series<double> array, int total, int period, int maShift, MA_METHODS maMethod, int shift)
         {
             // Forwards all arguments unchanged to the shared calculator, which holds the averaging
             // logic.

@@ -12,13 +12,13 @@ namespace AccountServices
         /// <summary>
         /// Converts the given integer value to string represantion of the correspodign char.
         /// </summary>
-        public string CharFromCode(int i)
+        public override string CharToStr(int i)
         {
             // Convert.ToChar throws for values outside 0–65535.
             return Convert.ToChar(i).ToString();
         }
 
-        public string FormatNumber(Double value, int digits)
+        public override string DoubleToStr(Double value, int digits)
         {
             // Builds a pattern such as "0.00" for 2 digits, so 3.14159 becomes "3.14". With 0
             // digits the pattern is "0.", and the output has no decimal part. The current culture
@@ -27,20 +27,20 @@ namespace AccountServices
             return (tmpout);
         }
 
-        public double RoundToDigits(double d, int digits)
+        public override double NormalizeDouble(double d, int digits)
         {
-            // Math.Round uses banker's rounding by default, so 2.5 rounds to 2 at 0 digits.
-            return Math.Round(d, digits);
+            // Halves round away from zero, as in MQL4: 2.5 rounds to 3 at 0 digits.
+            return Math.Round(d, digits, MidpointRounding.AwayFromZero);
         }
 
-        public double ParseDouble(string strValue)
+        public override double StrToDouble(string strValue)
         {
             // Parses with the current culture and throws on bad or null input instead of returning
             // 0.
             return double.Parse(strValue);
         }
 
-        public int ParseInt(string str)
+        public override int StrToInteger(string str)
         {
             // Throws on non-numeric text or values outside int range.
             return int.Parse(str);
@@ -51,7 +51,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="dateString"></param>
         /// <returns></returns>
-        public DateTime ParseDateTime(string dateString)
+        public override DateTime StrToTime(string dateString)
         {
             return DateTime.Parse(dateString);
         }
@@ -62,27 +62,23 @@ namespace AccountServices
         /// <param name="date"></param>
         /// <param name="format"></param>
         /// <returns></returns>
-        public string FormatDateTime(DateTime date, AccountField format = AccountField.TIME_DATE | AccountField.TIME_MINUTES)
+        public override string TimeToStr(DateTime date, AccountField format = AccountField.TIME_DATE | AccountField.TIME_MINUTES)
         {
             DateTime decn = date;
             System.Text.StringBuilder res = new System.Text.StringBuilder();
-            // Each flag adds its part independently, and a space is added only between parts that
-            // are present. With no flags set the result is an empty string.
+            // The date and the time are added independently, and a space is added only between
+            // parts that are present. With no flags set the result is an empty string.
             if ((format & AccountField.TIME_DATE) == AccountField.TIME_DATE)
                 res.Append(decn.ToString("yyyy.MM.dd"));
-            if ((format & AccountField.TIME_MINUTES) == AccountField.TIME_MINUTES)
+            if ((format & (AccountField.TIME_MINUTES | AccountField.TIME_SECONDS)) != 0)
             {
                 if (res.Length > 0)
                     res.Append(" ");
-                res.Append(decn.ToString("HH:mm"));
-            }
-            if ((format & AccountField.TIME_SECONDS) == AccountField.TIME_SECONDS)
-            {
-                if (res.Length > 0)
-                    res.Append(" ");
-                // Only the seconds field is appended here. For example, date, minutes and seconds
-                // together give "2020.01.02 13:45 07".
-                res.Append(decn.ToString("ss"));
+                // With seconds the time reads "hh:mi:ss", for example "2020.01.02 13:45:07".
+                if ((format & AccountField.TIME_SECONDS) == AccountField.TIME_SECONDS)
+                    res.Append(decn.ToString("HH:mm:ss"));
+                else
+                    res.Append(decn.ToString("HH:mm"));
             }
             return res.ToString();
         }
@@ -90,7 +86,7 @@ namespace AccountServices
         /// <summary>
         /// Packs the given red, green and blue parts, each limited to 0..255, into one color value.
         /// </summary>
-        public int RgbColor(int red, int green, int blue)
+        public override int RGB(int red, int green, int blue)
         {
             // Each channel is clamped to 0–255 before shifting, so out-of-range input cannot spill
             // into a neighbouring channel.
@@ -116,11 +112,11 @@ namespace AccountServices
         /// <summary>
         /// Returns true if the two numbers are equal when rounded to 8 digits.
         /// </summary>
-        public bool AreEqual(double number1, double number2)
+        public override bool CompareDoubles(double number1, double number2)
         {
             // The difference, not each number, is rounded. So values that differ by less than
             // 0.5e-8 compare equal.
-            if (RoundToDigits(number1 - number2, 8) == 0.0)
+            if (NormalizeDouble(number1 - number2, 8) == 0.0)
                 return true;
             return false;
         }
@@ -128,7 +124,7 @@ namespace AccountServices
         /// <summary>
         /// Converts the given number to text with the given number of decimals (0 to 16).
         /// </summary>
-        public string FormatFixed(double value, int precision)
+        public override string DoubleToStrMorePrecision(double value, int precision)
         {
             double remainder, integerPart, nextValue;
             double[] powers = new double[] { 1, 10, 100, 1000, 10000, 100000, 1e+06, 1e+07, 1e+08, 1e+09, 1e+10, 1e+11, 1e+12, 1e+13, 1e+14, 1e+15, 1e+16 };
@@ -149,23 +145,29 @@ namespace AccountServices
                 isNegative = true;
                 value = -value;
             }
-            integerPart = Floor(value);
+            integerPart = MathFloor(value);
             // The fraction is scaled to a whole number of units. For example, 3.456 at precision 2
             // gives Round(45.6) = 46.
-            remainder = Round((value - integerPart) * factor);
+            remainder = MathRound((value - integerPart) * factor);
+            // A fraction that rounds up to the full factor is carried into the integer part, so
+            // 0.999 at precision 2 gives 1.00.
+            if (remainder >= factor)
+            {
+                integerPart += 1;
+                remainder -= factor;
+            }
             fractionText = StringTable.GetString7();
             // Digits are taken from the least significant end and prepended, which keeps leading
             // zeros. For example, 0.05 at precision 2 gives 5, then "05".
             for (int i = 0; i < precision; i++)
             {
-                nextValue = Floor(remainder / 10.0);
-                digit = (int)RoundToDigits(remainder - nextValue * 10.0, 0);
+                nextValue = MathFloor(remainder / 10.0);
+                digit = (int)NormalizeDouble(remainder - nextValue * 10.0, 0);
                 fractionText = string.Concat(digit, fractionText);
                 remainder = nextValue;
             }
-            // The integer part is formatted separately, so a fraction that rounds up to the full
-            // factor is not carried into it.
-            integerText = FormatNumber(integerPart, 0);
+            // The integer part is formatted separately, after any carry.
+            integerText = DoubleToStr(integerPart, 0);
             if (isNegative)
                 result = StringTable.GetString8() + integerText;
             else
@@ -178,7 +180,7 @@ namespace AccountServices
         /// <summary>
         /// Converts the given integer to an eight-digit hexadecimal text.
         /// </summary>
-        public string ToHex(int value)
+        public override string IntegerToHexString(int value)
         {
             string result = StringTable.GetString10();
             int nibble;
@@ -192,9 +194,9 @@ namespace AccountServices
                 // Values 0–9 map to ASCII '0'–'9', and 10–15 map to 'A'–'F', so the output is
                 // upper case.
                 if (nibble < 10)
-                    result = ExtractText(result, i, nibble + 48);
+                    result = StringSetChar(result, i, nibble + 48);
                 else
-                    result = ExtractText(result, i, nibble - 10 + 65);
+                    result = StringSetChar(result, i, nibble - 10 + 65);
                 shift -= 4;
             }
             return result;

@@ -10,7 +10,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int DayOf(DateTime date)
+        public override int TimeDay(DateTime date)
         {
             return date.Day;
         }
@@ -18,7 +18,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public DayOfWeek DayOfWeekOf(DateTime date)
+        public override System.DayOfWeek TimeDayOfWeek(DateTime date)
         {
             return date.DayOfWeek;
         }
@@ -26,7 +26,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int DayOfYearOf(DateTime date)
+        public override int TimeDayOfYear(DateTime date)
         {
             return date.DayOfYear;
         }
@@ -34,7 +34,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int HourOf(DateTime date)
+        public override int TimeHour(DateTime date)
         {
             return date.Hour;
         }
@@ -42,7 +42,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int MinuteOf(DateTime date)
+        public override int TimeMinute(DateTime date)
         {
             return date.Minute;
         }
@@ -50,7 +50,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int MonthOf(DateTime date)
+        public override int TimeMonth(DateTime date)
         {
             return date.Month;
         }
@@ -58,7 +58,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int SecondOf(DateTime date)
+        public override int TimeSeconds(DateTime date)
         {
             return date.Second;
         }
@@ -66,7 +66,7 @@ namespace AccountServices
         /// <summary>
         /// 
         /// </summary>
-        public int YearOf(DateTime date)
+        public override int TimeYear(DateTime date)
         {
             return date.Year;
         }
@@ -74,7 +74,7 @@ namespace AccountServices
         /// <summary>
         /// Returns the current time.
         /// </summary>
-        public DateTime Now()
+        public override DateTime TimeCurrent()
         {
             // Delegates to CurrentTime, so the result follows the context's clock rather than
             // reading the system clock directly.

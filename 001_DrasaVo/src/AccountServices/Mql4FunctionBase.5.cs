@@ -12,7 +12,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Abs(double value)
+        public override double MathAbs(double value)
         {
             return Math.Abs(value);
         }
@@ -22,7 +22,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double ArcCos(double value)
+        public override double MathArccos(double value)
         {
             // Returns NaN for input outside -1 to 1 instead of throwing.
             return Math.Acos(value);
@@ -33,7 +33,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double ArcSin(double value)
+        public override double MathArcsin(double value)
         {
             // Returns NaN for input outside -1 to 1.
             return Math.Asin(value);
@@ -44,7 +44,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double ArcTan(double value)
+        public override double MathArctan(double value)
         {
             return Math.Atan(value);
         }
@@ -54,7 +54,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Ceil(double value)
+        public override double MathCeil(double value)
         {
             return Math.Ceiling(value);
         }
@@ -64,7 +64,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Cos(double value)
+        public override double MathCos(double value)
         {
             return Math.Cos(value);
         }
@@ -74,7 +74,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Exp(double value)
+        public override double MathExp(double value)
         {
             return Math.Exp(value);
         }
@@ -84,7 +84,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Floor(double value)
+        public override double MathFloor(double value)
         {
             return Math.Floor(value);
         }
@@ -94,7 +94,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Ln(double value)
+        public override double MathLog(double value)
         {
             // Returns NaN for negative input and negative infinity for zero.
             return Math.Log(value);
@@ -106,7 +106,7 @@ namespace AccountServices
         /// <param name="val1"></param>
         /// <param name="val2"></param>
         /// <returns>The largest number of the two given numbers.</returns>
-        public int MaxInt(int val1, int val2)
+        public override int MathMax(int val1, int val2)
         {
             return Math.Max(val1, val2);
         }
@@ -117,7 +117,7 @@ namespace AccountServices
         /// <param name="val1"></param>
         /// <param name="val2"></param>
         /// <returns>The largest number of the two given numbers.</returns>
-        public double MaxDouble(double val1, double val2)
+        public override double MathMax(double val1, double val2)
         {
             // Math.Max returns NaN if either argument is NaN.
             return Math.Max(val1, val2);
@@ -129,7 +129,7 @@ namespace AccountServices
         /// <param name="val1"></param>
         /// <param name="val2"></param>
         /// <returns>The smallest number of the two given numbers.</returns>
-        public int MinInt(int val1, int val2)
+        public override int MathMin(int val1, int val2)
         {
             return Math.Min(val1, val2);
         }
@@ -140,7 +140,7 @@ namespace AccountServices
         /// <param name="val1"></param>
         /// <param name="val2"></param>
         /// <returns>The smallest number of the two given numbers.</returns>
-        public double MinDouble(double val1, double val2)
+        public override double MathMin(double val1, double val2)
         {
             // Math.Min returns NaN if either argument is NaN.
             return Math.Min(val1, val2);
@@ -152,7 +152,7 @@ namespace AccountServices
         /// <param name="val1"></param>
         /// <param name="val2"></param>
         /// <returns>The first number raised to the power of the second.</returns>
-        public double Power(double val1, double val2)
+        public override double MathPow(double val1, double val2)
         {
             return Math.Pow(val1, val2);
         }
@@ -161,24 +161,24 @@ namespace AccountServices
         /// Returns a pseudorandom value.
         /// </summary>
         /// <returns>Pseudorandom inreger value.</returns>
-        public int RandomInt()
+        public override int MathRand()
         {
-            // A new generator is created on every call. Calls made close together can share a seed
-            // and repeat the same value.
-            Random r = new Random();
-            // The result is in the range 0 up to, but not including, int.MaxValue.
-            return r.Next();
+            // One generator serves every call, so calls made close together do not repeat a
+            // value. The result is in MQL4's range, 0 to 32767.
+            return random.Next(32768);
         }
+
+        private static readonly Random random = new Random();
 
         /// <summary>
         /// Rounds off to integer value.
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Round(double value)
+        public override double MathRound(double value)
         {
-            // Math.Round rounds midpoints to even, so 0.5 becomes 0 and 1.5 becomes 2.
-            return Math.Round(value);
+            // Midpoints round away from zero, as in MQL4: 0.5 becomes 1 and -1.5 becomes -2.
+            return Math.Round(value, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Sin(double value)
+        public override double MathSin(double value)
         {
             return Math.Sin(value);
         }
@@ -196,7 +196,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Sqrt(double value)
+        public override double MathSqrt(double value)
         {
             // Returns NaN for negative input.
             return Math.Sqrt(value);
@@ -207,7 +207,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public double Tan(double value)
+        public override double MathTan(double value)
         {
             return Math.Tan(value);
         }

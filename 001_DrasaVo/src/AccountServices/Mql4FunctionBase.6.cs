@@ -12,7 +12,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="prmts"></param>
         /// <returns></returns>
-        public string ConcatText(params object[] prmts)
+        public override string StringConcatenate(params object[] prmts)
         {
             // Null entries become empty text. Other values are converted with ToString.
             return string.Concat(prmts);
@@ -25,7 +25,7 @@ namespace AccountServices
         /// <param name="value"></param>
         /// <param name="startIdx"></param>
         /// <returns></returns>
-        public virtual int IndexOfText(string str, string value, int startIdx = 0)
+        public override int StringFind(string str, string value, int startIdx = 0)
         {
             // Uses the culture-sensitive overload. A start index past the length throws, and a
             // miss returns -1.
@@ -38,7 +38,7 @@ namespace AccountServices
         /// <param name="str"></param>
         /// <param name="pos"></param>
         /// <returns></returns>
-        public int CharCodeAt(string str, int pos)
+        public override int StringGetChar(string str, int pos)
         {
             // Returns the UTF-16 code unit, not a full code point. An index out of range throws.
             return str[pos];
@@ -49,9 +49,19 @@ namespace AccountServices
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public int TextLength(string str)
+        public override int StringLen(string str)
         {
             return str.Length;
+        }
+
+        /// <summary>
+        /// Returns a copy of the string with the character at the given position replaced.
+        /// </summary>
+        public override string StringSetChar(string str, int pos, int charCode)
+        {
+            char[] chars = str.ToCharArray();
+            chars[pos] = (char)charCode;
+            return new string(chars);
         }
 
         /// <summary>
@@ -63,7 +73,7 @@ namespace AccountServices
         /// <param name="beginIdx"></param>
         /// <param name="length"></param>
         /// <returns></returns>
-        public string SliceText(string str, int beginIdx, int length = 0)
+        public override string StringSubstr(string str, int beginIdx, int length = 0)
         {
             // A length of 0 means "to the end", so an empty slice of a given length cannot be
             // requested this way.
@@ -77,7 +87,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public string TrimLeft(string str)
+        public override string StringTrimLeft(string str)
         {
             // TrimStart with no arguments removes all leading white space, not only spaces.
             return str.TrimStart();
@@ -88,7 +98,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public string TrimRight(string str)
+        public override string StringTrimRight(string str)
         {
             return str.TrimEnd();
         }

@@ -12,46 +12,46 @@ namespace AccountServices
     public abstract partial class Mql4FunctionBase : MqlContext
     {
         /// <summary>
-        /// First price series.
+        /// init handler.
         /// </summary>
         private PriceSeries firstSeries;
 
         /// <summary>
-        /// Second price series.
+        /// start handler, run on each tick.
         /// </summary>
         private PriceSeries secondSeries;
 
         /// <summary>
-        /// Third price series.
+        /// deinit handler.
         /// </summary>
         private PriceSeries thirdSeries;
 
         #region "Indicator Buffers"
 
         /// <summary>
-        /// Gets or sets the first price series.
+        /// Gets or sets the init handler.
         /// </summary>
-        public virtual PriceSeries FirstSeries
+        public override PriceSeries InitHandler
         {
             // Getter and setter add no logic; derived classes may override these to supply their
-            // own series.
+            // own handlers.
             get { return firstSeries; }
             set { firstSeries = value; }
         }
 
         /// <summary>
-        /// Gets or sets the second price series.
+        /// Gets or sets the start handler.
         /// </summary>
-        public virtual PriceSeries SecondSeries
+        public override PriceSeries StartHandler
         {
             get { return secondSeries; }
             set { secondSeries = value; }
         }
 
         /// <summary>
-        /// Gets or sets the third price series.
+        /// Gets or sets the deinit handler.
         /// </summary>
-        public virtual PriceSeries ThirdSeries
+        public override PriceSeries DeinitHandler
         {
             get { return thirdSeries; }
             set { thirdSeries = value; }
@@ -64,7 +64,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="shift"></param>
         /// <param name="appliedPrice"></param>
-        public double GetAppliedPrice(int shift, APPLY_PRICES appliedPrice)
+        public override double GetAppliedPrice(int shift, APPLY_PRICES appliedPrice)
         {
             // Every mode reads the bar at the same shift. Combined modes call the accessors again
             // rather than caching a value.
@@ -113,7 +113,7 @@ namespace AccountServices
         /// </summary>
         /// <param name="errorCode"></param>
         /// <returns></returns>
-        public string GetErrorDescription(int errorCode)
+        public override string ErrorDescription(int errorCode)
         {
             // The codes fall into separate numeric bands: 0–9, 64–65, 128–150, 4000–4022,
             // 4050–4066, 4099–4111 and 4200–4206. The gaps are not listed and go to the default

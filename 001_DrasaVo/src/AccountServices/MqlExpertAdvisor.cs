@@ -178,7 +178,7 @@ namespace AccountServices
             this._digits = 0;
             this._balance = 0;
             this._equity = 0;
-            this.Executor.ShowAlert(new object[] { this.Name + StringTable.GetString395() });
+            this.Executor.Comment(new object[] { this.Name + StringTable.GetString395() });
             this.InternalTick();
             return 0;
         }
@@ -210,7 +210,7 @@ namespace AccountServices
             // returns null or empty, the reads repeat on every tick.
             if (String.IsNullOrEmpty(this._symbol))
             {
-                this._symbol = this.Executor.GetAccountServer();
+                this._symbol = this.Executor.Symbol();
                 this._timeFrame = this.Executor.CurrentTimeFrame();
                 this._digits = this.Executor.GetDigits();
             }
@@ -221,7 +221,7 @@ namespace AccountServices
             // which are 0 after OnInit.
             if (_supportAccountInfos)
             {
-                this._balance = this.Executor.Bid();
+                this._balance = this.Executor.AccountBalance();
                 this._equity = this.Executor.GetEquity();
             }
             // With no subscribers, nothing is raised.

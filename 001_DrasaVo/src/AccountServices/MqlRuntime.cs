@@ -19,6 +19,8 @@ namespace AccountServices
     [System.Diagnostics.DebuggerStepThrough]
     public sealed class MqlRuntime : Mql4FunctionBase
     {
+        private const int ERR_NOT_ENOUGH_MONEY = 134;
+        private const int ERR_INVALID_TICKET = 4108;
         private int _lastError = 0;
         private string _currentFiredCommand = null;
         private List<string> _outputText = new List<string>();
@@ -31,7 +33,7 @@ namespace AccountServices
         private bool _printToFile = false;
         private string _printFilePath = null;
         /// <summary>
-        /// When a log file is set, LogMessage flushes once this many lines are buffered.
+        /// When a log file is set, Print flushes once this many lines are buffered.
         /// </summary>
         private int _printBufferSize = 100;
 
@@ -230,12 +232,12 @@ namespace AccountServices
             return this._selectedBars.Volume[position];
         }
 
-        public override double Bid()
+        public override double AccountBalance()
         {
             return this._currentAccount.Balance;
         }
 
-        public override string Comment()
+        public override string AccountCurrency()
         {
             return this._currentAccount.Symbol.ToString();
         }
@@ -250,58 +252,58 @@ namespace AccountServices
             return this._currentAccount.FreeMargin;
         }
 
-        public override double GetOrderValue(string symbol, SignalDirection cmd, double volume)
+        public override double AccountFreeMarginCheck(string symbol, SignalDirection cmd, double volume)
         {
             return this._currentAccount.FreeMarginCheck(this._currentInstrument,
                 this._currentTick, (int)cmd, volume);
         }
 
-        public override int Ticket()
+        public override int AccountLeverage()
         {
             return this._currentAccount.Leverage;
         }
 
-        public override double MinLot()
+        public override double AccountMargin()
         {
             return this._currentAccount.Margin;
         }
 
-        public override double Profit()
+        public override double AccountProfit()
         {
             return this._currentAccount.Profit;
         }
 
-        public override int AccountNumber()
+        public override int Day()
         {
             return this._currentTick.Datetime.Day;
         }
 
-        public override System.DayOfWeek CurrentDayOfWeek()
+        public override System.DayOfWeek DayOfWeek()
         {
             return this._currentTick.Datetime.DayOfWeek;
         }
 
-        public override int CurrentHour()
+        public override int DayOfYear()
         {
             return this._currentTick.Datetime.DayOfYear;
         }
 
-        public override int CurrentMinute()
+        public override int Hour()
         {
             return this._currentTick.Datetime.Hour;
         }
 
-        public override int CurrentSecond()
+        public override int Minute()
         {
             return this._currentTick.Datetime.Minute;
         }
 
-        public override int CurrentDay()
+        public override int Month()
         {
             return this._currentTick.Datetime.Month;
         }
 
-        public override int CurrentMonth()
+        public override int Seconds()
         {
             return this._currentTick.Datetime.Second;
         }
@@ -311,17 +313,17 @@ namespace AccountServices
             return this._currentTick.Datetime;
         }
 
-        public override DateTime ServerTime()
+        public override DateTime TimeLocal()
         {
             return this._currentTick.Datetime.ToLocalTime();
         }
 
-        public override int TimeFrame()
+        public override int Year()
         {
             return this._currentTick.Datetime.Year;
         }
 
-        public override bool HasSymbol(string name)
+        public override bool GlobalVariableCheck(string name)
         {
             return this._vars.Contains(name);
         }
@@ -329,7 +331,7 @@ namespace AccountServices
         /// <summary>
         /// Removes the name and its value together and returns whether the name existed.
         /// </summary>
-        public override bool IsValidName(string name)
+        public override bool GlobalVariableDel(string name)
         {
             int i = this._vars.IndexOf(name);
             if (i > -1)
@@ -341,19 +343,19 @@ namespace AccountServices
             return false;
         }
 
-        public override double ReadDoubleField(string name)
+        public override double GlobalVariableGet(string name)
         {
             int i = this._vars.IndexOf(name);
             if (i > -1)
             {
                 return this._varsValues[i];
             }
-            // A missing name reads as 0, the same as a stored 0. Use HasSymbol to tell the two
+            // A missing name reads as 0, the same as a stored 0. Use GlobalVariableCheck to tell the two
             // apart.
             return 0;
         }
 
-        public override string GetFieldName(int index)
+        public override string GlobalVariableName(int index)
         {
             return this._vars[index];
         }
@@ -362,7 +364,7 @@ namespace AccountServices
         /// Upsert: overwrites the value of an existing name, otherwise appends a new name and value
         /// pair.
         /// </summary>
-        public override DateTime ToDateFromDouble(string name, double value)
+        public override DateTime GlobalVariableSet(string name, double value)
         {
             int i = this._vars.IndexOf(name);
             if (i > -1)
@@ -377,7 +379,7 @@ namespace AccountServices
             return this._currentTick.Datetime;
         }
 
-        public override int OpenFile(string prefix_name = null)
+        public override int GlobalVariablesDeleteAll(string prefix_name = null)
         {
             // A null prefix clears everything and returns how many entries there were.
             if (prefix_name == null)
@@ -409,22 +411,22 @@ namespace AccountServices
             }
         }
 
-        public override int ObjectsTotal()
+        public override int GlobalVariablesTotal()
         {
             return _vars.Count;
         }
 
-        public override int GetObjectCount(string symbol, FT.TIME_FRAMES timeframe, SeriesType type, int count = 0, int start = 0)
+        public override int iHighest(string symbol, FT.TIME_FRAMES timeframe, SeriesType type, int count = 0, int start = 0)
         {
             return IndicatorCalculator.GetHighest(this._selectedBars, type, count, start);
         }
 
-        public override int GetObjectIndex(string symbol, FT.TIME_FRAMES timeframe, SeriesType type, int count = 0, int start = 0)
+        public override int iLowest(string symbol, FT.TIME_FRAMES timeframe, SeriesType type, int count = 0, int start = 0)
         {
             return IndicatorCalculator.GetLowest(this._selectedBars, type, count, start);
         }
 
-        public override bool CheckBoundary(int ticket, double lots, double price, int slippage,
+        public override bool OrderClose(int ticket, double lots, double price, int slippage,
             LineSettings arrow_color = LineSettings.CLR_NONE)
         {
             // Only a full close is handled. A lot amount that differs from the order's lot throws
@@ -439,38 +441,40 @@ namespace AccountServices
                 }
                 throw new NotSupportedException();
             }
+            this._lastError = ERR_INVALID_TICKET;
             return false;
         }
 
-        public override double MarginLevel()
+        public override double OrderClosePrice()
         {
-            // This and the other selected-order accessors need a successful SelectOrderFromPool
+            // This and the other selected-order accessors need a successful OrderSelect
             // during the current tick, because ProcessTick resets the selection to null.
             return this._selectedOrder.ClosedPrice;
         }
 
-        public override DateTime LastTradeTime()
+        public override DateTime OrderCloseTime()
         {
             return this._selectedOrder.ClosedDatetime;
         }
 
-        public override string LastTradeSymbol()
+        public override string OrderComment()
         {
             return this._selectedOrder.Comment;
         }
 
-        public override double LastTradePrice()
+        public override double OrderCommission()
         {
             return this._selectedOrder.Commission;
         }
 
-        public override bool CheckOrderType(int ticket, LineSettings arrow_color = LineSettings.CLR_NONE)
+        public override bool OrderDelete(int ticket, LineSettings arrow_color = LineSettings.CLR_NONE)
         {
             var order = this._currentAccount.OpenedOrders.Find(o => o.OrderID == ticket);
             if (order != null)
             {
                 return OrderManager.RemovePendingOrder(this._currentAccount, order);
             }
+            this._lastError = ERR_INVALID_TICKET;
             return false;
         }
 
@@ -479,18 +483,18 @@ namespace AccountServices
             return this._selectedOrder.Lot;
         }
 
-        public override int OrderMagic()
+        public override int OrderMagicNumber()
         {
             return this._selectedOrder.MagicNumber;
         }
 
-        public override bool SetOrderLevels(int ticket, double price, double stoploss, double takeprofit,
+        public override bool OrderModify(int ticket, double price, double stoploss, double takeprofit,
             DateTime expiration = default(DateTime), LineSettings arrow_color = LineSettings.CLR_NONE)
         {
             var order = this._currentAccount.OpenedOrders.Find(o => o.OrderID == ticket);
             if (order != null)
             {
-                LogMessage(string.Format(StringTable.GetString383(),
+                Print(string.Format(StringTable.GetString383(),
                     order.OrderID,
                     MQ4Utils.OrderTypeToString(order.OrderType),
                     order.Lot,
@@ -500,25 +504,29 @@ namespace AccountServices
                     order.TakeProfitPrice
                     ));
 
+                // A pending order moves to the new price; a market order keeps its open price.
+                if (!order.IsMarket)
+                    order.OpenedPrice = price;
                 OrderManager.UpdateStops(this._currentInstrument,
                     order, takeprofit, stoploss);
 
                 return true;
             }
+            this._lastError = ERR_INVALID_TICKET;
             return false;
         }
 
-        public override double OrderCommission()
+        public override double OrderOpenPrice()
         {
             return this._selectedOrder.OpenedPrice;
         }
 
-        public override DateTime OrderCloseTime()
+        public override DateTime OrderOpenTime()
         {
             return this._selectedOrder.OpenedDatetime;
         }
 
-        public override double OrderClosePrice()
+        public override double OrderProfit()
         {
             return this._selectedOrder.ProfitAmount;
         }
@@ -527,7 +535,7 @@ namespace AccountServices
         /// Only open trades and history are valid pools, and only selection by position or by
         /// ticket. Anything else throws.
         /// </summary>
-        public override bool SelectOrderFromPool(int index, OrderStatus select, OrderFilter pool = OrderFilter.MODE_TRADES)
+        public override bool OrderSelect(int index, OrderStatus select, OrderFilter pool = OrderFilter.MODE_TRADES)
         {
             List<SPOrder> cOrders = null;
             switch (pool)
@@ -560,19 +568,19 @@ namespace AccountServices
             }
         }
 
-        public override int PlaceOrder(string symbol, SignalDirection cmd, double volume, double price,
+        public override int OrderSend(string symbol, SignalDirection cmd, double volume, double price,
             int slippage, double stoploss, double takeprofit, string comment = "", int magic = 0,
             DateTime expiration = default(DateTime), LineSettings arrow_color = LineSettings.CLR_NONE)
         {
             var newOrder = OrderManager.OpenOrder(this._currentAccount, _currentInstrument, _currentTick,
                 (int)cmd, volume, price, takeprofit, stoploss);
-            // A null result from OpenOrder means the order was not opened, and it is reported as
-            // -1.
+            // A null result from OpenOrder means free margin was short: the order was not opened,
+            // and it is reported as -1 with MQL4's error 134 (not enough money).
             if (newOrder != null)
             {
                 newOrder.MagicNumber = magic;
                 newOrder.Comment = comment;
-                LogMessage(string.Format(StringTable.GetString384(),
+                Print(string.Format(StringTable.GetString384(),
                     newOrder.OrderID,
                     MQ4Utils.OrderTypeToString(newOrder.OrderType),
                     newOrder.Lot,
@@ -583,32 +591,36 @@ namespace AccountServices
                     ));
                 return newOrder.OrderID;
             }
+            this._lastError = ERR_NOT_ENOUGH_MONEY;
             return -1;
         }
 
-        public override int OrderTypeCode()
+        public override int OrdersHistoryTotal()
         {
             return this._currentAccount.ClosedOrders.Count;
         }
 
-        public override double OrderOpenPrice()
+        public override double OrderStopLoss()
         {
             return this._selectedOrder.StopLossPrice;
         }
 
-        public override int OrderTicketNumber()
+        public override int OrdersTotal()
         {
             return this._currentAccount.OpenedOrders.Count;
         }
 
-        public override double OrderStopLoss()
+        public override double OrderSwap()
         {
             return this._selectedOrder.Swap;
         }
 
+        /// <summary>
+        /// The runtime trades one instrument, so every order is on its symbol.
+        /// </summary>
         public override string OrderSymbol()
         {
-            return null;
+            return this._currentInstrument.Symbol;
         }
 
         public override double OrderTakeProfit()
@@ -616,28 +628,28 @@ namespace AccountServices
             return this._selectedOrder.TakeProfitPrice;
         }
 
-        public override int OrderBarCount()
+        public override int OrderTicket()
         {
             return this._selectedOrder.OrderID;
         }
 
-        public override SignalDirection GetOrderKind()
+        public override SignalDirection OrderType()
         {
             return (SignalDirection)this._selectedOrder.OrderType;
         }
 
-        public override double GetMaCrossValue(string symbol, FT.TIME_FRAMES timeframe, int ma_period, int ma_shift,
+        public override double iMA(string symbol, FT.TIME_FRAMES timeframe, int ma_period, int ma_shift,
             FT.MA_METHODS ma_method, FT.APPLY_PRICES applied_price, int shift)
         {
             return IndicatorCalculator.GetMovingAverage(this._selectedBars, ma_period, ma_shift, ma_method, applied_price, shift);
         }
 
-        public override bool IsExpertEnabled()
+        public override bool IsTradeAllowed()
         {
             return true;
         }
 
-        public override double GetSymbolInfoDouble(string symbol, SymbolProperty type)
+        public override double MarketInfo(string symbol, SymbolProperty type)
         {
             double res;
             switch (type)
@@ -647,8 +659,8 @@ namespace AccountServices
                 case SymbolProperty.MODE_HIGH:
                     return this._selectedBars.High[0];
                 case SymbolProperty.MODE_TIME:
-                    // DateTime ticks are 100 ns units counted from year 1, returned as a double.
-                    return this._currentTick.Datetime.Ticks;
+                    // Seconds, as the MQL4 datetime type counts them.
+                    return new datetime(this._currentTick.Datetime);
                 case SymbolProperty.MODE_BID:
                     return this._currentTick.Bid;
                 case SymbolProperty.MODE_ASK:
@@ -701,7 +713,7 @@ namespace AccountServices
             }
         }
 
-        public override void LogMessage(params object[] prmts)
+        public override void Print(params object[] prmts)
         {
             // Lines are stamped with the current tick's time, so the log follows the simulated
             // timeline rather than the wall clock.
@@ -710,17 +722,25 @@ namespace AccountServices
                 this.FlushLog();
         }
 
-        public override string GetAccountServer()
+        public override string Symbol()
         {
-            return null;
+            return this._currentInstrument.Symbol;
         }
 
-        public override void ShowAlert(params object[] prmts)
+        /// <summary>
+        /// This runtime is the back-test, so expert advisors skip what only a terminal does.
+        /// </summary>
+        public override bool IsTesting()
+        {
+            return true;
+        }
+
+        public override void Comment(params object[] prmts)
         {
             this._currentFiredCommand = String.Concat(prmts);
         }
 
-        public override int HistoryTotal()
+        public override int GetLastError()
         {
             // Read-and-reset: the stored code is returned once and then cleared to 0.
             if (this._lastError == 0)

@@ -4,6 +4,7 @@ namespace App.Security
     using DrasaVo.BLL.MQLConstants;
     using DrasaVo.Core;
     using DrasaVo.Core.Models;
+    using DrasaVo.Core.MQ4;
     using System;
     using System.Collections.Generic;
     using Text;
@@ -24,14 +25,14 @@ namespace App.Security
             SPOrder res = null;
             switch (type)
             {
-                case (int)TradeTypes.OP_BUY:
+                case (int)EnmOrderType.OP_BUY:
                     res = new SPOrder
                     {
                         OrderID = account.GetFreeOrderID(),
                         OpenedTickID = priceTick.PriceTickID,
                         OpenedDatetime = priceTick.Datetime,
                         OpenedPrice = priceTick.Ask,
-                        OrderType = (int)TradeTypes.OP_BUY,
+                        OrderType = (int)EnmOrderType.OP_BUY,
                         BuySymbol = instrument.SymbolBase,
                         SellSymbol = instrument.SymbolCounter,
                         Lot = lot,
@@ -53,14 +54,14 @@ namespace App.Security
                     }
                     break;
 
-                case (int)TradeTypes.OP_SELL:
+                case (int)EnmOrderType.OP_SELL:
                     res = new SPOrder
                     {
                         OrderID = account.GetFreeOrderID(),
                         OpenedTickID = priceTick.PriceTickID,
                         OpenedDatetime = priceTick.Datetime,
                         OpenedPrice = priceTick.Bid,
-                        OrderType = (int)TradeTypes.OP_SELL,
+                        OrderType = (int)EnmOrderType.OP_SELL,
                         BuySymbol = instrument.SymbolCounter,
                         SellSymbol = instrument.SymbolBase,
                         Lot = lot,
@@ -82,8 +83,8 @@ namespace App.Security
                     }
                     break;
 
-                case (int)TradeTypes.OP_BUYLIMIT:
-                case (int)TradeTypes.OP_BUYSTOP:
+                case (int)EnmOrderType.OP_BUYLIMIT:
+                case (int)EnmOrderType.OP_BUYSTOP:
                     res = new SPOrder
                     {
                         OrderID = account.GetFreeOrderID(),
@@ -97,8 +98,8 @@ namespace App.Security
                     };
                     break;
 
-                case (int)TradeTypes.OP_SELLLIMIT:
-                case (int)TradeTypes.OP_SELLSTOP:
+                case (int)EnmOrderType.OP_SELLLIMIT:
+                case (int)EnmOrderType.OP_SELLSTOP:
                     res = new SPOrder
                     {
                         OrderID = account.GetFreeOrderID(),
@@ -154,7 +155,7 @@ namespace App.Security
             {
                 switch (order.OrderType)
                 {
-                    case (int)TradeTypes.OP_BUY:
+                    case (int)EnmOrderType.OP_BUY:
                         if (order.TakeProfitPrice > 0)
                         {
                             order.TakeProfitAmount = CurrencyUtils.CorrectMoney(order.BuyAmount * instrument.CorrectPrice(order.TakeProfitPrice - order.OpenedPrice));
@@ -165,7 +166,7 @@ namespace App.Security
                         }
                         break;
 
-                    case (int)TradeTypes.OP_SELL:
+                    case (int)EnmOrderType.OP_SELL:
                         if (order.TakeProfitPrice > 0)
                         {
                             order.TakeProfitAmount = CurrencyUtils.CorrectMoney(order.SellAmount * instrument.CorrectPrice(order.OpenedPrice - order.TakeProfitPrice));
@@ -208,18 +209,18 @@ namespace App.Security
             // Limits fill at or better than the requested price, stops at or past it: buy limit
             // when Ask has fallen to it, buy stop when Ask has risen to it, mirrored on Bid for
             // sells.
-            if ((pendingOrder.OrderType == (int)TradeTypes.OP_BUYLIMIT && pendingOrder.OpenedPrice >= priceTick.Ask) || (pendingOrder.OrderType == (int)TradeTypes.OP_SELLLIMIT && pendingOrder.OpenedPrice <= priceTick.Bid) || (pendingOrder.OrderType == (int)TradeTypes.OP_BUYSTOP && pendingOrder.OpenedPrice <= priceTick.Ask) || (pendingOrder.OrderType == (int)TradeTypes.OP_SELLSTOP && pendingOrder.OpenedPrice >= priceTick.Bid))
+            if ((pendingOrder.OrderType == (int)EnmOrderType.OP_BUYLIMIT && pendingOrder.OpenedPrice >= priceTick.Ask) || (pendingOrder.OrderType == (int)EnmOrderType.OP_SELLLIMIT && pendingOrder.OpenedPrice <= priceTick.Bid) || (pendingOrder.OrderType == (int)EnmOrderType.OP_BUYSTOP && pendingOrder.OpenedPrice <= priceTick.Ask) || (pendingOrder.OrderType == (int)EnmOrderType.OP_SELLSTOP && pendingOrder.OpenedPrice >= priceTick.Bid))
             {
                 switch (pendingOrder.OrderType)
                 {
-                    case (int)TradeTypes.OP_BUYLIMIT:
-                    case (int)TradeTypes.OP_BUYSTOP:
+                    case (int)EnmOrderType.OP_BUYLIMIT:
+                    case (int)EnmOrderType.OP_BUYSTOP:
                         pendingOrder.BuyAmount = lotSize;
                         pendingOrder.SellAmount = CurrencyUtils.CorrectMoney(lotSize * priceTick.Ask);
                         break;
 
-                    case (int)TradeTypes.OP_SELLLIMIT:
-                    case (int)TradeTypes.OP_SELLSTOP:
+                    case (int)EnmOrderType.OP_SELLLIMIT:
+                    case (int)EnmOrderType.OP_SELLSTOP:
                         pendingOrder.BuyAmount = CurrencyUtils.CorrectMoney(lotSize * priceTick.Bid);
                         pendingOrder.SellAmount = lotSize;
                         break;
@@ -233,14 +234,14 @@ namespace App.Security
                     pendingOrder.Margin = account.CalculateMargin(instrument, priceTick, pendingOrder.Lot);
                     switch (pendingOrder.OrderType)
                     {
-                        case (int)TradeTypes.OP_BUYLIMIT:
-                        case (int)TradeTypes.OP_BUYSTOP:
+                        case (int)EnmOrderType.OP_BUYLIMIT:
+                        case (int)EnmOrderType.OP_BUYSTOP:
                             pendingOrder.OpenedTickID = priceTick.PriceTickID;
                             pendingOrder.OpenedDatetime = priceTick.Datetime;
                             pendingOrder.OpenedPrice = priceTick.Ask;
                             // Changing the type turns the order into a market order, so later
                             // ticks revalue it instead of checking the trigger.
-                            pendingOrder.OrderType = (int)TradeTypes.OP_BUY;
+                            pendingOrder.OrderType = (int)EnmOrderType.OP_BUY;
                             pendingOrder.SpreadAmount = CurrencyUtils.CorrectMoney(lotSize * priceTick.GetSpread());
                             if (pendingOrder.TakeProfitPrice > 0)
                             {
@@ -252,12 +253,12 @@ namespace App.Security
                             }
                             break;
 
-                        case (int)TradeTypes.OP_SELLLIMIT:
-                        case (int)TradeTypes.OP_SELLSTOP:
+                        case (int)EnmOrderType.OP_SELLLIMIT:
+                        case (int)EnmOrderType.OP_SELLSTOP:
                             pendingOrder.OpenedTickID = priceTick.PriceTickID;
                             pendingOrder.OpenedDatetime = priceTick.Datetime;
                             pendingOrder.OpenedPrice = priceTick.Bid;
-                            pendingOrder.OrderType = (int)TradeTypes.OP_SELL;
+                            pendingOrder.OrderType = (int)EnmOrderType.OP_SELL;
                             pendingOrder.SpreadAmount = CurrencyUtils.CorrectMoney(lotSize * priceTick.GetSpread());
                             if (pendingOrder.TakeProfitPrice > 0)
                             {
@@ -311,7 +312,7 @@ namespace App.Security
                 order.MinProfit = Math.Min(order.MinProfit, order.NetProfitAmount);
                 switch (order.OrderType)
                 {
-                    case (int)TradeTypes.OP_BUY:
+                    case (int)EnmOrderType.OP_BUY:
                         if (order.TakeProfitPrice > 0 && order.ClosedPrice >= order.TakeProfitPrice)
                         {
                             order.IsClosed = true;
@@ -326,7 +327,7 @@ namespace App.Security
                         }
                         break;
 
-                    case (int)TradeTypes.OP_SELL:
+                    case (int)EnmOrderType.OP_SELL:
                         if (order.TakeProfitPrice > 0 && order.ClosedPrice <= order.TakeProfitPrice)
                         {
                             order.IsClosed = true;
@@ -356,7 +357,7 @@ namespace App.Security
         {
             switch (order.OrderType)
             {
-                case (int)TradeTypes.OP_BUY:
+                case (int)EnmOrderType.OP_BUY:
                     order.ClosedTickID = priceTick.PriceTickID;
                     order.ClosedDatetime = priceTick.Datetime;
                     order.ClosedPrice = priceTick.Bid;
@@ -381,7 +382,7 @@ namespace App.Security
                     }
                     break;
 
-                case (int)TradeTypes.OP_SELL:
+                case (int)EnmOrderType.OP_SELL:
                     order.ClosedTickID = priceTick.PriceTickID;
                     order.ClosedDatetime = priceTick.Datetime;
                     order.ClosedPrice = priceTick.Ask;

@@ -104,19 +104,19 @@ namespace DrasaVo.Support
             return m_ba.Volume[shift];
         }
 
-        public override int GetObjectCount(string symbol, TIME_FRAMES timeframe, ObjectKind kind, int start = 0, int count = 0)
+        public override int iHighest(string symbol, TIME_FRAMES timeframe, SeriesType kind, int count = 0, int start = 0)
         {
-            return IndicatorCalculator.GetObjectCount(m_ba, kind, start, count);
+            return IndicatorCalculator.GetHighest(m_ba, kind, count, start);
         }
 
-        public override int GetObjectIndex(string symbol, TIME_FRAMES timeframe, ObjectKind kind, int start = 0, int count = 0)
+        public override int iLowest(string symbol, TIME_FRAMES timeframe, SeriesType kind, int count = 0, int start = 0)
         {
-            return IndicatorCalculator.GetObjectIndex(m_ba, kind, start, count);
+            return IndicatorCalculator.GetLowest(m_ba, kind, count, start);
         }
 
-        public override double GetMaCrossValue(string symbol, TIME_FRAMES timeframe, int fastPeriod, int slowPeriod, MA_METHODS ma_method, APPLY_PRICES applied_price, int shift)
+        public override double iMA(string symbol, TIME_FRAMES timeframe, int ma_period, int ma_shift, MA_METHODS ma_method, APPLY_PRICES applied_price, int shift)
         {
-            return IndicatorCalculator.GetMaCrossValue(m_ba, fastPeriod, slowPeriod, ma_method, applied_price, shift);
+            return IndicatorCalculator.GetMovingAverage(m_ba, ma_period, ma_shift, ma_method, applied_price, shift);
         }
         #endregion
     }

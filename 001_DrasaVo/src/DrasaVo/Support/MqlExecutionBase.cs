@@ -13,7 +13,7 @@ namespace DrasaVo.Support
         private bool autoInit;
         private bool initialized;
         private bool isSuspended;
-        public DataSourceBase mqlBase;
+        public SignalHandler mqlBase;
         private PriceSeries mode;
 
         public PriceSeries Mode

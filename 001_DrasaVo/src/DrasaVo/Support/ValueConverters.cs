@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using App.Security;
 using DrasaVo.BLL;
+using MQLConstants = DrasaVo.BLL.MQLConstants;
 
 namespace DrasaVo.Support
 {
@@ -117,6 +118,9 @@ namespace DrasaVo.Support
                 case LineSettings.n: return Color.Aqua;
                 case LineSettings.O: return Color.LightSkyBlue;
                 case LineSettings.o: return Color.Plum;
+                case LineSettings.Magenta: return Color.Magenta;
+                case LineSettings.Maroon: return Color.Maroon;
+                case LineSettings.RGB_TEAL: return Color.Teal;
 
                 default: throw new NotSupportedException();
             }

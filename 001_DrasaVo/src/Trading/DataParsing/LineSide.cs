@@ -1,9 +1,20 @@
 namespace Trading.DataParsing {
+    /// <summary>
+    /// Also OrderSelect's mode: by position (MQL4's SELECT_BY_POS, 0) or by ticket (1).
+    /// </summary>
     public enum OrderStatus {
         
         Success,
         
         Failure,
+
+        SELECT_BY_POS = Success,
+
+        ByPosition = Success,
+
+        SELECT_BY_TICKET = Failure,
+
+        ByTicket = Failure,
     }
     
     /// <summary>

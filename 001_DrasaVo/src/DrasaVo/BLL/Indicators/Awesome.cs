@@ -281,7 +281,7 @@ namespace DrasaVo.BLL.Indicators
         }
         private double GBB(int shift)
         {
-            return mqlExecuter.GetLowerBandValue((string)null, this.TimeFrame, shift);
+            return mqlExecuter.iAO((string)null, this.TimeFrame, shift);
         }
         #endregion
     }

@@ -241,7 +241,7 @@ namespace DrasaVo.BLL.Indicators
 				for (j = i + CCIPeriod - 1; j >= i; j--)
 				{
 					fprice = (GetBarSeriesValue(j) + GetBarPriceValue(j) + GetBarRawValue(j)) / 3;
-					fsum += mqlExecuter.Abs(fprice - MovBuffer[i]);
+					fsum += mqlExecuter.MathAbs(fprice - MovBuffer[i]);
 				}
 				DevBuffer[i] = fsum * multi; 
 			}

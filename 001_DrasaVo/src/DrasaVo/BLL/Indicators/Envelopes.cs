@@ -234,23 +234,23 @@ namespace DrasaVo.BLL.Indicators
       switch (Logic)
       {
         case Envelopes_Logics.PriceIsHigherThanUpperBand:
-          return LineVsValueBands(GBB(0, MODE.MODE_UPPER), GBB(0, MODE.MODE_LOWER));
+          return LineVsValueBands(GBB(0, BufferMode.MODE_UPPER), GBB(0, BufferMode.MODE_LOWER));
         case Envelopes_Logics.PriceIsLowerThanLowerBand:
-          return InvertedLineVsValueBands(GBB(0, MODE.MODE_LOWER), GBB(0, MODE.MODE_UPPER));
+          return InvertedLineVsValueBands(GBB(0, BufferMode.MODE_LOWER), GBB(0, BufferMode.MODE_UPPER));
         case Envelopes_Logics.PriceCrossesUpperBandUpward:
-          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, MODE.MODE_UPPER), GBB(1, MODE.MODE_UPPER), GBB(0, MODE.MODE_LOWER), GBB(1, MODE.MODE_LOWER));
+          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER), GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER));
         case Envelopes_Logics.PriceCrossesUpperBandDownward:
-          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, MODE.MODE_UPPER), GBB(1, MODE.MODE_UPPER), GBB(0, MODE.MODE_LOWER), GBB(1, MODE.MODE_LOWER));
+          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER), GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER));
         case Envelopes_Logics.PriceCrossesLowerBandUpward:
-          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, MODE.MODE_LOWER), GBB(1, MODE.MODE_LOWER), GBB(0, MODE.MODE_UPPER), GBB(1, MODE.MODE_UPPER));
+          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER), GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER));
         case Envelopes_Logics.PriceCrossesLowerBandDownward:
-          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, MODE.MODE_LOWER), GBB(1, MODE.MODE_LOWER), GBB(0, MODE.MODE_UPPER), GBB(1, MODE.MODE_UPPER));
+          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER), GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER));
         default:
           throw new NotSupportedException();
       }
     }
 
-    private double GBB(int shift, MODE mode)
+    private double GBB(int shift, BufferMode mode)
     {
       return mqlExecuter.iEnvelopes(null, TimeFrame, MA_Period, MA_Method, MA_Shift, Applied_Price, Deviation, mode, shift);
     }

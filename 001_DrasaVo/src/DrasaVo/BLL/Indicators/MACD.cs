@@ -239,7 +239,7 @@ namespace DrasaVo.BLL.Indicators
             // SMA over SignalPeriod bars reads it.
             for (int i = 0; i < count; i++)
             {
-                this.SignalBuffer[i] = mqlExecuter.MovingAverageOnArray(this.MacdBuffer, this.Bars, this.SignalPeriod, 0, MA_METHODS.MODE_SMA, i);
+                this.SignalBuffer[i] = mqlExecuter.iMAOnArray(this.MacdBuffer, this.Bars, this.SignalPeriod, 0, MA_METHODS.MODE_SMA, i);
             }
             return 0;
         }

@@ -139,9 +139,9 @@ namespace DrasaVo.BLL.Indicators
             // cleared first so no stale points remain.
             if (counted_bars == 0 && downloadhistory)
             {
-                mqlExecuter.FillSeries(ZigzagBuffer, 0.0);
-                mqlExecuter.FillSeries(HighMapBuffer, 0.0);
-                mqlExecuter.FillSeries(LowMapBuffer, 0.0);
+                mqlExecuter.ArrayInitialize(ZigzagBuffer, 0.0);
+                mqlExecuter.ArrayInitialize(HighMapBuffer, 0.0);
+                mqlExecuter.ArrayInitialize(LowMapBuffer, 0.0);
             }
             double savedHigh = 0, savedLow = 0;
             double currentHigh = 0, currentLow = 0;
@@ -194,7 +194,7 @@ namespace DrasaVo.BLL.Indicators
             for (i = barsCount; i >= 0; i--)
             {
                 //--- low
-                val = mqlExecuter.LowAt(mqlExecuter.GetObjectIndex(null, DrasaVo.BLL.MQLConstants.TIME_FRAMES.UserByChart, SeriesMode.Low, ExtDepth, i));
+                val = mqlExecuter.LowAt(mqlExecuter.iLowest(null, DrasaVo.BLL.MQLConstants.TIME_FRAMES.UserByChart, SeriesType.Low, ExtDepth, i));
 
                 // A low repeated from the previous window is not marked again, so each flat
                 // stretch gets only one mark.
@@ -225,7 +225,7 @@ namespace DrasaVo.BLL.Indicators
                 else
                     LowMapBuffer[i] = 0.0;
                 //--- high
-                val = mqlExecuter.HighAt(mqlExecuter.GetObjectCount(null, DrasaVo.BLL.MQLConstants.TIME_FRAMES.UserByChart, SeriesMode.High, ExtDepth, i));
+                val = mqlExecuter.HighAt(mqlExecuter.iHighest(null, DrasaVo.BLL.MQLConstants.TIME_FRAMES.UserByChart, SeriesType.High, ExtDepth, i));
                 if (val == currentHigh)
                     val = 0.0;
                 else

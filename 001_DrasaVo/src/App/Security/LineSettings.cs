@@ -1,0 +1,73 @@
+namespace App.Security
+{
+    /// <summary>
+    /// Line and arrow colours as MQL4 colour numbers (0x00BBGGRR), which MqlBridge sends to the
+    /// terminal. A is CLR_NONE (-1); ValueConverters.ToColor gives the screen colour of each
+    /// letter.
+    /// </summary>
+    public enum LineSettings
+    {
+        A = -1,
+        CLR_NONE = A,
+        None = A,
+        NoneColor = A,
+        Default = A,
+        DefaultColor = A,
+        RGB_DEFAULT = A,
+        a = 0x000000,
+        B = 0x0000FF,
+        Red = B,
+        C_RED = B,
+        b = 0x008000,
+        Green = b,
+        C = 0x00FF00,
+        C_LIME = C,
+        c = 0x00FFFF,
+        Yellow = c,
+        D = 0x800080,
+        d = 0x808080,
+        Gray = d,
+        e = 0xFF0000,
+        Blue = e,
+        C_BLUE = e,
+        C_Blue = e,
+        E = 0xCBC0FF,
+        Pink = E,
+        F = 0xFFBF00,
+        f = 0x60A4F4,
+        G = 0xD8BFD8,
+        g = 0xE16941,
+        H = 0x32CD32,
+        h = 0x20A5DA,
+        I = 0x008CFF,
+        RGB_DARKORANGE = I,
+        i = 0xAAB220,
+        LightSeaGreen = i,
+        J = 0x13458B,
+        Brown = J,
+        j = 0x8B0000,
+        K = 0x8CE6F0,
+        k = 0x71B33C,
+        L = 0xFF901E,
+        DodgerBlue = L,
+        l = 0xB3DEF5,
+        M = 0x32CD9A,
+        m = 0xC0C0C0,
+        Silver = m,
+        N = 0xEBCE87,
+        n = 0xFFFF00,
+        O = 0xFACE87,
+        o = 0xDDA0DD,
+        Magenta = 0xFF00FF,
+        Maroon = 0x000080,
+        RGB_TEAL = 0x808000,
+        // The ADX lines in MQL4's colours; the other indicators' named lines.
+        MainLine = i,
+        PlusLine = M,
+        MinusLine = l,
+        Primary = i,
+        Secondary = L,
+        UpperBand = B,
+        LowerBand = e
+    }
+}
