@@ -350,8 +350,8 @@ namespace AccountServices
             {
                 return this._varsValues[i];
             }
-            // A missing name reads as 0, the same as a stored 0. Use GlobalVariableCheck to tell the two
-            // apart.
+            // A missing name reads as 0, the same as a stored 0. Use GlobalVariableCheck to tell
+            // the two apart.
             return 0;
         }
 
