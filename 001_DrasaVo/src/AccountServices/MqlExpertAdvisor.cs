@@ -83,7 +83,7 @@ namespace AccountServices
             while (eventHandler != eventHandler2);
         }
 
-        public MqlContext ApplyDefaults()
+        public MqlContext GetExecutor()
         {
             return this.Executor;
         }
@@ -117,7 +117,7 @@ namespace AccountServices
             base.Attach(mql4, transform, allowDelegate);
         }
 
-        public string SerializeToXml()
+        public string GetSymbol()
         {
             return this._symbol;
         }

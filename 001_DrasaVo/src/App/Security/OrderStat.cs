@@ -7,6 +7,11 @@ namespace App.Security
 		protected abstract int Generate();
 		protected abstract int Finish();
 		protected abstract int Tally();
+
+		// Generate is the script's init, Tally its start and Finish its deinit.
+		protected override int Init() { return Generate(); }
+		protected override int Start() { return Tally(); }
+		protected override int Deinit() { return Finish(); }
 	}
 
 	public class TradeReport : ReportBase

@@ -7,6 +7,8 @@ namespace App.Security
 		/// </summary>
 		protected abstract int BuildRows();
 
+		protected override int Start() { return BuildRows(); }
+
 		protected PanelBuilderBase()
 		{
 		}

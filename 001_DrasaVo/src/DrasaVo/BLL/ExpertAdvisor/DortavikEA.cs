@@ -33,7 +33,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
             
             #region Init Variables
 
-            this.ApplyDefaults();
+            this.ResetLotMultipliers();
 
             _multipliers = new double[0];
 
@@ -170,9 +170,9 @@ namespace DrasaVo.BLL.ExpertAdvisor
         {
             get
             {
-                // The description is built lazily. Building it also runs validation, which
-                // normalizes the settings.
-                if (string.IsNullOrEmpty(_desc))
+                // The description is built lazily, once an executor is attached. Building it also
+                // runs validation, which normalizes the settings.
+                if (string.IsNullOrEmpty(_desc) && Executor != null)
                 {
                     this.SetAndValidateParameters();
                     this.SetDescription();
@@ -207,7 +207,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("One Buy One Sell")]
         [Category("Starting Trading")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool OneBuyOneSell { get { return _oneBuyOneSell; } }
+        public bool OneBuyOneSell { get { return _oneBuyOneSell; } set { _oneBuyOneSell = value; } }
 
         [DefaultValue(false)]
         [DisplayName("Same Direction When Loss")]
@@ -225,7 +225,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("Enable Instant Close")]
         [Category("Instant Close")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool InstantCloseEnabled { get { return _instantCloseEnabled; } }
+        public bool InstantCloseEnabled { get { return _instantCloseEnabled; } set { _instantCloseEnabled = value; } }
 
         [DefaultValue(true)]
         [DisplayName("Check With Start Indicators")]
@@ -260,7 +260,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("Enable Double Lot")]
         [Category("Trading Volume")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool DoubleLotEnabled { get { return _doubleLotEnabled; } }
+        public bool DoubleLotEnabled { get { return _doubleLotEnabled; } set { _doubleLotEnabled = value; } }
 
         [Category("Trading Volume")]
         [DisplayName("Double Lot Indicators")]
@@ -279,14 +279,14 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("Use Martingale")]
         [Category("Martingale")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool MartingaleEnabled { get { return _martingaleEnabled; } }
+        public bool MartingaleEnabled { get { return _martingaleEnabled; } set { _martingaleEnabled = value; } }
 
         [DefaultValue(0)]
         [DisplayName("Limit Toss")]
         [Category("Martingale")]
         [Browsable(false)]
         [RefreshProperties(RefreshProperties.All)]
-        public int LimitToss { get { return _limitToss; } }
+        public int LimitToss { get { return _limitToss; } set { _limitToss = value; } }
 
         [DefaultValue(false)]
         [DisplayName("Multiplier As Lots")]
@@ -301,17 +301,18 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [TypeConverter(typeof(MultiplierTypeConverter))]
         public double[] LotMultipliers { get { return _lotMultipliers; } set { _lotMultipliers = value; } }
         /// <summary>
-        /// This hides the base ApplyDefaults; the constructor calls both. It restores the default
-        /// multipliers {1, 2}.
+        /// Restores the default multipliers {1, 2}; the constructor calls it after the base
+        /// ApplyDefaults, and the property grid for its reset.
         /// </summary>
-        public new void ApplyDefaults()
+        public void ResetLotMultipliers()
         {
             _lotMultipliers = new double[] { 1, 2 };
         }
         /// <summary>
-        /// Returns true only when the multipliers differ from the default {1, 2}.
+        /// Returns true only when the multipliers differ from the default {1, 2}, so the XML and
+        /// the property grid leave out the default.
         /// </summary>
-        public new bool SerializeToXml()
+        public bool ShouldSerializeLotMultipliers()
         {
             if (_lotMultipliers.Length == 2)
             {
@@ -388,7 +389,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("Enable Trading Hours")]
         [Category("Dating and Timing")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool TradingHoursEnabled { get { return _tradingHoursEnabled; } }
+        public bool TradingHoursEnabled { get { return _tradingHoursEnabled; } set { _tradingHoursEnabled = value; } }
 
         [DefaultValue(0)]
         [DisplayName("Trading Start Hour")]
@@ -406,7 +407,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("Enable Weekend Protection")]
         [Category("Dating and Timing")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool WeekendProtection { get { return _weekendProtection; } }
+        public bool WeekendProtection { get { return _weekendProtection; } set { _weekendProtection = value; } }
 
         [DefaultValue(0)]
         [DisplayName("Monday Start Hour")]
@@ -429,7 +430,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DisplayName("Disable Last SL (Risky) !!!")]
         [Category("Grouping")]
         [RefreshProperties(RefreshProperties.All)]
-        public bool DisableLastSL { get { return _disableLastSL; } }
+        public bool DisableLastSL { get { return _disableLastSL; } set { _disableLastSL = value; } }
 
         [DefaultValue(false)]
         [DisplayName("Leave Group To Its Fortune")]
@@ -440,7 +441,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [DefaultValue(false)]
         [DisplayName("Enable Trading Fouls")]
         [Category("Trading Fouls (On/Off)")]
-        public bool FoulsEnabled { get { return _foulsEnabled; } }
+        public bool FoulsEnabled { get { return _foulsEnabled; } set { _foulsEnabled = value; } }
 
         [DefaultValue(1)]
         [DisplayName("Stop After Foul Count")]
@@ -493,7 +494,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 ind.AddRange(InstantCloseIndicators);
             }
 
-            if (_martingaleEnabled && _martingaleCondition == MartingaleConditions.UseIndicators)
+            if (_martingaleEnabled && _martingaleCondition == MartingaleConditions.ByIndicators)
             {
                 ind.AddRange(MartingaleIndicators);
             }
@@ -617,11 +618,11 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 {
                     _desc = _desc + StringTable.GetString192() + _foulCancelEcurieToss;
                 }
-                else if (_foulCancelRule == FoulCancelRules.ByMaxProtectedTrades)
+                else if (_foulCancelRule == FoulCancelRules.OnTomorrow)
                 {
                     _desc += StringTable.GetString181();
                 }
-                else if (_foulCancelRule == FoulCancelRules.ByExpire)
+                else if (_foulCancelRule == FoulCancelRules.HoursAfter)
                 {
                     _desc = _desc + StringTable.GetString194() + _foulCancelAfterHour + StringTable.GetString183();
                 }
@@ -657,15 +658,15 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 {
                     _desc += StringTable.GetString200();
                 }
-                else if (_martingaleCondition == MartingaleConditions.UseIndicators)
+                else if (_martingaleCondition == MartingaleConditions.ByIndicators)
                 {
                     _desc += StringTable.GetString179();
                 }
-                else if (_martingaleCondition == MartingaleConditions.WaitMoveShortOfPip)
+                else if (_martingaleCondition == MartingaleConditions.GainPipFromMin)
                 {
                     _desc = _desc + StringTable.GetString189() + _martingaleGainPip + StringTable.GetString202() + _martingaleAfterToss;
                 }
-                else if (_martingaleCondition == MartingaleConditions.WaitMoveShortOfPer)
+                else if (_martingaleCondition == MartingaleConditions.GainPercToTarget)
                 {
                     _desc = _desc + StringTable.GetString191() + Executor.DoubleToStr(_martingaleGainPerc, 2) + StringTable.GetString204() + _martingaleAfterToss;
                 }
@@ -935,7 +936,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 comment = Executor.StringConcatenate(new object[] { toss + 1, LogMessages.TossText, StringTable.GetString236(), stopLossPip, StringTable.GetString172() });
             }
 
-            comment = comment + StringTable.GetString237() + groupText;
+            comment = comment + LogMessages.GroupTag + groupText;
             return comment;
         }
 
@@ -959,9 +960,20 @@ namespace DrasaVo.BLL.ExpertAdvisor
             return Executor.NormalizeDouble(target, Executor.Digits());
         }
 
+        /// <summary>
+        /// Net profit of the own orders closed since the start of the current day.
+        /// </summary>
         private double GetDayProfit()
         {
-            return 0d;
+            double profit = 0d;
+            DateTime today = Executor.TimeCurrent().Date;
+
+            for (int i = Executor.OrdersHistoryTotal() - 1; i >= 0; i--)
+            {
+                if (Executor.OrderSelect(i, OrderStatus.ByPosition, OrderFilter.History) && IsOwnMarketOrder() && IsOwnMagic() && Executor.OrderCloseTime() >= today)
+                    profit += GetOrderNetProfit();
+            }
+            return profit;
         }
 
         private double GetProfitForDays(int days)
@@ -1625,9 +1637,9 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 }
             }
 
-            // The day total is refreshed only when both a profit limit and a loss limit are set.
-            // Otherwise the running total from closed orders is used.
-            if (_maxProfitMoneyForDay > 0 && _maxLossMoneyForDay < 0) _dayProfit = GetDayProfit();
+            // With a day limit set, the day total is refreshed from today's closed orders before a
+            // new group; within a group it runs on with each close.
+            if (_maxProfitMoneyForDay > 0 || _maxLossMoneyForDay < 0) _dayProfit = GetDayProfit();
 
             if (_maxProfitMoneyForDay > 0 && _dayProfit >= _maxProfitMoneyForDay)
             {
@@ -1684,7 +1696,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                         canceled = true;
                     }
                 }
-                else if (_foulCancelRule == FoulCancelRules.ByMaxProtectedTrades)
+                else if (_foulCancelRule == FoulCancelRules.OnTomorrow)
                 {
                     int day = Executor.TimeDayOfYear(Executor.TimeCurrent());
                     // Compares the day of the year, so the foul clears on any later day of the
@@ -1695,7 +1707,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                         canceled = true;
                     }
                 }
-                else if (_foulCancelRule == FoulCancelRules.ByExpire)
+                else if (_foulCancelRule == FoulCancelRules.HoursAfter)
                 {
                     DateTime now = Executor.TimeCurrent();
                     // Clears once more than the configured number of hours has passed since the
@@ -2165,15 +2177,10 @@ namespace DrasaVo.BLL.ExpertAdvisor
             return 0;
         }
 
-        protected override int OnTick()
-        {
-            return 0;
-        }
-
         /// <summary>
-        /// The per-direction processing runs here. OnTick returns without trading.
+        /// The per-direction processing runs on each tick.
         /// </summary>
-        protected override int OnDeinit()
+        protected override int OnTick()
         {
             WriteTickLog();
 
@@ -2193,6 +2200,11 @@ namespace DrasaVo.BLL.ExpertAdvisor
             {
                 ShowStatus(LogMessages.TradeNotAllowed);
             }
+            return 0;
+        }
+
+        protected override int OnDeinit()
+        {
             return 0;
         }
 
@@ -2350,9 +2362,9 @@ namespace DrasaVo.BLL.ExpertAdvisor
                             {
                                 _martingaleAllowed[index] = true;
                             }
-                            else if (_martingaleCondition != MartingaleConditions.UseIndicators)
+                            else if (_martingaleCondition != MartingaleConditions.ByIndicators)
                             {
-                                if (_martingaleCondition == MartingaleConditions.WaitMoveShortOfPip)
+                                if (_martingaleCondition == MartingaleConditions.GainPipFromMin)
                                 {
                                     // Tosses below the "after toss" threshold are added without
                                     // waiting.
@@ -2373,7 +2385,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                                         }
                                     }
                                 }
-                                else if (_martingaleCondition == MartingaleConditions.WaitMoveShortOfPer)
+                                else if (_martingaleCondition == MartingaleConditions.GainPercToTarget)
                                 {
                                     if (openCount < _martingaleAfterToss)
                                     {
