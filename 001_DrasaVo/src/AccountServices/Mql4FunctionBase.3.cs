@@ -42,8 +42,10 @@ namespace AccountServices
 
         public override int StrToInteger(string str)
         {
-            // Throws on non-numeric text or values outside int range.
-            return int.Parse(str);
+            // As in MQL4, text that is not a whole number gives 0.
+            int value;
+            int.TryParse(str, out value);
+            return value;
         }
 
         /// <summary>

@@ -936,7 +936,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 comment = Executor.StringConcatenate(new object[] { toss + 1, LogMessages.TossText, StringTable.GetString236(), stopLossPip, StringTable.GetString172() });
             }
 
-            comment = comment + LogMessages.GroupTag + groupText;
+            comment = comment + StringTable.GetString237() + groupText;
             return comment;
         }
 

@@ -1,3 +1,5 @@
+using Text;
+
 namespace DrasaVo.BLL.ExpertAdvisor
 {
     /// <summary>
@@ -7,10 +9,10 @@ namespace DrasaVo.BLL.ExpertAdvisor
     public static class LogMessages
     {
         /// <summary>
-        /// Marks the group number in an order comment. It is three characters long: GetGroupNumber
-        /// reads the number from three characters after the tag.
+        /// The tag BuildComment writes before the group number, a hidden text of three characters:
+        /// GetGroupNumber reads the number from three characters after it.
         /// </summary>
-        public const string GroupTag = "#G:";
+        public static readonly string GroupTag = StringTable.GetString237();
 
         public const string FirstTossText = "1. toss";
         public const string RecoveryTossText = "Recovery";
