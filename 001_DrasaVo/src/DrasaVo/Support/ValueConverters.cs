@@ -35,9 +35,8 @@ namespace DrasaVo.Support
         {
             try
             {
-                // Uses the current culture's number format, so the decimal separator depends on
-                // the machine's locale.
-                return double.Parse(value);
+                // The terminal writes numbers with a decimal point, whatever the machine's locale.
+                return double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
