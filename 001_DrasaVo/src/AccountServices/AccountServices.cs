@@ -72,6 +72,11 @@ namespace AccountServices {
         void SetMultiplier(int id, double digits);
     }
     
+    /// <summary>
+    /// A buffer's draw type, as MQL4's DRAW_* numbers: DRAW_LINE, DRAW_SECTION, DRAW_HISTOGRAM,
+    /// DRAW_ARROW, DRAW_ZIGZAG and DRAW_NONE. The indicators name them in several ways; the
+    /// chart flags histograms (Panel2) and arrows (Panel3) and skips hidden buffers.
+    /// </summary>
     public enum DrawType 
     {
         Above,
@@ -88,6 +93,20 @@ namespace AccountServices {
         /// Outside is fixed at 12, while Above to Inside take 0 to 4 from their order.
         /// </summary>
         Outside = 12,
+
+        DRAW_LINE = Above,
+        Line = Above,
+        A = Above,
+        Section = Below,
+        DRAW_HISTOGRAM = Crossing,
+        Histogram = Crossing,
+        B = Crossing,
+        Panel2 = Crossing,
+        Panel3 = Touching,
+        DRAW_NONE = Outside,
+        None = Outside,
+        Hidden = Outside,
+        c = Outside,
     }
     
     public enum IndicatorSource

@@ -27,13 +27,13 @@ namespace App.Security
 		}
 
 		/// <summary>
-		/// Values that are not ListEntry sequences become null and so render as the empty value.
+		/// Values that are not IndicatorItem sequences become null and so render as the empty value.
 		/// </summary>
 		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType)
 		{
 			return
 				ListTypeConverter.ToText(
-					value as IEnumerable<ListEntry>,
+					value as IEnumerable<IndicatorItem>,
 					false);
 		}
 
@@ -49,7 +49,7 @@ namespace App.Security
 		/// Null input, or input that builds no text, yields LangHelper.EmptyValue rather than an
 		/// empty string.
 		/// </summary>
-		public static string ToText(IEnumerable<ListEntry> entries, bool multiline = false)
+		public static string ToText(IEnumerable<IndicatorItem> entries, bool multiline = false)
 		{
 			// (1) some checks
 			if (entries != null)
@@ -60,7 +60,7 @@ namespace App.Security
 				// (2/3) multi lines
 				if (multiline)
 				{
-					foreach (ListEntry entry in entries)
+					foreach (IndicatorItem entry in entries)
 					{
 						builder.AppendLine(
 							entry.ToString());
@@ -69,7 +69,7 @@ namespace App.Security
 				// (3/3) single line
 				else
 				{
-					foreach (ListEntry entry in entries)
+					foreach (IndicatorItem entry in entries)
 					{
 						// The separator goes only between entries, never before the first.
 						if (builder.Length > 0)

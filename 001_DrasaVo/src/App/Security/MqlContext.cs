@@ -82,6 +82,11 @@ namespace App.Security
         public virtual DateTime CurrentTime() { return default(DateTime); }
         public virtual string Symbol() { return null; }
 
+        /// <summary>
+        /// Bars a context needs before its first full calculation; none unless it says so.
+        /// </summary>
+        public virtual int GetMinBarsRequired() { return 0; }
+
         public virtual double Ask() { return GetAsk(); }
         public virtual double Bid() { return GetBid(); }
         public virtual int Bars() { return GetBarCount(); }

@@ -27,6 +27,7 @@ namespace DrasaVo.Support
         private List<LineSettings> plotColors;
         private int startIndex;
         private int currentIndex;
+        private int barsCountBackOffset;
 
         #region Constructor
         public IndicatorBuffers()
@@ -322,6 +323,33 @@ namespace DrasaVo.Support
         #endregion SetIndexStyle
         #endregion Data Collection Methods
         #endregion Output
+
+        #region BarsCountBackOffset
+        /// <summary>
+        /// Extra bars kept behind the oldest drawn one; stored only, nothing reads it yet.
+        /// </summary>
+        public void SetBarsCountBackOffset(int count)
+        {
+            this.barsCountBackOffset = count;
+        }
+        #endregion BarsCountBackOffset
+
+        #region IndicatorHost
+        // The host interface names the same MQL4 functions in the same order.
+        void IndicatorHost.SetPeriod(int count) { this.ReserveBuffers(count); }
+        int IndicatorHost.GetPeriod() { return this.GetCurrentIndex(); }
+        void IndicatorHost.SetLevel(int digits) { this.SetStartIndex(digits); }
+        void IndicatorHost.SetSource(string name) { this.SetIndicatorName(name); }
+        void IndicatorHost.SetRange(int index, int code) { this.SetDrawDigits(index, code); }
+        bool IndicatorHost.TryReadSeries(int index, ref Series<double> buffer) { return this.SetBuffer(index, ref buffer); }
+        void IndicatorHost.SetWindow(int index, int bar) { this.SetFirstBar(index, bar); }
+        void IndicatorHost.SetThreshold(int index, double value) { this.SetEmptyValue(index, value); }
+        void IndicatorHost.SetName(int index, string label) { this.SetLabel(index, label); }
+        void IndicatorHost.ResetRange(int index, int shift) { this.SetShiftBar(index, shift); }
+        void IndicatorHost.ConfigureCondition(int index, DrawType drawType, BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetDrawStyle(index, drawType, lineStyle, lineWidth, color); }
+        void IndicatorHost.ConfigureMode(BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetStyleLevel(lineStyle, lineWidth, color); }
+        void IndicatorHost.SetMultiplier(int index, double value) { this.SetLevelValue(index, value); }
+        #endregion IndicatorHost
 
         #region IV
         public void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.A)

@@ -193,7 +193,7 @@ namespace Trading.DataParsing
                     // Files whose header value is outside 1 to 6 are rejected as invalid price
                     // files.
                     if (pdss.Slippage<1 || pdss.Slippage>6)
-                        throw new ClientSideException(ClientSideTypes.InvalidPriceFile);
+                        throw new ClientSideException(ClientSideTypes.Bar_Corrupted);
                     return pdss;
                 }
             }
@@ -204,7 +204,7 @@ namespace Trading.DataParsing
         }
         /// <summary>
         /// Skips the header and padding, then reads bar records until the end; any failure comes
-        /// back as an InvalidPriceFile exception.
+        /// back as a Bar_Corrupted client exception.
         /// </summary>
         public static BarCollection ReadBars(string filePath)
         {
@@ -259,7 +259,7 @@ namespace Trading.DataParsing
             }
             catch (Exception ex)
             {
-                throw new ClientSideException(ClientSideTypes.InvalidPriceFile, ex);
+                throw new ClientSideException(ClientSideTypes.Bar_Corrupted, ex);
             }
             return data;
         }

@@ -112,6 +112,16 @@ namespace DrasaVo.BLL.IndicatorBase
 
         [DefaultValue(1),Browsable(true), CustomDisplayName("Signal Power"),Category(SignalHeader)]
         public virtual int SignalPower { get; set; }
+
+        /// <summary>
+        /// The bars the indicator runs on; PERIOD_CURRENT is refused by ValidateSetup, so a real
+        /// time frame must be chosen.
+        /// </summary>
+        [Category(ParametersHeader), DisplayName("Time Frame")]
+        public MQL.TIME_FRAMES TimeFrame { get; set; }
+
+        [DefaultValue(IndicatorSignalTypes.DirOrEmpty), DisplayName("Signal Type"), Category(SignalHeader)]
+        public IndicatorSignalTypes SignalType { get; set; }
         #endregion
 
 		#region Public Methods
@@ -169,8 +179,8 @@ namespace DrasaVo.BLL.IndicatorBase
 				PlotSeries buffer = new PlotSeries(this.plotBuffers.GetBuffer(i).InnerList);
 				// Note FirstBar takes the shift bar and LastBar takes the buffer's first bar; the
 				// names are crossed on purpose or not, so keep the pairing as is.
-				buffer.FirstBar(this.plotBuffers.GetShiftBar(i));
-				buffer.LastBar(this.plotBuffers.GetFirstBar(i));
+				buffer.FirstBar = this.plotBuffers.GetShiftBar(i);
+				buffer.LastBar = this.plotBuffers.GetFirstBar(i);
 
 				// If more buffers are visible now than plots were saved, the extra buffers fall to
 				// the default branch and are appended.
@@ -182,19 +192,19 @@ namespace DrasaVo.BLL.IndicatorBase
 				}
 				else
 				{
-					buffer.Color(ValueConverters.ToColor(this.plotBuffers.GetPlotColor(i)));
-					buffer.Style(ValueConverters.ToDashStyle(this.plotBuffers.GetLineStyle(i)));
-					buffer.Width(this.plotBuffers.GetLineWidth(i));
-                    buffer.Label(this.plotBuffers.GetLabel(i));
+					buffer.Color = ValueConverters.ToColor(this.plotBuffers.GetPlotColor(i));
+					buffer.Style = ValueConverters.ToDashStyle(this.plotBuffers.GetLineStyle(i));
+					buffer.Width = this.plotBuffers.GetLineWidth(i);
+                    buffer.Label = this.plotBuffers.GetLabel(i);
 
 					this.SavedPlots.Add(buffer.ToPlot());
 				}
 
                 // Label, visibility, drawn flag and level always come from the current buffers,
                 // even when a saved plot was applied.
-                buffer.Label(this.plotBuffers.GetLabel(i));
-				buffer.Visible(this.plotBuffers.GetDrawType(i) == DrawType.Panel2);
-				buffer.IsDrawn(this.plotBuffers.GetDrawType(i) == DrawType.Panel3);
+                buffer.Label = this.plotBuffers.GetLabel(i);
+				buffer.Visible = this.plotBuffers.GetDrawType(i) == DrawType.Panel2;
+				buffer.IsDrawn = this.plotBuffers.GetDrawType(i) == DrawType.Panel3;
 				buffer.SetLevel(this.plotBuffers.GetEmptyValue(i));
 
                 buffers.Add(buffer);

@@ -13,6 +13,8 @@ namespace DrasaVo.BLL.Indicators
     public class AC : Indicator
     {
         public AC_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public AC_Logics Logic { get { return m_logic; } set { m_logic = value; } }
 
         public override IndicatorCategory Category
         {
@@ -157,35 +159,35 @@ namespace DrasaVo.BLL.Indicators
             separateWindow = true;
             // This reserves five buffers. Only 0 and 1 are drawn, and 2–4 hold intermediate values
             // and the signal source.
-            plotBuffers.SetIndexBuffer(5);
+            plotBuffers.ReserveBuffers(5);
 
-            plotBuffers.SetIndexBuffer(0, ref ExtBufferGreen);
-            plotBuffers.SetIndexBuffer(1, ref ExtBufferRed);
-            plotBuffers.SetIndexBuffer(2, ref ExtBufferMain);
-            plotBuffers.SetIndexBuffer(3, ref ExtBuffer3);
-            plotBuffers.SetIndexBuffer(4, ref ExtBuffer4);
+            plotBuffers.SetBuffer(0, ref ExtBufferGreen);
+            plotBuffers.SetBuffer(1, ref ExtBufferRed);
+            plotBuffers.SetBuffer(2, ref ExtBufferMain);
+            plotBuffers.SetBuffer(3, ref ExtBuffer3);
+            plotBuffers.SetBuffer(4, ref ExtBuffer4);
 
-            plotBuffers.SetIndexStyle(0, DrawType.DRAW_HISTOGRAM, BufferStyle.STYLE_DASH, 1, LineSettings.Green);
-            plotBuffers.SetIndexStyle(1, DrawType.DRAW_HISTOGRAM, BufferStyle.STYLE_DASH, 1, LineSettings.Red);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_HISTOGRAM, BufferStyle.STYLE_DASH, 1, LineSettings.Green);
+            plotBuffers.SetDrawStyle(1, DrawType.DRAW_HISTOGRAM, BufferStyle.STYLE_DASH, 1, LineSettings.Red);
 
-            plotBuffers.SetIndexStyle(2, DrawType.DRAW_NONE, BufferStyle.STYLE_SOLID, -1, LineSettings.NoneColor);
-            plotBuffers.SetIndexStyle(3, DrawType.DRAW_NONE, BufferStyle.STYLE_SOLID, -1, LineSettings.NoneColor);
-            plotBuffers.SetIndexStyle(4, DrawType.DRAW_NONE, BufferStyle.STYLE_SOLID, -1, LineSettings.NoneColor);
+            plotBuffers.SetDrawStyle(2, DrawType.DRAW_NONE, BufferStyle.STYLE_SOLID, -1, LineSettings.NoneColor);
+            plotBuffers.SetDrawStyle(3, DrawType.DRAW_NONE, BufferStyle.STYLE_SOLID, -1, LineSettings.NoneColor);
+            plotBuffers.SetDrawStyle(4, DrawType.DRAW_NONE, BufferStyle.STYLE_SOLID, -1, LineSettings.NoneColor);
 
             // The first bar with a full result needs SlowPeriod bars for the slow SMA plus
             // FormingPeriod - 1 more for the forming SMA. With the defaults 34 and 5 that is 38.
-            plotBuffers.SetIndexDrawBegin(0, SlowPeriod + FormingPeriod - 1);
-            plotBuffers.SetIndexDrawBegin(1, SlowPeriod + FormingPeriod - 1);
-            plotBuffers.SetIndexDrawBegin(2, SlowPeriod + FormingPeriod - 1);
+            plotBuffers.SetFirstBar(0, SlowPeriod + FormingPeriod - 1);
+            plotBuffers.SetFirstBar(1, SlowPeriod + FormingPeriod - 1);
+            plotBuffers.SetFirstBar(2, SlowPeriod + FormingPeriod - 1);
 
             // The back offset is two bars more than the executor's minimum. This lets the
             // direction-change logic read shifts 0, 1 and 2.
             plotBuffers.SetBarsCountBackOffset(mqlExecuter.GetMinBarsRequired() + 2);
 
-            plotBuffers.IndicatorShortName("AC");
+            plotBuffers.SetIndicatorName("AC");
 
-            plotBuffers.SetIndexLabel(0, null);
-            plotBuffers.SetIndexLabel(1, null);
+            plotBuffers.SetLabel(0, null);
+            plotBuffers.SetLabel(1, null);
             return (0);
         }
 
@@ -194,12 +196,12 @@ namespace DrasaVo.BLL.Indicators
             int i;
             // The last counted bar is recounted so the forming bar is refreshed on every tick. On
             // the first call cnt is 0 and limit covers every bar.
-            int cnt = plotBuffers.IndicatorCounted();
+            int cnt = plotBuffers.GetCurrentIndex();
             if (cnt > 0)
             {
                 cnt--;
             }
-            int limit = mqlExecuter.GetIndicatorCBars() - cnt;
+            int limit = mqlExecuter.Bars() - cnt;
 
             for (i = 0; i < limit; i++)
                 ExtBuffer3[i] = mqlExecuter.iMA(null, MQLConstants.TIME_FRAMES.UserByChart, FastPeriod, 0, MQLConstants.MA_METHODS.MODE_SMA, MQLConstants.APPLY_PRICES.PRICE_MEDIAN, i) -
@@ -209,7 +211,7 @@ namespace DrasaVo.BLL.Indicators
             // ExtBuffer3 over FormingPeriod bars starting at i, so it needs those older values in
             // place.
             for (i = 0; i < limit; i++)
-                ExtBuffer4[i] = mqlExecuter.iMAOnArray(ExtBuffer3, mqlExecuter.GetIndicatorCBars(), FormingPeriod, 0, MQLConstants.MA_METHODS.MODE_SMA, i);
+                ExtBuffer4[i] = mqlExecuter.iMAOnArray(ExtBuffer3, mqlExecuter.Bars(), FormingPeriod, 0, MQLConstants.MA_METHODS.MODE_SMA, i);
 
             bool upper = true;
             // Walks from the oldest recomputed bar toward bar 0, so each bar's color can inherit
@@ -308,7 +310,7 @@ namespace DrasaVo.BLL.Indicators
 
         private double GBB(int shift)
         {
-            return this.mqlExecuter.iCustom(null, this.TimeFrame, shift);
+            return this.mqlExecuter.iAC(null, this.TimeFrame, shift);
         }
     }
 	

@@ -17,6 +17,10 @@ namespace DrasaVo.BLL.Indicators
         #region Properties
 
         private ADX_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public ADX_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 
         [DisplayName("Period")]
         [DefaultValue(14)]
@@ -174,32 +178,32 @@ namespace DrasaVo.BLL.Indicators
             this.separateWindow = true;
 
             // Six buffers are used. The last three hold intermediate values and are not drawn.
-            plotBuffers.IndicatorBuffers(6);
-            plotBuffers.SetIndexBuffer(0, ref ADXBuffer);
-            plotBuffers.SetIndexBuffer(1, ref PlusDiBuffer);
-            plotBuffers.SetIndexBuffer(2, ref MinusDiBuffer);
-            plotBuffers.SetIndexBuffer(3, ref PlusSdiBuffer);
-            plotBuffers.SetIndexBuffer(4, ref MinusSdiBuffer);
-            plotBuffers.SetIndexBuffer(5, ref TempBuffer);
+            plotBuffers.ReserveBuffers(6);
+            plotBuffers.SetBuffer(0, ref ADXBuffer);
+            plotBuffers.SetBuffer(1, ref PlusDiBuffer);
+            plotBuffers.SetBuffer(2, ref MinusDiBuffer);
+            plotBuffers.SetBuffer(3, ref PlusSdiBuffer);
+            plotBuffers.SetBuffer(4, ref MinusSdiBuffer);
+            plotBuffers.SetBuffer(5, ref TempBuffer);
 
-            plotBuffers.SetIndexStyle(0, DrawType.Line, BufferStyle.Solid, 2, LineSettings.MainLine);
-            plotBuffers.SetIndexStyle(1, DrawType.Line, BufferStyle.Dot, 1, LineSettings.PlusLine);
-            plotBuffers.SetIndexStyle(2, DrawType.Line, BufferStyle.Dot, 1, LineSettings.MinusLine);
-            plotBuffers.SetIndexStyle(3, DrawType.None, BufferStyle.None, -1, LineSettings.None);
-            plotBuffers.SetIndexStyle(4, DrawType.None, BufferStyle.None, -1, LineSettings.None);
-            plotBuffers.SetIndexStyle(5, DrawType.None, BufferStyle.None, -1, LineSettings.None);
+            plotBuffers.SetDrawStyle(0, DrawType.Line, BufferStyle.Solid, 2, LineSettings.MainLine);
+            plotBuffers.SetDrawStyle(1, DrawType.Line, BufferStyle.Dot, 1, LineSettings.PlusLine);
+            plotBuffers.SetDrawStyle(2, DrawType.Line, BufferStyle.Dot, 1, LineSettings.MinusLine);
+            plotBuffers.SetDrawStyle(3, DrawType.None, BufferStyle.None, -1, LineSettings.None);
+            plotBuffers.SetDrawStyle(4, DrawType.None, BufferStyle.None, -1, LineSettings.None);
+            plotBuffers.SetDrawStyle(5, DrawType.None, BufferStyle.None, -1, LineSettings.None);
 
             // Drawing starts after ADXPeriod bars, while the EMA values are still settling.
-            plotBuffers.SetIndexDrawBegin(0, this.ADXPeriod);
-            plotBuffers.SetIndexDrawBegin(1, this.ADXPeriod);
-            plotBuffers.SetIndexDrawBegin(2, this.ADXPeriod);
+            plotBuffers.SetFirstBar(0, this.ADXPeriod);
+            plotBuffers.SetFirstBar(1, this.ADXPeriod);
+            plotBuffers.SetFirstBar(2, this.ADXPeriod);
 
-            plotBuffers.SetIndexLabel(0, "ADX");
-            plotBuffers.SetIndexLabel(1, "+DI");
-            plotBuffers.SetIndexLabel(2, "-DI");
+            plotBuffers.SetLabel(0, "ADX");
+            plotBuffers.SetLabel(1, "+DI");
+            plotBuffers.SetLabel(2, "-DI");
 
             //--- indicator short name
-            plotBuffers.IndicatorShortName("ADX(" + this.ADXPeriod + ")");
+            plotBuffers.SetIndicatorName("ADX(" + this.ADXPeriod + ")");
 
             return (0);
         }//init
@@ -278,8 +282,8 @@ namespace DrasaVo.BLL.Indicators
                 // The true range is the largest of the bar's own span and its distance to the
                 // previous bar's applied price.
                 tr      = System.Math.Abs(high - low);
-                trHigh  = System.Math.Abs(high - mqlExecuter.AppliedPrice(i + 1, this.ApplyTo));
-                trLow   = System.Math.Abs(low - mqlExecuter.AppliedPrice(i + 1, this.ApplyTo));
+                trHigh  = System.Math.Abs(high - mqlExecuter.GetAppliedPrice(i + 1, this.ApplyTo));
+                trLow   = System.Math.Abs(low - mqlExecuter.GetAppliedPrice(i + 1, this.ApplyTo));
                 dTmp    = System.Math.Max(tr, trHigh);
                 dTmp    = System.Math.Max(dTmp, trLow);
 
@@ -433,7 +437,7 @@ namespace DrasaVo.BLL.Indicators
 		
 		private double GBB(int shift, IndicatorSource mode)
         {
-            return mqlExecuter.iGBB(null, this.TimeFrame,
+            return mqlExecuter.iADX(null, this.TimeFrame,
                 this.ADXPeriod, this.ApplyTo, mode, shift);
         }
         #endregion //Signal

@@ -19,6 +19,8 @@ namespace DrasaVo.BLL.Indicators
         /// DoSignalBridge, which throw NotSupportedException on any other value.
         /// </summary>
         private ASI_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public ASI_Logics Logic { get { return m_logic; } set { m_logic = value; } }
         private ATR m_atr;
         private DrasaVo.Core.MQ4.Series<double> ExtMapBuffer1;
         private DrasaVo.Core.MQ4.Series<double> SIBuffer;
@@ -86,7 +88,7 @@ namespace DrasaVo.BLL.Indicators
                         res.Append("ACDU");
                         break;
 
-                    case ASI_Logics.AcChangesItsDirectionDownward:
+                    case ASI_Logics.AsiChangesItsDirectionDownward:
                         res.Append("ACDD");
                         break;
 
@@ -148,13 +150,13 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             this.separateWindow = true;
-            this.plotBuffers.IndicatorBuffers(2);
-            this.plotBuffers.SetIndexBuffer(0, ref ExtMapBuffer1);
-            this.plotBuffers.SetIndexBuffer(1, ref SIBuffer);
-            this.plotBuffers.SetIndexStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Secondary);
-            this.plotBuffers.SetIndexLabel(0, "ASI");
-            this.plotBuffers.SetIndexDrawBegin(0, 0);
-            this.plotBuffers.SetIndexDrawBegin(1, 0);
+            this.plotBuffers.ReserveBuffers(2);
+            this.plotBuffers.SetBuffer(0, ref ExtMapBuffer1);
+            this.plotBuffers.SetBuffer(1, ref SIBuffer);
+            this.plotBuffers.SetDrawStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Secondary);
+            this.plotBuffers.SetLabel(0, "ASI");
+            this.plotBuffers.SetFirstBar(0, 0);
+            this.plotBuffers.SetFirstBar(1, 0);
             return 0;
         }
 
@@ -164,7 +166,7 @@ namespace DrasaVo.BLL.Indicators
         /// </summary>
         protected override int start()
         {
-            int counted_bars = this.plotBuffers.IndicatorCounted();
+            int counted_bars = this.plotBuffers.GetCurrentIndex();
             int i, limit = 0;
             double Number_1, tmp, SHI, low0;
             double R = 0;
@@ -172,17 +174,17 @@ namespace DrasaVo.BLL.Indicators
             // previous-bar reads.
             if (counted_bars == 0)
             {
-                limit = this.mqlExecuter.GetBars() - 1;
+                limit = this.mqlExecuter.Bars() - 1;
             }
             // On later runs only the bars after the counted ones are redone; with 500 bars and 495
             // counted, limit is 5.
             if (counted_bars > 0)
             {
-                limit = mqlExecuter.GetBars() - counted_bars;
+                limit = mqlExecuter.Bars() - counted_bars;
             }
             // pl1 is zero when NormalizationFactor is zero, which would divide Number_1 by zero
             // below.
-            double pl1 = NormalizationFactor * mqlExecuter.GetPoint();
+            double pl1 = NormalizationFactor * mqlExecuter.Point();
             for (i = limit; i >= 0; i--)
             {
                 tmp = this.iATR_Inner(i);
@@ -242,7 +244,7 @@ namespace DrasaVo.BLL.Indicators
                 case ASI_Logics.AsiChangesItsDirectionUpward:
                     return ReversalUpFromTwoBars(0, ExtMapBuffer1);
 
-                case ASI_Logics.AcChangesItsDirectionDownward:
+                case ASI_Logics.AsiChangesItsDirectionDownward:
                     return ReversalDownFromTwoBars(0, ExtMapBuffer1);
 
                 default:
@@ -268,7 +270,7 @@ namespace DrasaVo.BLL.Indicators
                     // The reversal rules compare three consecutive shifts, 0 through 2.
                     return ReversalUpValues(GBB(0), GBB(1), GBB(2));
 
-                case ASI_Logics.AcChangesItsDirectionDownward:
+                case ASI_Logics.AsiChangesItsDirectionDownward:
                     return ReversalDownValues(GBB(0), GBB(1), GBB(2));
 
                 default:

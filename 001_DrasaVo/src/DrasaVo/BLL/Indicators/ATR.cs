@@ -103,6 +103,10 @@ namespace DrasaVo.BLL.Indicators
     #region Not on Design
 
     private ATR_Logics m_logic;
+    [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+    public ATR_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+    [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+    public MQLConstants.MA_METHODS MA_Method { get; set; }
     /// <summary>
     /// Only the level logic reads Minimum and Maximum, so the bounds are checked only when that
     /// logic is selected.
@@ -155,26 +159,26 @@ namespace DrasaVo.BLL.Indicators
     {
       separateWindow = true;
 
-      plotBuffers.SetIndexBuffer(0, ref AtrBuffer);
+      plotBuffers.SetBuffer(0, ref AtrBuffer);
       // Buffer 1 is registered so it is stored with the bars, and it is drawn with DRAW_NONE so it
       // stays hidden.
-      plotBuffers.SetIndexBuffer(1, ref TempBuffer);
+      plotBuffers.SetBuffer(1, ref TempBuffer);
 
-      plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_DASH, 2, LineSettings.Yellow);
-      plotBuffers.SetIndexStyle(1, DrawType.DRAW_NONE, BufferStyle.STYLE_EMPTY, -1, LineSettings.None);
+      plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_DASH, 2, LineSettings.Yellow);
+      plotBuffers.SetDrawStyle(1, DrawType.DRAW_NONE, BufferStyle.STYLE_EMPTY, -1, LineSettings.None);
 
-      plotBuffers.SetIndexLabel(0, "ATR");
+      plotBuffers.SetLabel(0, "ATR");
 
-      plotBuffers.IndicatorShortName("ATR(" + AtrPeriod + ")");
+      plotBuffers.SetIndicatorName("ATR(" + AtrPeriod + ")");
       // In pip mode the values are divided by Point, so two decimals are enough. Otherwise the
       // display keeps the symbol's price precision.
       if (ResultsAsPip)
       {
-        plotBuffers.IndicatorDigits(2);
+        plotBuffers.SetStartIndex(2);
       }
       else
       {
-        plotBuffers.IndicatorDigits(Digits);
+        plotBuffers.SetStartIndex(Digits);
       }
       return (0);
     }

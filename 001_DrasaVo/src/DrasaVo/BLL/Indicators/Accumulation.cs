@@ -18,6 +18,8 @@ namespace DrasaVo.BLL.Indicators
         /// NotSupportedException.
         /// </summary>
         public AD_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public AD_Logics Logic { get { return m_logic; } set { m_logic = value; } }
         private DrasaVo.Core.MQ4.Series<double> ExtMapBuffer1;
         public override IndicatorCategory Category
         {
@@ -102,9 +104,9 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             this.separateWindow = true;
-            this.plotBuffers.IndicatorShortName("A/D");
-            this.plotBuffers.SetIndexStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Primary);
-            this.plotBuffers.SetIndexBuffer(0, ref ExtMapBuffer1);
+            this.plotBuffers.SetIndicatorName("A/D");
+            this.plotBuffers.SetDrawStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Primary);
+            this.plotBuffers.SetBuffer(0, ref ExtMapBuffer1);
             return 0;
         }
 

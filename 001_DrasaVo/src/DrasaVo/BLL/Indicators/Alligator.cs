@@ -15,6 +15,12 @@ namespace DrasaVo.BLL.Indicators
     {
         #region Custom Fields
         private Alligator_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public Alligator_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_MEDIAN)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 
         private MA m_jawsMA;
         private MA m_teethMA;
@@ -229,30 +235,30 @@ namespace DrasaVo.BLL.Indicators
         {
 
             #region Custom Buffers Settings
-            plotBuffers.SetIndexBuffer(0, ref JawsBuffer);
-            plotBuffers.SetIndexBuffer(1, ref TeethBuffer);
-            plotBuffers.SetIndexBuffer(2, ref LipsBuffer);
+            plotBuffers.SetBuffer(0, ref JawsBuffer);
+            plotBuffers.SetBuffer(1, ref TeethBuffer);
+            plotBuffers.SetBuffer(2, ref LipsBuffer);
 
-            plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.C_LIME);
-            plotBuffers.SetIndexStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.C_RED);
-            plotBuffers.SetIndexStyle(2, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.C_BLUE);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.C_LIME);
+            plotBuffers.SetDrawStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.C_RED);
+            plotBuffers.SetDrawStyle(2, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.C_BLUE);
 
             // The shift only offsets the plotted line; the buffer values at index i are still the
             // unshifted average for bar i, which is why the signal methods pass the shift
             // separately.
-            plotBuffers.SetIndexShift(0, JawsShift);
-            plotBuffers.SetIndexShift(1, TeethShift);
-            plotBuffers.SetIndexShift(2, LipsShift);
+            plotBuffers.SetShiftBar(0, JawsShift);
+            plotBuffers.SetShiftBar(1, TeethShift);
+            plotBuffers.SetShiftBar(2, LipsShift);
 
             // Drawing starts at shift plus period, e.g. 8 + 13 = 21 bars for the default Jaws, so
             // the unsettled head of the average is not plotted.
-            plotBuffers.SetIndexDrawBegin(0, JawsShift + JawsPeriod);
-            plotBuffers.SetIndexDrawBegin(1, TeethShift + TeethPeriod);
-            plotBuffers.SetIndexDrawBegin(2, LipsShift + LipsPeriod);
+            plotBuffers.SetFirstBar(0, JawsShift + JawsPeriod);
+            plotBuffers.SetFirstBar(1, TeethShift + TeethPeriod);
+            plotBuffers.SetFirstBar(2, LipsShift + LipsPeriod);
 
-            plotBuffers.SetIndexLabel(0, "Gator Jaws");
-            plotBuffers.SetIndexLabel(1, "Gator Teeth");
-            plotBuffers.SetIndexLabel(2, "Gator Lips");
+            plotBuffers.SetLabel(0, "Gator Jaws");
+            plotBuffers.SetLabel(1, "Gator Teeth");
+            plotBuffers.SetLabel(2, "Gator Lips");
 
             return 0;
             #endregion

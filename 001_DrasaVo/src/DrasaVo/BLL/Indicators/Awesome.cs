@@ -10,6 +10,12 @@ namespace DrasaVo.BLL.Indicators
     public partial class Awesome : IndicatorBase.Indicator
     {
         private Awesome_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public Awesome_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_MEDIAN)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
         private MA m_fastMA;
         private MA m_slowMA;
         /// <summary>
@@ -166,21 +172,21 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             this.separateWindow = true;
-            plotBuffers.SetIndexBuffer(0, ref ExtBufferGreen);
-            plotBuffers.SetIndexBuffer(1, ref ExtBufferRed);
-            plotBuffers.SetIndexBuffer(2, ref ExtBufferMain);
-            plotBuffers.SetIndexStyle(0, DrawType.Histogram, BufferStyle.Solid, 1, LineSettings.Green);
-            plotBuffers.SetIndexStyle(1, DrawType.Histogram, BufferStyle.Solid, 1, LineSettings.Red);
-            plotBuffers.SetIndexStyle(2, DrawType.None, BufferStyle.Empty, -1, LineSettings.None);
+            plotBuffers.SetBuffer(0, ref ExtBufferGreen);
+            plotBuffers.SetBuffer(1, ref ExtBufferRed);
+            plotBuffers.SetBuffer(2, ref ExtBufferMain);
+            plotBuffers.SetDrawStyle(0, DrawType.Histogram, BufferStyle.Solid, 1, LineSettings.Green);
+            plotBuffers.SetDrawStyle(1, DrawType.Histogram, BufferStyle.Solid, 1, LineSettings.Red);
+            plotBuffers.SetDrawStyle(2, DrawType.None, BufferStyle.Empty, -1, LineSettings.None);
             // Drawing starts at bar 34, the slow period's default, and does not follow SlowPeriod
             // when it changes.
-            plotBuffers.SetIndexDrawBegin(0, 34);
-            plotBuffers.SetIndexDrawBegin(1, 34);
-            plotBuffers.SetIndexDrawBegin(2, 34);
-            plotBuffers.IndicatorDigits(Digits + 1);
-            plotBuffers.IndicatorShortName("AO");
-            plotBuffers.SetIndexLabel(0, null);
-            plotBuffers.SetIndexLabel(1, null);
+            plotBuffers.SetFirstBar(0, 34);
+            plotBuffers.SetFirstBar(1, 34);
+            plotBuffers.SetFirstBar(2, 34);
+            plotBuffers.SetStartIndex(Digits + 1);
+            plotBuffers.SetIndicatorName("AO");
+            plotBuffers.SetLabel(0, null);
+            plotBuffers.SetLabel(1, null);
             return 0;
         }
         protected override int start()

@@ -19,6 +19,10 @@ namespace DrasaVo.BLL.Indicators
         /// logic
         /// </summary>
         private Bulls_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public Bulls_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 
         public override IndicatorCategory Category { get { return IndicatorCategory.B; } }
         public override string ShortName { get { return "Bulls"; } }
@@ -136,14 +140,14 @@ namespace DrasaVo.BLL.Indicators
                 separateWindow = true;
                 // Two buffers are allocated, but only BullsBuffer is drawn; TempBuffer holds the
                 // EMA.
-                plotBuffers.A(2);
-                plotBuffers.A(0, ref BullsBuffer);
-                plotBuffers.A(1, ref TempBuffer);
-                plotBuffers.A(0, DrawType.B, BufferStyle.a, 1, LineSettings.m);
-                plotBuffers.a(Digits);
+                plotBuffers.ReserveBuffers(2);
+                plotBuffers.SetBuffer(0, ref BullsBuffer);
+                plotBuffers.SetBuffer(1, ref TempBuffer);
+                plotBuffers.SetDrawStyle(0, DrawType.B, BufferStyle.a, 1, LineSettings.m);
+                plotBuffers.SetStartIndex(Digits);
                 var name = "Bulls(" + BullsPeriod + ")";
-                plotBuffers.A(name);
-                plotBuffers.A(0, name);
+                plotBuffers.SetIndicatorName(name);
+                plotBuffers.SetLabel(0, name);
             }
 
             return 0;
@@ -180,7 +184,7 @@ namespace DrasaVo.BLL.Indicators
                     // reads TempBuffer.
                     for (; i < limit; i++)
                     {
-                        TempBuffer[i] = mqlExecuter.A(null, TF.UserByChart, BullsPeriod, 0, MQ4Constants.MA_METHODS.MODE_EMA, ApplyTo, i);
+                        TempBuffer[i] = mqlExecuter.iMA(null, TF.UserByChart, BullsPeriod, 0, MQ4Constants.MA_METHODS.MODE_EMA, ApplyTo, i);
                     }
                 }
 
@@ -342,7 +346,7 @@ namespace DrasaVo.BLL.Indicators
         private double GBB(int shift)
         {
             return
-                mqlExecuter.a(
+                mqlExecuter.iBullsPower(
                     null,
                     TimeFrame,
                     BullsPeriod,

@@ -26,6 +26,12 @@ namespace DrasaVo.BLL.Indicators
 		/// Logic.
 		/// </summary>
 		private CCI_Logics m_logic;		
+		[Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+		public CCI_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+		[Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+		public MQLConstants.MA_METHODS MA_Method { get; set; }
+		[Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_TYPICAL)]
+		public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 		/// <summary>
 		/// CCIBuffer is the plotted result, and the other three are working buffers for the
 		/// deviation from the average, the mean absolute deviation and the moving average.
@@ -167,27 +173,27 @@ namespace DrasaVo.BLL.Indicators
 		protected override int init()
 		{
 			separateWindow = true;
-			plotBuffers.IndicatorBuffers(4);
+			plotBuffers.ReserveBuffers(4);
 
-			plotBuffers.SetIndexBuffer(0, ref CCIBuffer);
-			plotBuffers.SetIndexBuffer(1, ref RelBuffer);
-			plotBuffers.SetIndexBuffer(2, ref DevBuffer);
-			plotBuffers.SetIndexBuffer(3, ref MovBuffer);
+			plotBuffers.SetBuffer(0, ref CCIBuffer);
+			plotBuffers.SetBuffer(1, ref RelBuffer);
+			plotBuffers.SetBuffer(2, ref DevBuffer);
+			plotBuffers.SetBuffer(3, ref MovBuffer);
 
 			// ** Draw properties ** 
 
-			plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.RGB_DARKORANGE);
+			plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.RGB_DARKORANGE);
 
 			// A period of zero or less would break the draw start and the averaging, so it falls
 			// back to 14 here.
 			if (CCIPeriod <= 0)
 				CCIPeriod = 14;
 
-			plotBuffers.SetIndexDrawBegin(0, CCIPeriod);
+			plotBuffers.SetFirstBar(0, CCIPeriod);
 
 			string short_name = "CCI(" + CCIPeriod + ")";
-			plotBuffers.IndicatorShortName(short_name);
-			plotBuffers.SetIndexLabel(0, short_name);
+			plotBuffers.SetIndicatorName(short_name);
+			plotBuffers.SetLabel(0, short_name);
 
 			return (0);
 		}

@@ -10,6 +10,10 @@ namespace DrasaVo.BLL.Indicators
     public class DeMarker : DrasaVo.BLL.IndicatorBase.Indicator
     {
         private DeMarker_Logics m_logic;
+        [System.ComponentModel.Category("   (3) Signal Parameters"), System.ComponentModel.DisplayName("Logic"), System.ComponentModel.RefreshProperties(System.ComponentModel.RefreshProperties.All)]
+        public DeMarker_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [System.ComponentModel.Category("   (2) Indicator Parameters"), System.ComponentModel.DisplayName("MA Method"), System.ComponentModel.DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
 
         private DrasaVo.Core.MQ4.Series<double> DeMarkerBuffer;
         private DrasaVo.Core.MQ4.Series<double> ExtMaxBuffer;
@@ -143,19 +147,19 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             this.separateWindow = true;
-            this.plotBuffers.IndicatorBuffers(3);
+            this.plotBuffers.ReserveBuffers(3);
 
-            this.plotBuffers.SetIndexBuffer(0, ref this.DeMarkerBuffer);
-            this.plotBuffers.SetIndexBuffer(1, ref this.ExtMaxBuffer);
-            this.plotBuffers.SetIndexBuffer(2, ref this.ExtMinBuffer);
+            this.plotBuffers.SetBuffer(0, ref this.DeMarkerBuffer);
+            this.plotBuffers.SetBuffer(1, ref this.ExtMaxBuffer);
+            this.plotBuffers.SetBuffer(2, ref this.ExtMinBuffer);
 
-            this.plotBuffers.SetIndexStyle(0, AccountServices.DrawType.Line, DrasaVo.Support.BufferStyle.Solid, 1, App.Security.LineSettings.DefaultColor);
+            this.plotBuffers.SetDrawStyle(0, AccountServices.DrawType.Line, DrasaVo.Support.BufferStyle.Solid, 1, App.Security.LineSettings.DefaultColor);
 
             string name = "DeM(" + (DeMarkerPeriod) + ")";
-            this.plotBuffers.IndicatorShortName(name);
-            this.plotBuffers.SetIndexLabel(0, name);
+            this.plotBuffers.SetIndicatorName(name);
+            this.plotBuffers.SetLabel(0, name);
 
-            this.plotBuffers.SetIndexDrawBegin(0, DeMarkerPeriod);
+            this.plotBuffers.SetFirstBar(0, DeMarkerPeriod);
             return (0);
         }
 

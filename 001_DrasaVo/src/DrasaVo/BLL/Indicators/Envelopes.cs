@@ -112,6 +112,12 @@ namespace DrasaVo.BLL.Indicators
     #region Not on Design
 
     private Envelopes_Logics m_logic;
+    [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+    public Envelopes_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+    [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+    public MQLConstants.MA_METHODS MA_Method { get; set; }
+    [Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+    public MQLConstants.APPLY_PRICES Applied_Price { get; set; }
 
     public override int RequiredBars
     {
@@ -157,23 +163,23 @@ namespace DrasaVo.BLL.Indicators
     protected override int init()
     {
       //---- indicators
-      plotBuffers.SetIndexBuffer(0, ref ExtMapBufferUpper);
-      plotBuffers.SetIndexBuffer(1, ref ExtMapBufferLower);
-      plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Red);
-      plotBuffers.SetIndexStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Blue);
+      plotBuffers.SetBuffer(0, ref ExtMapBufferUpper);
+      plotBuffers.SetBuffer(1, ref ExtMapBufferLower);
+      plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Red);
+      plotBuffers.SetDrawStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Blue);
       // Both bands are shifted the same way, so the shifted lines line up with the shift passed to
       // iEnvelopes in GBB.
-      plotBuffers.SetIndexShift(0, MA_Shift);
-      plotBuffers.SetIndexShift(1, MA_Shift);
-      plotBuffers.IndicatorDigits(Digits);
+      plotBuffers.SetShiftBar(0, MA_Shift);
+      plotBuffers.SetShiftBar(1, MA_Shift);
+      plotBuffers.SetStartIndex(Digits);
       // A moving average over p bars has its first full value p-1 bars in.
       int i = MA_Period - 1;
-      plotBuffers.SetIndexDrawBegin(0, i);
-      plotBuffers.SetIndexDrawBegin(1, i);
+      plotBuffers.SetFirstBar(0, i);
+      plotBuffers.SetFirstBar(1, i);
       //---- name for DataWindow and indicator subwindow label
-      plotBuffers.IndicatorShortName("Env(" + MA_Period + ")");
-      plotBuffers.SetIndexLabel(0, "Env(" + MA_Period + ")Upper");
-      plotBuffers.SetIndexLabel(1, "Env(" + MA_Period + ")Lower");
+      plotBuffers.SetIndicatorName("Env(" + MA_Period + ")");
+      plotBuffers.SetLabel(0, "Env(" + MA_Period + ")Upper");
+      plotBuffers.SetLabel(1, "Env(" + MA_Period + ")Lower");
 
       return (0);
     }

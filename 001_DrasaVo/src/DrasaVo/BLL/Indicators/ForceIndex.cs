@@ -5,7 +5,6 @@ using App.Security;
 using AccountServices;
 using DrasaVo.BLL.IndicatorBase;
 using DrasaVo.BLL.MQLConstants;
-using DrasaVo.BLL.MQLFunctions;
 using DrasaVo.Core.MQ4;
 using DrasaVo.Support;
 
@@ -18,6 +17,12 @@ namespace DrasaVo.BLL.Indicators
     public class ForceIndex : Indicator
     {
         ForceIndex_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public ForceIndex_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+        public MQLConstants.MA_METHODS ExtForceMAMethod { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ExtForceAppliedPrice { get; set; }
 
         [Category("   (2) Indicator Parameters"), DefaultValue(13), DisplayName("MA Period")]
         public int ExtForcePeriod { get; set; }
@@ -137,12 +142,12 @@ namespace DrasaVo.BLL.Indicators
         {
             separateWindow = true;
 
-            plotBuffers.SetIndexBuffer(0, ref ExtForceBuffer);
-            plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Maroon);
+            plotBuffers.SetBuffer(0, ref ExtForceBuffer);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Maroon);
             string short_name = "Force(" + ExtForcePeriod + ")";
-            plotBuffers.IndicatorShortName(short_name);
-            plotBuffers.SetIndexLabel(0, short_name);
-            plotBuffers.SetIndexDrawBegin(0, ExtForcePeriod);
+            plotBuffers.SetIndicatorName(short_name);
+            plotBuffers.SetLabel(0, short_name);
+            plotBuffers.SetFirstBar(0, ExtForcePeriod);
             return (0);
         }
 

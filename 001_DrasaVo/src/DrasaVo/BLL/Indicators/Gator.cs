@@ -110,6 +110,11 @@ namespace DrasaVo.BLL.Indicators
             set;
         }
 
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMMA)]
+        public MQLConstants.MA_METHODS ExtMAMethod { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_MEDIAN)]
+        public MQLConstants.APPLY_PRICES ExtAppliedPrice { get; set; }
+
         public override bool IsOrderTypeIsSafeOrEmpty
         {
             get { return false; }
@@ -350,5 +355,18 @@ namespace DrasaVo.BLL.Indicators
             return 0;
         }
 
+        /// <summary>
+        /// The Gator only draws; with no logic of its own it never gives a direction, so both
+        /// paths answer the neutral result that SignalType chooses.
+        /// </summary>
+        protected override SignalDirection DoSignalInner(SignalDirection dir)
+        {
+            return SignalNoDir;
+        }
+
+        protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        {
+            return SignalNoDir;
+        }
     }
 }

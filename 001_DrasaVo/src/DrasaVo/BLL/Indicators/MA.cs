@@ -16,6 +16,12 @@ namespace DrasaVo.BLL.Indicators
     {
         #region Private Fields
         private MA_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public MA_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
         private Core.MQ4.Series<double> ExtMapBuffer;
         private int ExtCountedBars;
         private bool m_liveTheaterVerticalShiftEnabled = false;
@@ -204,9 +210,9 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             //indicator line.
-            plotBuffers.SetIndexStyle(0, AccountServices.DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 2, LineSettings.Default);
-            plotBuffers.SetIndexShift(0, MA_Shift);
-            plotBuffers.SetIndexDigits(Digits);
+            plotBuffers.SetDrawStyle(0, AccountServices.DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 2, LineSettings.Default);
+            plotBuffers.SetShiftBar(0, MA_Shift);
+            plotBuffers.SetStartIndex(Digits);
 
             int draw_begin;
             // A period below 2 is replaced with 13, so every later calculation sees a period of at
@@ -249,10 +255,10 @@ namespace DrasaVo.BLL.Indicators
                     }
             }
             //name for Graph
-            plotBuffers.SetIndexLabel(short_names + MA_Period + ")");
-            plotBuffers.SetIndexDrawBegin(0, draw_begin);
+            plotBuffers.SetLabel(0, short_names + MA_Period + ")");
+            plotBuffers.SetFirstBar(0, draw_begin);
             //indicator buffers mapping            
-            plotBuffers.SetIndexBuffer(0, ref ExtMapBuffer);
+            plotBuffers.SetBuffer(0, ref ExtMapBuffer);
 
             return 0;
         }
@@ -268,7 +274,7 @@ namespace DrasaVo.BLL.Indicators
                 return 0;
             }
 
-            ExtCountedBars = plotBuffers.IndicatorCounted();
+            ExtCountedBars = plotBuffers.GetCurrentIndex();
             //--- check for possible errors
             if (ExtCountedBars < 0)
             {
@@ -491,15 +497,15 @@ namespace DrasaVo.BLL.Indicators
             // here.
             for (i = 1; i < MA_Period; i++, pos--)
             {
-                sum += mqlExecuter.iMA_val(pos, ApplyTo);
+                sum += mqlExecuter.GetAppliedPrice(pos, ApplyTo);
             }
             while (pos >= 0)
             {
-                sum += mqlExecuter.iMA_val(pos, ApplyTo);
+                sum += mqlExecuter.GetAppliedPrice(pos, ApplyTo);
                 ExtMapBuffer[pos] = sum / MA_Period;
                 // Drops the oldest price so the running sum again holds MA_Period - 1 values
                 // before the next bar is added.
-                sum -= mqlExecuter.iMA_val(pos + MA_Period - 1, ApplyTo);
+                sum -= mqlExecuter.GetAppliedPrice(pos + MA_Period - 1, ApplyTo);
                 pos--;
             }
             // Only on the first full pass are the oldest MA_Period - 1 bars marked NaN, because
@@ -521,8 +527,8 @@ namespace DrasaVo.BLL.Indicators
             {
                 // The oldest bar has no earlier average, so it is seeded with its own price before
                 // the first EMA step.
-                if (pos == mqlExecuter.Bars() - 2) this.ExtMapBuffer[pos + 1] = mqlExecuter.iMA_val(pos + 1, ApplyTo);
-                ExtMapBuffer[pos] = mqlExecuter.iMA_val(pos, ApplyTo) * pr + ExtMapBuffer[pos + 1] * (1 - pr);
+                if (pos == mqlExecuter.Bars() - 2) this.ExtMapBuffer[pos + 1] = mqlExecuter.GetAppliedPrice(pos + 1, ApplyTo);
+                ExtMapBuffer[pos] = mqlExecuter.GetAppliedPrice(pos, ApplyTo) * pr + ExtMapBuffer[pos + 1] * (1 - pr);
                 pos--;
             }
         }
@@ -545,12 +551,12 @@ namespace DrasaVo.BLL.Indicators
                 {
                     for (i = 0, k = pos; i < MA_Period; i++, k++)
                     {
-                        sum += mqlExecuter.iMA_val(k, ApplyTo);
+                        sum += mqlExecuter.GetAppliedPrice(k, ApplyTo);
                         // initial accumulation
                         this.ExtMapBuffer[k] = double.NaN;
                     }
                 }
-                else sum = ExtMapBuffer[pos + 1] * (MA_Period - 1) + mqlExecuter.iMA_val(pos, ApplyTo);
+                else sum = ExtMapBuffer[pos + 1] * (MA_Period - 1) + mqlExecuter.GetAppliedPrice(pos, ApplyTo);
                 // Each later bar uses (previous * (period - 1) + price) / period; with period 14,
                 // previous 1.2 and price 1.4, the result is about 1.214.
                 ExtMapBuffer[pos] = sum / MA_Period;
@@ -568,7 +574,7 @@ namespace DrasaVo.BLL.Indicators
             // MA_Period * (MA_Period + 1) / 2, which is 105 for period 14.
             for (i = 1; i <= MA_Period; i++, pos--)
             {
-                price = mqlExecuter.iMA_val(pos, ApplyTo);
+                price = mqlExecuter.GetAppliedPrice(pos, ApplyTo);
                 sum += price * i;
                 lsum += price;
                 weight += i;
@@ -584,11 +590,11 @@ namespace DrasaVo.BLL.Indicators
                 if (pos == 0) break;
                 pos--;
                 i--;
-                price = mqlExecuter.iMA_val(pos, ApplyTo);
+                price = mqlExecuter.GetAppliedPrice(pos, ApplyTo);
                 // Moving one bar forward lowers every old weight by one (subtracting lsum) and
                 // adds the new price at full weight.
                 sum = sum - lsum + price * MA_Period;
-                lsum -= mqlExecuter.iMA_val(i, ApplyTo);
+                lsum -= mqlExecuter.GetAppliedPrice(i, ApplyTo);
                 lsum += price;
             }
             if (ExtCountedBars < 1)

@@ -15,6 +15,12 @@ namespace DrasaVo.BLL.Indicators
     public partial class MACD : Indicator
     {
         private MACD_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public MACD_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_EMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
         private MA m_fastMA, // Yalnızca sinyal analizi için
             m_slowMA; // yalnızca sinyal analizi için.
 
@@ -300,7 +306,7 @@ namespace DrasaVo.BLL.Indicators
         {
             // The null symbol and the MA method are not passed, so values come from the executor's
             // own MACD with the stored periods and price.
-            return mqlExecuter.Macd(null, base.TimeFrame, this.FastPeriod, this.SlowPeriod, this.SignalPeriod, this.ApplyTo,
+            return mqlExecuter.iMACD(null, base.TimeFrame, this.FastPeriod, this.SlowPeriod, this.SignalPeriod, this.ApplyTo,
                 mode, shift);
         }
     }

@@ -124,6 +124,8 @@ namespace DrasaVo.BLL.Indicators
     #region Not on Design
 
     private MFI_Logics m_logic;
+    [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+    public MFI_Logics Logic { get { return m_logic; } set { m_logic = value; } }
 
     private bool LogicUsesLevelLine
     {
@@ -162,13 +164,13 @@ namespace DrasaVo.BLL.Indicators
     {
       separateWindow = true;
       //---- indicators
-      plotBuffers.SetIndexBuffer(0, ref ExtMFIBuffer);
-      plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Magenta);
+      plotBuffers.SetBuffer(0, ref ExtMFIBuffer);
+      plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Magenta);
       //---- name for DataWindow and indicator subwindow label
       string short_name = "MFI(" + ExtMFIPeriod + ")";
-      plotBuffers.IndicatorShortName(short_name);
-      plotBuffers.SetIndexLabel(0, short_name);
-      plotBuffers.SetIndexDrawBegin(0, ExtMFIPeriod);
+      plotBuffers.SetIndicatorName(short_name);
+      plotBuffers.SetLabel(0, short_name);
+      plotBuffers.SetFirstBar(0, ExtMFIPeriod);
 
       return (0);
     }

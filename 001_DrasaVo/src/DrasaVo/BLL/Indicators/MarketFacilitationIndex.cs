@@ -21,6 +21,8 @@ namespace DrasaVo.BLL.Indicators
         #region Private fields
 
         private MarketFacilitationIndex_Logic m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public MarketFacilitationIndex_Logic Logic { get { return m_logic; } set { m_logic = value; } }
         private Series<double> ExtMFIBuffer;
         private Series<double> ExtMFIUpVUpBuffer;
         private Series<double> ExtMFIDownVDownBuffer;
@@ -99,33 +101,33 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             separateWindow = true;
-            plotBuffers.SetIndexBuffer(0, ref ExtMFIBuffer);
-            plotBuffers.SetIndexBuffer(1, ref ExtMFIUpVUpBuffer);
-            plotBuffers.SetIndexBuffer(2, ref ExtMFIDownVDownBuffer);
-            plotBuffers.SetIndexBuffer(3, ref ExtMFIUpVDownBuffer);
-            plotBuffers.SetIndexBuffer(4, ref ExtMFIDownVUpBuffer);
+            plotBuffers.SetBuffer(0, ref ExtMFIBuffer);
+            plotBuffers.SetBuffer(1, ref ExtMFIUpVUpBuffer);
+            plotBuffers.SetBuffer(2, ref ExtMFIDownVDownBuffer);
+            plotBuffers.SetBuffer(3, ref ExtMFIUpVDownBuffer);
+            plotBuffers.SetBuffer(4, ref ExtMFIDownVUpBuffer);
 
             // Buffer 0 holds the values and is not drawn; the four coloured histograms show them
             // instead.
-            plotBuffers.SetIndexStyle(0, DrawType.None, BufferStyle.None, -1, LineSettings.Gray);
-            plotBuffers.SetIndexStyle(1, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Blue);
-            plotBuffers.SetIndexStyle(2, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Green);
-            plotBuffers.SetIndexStyle(3, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Pink);
-            plotBuffers.SetIndexStyle(4, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Brown);
+            plotBuffers.SetDrawStyle(0, DrawType.None, BufferStyle.None, -1, LineSettings.Gray);
+            plotBuffers.SetDrawStyle(1, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Blue);
+            plotBuffers.SetDrawStyle(2, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Green);
+            plotBuffers.SetDrawStyle(3, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Pink);
+            plotBuffers.SetDrawStyle(4, DrawType.Histogram, BufferStyle.Solid, 2, LineSettings.Brown);
 
-            plotBuffers.SetShortName("BW MFI");
-            plotBuffers.SetIndexLabel(0, "BW MFI");
-            plotBuffers.SetIndexLabel(1, null);
-            plotBuffers.SetIndexLabel(2, null);
-            plotBuffers.SetIndexLabel(3, null);
-            plotBuffers.SetIndexLabel(4, null);
+            plotBuffers.SetIndicatorName("BW MFI");
+            plotBuffers.SetLabel(0, "BW MFI");
+            plotBuffers.SetLabel(1, null);
+            plotBuffers.SetLabel(2, null);
+            plotBuffers.SetLabel(3, null);
+            plotBuffers.SetLabel(4, null);
 
             // Zero is the empty value, so a colour buffer holding 0 draws nothing for that bar.
-            plotBuffers.SetIndexEmptyValue(0, 0.0);
-            plotBuffers.SetIndexEmptyValue(1, 0.0);
-            plotBuffers.SetIndexEmptyValue(2, 0.0);
-            plotBuffers.SetIndexEmptyValue(3, 0.0);
-            plotBuffers.SetIndexEmptyValue(4, 0.0);
+            plotBuffers.SetEmptyValue(0, 0.0);
+            plotBuffers.SetEmptyValue(1, 0.0);
+            plotBuffers.SetEmptyValue(2, 0.0);
+            plotBuffers.SetEmptyValue(3, 0.0);
+            plotBuffers.SetEmptyValue(4, 0.0);
             return 0;
         }
 
@@ -144,7 +146,7 @@ namespace DrasaVo.BLL.Indicators
             {
                 // A zero divisor would divide by zero, so the value of the next older bar is
                 // carried forward, and the oldest bar gets 0.
-                if (mqlExecuter.Equality(GetBarIntValue(i), 0.0))
+                if (mqlExecuter.CompareDoubles(GetBarIntValue(i), 0.0))
                 {
                     if (i == Bars - 1)
                         ExtMFIBuffer[i] = 0.0;

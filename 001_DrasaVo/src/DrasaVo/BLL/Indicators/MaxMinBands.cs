@@ -33,6 +33,10 @@ namespace DrasaVo.BLL.Indicators
         #region Properties
 
         private MaxMinBands_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public MaxMinBands_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 
         /// <summary>
         /// The window length in bars for both Max and Min. It is also returned as RequiredBars.
@@ -276,29 +280,29 @@ namespace DrasaVo.BLL.Indicators
 
         protected override int init()
         {
-            plotBuffers.SetIndexBuffer(0, ref MaxBuffer);
-            plotBuffers.SetIndexBuffer(1, ref MinBuffer);
+            plotBuffers.SetBuffer(0, ref MaxBuffer);
+            plotBuffers.SetBuffer(1, ref MinBuffer);
 
-            plotBuffers.SetIndexStyle(0, DrawType.Line, BufferStyle.Solid, 2, LineSettings.UpperBand);
-            plotBuffers.SetIndexStyle(1, DrawType.Line, BufferStyle.Solid, 2, LineSettings.LowerBand);
+            plotBuffers.SetDrawStyle(0, DrawType.Line, BufferStyle.Solid, 2, LineSettings.UpperBand);
+            plotBuffers.SetDrawStyle(1, DrawType.Line, BufferStyle.Solid, 2, LineSettings.LowerBand);
 
-            plotBuffers.SetIndexLabel(0, "Max"); //--- indicator lines
-            plotBuffers.SetIndexLabel(1, "Min");
+            plotBuffers.SetLabel(0, "Max"); //--- indicator lines
+            plotBuffers.SetLabel(1, "Min");
 
             // The safe lines get buffer indexes 2 and 3 only under this condition. HasSavedPlots
             // and start() test the same condition.
             if (this.SafePip != 0 || this.SafePerc != 0)
             {
-                plotBuffers.SetIndexBuffer(2, ref SafeMaxBuffer);
-                plotBuffers.SetIndexBuffer(3, ref SafeMinBuffer);
-                plotBuffers.SetIndexStyle(2, DrawType.Line, BufferStyle.Dot, 1, LineSettings.UpperBand);
-                plotBuffers.SetIndexStyle(3, DrawType.Line, BufferStyle.Dot, 1, LineSettings.LowerBand);
+                plotBuffers.SetBuffer(2, ref SafeMaxBuffer);
+                plotBuffers.SetBuffer(3, ref SafeMinBuffer);
+                plotBuffers.SetDrawStyle(2, DrawType.Line, BufferStyle.Dot, 1, LineSettings.UpperBand);
+                plotBuffers.SetDrawStyle(3, DrawType.Line, BufferStyle.Dot, 1, LineSettings.LowerBand);
 
-                plotBuffers.SetIndexLabel(2, "SafeMax"); //--- indicator lines
-                plotBuffers.SetIndexLabel(3, "SafeMin");
+                plotBuffers.SetLabel(2, "SafeMax"); //--- indicator lines
+                plotBuffers.SetLabel(3, "SafeMin");
             }
 
-            plotBuffers.IndicatorShortName("MMB");
+            plotBuffers.SetIndicatorName("MMB");
             return (0);
         }//init
 
@@ -499,7 +503,7 @@ namespace DrasaVo.BLL.Indicators
 
         private double GBB(int shift, MMB_MODES mode)
         {
-            return mqlExecuter.iGBB(null, this.TimeFrame,
+            return mqlExecuter.iCustom(null, this.TimeFrame,
                 "FT_MMB", this.MmbPeriod, this.SafePip, this.SafePerc,
                 (int)mode, shift);
         }

@@ -76,6 +76,10 @@ namespace DrasaVo.BLL.Indicators
 		}
 
 		private Momentum_Logics m_logic;
+		[Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+		public Momentum_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+		[Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+		public MQLConstants.APPLY_PRICES AppliedPrice { get; set; }
 
 		[DefaultValue(14)]
 		[Category("   (2) Indicator Parameters")]
@@ -168,7 +172,7 @@ namespace DrasaVo.BLL.Indicators
 			{
 				// Momentum is price as a percent of the price MomPeriod bars earlier; 1.10 against
 				// 1.00 gives 110.
-				MomBuffer[i] = mqlExecuter.A(i, AppliedPrice) * 100 / mqlExecuter.A(i + MomPeriod, AppliedPrice);
+				MomBuffer[i] = mqlExecuter.GetAppliedPrice(i, AppliedPrice) * 100 / mqlExecuter.GetAppliedPrice(i + MomPeriod, AppliedPrice);
 				i--;
 			}
 			return 0;
@@ -229,7 +233,7 @@ namespace DrasaVo.BLL.Indicators
 
 		private double GBB(int shift)
 		{
-			return mqlExecuter.b((string)null, TimeFrame, MomPeriod, AppliedPrice, shift);
+			return mqlExecuter.iMomentum((string)null, TimeFrame, MomPeriod, AppliedPrice, shift);
 		}
 		#endregion Methods (base)
 	}

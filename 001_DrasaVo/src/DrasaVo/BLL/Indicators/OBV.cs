@@ -5,7 +5,6 @@ using App.Security;
 using AccountServices;
 using DrasaVo.BLL.IndicatorBase;
 using DrasaVo.BLL.MQLConstants;
-using DrasaVo.BLL.MQLFunctions;
 using DrasaVo.Core.MQ4;
 using DrasaVo.Support;
 
@@ -18,6 +17,10 @@ namespace DrasaVo.BLL.Indicators
     public class OBV : Indicator
     {
         OBV_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public OBV_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ExtOBVAppliedPrice { get; set; }
 
         #region Abstracts
 
@@ -87,12 +90,12 @@ namespace DrasaVo.BLL.Indicators
         {
             separateWindow = true;
 
-            plotBuffers.SetIndexBuffer(0, ref ExtOBVBuffer);
-            plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.LightSeaGreen);
-            plotBuffers.SetIndexDrawBegin(0);
+            plotBuffers.SetBuffer(0, ref ExtOBVBuffer);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.LightSeaGreen);
+            plotBuffers.SetFirstBar(0, 0);
             const string short_name = "OBV";
-            plotBuffers.IndicatorShortName(short_name);
-            plotBuffers.SetIndexLabel(0, short_name);
+            plotBuffers.SetIndicatorName(short_name);
+            plotBuffers.SetLabel(0, short_name);
             return (0);
         }
 

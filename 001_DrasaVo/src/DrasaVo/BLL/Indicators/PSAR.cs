@@ -11,6 +11,10 @@ namespace DrasaVo.BLL.Indicators
 {
     public partial class PSAR : Indicator
     {
+        private PSAR_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public PSAR_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+
         public override IndicatorCategory Category
         {
             get { return IndicatorCategory.Trend; }
@@ -82,11 +86,11 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             // indicator buffers mapping
-            plotBuffers.SetIndexBuffer(0, ref SarBuffer);
+            plotBuffers.SetBuffer(0, ref SarBuffer);
 
             //---- drawing settings
-            plotBuffers.SetIndexStyle(0, DrawType.Touching, BufferStyle.Dot, 2, LineSettings.Default);
-            plotBuffers.SetIndexArrow(0, 159);
+            plotBuffers.SetDrawStyle(0, DrawType.Touching, BufferStyle.Dot, 2, LineSettings.Default);
+            plotBuffers.SetDrawDigits(0, 159);
             return (0);
         }
 

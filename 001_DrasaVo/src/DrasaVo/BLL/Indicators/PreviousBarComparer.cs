@@ -14,6 +14,12 @@ namespace DrasaVo.BLL.Indicators
     {
         #region Properties
 
+        private PBC_Logics m_logic;
+        [System.ComponentModel.Category("   (3) Signal Parameters"), System.ComponentModel.DisplayName("Logic"), System.ComponentModel.RefreshProperties(System.ComponentModel.RefreshProperties.All)]
+        public PBC_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [System.ComponentModel.Category("   (2) Indicator Parameters"), System.ComponentModel.DisplayName("Apply To"), System.ComponentModel.DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
+
 		public override IndicatorCategory Category { get { return IndicatorCategory.FTIndicators; } }
         public override string ShortName { get { return "PBC"; } }
 		public override string LongName { get { return "Previous Bar Comparer"; } }

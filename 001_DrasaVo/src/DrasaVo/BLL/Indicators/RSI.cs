@@ -23,6 +23,10 @@ namespace DrasaVo.BLL.Indicators
 		#region Private properties ---------------------------------------------------
 
 		private RSI_Logics m_logic;
+		[Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+		public RSI_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+		[Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+		public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 		private Series<double> RSIBuffer;
 		private Series<double> PosBuffer;
 		private Series<double> NegBuffer;
@@ -144,16 +148,16 @@ namespace DrasaVo.BLL.Indicators
 		protected override int init()
 		{
 			separateWindow = true;
-			plotBuffers.SetIndexBuffer(0, ref RSIBuffer);
-			plotBuffers.SetIndexBuffer(1, ref PosBuffer);
-			plotBuffers.SetIndexBuffer(2, ref NegBuffer);
+			plotBuffers.SetBuffer(0, ref RSIBuffer);
+			plotBuffers.SetBuffer(1, ref PosBuffer);
+			plotBuffers.SetBuffer(2, ref NegBuffer);
 
 			// **PROPERTIES**
-			plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.RGB_TEAL);
+			plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.RGB_TEAL);
 			// The positive and negative averages are kept only for the calculation and are never
 			// drawn.
-			plotBuffers.SetIndexStyle(1, DrawType.DRAW_NONE, BufferStyle.STYLE_EMPTY, -1, LineSettings.RGB_DEFAULT);
-			plotBuffers.SetIndexStyle(2, DrawType.DRAW_NONE, BufferStyle.STYLE_EMPTY, -1, LineSettings.RGB_DEFAULT);
+			plotBuffers.SetDrawStyle(1, DrawType.DRAW_NONE, BufferStyle.STYLE_EMPTY, -1, LineSettings.RGB_DEFAULT);
+			plotBuffers.SetDrawStyle(2, DrawType.DRAW_NONE, BufferStyle.STYLE_EMPTY, -1, LineSettings.RGB_DEFAULT);
 
 			return 0;
 		}
@@ -161,29 +165,29 @@ namespace DrasaVo.BLL.Indicators
 		protected override int start()
 		{
 			int pos;
-			int counted_bars = plotBuffers.IndicatorCountedBars();
+			int counted_bars = plotBuffers.GetCurrentIndex();
 			// With Bars <= RSIPeriod there is no room for a first average, so nothing is computed.
-			if (mqlExecuter.GetBars() <= RSIPeriod)
+			if (mqlExecuter.Bars() <= RSIPeriod)
 				return (0);
 
 			if (counted_bars < 1)
-				for (pos = 1; pos <= RSIPeriod; pos++) RSIBuffer[mqlExecuter.GetBars() - pos] = double.NaN;
+				for (pos = 1; pos <= RSIPeriod; pos++) RSIBuffer[mqlExecuter.Bars() - pos] = double.NaN;
 
 			// Последний посчитанный бар будет пересчитан, поэтому переходим к более старому бару
-			pos = mqlExecuter.GetBars() - RSIPeriod - 1;
+			pos = mqlExecuter.Bars() - RSIPeriod - 1;
 			if (counted_bars >= RSIPeriod)
-				pos = mqlExecuter.GetBars() - counted_bars - 1;
+				pos = mqlExecuter.Bars() - counted_bars - 1;
 			while (pos >= 0) 
 			{
 				double diff;
 				double sumn = 0.0;
 				double sump = 0.0;
 				// Ищем первую ячейку отсчета
-				if (pos == mqlExecuter.GetBars() - RSIPeriod - 1)
+				if (pos == mqlExecuter.Bars() - RSIPeriod - 1)
 				{ 
 					// The seed is a plain average of RSIPeriod price changes. It runs from index
 					// Bars - 2 down to pos, which is exactly RSIPeriod differences.
-					for (int i = mqlExecuter.GetBars() - 2; i >= pos; i--)
+					for (int i = mqlExecuter.Bars() - 2; i >= pos; i--)
 				 	{ 
 						diff = mqlExecuter.GetAppliedPrice(i, ApplyTo) - mqlExecuter.GetAppliedPrice(i + 1, ApplyTo);
 						if (diff > 0) sump += diff; else sumn -= diff; 

@@ -19,6 +19,8 @@ namespace DrasaVo.BLL.Indicators
     {
         #region Private fields
         private RVI_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public RVI_Logics Logic { get { return m_logic; } set { m_logic = value; } }
         private Series<double> RVIMainBuffer;
         private Series<double> RVISignalBuffer;
         #endregion
@@ -161,20 +163,20 @@ namespace DrasaVo.BLL.Indicators
             separateWindow = true;
 
             // indicators
-            plotBuffers.SetIndexBuffer(0, ref RVIMainBuffer);
-            plotBuffers.SetIndexBuffer(1, ref RVISignalBuffer);
+            plotBuffers.SetBuffer(0, ref RVIMainBuffer);
+            plotBuffers.SetBuffer(1, ref RVISignalBuffer);
 
-            plotBuffers.SetIndexStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.DodgerBlue);
-            plotBuffers.SetIndexStyle(1, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Red);
+            plotBuffers.SetDrawStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.DodgerBlue);
+            plotBuffers.SetDrawStyle(1, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Red);
 
             // The main line needs period bars plus three older bars for its 1-2-2-1 weighting,
             // hence period + 3; the signal smooths four main values, hence period + 7.
-            plotBuffers.SetIndexDrawBegin(0, ExtRVIPeriod + 3);
-            plotBuffers.SetIndexDrawBegin(1, ExtRVIPeriod + 7);
+            plotBuffers.SetFirstBar(0, ExtRVIPeriod + 3);
+            plotBuffers.SetFirstBar(1, ExtRVIPeriod + 7);
 
-            plotBuffers.SetIndexLabel(0, "RVI");
-            plotBuffers.SetIndexLabel(1, "Signal");
-            plotBuffers.SetShortName("RVI(" + ExtRVIPeriod + ")");
+            plotBuffers.SetLabel(0, "RVI");
+            plotBuffers.SetLabel(1, "Signal");
+            plotBuffers.SetIndicatorName("RVI(" + ExtRVIPeriod + ")");
             return 0;
         }
 

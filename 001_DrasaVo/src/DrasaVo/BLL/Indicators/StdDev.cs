@@ -81,6 +81,12 @@ namespace DrasaVo.BLL.Indicators
         }
 
         private StdDev_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public StdDev_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+        public MQLConstants.MA_METHODS ExtStdDevMAMethod { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ExtStdDevAppliedPrice { get; set; }
 
         [DisplayName("Period")]
         [DefaultValue(20)]
@@ -182,18 +188,18 @@ namespace DrasaVo.BLL.Indicators
             double dDeviation;
             while (i >= 0)
             {
-                dMaValue = mqlExecuter.A((string)null, MQLConstants.TIME_FRAMES.UserByChart, ExtStdDevPeriod, 0, ExtStdDevMAMethod, ExtStdDevAppliedPrice, i);
+                dMaValue = mqlExecuter.iMA((string)null, MQLConstants.TIME_FRAMES.UserByChart, ExtStdDevPeriod, 0, ExtStdDevMAMethod, ExtStdDevAppliedPrice, i);
                 dDeviation = 0.0;
                 for (j = 0; j < ExtStdDevPeriod; j++)
                 {
                     // Sums squared distances from the moving average over the period bars from i
                     // back in time.
-                    double d1 = mqlExecuter.A(i + j, ExtStdDevAppliedPrice);
+                    double d1 = mqlExecuter.GetAppliedPrice(i + j, ExtStdDevAppliedPrice);
                     dDeviation = dDeviation + (d1 - dMaValue) * (d1 - dMaValue);
                 }
                 // The mean squared distance goes through mqlExecuter.f before it is stored.
                 // Example: a sum of 0.004 over 20 bars passes 0.0002.
-                ExtStdDevBuffer[i] = mqlExecuter.f(dDeviation / ExtStdDevPeriod);
+                ExtStdDevBuffer[i] = mqlExecuter.MathSqrt(dDeviation / ExtStdDevPeriod);
                 i--;
             }
             return 0;

@@ -5,7 +5,6 @@ using App.Security;
 using AccountServices;
 using DrasaVo.BLL.IndicatorBase;
 using DrasaVo.BLL.MQLConstants;
-using DrasaVo.BLL.MQLFunctions;
 using DrasaVo.Core.MQ4;
 using DrasaVo.Support;
 
@@ -19,6 +18,12 @@ namespace DrasaVo.BLL.Indicators
     public class Stochastic : Indicator
     {
         STO_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public STO_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Price Field"), DefaultValue(PriceField.LowHigh)]
+        public PriceField PriceField { get; set; }
 
         [Category("   (2) Indicator Parameters"), DefaultValue(5), DisplayName("%K Period")]
         public int KPeriod { get; set; }
@@ -170,26 +175,26 @@ namespace DrasaVo.BLL.Indicators
         {
             separateWindow = true;
 
-            plotBuffers.IndicatorBuffers(4);
-            plotBuffers.SetIndexBuffer(0, ref MainBuffer);
-            plotBuffers.SetIndexBuffer(1, ref SignalBuffer);
-            plotBuffers.SetIndexBuffer(2, ref HighesBuffer);
-            plotBuffers.SetIndexBuffer(3, ref LowesBuffer);
-            plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.LightSeaGreen);
-            plotBuffers.SetIndexStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_DASH, 1, LineSettings.Red);
-            plotBuffers.SetIndexStyle(2, DrawType.DRAW_NONE, BufferStyle.STYLE_DOT, -1, LineSettings.Magenta);
-            plotBuffers.SetIndexStyle(3, DrawType.DRAW_NONE, BufferStyle.STYLE_DOT, -1, LineSettings.Magenta);
+            plotBuffers.ReserveBuffers(4);
+            plotBuffers.SetBuffer(0, ref MainBuffer);
+            plotBuffers.SetBuffer(1, ref SignalBuffer);
+            plotBuffers.SetBuffer(2, ref HighesBuffer);
+            plotBuffers.SetBuffer(3, ref LowesBuffer);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.LightSeaGreen);
+            plotBuffers.SetDrawStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_DASH, 1, LineSettings.Red);
+            plotBuffers.SetDrawStyle(2, DrawType.DRAW_NONE, BufferStyle.STYLE_DOT, -1, LineSettings.Magenta);
+            plotBuffers.SetDrawStyle(3, DrawType.DRAW_NONE, BufferStyle.STYLE_DOT, -1, LineSettings.Magenta);
 
             // %K needs KPeriod bars for its range and Slowing bars for its sums before it is
             // complete; the signal line needs DPeriod more.
             draw_begin1 = KPeriod + Slowing;
             draw_begin2 = draw_begin1 + DPeriod;
-            plotBuffers.SetIndexDrawBegin(0, draw_begin1);
-            plotBuffers.SetIndexDrawBegin(1, draw_begin2);
+            plotBuffers.SetFirstBar(0, draw_begin1);
+            plotBuffers.SetFirstBar(1, draw_begin2);
             var short_name = "Sto(" + KPeriod + "," + DPeriod + "," + Slowing + ")";
-            plotBuffers.SetIndexLabel(0, short_name);
-            plotBuffers.SetIndexLabel(1, "Signal");
-            plotBuffers.IndicatorShortName(short_name);
+            plotBuffers.SetLabel(0, short_name);
+            plotBuffers.SetLabel(1, "Signal");
+            plotBuffers.SetIndicatorName(short_name);
             return (0);
         }
 
@@ -365,7 +370,7 @@ namespace DrasaVo.BLL.Indicators
         /// </summary>
         private double GBB(int shift, SignalMode mode)
         {
-            return mqlExecuter.iStoch(null, TimeFrame, KPeriod, DPeriod, Slowing, MA_Method, PriceField, mode, shift);
+            return mqlExecuter.iStochastic(null, TimeFrame, KPeriod, DPeriod, Slowing, MA_Method, PriceField, mode, shift);
         }
 
         #endregion

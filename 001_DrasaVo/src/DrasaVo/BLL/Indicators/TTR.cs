@@ -15,6 +15,8 @@ namespace DrasaVo.BLL.Indicators
     {
         #region Custom Fields
         private TTR_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public TTR_Logics Logic { get { return m_logic; } set { m_logic = value; } }
         #endregion
 
         #region Custom Indicator Buffers
@@ -153,18 +155,18 @@ namespace DrasaVo.BLL.Indicators
             separateWindow = true;
 
             #region Custom Buffers Settings
-            plotBuffers.SetIndexBuffer(0, ref TtrBuffer);
-            plotBuffers.SetIndexStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_HISTOGRAM, 2, LineSettings.C_Blue);
+            plotBuffers.SetBuffer(0, ref TtrBuffer);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_HISTOGRAM, 2, LineSettings.C_Blue);
 
-            plotBuffers.SetIndexLabel(0, "TTR");
-            plotBuffers.SetShortName("TTR(" + TtrPeriod + ")");
+            plotBuffers.SetLabel(0, "TTR");
+            plotBuffers.SetIndicatorName("TTR(" + TtrPeriod + ")");
 
             // Pip results are shown with two decimals; raw price ranges use the symbol's own digit
             // count.
             if (ResultsAsPip)
-                plotBuffers.SetIndexDigits(2);
+                plotBuffers.SetStartIndex(2);
             else
-                plotBuffers.SetIndexDigits(mqlExecuter.GetDigits());
+                plotBuffers.SetStartIndex(mqlExecuter.GetDigits());
             #endregion
 
             return 0;
@@ -252,6 +254,15 @@ namespace DrasaVo.BLL.Indicators
             else
                 return SignalNoDir;
         } 
+
+        /// <summary>
+        /// The terminal has no TTR, so this indicator supports only the converted path, as
+        /// PreviousBarComparer and StdDev do.
+        /// </summary>
+        protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        {
+            throw new NotSupportedException();
+        }
         #endregion
     }
 }

@@ -16,6 +16,8 @@ namespace DrasaVo.BLL.Indicators
         /// logic
         /// </summary>
         private Volumes_Logics m_logic;
+        [System.ComponentModel.Category("   (3) Signal Parameters"), System.ComponentModel.DisplayName("Logic"), System.ComponentModel.RefreshProperties(System.ComponentModel.RefreshProperties.All)]
+        public Volumes_Logics Logic { get { return m_logic; } set { m_logic = value; } }
 
         public override IndicatorCategory Category { get { return IndicatorCategory.b; } }
         public override string ShortName { get { return "Volumes"; } }
@@ -82,19 +84,19 @@ namespace DrasaVo.BLL.Indicators
                 // Buffer 0 holds every volume; buffers 1 and 2 split them into rising and falling,
                 // with 0 in the unused one.
                 separateWindow = true;
-                plotBuffers.A(0, ref ExtVolumesBuffer);
-                plotBuffers.A(1, ref ExtVolumesUpBuffer);
-                plotBuffers.A(2, ref ExtVolumesDownBuffer);
-                plotBuffers.A(0, DrawType.c, BufferStyle.A, -1, LineSettings.A);
-                plotBuffers.A(1, DrawType.B, BufferStyle.a, 1, LineSettings.b);
-                plotBuffers.A(2, DrawType.B, BufferStyle.a, 1, LineSettings.B);
-                plotBuffers.a(0);
-                plotBuffers.A("Volumes");
-                plotBuffers.A(0, "Volumes");
-                plotBuffers.A(1, (string)null);
-                plotBuffers.A(2, (string)null);
-                plotBuffers.A(1, 0.0d);
-                plotBuffers.A(2, 0.0d);
+                plotBuffers.SetBuffer(0, ref ExtVolumesBuffer);
+                plotBuffers.SetBuffer(1, ref ExtVolumesUpBuffer);
+                plotBuffers.SetBuffer(2, ref ExtVolumesDownBuffer);
+                plotBuffers.SetDrawStyle(0, DrawType.c, BufferStyle.A, -1, LineSettings.A);
+                plotBuffers.SetDrawStyle(1, DrawType.B, BufferStyle.a, 1, LineSettings.b);
+                plotBuffers.SetDrawStyle(2, DrawType.B, BufferStyle.a, 1, LineSettings.B);
+                plotBuffers.SetStartIndex(0);
+                plotBuffers.SetIndicatorName("Volumes");
+                plotBuffers.SetLabel(0, "Volumes");
+                plotBuffers.SetLabel(1, (string)null);
+                plotBuffers.SetLabel(2, (string)null);
+                plotBuffers.SetEmptyValue(1, 0.0d);
+                plotBuffers.SetEmptyValue(2, 0.0d);
             }
 
             return 0;
@@ -223,7 +225,7 @@ namespace DrasaVo.BLL.Indicators
         private double GBB(int shift)
         {
             return
-                mqlExecuter.e(
+                mqlExecuter.iVolume(
                     null,
                     TimeFrame,
                     shift);

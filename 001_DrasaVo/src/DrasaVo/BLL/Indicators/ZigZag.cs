@@ -336,12 +336,22 @@ namespace DrasaVo.BLL.Indicators
 
         protected override SignalDirection DoSignalInner(SignalDirection dir)
         {
-            // The signal compares the current bar's zigzag value with its close; when that value
-            // is zero, any positive close gives Buy.
+            // The signal compares the current bar's zigzag value with its close; a bar with no
+            // zigzag point holds 0, the empty value, and gives no direction.
+            if (ZigzagBuffer[0] == 0.0) return SignalNoDir;
             if (ZigzagBuffer[0] < mqlExecuter.CloseAt(0)) return SignalDirection.Buy;
             if (ZigzagBuffer[0] > mqlExecuter.CloseAt(0)) return SignalDirection.Sell;
             return SignalNoDir;
 
+        }
+
+        /// <summary>
+        /// The terminal's functions hold no ZigZag, so this indicator supports only the converted
+        /// path, as PreviousBarComparer and StdDev do.
+        /// </summary>
+        protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

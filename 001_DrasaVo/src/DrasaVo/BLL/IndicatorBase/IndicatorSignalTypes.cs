@@ -1,0 +1,14 @@
+namespace DrasaVo.BLL.IndicatorBase
+{
+    /// <summary>
+    /// What an indicator answers when it sees no direction: DirOrEmpty gives None2, which blocks
+    /// the trade, and DirOrSafe gives Safe, which lets it go ahead. QuickTradePanel shows Buy as
+    /// a buy tile.
+    /// </summary>
+    public enum IndicatorSignalTypes
+    {
+        DirOrEmpty,
+        DirOrSafe,
+        Buy
+    }
+}
