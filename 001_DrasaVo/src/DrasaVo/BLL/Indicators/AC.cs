@@ -10,6 +10,7 @@ using DrasaVo.Support;
 // ReSharper disable RedundantThisQualifier
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public class AC : Indicator
     {
         public AC_Logics m_logic;

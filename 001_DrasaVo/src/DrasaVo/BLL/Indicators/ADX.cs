@@ -12,6 +12,7 @@ using AccountServices;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class ADX : Indicator
     {
         #region Properties
@@ -311,7 +312,7 @@ namespace DrasaVo.BLL.Indicators
 
 
             i = 0;
-            for (; i <= limit; i++)
+            for (; i < limit; i++)
             {
                 // +DI and -DI are EMAs over ADXPeriod of the raw values, recomputed from shift 0
                 // up to the limit.
@@ -320,7 +321,7 @@ namespace DrasaVo.BLL.Indicators
 
 
             i = 0;
-            for (; i <= limit; i++)
+            for (; i < limit; i++)
             {
                 MinusDiBuffer[i] = mqlExecuter.iMAOnArray(MinusSdiBuffer, Bars, ADXPeriod, 0, MA_METHODS.MODE_EMA, i);
             }
@@ -352,7 +353,7 @@ namespace DrasaVo.BLL.Indicators
             i = 0;
             for (; i < limit; i++)
             {
-                // ADX is the ADXPeriod EMA of DX, and this loop stops one short of the limit.
+                // ADX is the ADXPeriod EMA of DX, over the same bars as +DI and -DI.
                 ADXBuffer[i] = mqlExecuter.iMAOnArray(TempBuffer, Bars, ADXPeriod, 0, MA_METHODS.MODE_EMA, i);
             }//for(i=0; i<limit; i++)
 

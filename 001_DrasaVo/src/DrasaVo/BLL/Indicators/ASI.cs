@@ -12,6 +12,7 @@ namespace DrasaVo.BLL.Indicators
     using System.Runtime.CompilerServices;
     using System.Text;
 
+    [Serializable]
     public partial class ASI : Indicator
     {
         /// <summary>
@@ -137,7 +138,9 @@ namespace DrasaVo.BLL.Indicators
         {
             if (isTheaterPlay)
             {
-                m_atr = new ATR { AtrPeriod = 1 };
+                // The swing index adds the true range to price distances, so it is read in price
+                // units, on this indicator's bars.
+                m_atr = new ATR { AtrPeriod = 1, ResultsAsPip = false, TimeFrame = this.TimeFrame };
                 m_atr.SetMQLExecuter(mqlBase, isTheaterPlay);
             }
             base.SetMQLExecuter(mqlBase, isTheaterPlay);
@@ -171,10 +174,11 @@ namespace DrasaVo.BLL.Indicators
             double Number_1, tmp, SHI, low0;
             double R = 0;
             // First run covers every bar except the last index, leaving i + 1 in range for the
-            // previous-bar reads.
+            // previous-bar reads; the sum starts at 0 on that oldest bar.
             if (counted_bars == 0)
             {
-                limit = this.mqlExecuter.Bars() - 1;
+                limit = this.mqlExecuter.Bars() - 2;
+                ExtMapBuffer1[limit + 1] = 0;
             }
             // On later runs only the bars after the counted ones are redone; with 500 bars and 495
             // counted, limit is 5.

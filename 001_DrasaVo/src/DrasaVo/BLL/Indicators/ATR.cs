@@ -13,6 +13,7 @@ namespace DrasaVo.BLL.Indicators
   /// Average True Range indicator. It plots the smoothed true range of each bar and uses it only as
   /// a filter that marks signals as safe or blocked.
   /// </summary>
+  [Serializable]
   public class ATR : Indicator
   {
     #region Design

@@ -11,6 +11,7 @@ namespace DrasaVo.BLL.Indicators
     using System.ComponentModel;
     using System.Text;
 
+    [Serializable]
     public partial class Accumulation : Indicator
     {
         /// <summary>

@@ -11,6 +11,7 @@ using AccountServices;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public class Alligator : Indicator
     {
         #region Custom Fields
@@ -330,7 +331,8 @@ namespace DrasaVo.BLL.Indicators
         #region Signal Methods - Bridge
         /// <summary>
         /// Same logics as DoSignalInner, but values come from the executer's built-in Alligator
-        /// instead of this indicator's buffers.
+        /// instead of this indicator's buffers. iAlligator already moves each line by its shift,
+        /// so bar 0 gives the values as drawn.
         /// </summary>
         protected override SignalDirection DoSignalBridge(SignalDirection dir)
         {
@@ -338,39 +340,39 @@ namespace DrasaVo.BLL.Indicators
             {
                 case Alligator_Logics.JawsAreBelowOthers:
                     return ValueVsTwoValues(
-                            GBB(JawsShift, LineKind.MODE_GATORJAW), GBB(LipsShift, LineKind.MODE_GATORLIPS), GBB(TeethShift, LineKind.MODE_GATORTEETH)
+                            GBB(0, LineKind.MODE_GATORJAW), GBB(0, LineKind.MODE_GATORLIPS), GBB(0, LineKind.MODE_GATORTEETH)
                         );
                 case Alligator_Logics.LipsCrossesTeethUpward:
-                    // A crossing needs the current and the previous bar of both lines, hence each
-                    // shift and shift + 1.
+                    // A crossing needs the current and the previous bar of both lines, hence bars 0
+                    // and 1.
                     return CrossOverValues(
-                            GBB(LipsShift, LineKind.MODE_GATORLIPS), GBB(LipsShift + 1, LineKind.MODE_GATORLIPS),
-                            GBB(TeethShift, LineKind.MODE_GATORTEETH), GBB(TeethShift + 1, LineKind.MODE_GATORTEETH)
+                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
+                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH)
                         );
                 case Alligator_Logics.LipsCrossesTeethDownward:
                     return CrossUnderValues(
-                            GBB(LipsShift, LineKind.MODE_GATORLIPS), GBB(LipsShift + 1, LineKind.MODE_GATORLIPS),
-                            GBB(TeethShift, LineKind.MODE_GATORTEETH), GBB(TeethShift + 1, LineKind.MODE_GATORTEETH)
+                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
+                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH)
                         );
                 case Alligator_Logics.LipsCrossesJawsUpward:
                     return CrossOverValues(
-                            GBB(LipsShift, LineKind.MODE_GATORLIPS), GBB(LipsShift + 1, LineKind.MODE_GATORLIPS),
-                            GBB(JawsShift, LineKind.MODE_GATORJAW), GBB(JawsShift + 1, LineKind.MODE_GATORJAW)
+                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
+                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
                         );
                 case Alligator_Logics.LipsCrossesJawsDownward:
                     return CrossUnderValues(
-                            GBB(LipsShift, LineKind.MODE_GATORLIPS), GBB(LipsShift + 1, LineKind.MODE_GATORLIPS),
-                            GBB(JawsShift, LineKind.MODE_GATORJAW), GBB(JawsShift + 1, LineKind.MODE_GATORJAW)
+                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
+                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
                         );
                 case Alligator_Logics.TeethCrossesJawsUpward:
                     return CrossOverValues(
-                            GBB(TeethShift, LineKind.MODE_GATORTEETH), GBB(TeethShift + 1, LineKind.MODE_GATORTEETH),
-                            GBB(JawsShift, LineKind.MODE_GATORJAW), GBB(JawsShift + 1, LineKind.MODE_GATORJAW)
+                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH),
+                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
                         );
                 case Alligator_Logics.TeethCrossesJawsDownward:
                     return CrossUnderValues(
-                            GBB(TeethShift, LineKind.MODE_GATORTEETH), GBB(TeethShift + 1, LineKind.MODE_GATORTEETH),
-                            GBB(JawsShift, LineKind.MODE_GATORJAW), GBB(JawsShift + 1, LineKind.MODE_GATORJAW)
+                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH),
+                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
                         );
                 default: throw new NotSupportedException();
             }

@@ -7,6 +7,7 @@ using DrasaVo.Core.MQ4;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class Awesome : IndicatorBase.Indicator
     {
         private Awesome_Logics m_logic;
@@ -205,11 +206,11 @@ namespace DrasaVo.BLL.Indicators
                 this.ExtBufferMain[i] = (this.iMA_Fast(i) - this.iMA_Slow(i));
             }
             bool blue = true;
-            for (int pos = LIMIT - 1; pos >= 0; pos--)
+            // Each bar reads the bar one older than pos, so a full pass starts one bar short of the
+            // oldest.
+            for (int pos = Math.Min(LIMIT, this.Bars - 1) - 1; pos >= 0; pos--)
             {
                 ind_buffer1 = this.ExtBufferMain[pos];
-                // Reads the bar one older than pos; at the oldest bar this goes past the computed
-                // range.
                 ind_buffer1_next = this.ExtBufferMain[pos + 1];
                 // Color holds over bars with equal values: blue stays as set for the previous,
                 // older bar until the value strictly rises or falls.

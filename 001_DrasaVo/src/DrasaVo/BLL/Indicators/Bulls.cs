@@ -13,6 +13,7 @@ namespace DrasaVo.BLL.Indicators
     /// <summary>
     /// Bulls Helper
     /// </summary>
+    [System.Serializable]
     public partial class Bulls : Indicator
     {
         /// <summary>

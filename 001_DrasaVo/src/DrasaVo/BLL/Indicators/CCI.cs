@@ -17,6 +17,7 @@ namespace DrasaVo.BLL.Indicators
 	/// Commodity Channel Index drawn in a separate window, with buffers indexed so that 0 is the
 	/// newest bar and Bars - 1 the oldest.
 	/// </summary>
+	[Serializable]
 	public class CCI : Indicator
 	{
 		#region Private properties ---------------------------------------------------
@@ -231,7 +232,7 @@ namespace DrasaVo.BLL.Indicators
 
 			// The recalculation starts at the oldest bar that can be filled, or only at the
 			// uncounted bars once enough have been counted.
-			i = Bars - CCIPeriod + 1;
+			i = Bars - CCIPeriod;
 			if (counted_bars > CCIPeriod - 1) i = Bars - counted_bars - 1;
 
 			// This folds the division by the period into the constant. With 0.015 and 14 it is
@@ -252,7 +253,7 @@ namespace DrasaVo.BLL.Indicators
 				DevBuffer[i] = fsum * multi; 
 			}
 
-			i = Bars - CCIPeriod + 1;
+			i = Bars - CCIPeriod;
 			if (counted_bars > CCIPeriod - 1) i = Bars - counted_bars - 1;
 			while (i >= 0) 
 			{
@@ -261,7 +262,7 @@ namespace DrasaVo.BLL.Indicators
 				i--;
 			}
 			
-			i = Bars - CCIPeriod + 1;
+			i = Bars - CCIPeriod;
 			if (counted_bars > CCIPeriod - 1) i = Bars - counted_bars - 1;
 			while (i >= 0) 
 			{

@@ -7,6 +7,7 @@ namespace DrasaVo.BLL.Indicators
     /// DeMarker oscillator. Series index 0 is the newest bar and Bars - 1 the oldest, so index i +
     /// 1 is always the bar before i.
     /// </summary>
+    [Serializable]
     public class DeMarker : DrasaVo.BLL.IndicatorBase.Indicator
     {
         private DeMarker_Logics m_logic;

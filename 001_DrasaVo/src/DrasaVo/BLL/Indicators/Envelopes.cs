@@ -15,6 +15,7 @@ namespace DrasaVo.BLL.Indicators
   /// Envelopes indicator. It draws two bands at a fixed percentage above and below a moving
   /// average.
   /// </summary>
+  [Serializable]
   public class Envelopes : Indicator
   {
     #region Design
@@ -140,7 +141,7 @@ namespace DrasaVo.BLL.Indicators
     {
       StringBuilder str = new StringBuilder();
       if (MA_Period < 2)
-        str.Append("MA Method must be bigger than 2.");
+        str.Append("MA Period must be bigger than 2.");
       if (Deviation < 0.1)
         str.Append("Deviation must be bigger than 0.1");
       if (Deviation > 100.0)

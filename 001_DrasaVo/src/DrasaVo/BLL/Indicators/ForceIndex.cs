@@ -14,6 +14,7 @@ namespace DrasaVo.BLL.Indicators
     /// Force index: a bar's value times the change of a moving average of the applied price between
     /// that bar and the one before it.
     /// </summary>
+    [Serializable]
     public class ForceIndex : Indicator
     {
         ForceIndex_Logics m_logic;

@@ -13,6 +13,7 @@ namespace DrasaVo.BLL.Indicators
     /// |jaws - teeth| and the down histogram is -|teeth - lips|, each split into red and green
     /// bars.
     /// </summary>
+    [Serializable]
     public class Gator : Indicator
     {
         public override IndicatorCategory Category
@@ -130,9 +131,13 @@ namespace DrasaVo.BLL.Indicators
         private MA m_jawsWithShiftMA;
         private MA m_teethMA;
 
+        /// <summary>
+        /// An MA's buffer holds the unshifted average (its shift only moves the drawing), so the
+        /// shifted averages are read MA_Shift bars back.
+        /// </summary>
         private double iMA_TeethWithShift(int shift)
         {
-            return m_teethWithShiftMA.GetBufferValue(0, shift);
+            return m_teethWithShiftMA.GetBufferValue(0, shift + m_teethWithShiftMA.MA_Shift);
         }
 
         private double iMA_Lips(int shift)
@@ -142,7 +147,7 @@ namespace DrasaVo.BLL.Indicators
 
         private double iMA_JawsWithShift(int shift)
         {
-            return m_jawsWithShiftMA.GetBufferValue(0, shift);
+            return m_jawsWithShiftMA.GetBufferValue(0, shift + m_jawsWithShiftMA.MA_Shift);
         }
 
         private double iMA_Teeth(int shift)

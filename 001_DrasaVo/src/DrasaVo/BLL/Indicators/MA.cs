@@ -12,6 +12,7 @@ namespace DrasaVo.BLL.Indicators
     /// <summary>
     /// Moving Average Indicator
     /// </summary>
+    [Serializable]
     public class MA : BLL.IndicatorBase.Indicator
     {
         #region Private Fields

@@ -12,6 +12,7 @@ using AccountServices;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class MACD : Indicator
     {
         private MACD_Logics m_logic;
@@ -305,9 +306,11 @@ namespace DrasaVo.BLL.Indicators
         private double GBB(int shift, SignalMode mode)
         {
             // The null symbol and the MA method are not passed, so values come from the executor's
-            // own MACD with the stored periods and price.
-            return mqlExecuter.iMACD(null, base.TimeFrame, this.FastPeriod, this.SlowPeriod, this.SignalPeriod, this.ApplyTo,
+            // own MACD with the stored periods and price. Its values are prices, converted to
+            // points like the buffers when ResultsAsPip is set.
+            double value = mqlExecuter.iMACD(null, base.TimeFrame, this.FastPeriod, this.SlowPeriod, this.SignalPeriod, this.ApplyTo,
                 mode, shift);
+            return this.ResultsAsPip ? this.ToPoints(value) : value;
         }
     }
 }

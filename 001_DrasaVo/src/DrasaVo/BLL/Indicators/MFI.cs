@@ -12,6 +12,7 @@ namespace DrasaVo.BLL.Indicators
   /// <summary>
   /// Money Flow Index indicator, with values from 0 to 100, and the signal logic built on it.
   /// </summary>
+  [Serializable]
   public class MFI : Indicator
   {
     #region Design

@@ -16,6 +16,7 @@ namespace DrasaVo.BLL.Indicators
     /// Market Facilitation Index: one hidden value buffer plus four histogram buffers that colour
     /// each bar by how the index and the integer bar value moved against the previous bar.
     /// </summary>
+    [Serializable]
     public class MarketFacilitationIndex : Indicator
     {
         #region Private fields

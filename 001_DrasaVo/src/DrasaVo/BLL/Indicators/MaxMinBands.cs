@@ -13,6 +13,7 @@ using AccountServices;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class MaxMinBands : DrasaVo.BLL.IndicatorBase.Indicator
     {
 
@@ -141,7 +142,7 @@ namespace DrasaVo.BLL.Indicators
                         sb.Append("PLMin");
                         break;
                     case MaxMinBands_Logics.PriceIsHigherThanSafeMax:
-                        sb.Append("PHMin");
+                        sb.Append("PHMax");
                         break;
                     case MaxMinBands_Logics.PriceIsInSafeArea:
                         sb.Append("PISA");
@@ -381,12 +382,20 @@ namespace DrasaVo.BLL.Indicators
         }//start()
 
         /// <summary>
-        /// Applies the one-trade-per-bar filter after the logic has decided.
+        /// Applies the one-trade-per-bar filter after the logic has decided, on both paths.
         /// </summary>
         protected override SignalDirection DoSignalInner(SignalDirection dir)
         {
-            SignalDirection result = this.DoSignalInner2(dir);
+            return this.OneTradePerBarFilter(this.DoSignalInner2(dir));
+        }
 
+        protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        {
+            return this.OneTradePerBarFilter(this.DoSignalBridge2(dir));
+        }
+
+        private SignalDirection OneTradePerBarFilter(SignalDirection result)
+        {
             if ((result == SignalDirection.Buy || result == SignalDirection.Sell) && this.OneTradePerBar)
             {
                 // A second Buy or Sell on the same bar open time is turned into the no-direction
@@ -402,7 +411,7 @@ namespace DrasaVo.BLL.Indicators
             }//if((result == SignalDirection.Buy || result == SignalDirection.Sell))
 
             return result;
-        }//protected override SignalDirection DoSignalInner(SignalDirection dir)
+        }//private SignalDirection OneTradePerBarFilter(SignalDirection result)
 		
 		
 		private SignalDirection DoSignalInner2(SignalDirection dir)
@@ -451,51 +460,55 @@ namespace DrasaVo.BLL.Indicators
             }//switch(this.Logic)
         }//private SignalDirection DoSignalInner2(SignalDirection dir)
 
-        protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        /// <summary>
+        /// The same logics on the lines of the terminal's "FT_MMB", since the local buffers are
+        /// filled only on the converted path.
+        /// </summary>
+        private SignalDirection DoSignalBridge2(SignalDirection dir)
         {
             switch (this.Logic)
             {
                 case MaxMinBands_Logics.PriceTouchesMax:
-                    return this.EqualsSeriesLevels(0, this.MaxBuffer, this.MinBuffer);
+                    return this.EqualsValueLevels(0, this.GBB(0, MMB_MODES.MAX), this.GBB(0, MMB_MODES.MIN));
 
                 case MaxMinBands_Logics.PriceTouchesMin:
-                    return this.EqualsSeriesLevels(0, this.MinBuffer, this.MaxBuffer);
+                    return this.EqualsValueLevels(0, this.GBB(0, MMB_MODES.MIN), this.GBB(0, MMB_MODES.MAX));
 
                 case MaxMinBands_Logics.PriceIsLowerThanSafeMin:
-                    return this.InvertedLineVsSeriesBands(0, this.SafeMinBuffer, this.SafeMaxBuffer);
+                    return this.InvertedLineVsValueBands(this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(0, MMB_MODES.SAFE_MAX));
 
                 case MaxMinBands_Logics.PriceIsHigherThanSafeMax:
-                    return this.LineVsSeriesBands(0, this.SafeMaxBuffer, this.SafeMinBuffer);
+                    return this.LineVsValueBands(this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN));
 
 
                 case MaxMinBands_Logics.PriceIsInSafeArea:
                     //eğer safe pip falan girilmişse
                     if (this.SafePip != 0 || this.SafePerc != 0)
                     {
-                        return this.InsideSeriesBand(0, this.SafeMaxBuffer, this.SafeMinBuffer);
+                        return this.InsideValueBand(0, this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN));
                     }//if(this.SafePip != 0 || this.SafePerc != 0)
                     else //eğer safe pip falan girilmemişse
                     {
-                        return this.InsideSeriesBand(0, this.MaxBuffer, this.MinBuffer);
+                        return this.InsideValueBand(0, this.GBB(0, MMB_MODES.MAX), this.GBB(0, MMB_MODES.MIN));
                     }
 
                 case MaxMinBands_Logics.PriceCrossesSafeMinUpward:
-                    return this.PriceVsSeriesBands(this.ApplyTo, this.SafeMinBuffer, this.SafeMaxBuffer);
+                    return this.PriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN), this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX));
 
                 case MaxMinBands_Logics.PriceCrossesSafeMinDownward:
-                    return this.InvertedPriceVsSeriesBands(this.ApplyTo, this.SafeMinBuffer, this.SafeMaxBuffer);
+                    return this.InvertedPriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN), this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX));
 
                 case MaxMinBands_Logics.PriceCrossesSafeMaxUpward:
-                    return this.PriceVsSeriesBands(this.ApplyTo, this.SafeMaxBuffer, this.SafeMinBuffer);
+                    return this.PriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN));
 
 
                 case MaxMinBands_Logics.PriceCrossesSafeMaxDownward:
-                    return this.InvertedPriceVsSeriesBands(this.ApplyTo, this.SafeMaxBuffer, this.SafeMinBuffer);
+                    return this.InvertedPriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN));
 
                 default:
                     throw new NotSupportedException();
             }//switch(this.Logic)
-        }//protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        }//private SignalDirection DoSignalBridge2(SignalDirection dir)
 		
 	
         #endregion //Signal

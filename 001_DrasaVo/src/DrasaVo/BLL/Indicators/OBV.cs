@@ -14,6 +14,7 @@ namespace DrasaVo.BLL.Indicators
     /// On-balance volume: a running total that adds a bar's volume when the applied price rises and
     /// subtracts it when the price falls.
     /// </summary>
+    [Serializable]
     public class OBV : Indicator
     {
         OBV_Logics m_logic;

@@ -9,6 +9,7 @@ using DrasaVo.BLL.IndicatorBase;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class PSAR : Indicator
     {
         private PSAR_Logics m_logic;

@@ -10,6 +10,7 @@ using MQL = DrasaVo.BLL.MQLConstants;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class PreviousBarComparer : Indicator
     {
         #region Properties

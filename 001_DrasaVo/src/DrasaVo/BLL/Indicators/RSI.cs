@@ -18,6 +18,7 @@ namespace DrasaVo.BLL.Indicators
 	/// Relative Strength Index on a 0 to 100 scale, smoothed Wilder-style, with index 0 as the
 	/// newest bar.
 	/// </summary>
+	[Serializable]
 	public class RSI : Indicator
 	{
 		#region Private properties ---------------------------------------------------

@@ -15,6 +15,7 @@ namespace DrasaVo.BLL.Indicators
     /// Relative Vigor Index oscillator with a main line and a signal line, both drawn in a separate
     /// window and usable as long/short signal sources.
     /// </summary>
+    [Serializable]
     public class RVI : Indicator
     {
         #region Private fields

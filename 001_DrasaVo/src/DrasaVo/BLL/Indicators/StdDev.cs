@@ -10,6 +10,7 @@ using System.Text;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class StdDev : Indicator
     {
         public override IndicatorCategory Category { get { return IndicatorCategory.a; } }

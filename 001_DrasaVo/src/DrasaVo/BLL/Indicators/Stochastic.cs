@@ -15,6 +15,7 @@ namespace DrasaVo.BLL.Indicators
     /// KPeriod bars, smoothed over Slowing bars; the signal line (slow %D) is a DPeriod moving
     /// average of %K.
     /// </summary>
+    [Serializable]
     public class Stochastic : Indicator
     {
         STO_Logics m_logic;

@@ -11,6 +11,7 @@ using AccountServices;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public class TTR : Indicator
     {
         #region Custom Fields

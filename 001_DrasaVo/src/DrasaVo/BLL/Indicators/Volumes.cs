@@ -10,6 +10,7 @@ namespace DrasaVo.BLL.Indicators
     /// <summary>
     /// Volume Helper
     /// </summary>
+    [System.Serializable]
     public partial class Volumes : Indicator
     {
         /// <summary>

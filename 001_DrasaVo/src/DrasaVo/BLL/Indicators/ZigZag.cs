@@ -12,6 +12,7 @@ namespace DrasaVo.BLL.Indicators
     /// ZigZag joins confirmed swing highs and lows; HighMapBuffer and LowMapBuffer mark candidate
     /// extremes and ZigzagBuffer holds the chosen points.
     /// </summary>
+    [System.Serializable]
     public class ZigZag : Indicator
     {
 

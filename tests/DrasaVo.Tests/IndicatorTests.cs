@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AccountServices;
+using App.Security;
+using DrasaVo.BLL.IndicatorBase;
+using DrasaVo.BLL.Indicators;
+using DrasaVo.BLL.MQLConstants;
+using DrasaVo.Core;
+using DrasaVo.Core.Enums;
+using DrasaVo.Core.Models;
+using Xunit;
+
+namespace DrasaVo.Tests
+{
+    public class IndicatorTests
+    {
+        const int N = 80;
+        const double Point = 0.00001;
+        static readonly DateTime T0 = new DateTime(2012, 3, 7, 10, 0, 0);
+
+        // Made bars, index 0 the newest as in Series.
+        static readonly double[] O = new double[N], H = new double[N], L = new double[N], C = new double[N];
+        static readonly int[] V = new int[N];
+
+        static IndicatorTests()
+        {
+            for (int k = 0; k < N; k++)
+            {
+                int i = N - 1 - k;
+                C[i] = Math.Round(1.3 + 0.004 * Math.Sin(k / 5.0) + 0.0015 * Math.Sin(k * 1.7), 5);
+                O[i] = k == 0 ? 1.3 : Math.Round(C[i + 1] + 0.0002 * Math.Sin(k * 2.3), 5);
+                H[i] = Math.Round(Math.Max(O[i], C[i]) + 0.0003 + 0.0004 * Math.Abs(Math.Sin(k * 0.7)), 5);
+                L[i] = Math.Round(Math.Min(O[i], C[i]) - 0.0003 - 0.0004 * Math.Abs(Math.Cos(k * 0.9)), 5);
+                V[i] = 10 + k * 7 % 13;
+            }
+        }
+
+        /// <summary>
+        /// Attaches the indicators to a back-test runtime over the made bars: the history is
+        /// loaded, init runs, and the last two bars come as ticks (open, high, low, close), so the
+        /// buffers see a full pass, a new bar and repeated ticks.
+        /// </summary>
+        internal static MqlRuntime Play(params Indicator[] indicators)
+        {
+            return Play(0, indicators);
+        }
+
+        /// <summary>
+        /// As Play, with the bars newer than the given one left out.
+        /// </summary>
+        static MqlRuntime Play(int end, params Indicator[] indicators)
+        {
+            var account = new ForexAccount(CurrencyEnums.USD, 100, false);
+            account.AddDeposit(10000, T0);
+            var runtime = new MqlRuntime();
+            runtime.Initialize(account, new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, TickSize = Point });
+            runtime.AddTimeFrame(TIME_FRAMES.PERIOD_M1);
+            runtime.SetTimeFrame(TIME_FRAMES.PERIOD_M1);
+            for (int i = N - 1; i >= end + 2; i--)
+                runtime.GetBarSeries()[0].AddNewBar(new PriceBar(T0.AddMinutes(N - 1 - i), O[i], H[i], L[i], C[i], V[i]));
+            foreach (var indicator in indicators)
+            {
+                indicator.TimeFrame = TIME_FRAMES.PERIOD_M1;
+                indicator.SetMQLExecuter(runtime, true);
+            }
+            runtime.InitHandler();
+            for (int i = end + 1; i >= end; i--)
+            {
+                var prices = new[] { O[i], H[i], L[i], C[i] };
+                for (int t = 0; t < 4; t++)
+                    runtime.ProcessTick(new PriceTick { Datetime = T0.AddMinutes(N - 1 - i).AddSeconds(10 * t), Bid = prices[t], Ask = prices[t] + 0.0002, Vol = t < 3 ? 1 : V[i] - 3 });
+            }
+            return runtime;
+        }
+
+        #region Formulas over the made bars
+
+        static double Med(int i) { return (H[i] + L[i]) / 2; }
+        static double Typ(int i) { return (H[i] + L[i] + C[i]) / 3; }
+        static double Cl(int i) { return C[i]; }
+        static double Tr(int i) { return i == N - 1 ? H[i] - L[i] : Math.Max(H[i], C[i + 1]) - Math.Min(L[i], C[i + 1]); }
+
+        static double Sma(Func<int, double> f, int n, int i) { return Enumerable.Range(i, n).Average(f); }
+
+        // EMA starts at the oldest value, SMMA at the simple average of the oldest n, as in MQL4;
+        // the runtime's averages give 0 where fewer than n values remain.
+        static double Ema(Func<int, double> f, int n, int i)
+        {
+            if (i + n > N) return 0;
+            double r = f(N - 1);
+            for (int j = N - 2; j >= i; j--) r = f(j) * 2 / (n + 1) + r * (1 - 2.0 / (n + 1));
+            return r;
+        }
+
+        static double Smma(Func<int, double> f, int n, int i)
+        {
+            double r = Sma(f, n, N - n);
+            for (int j = N - n - 1; j >= i; j--) r = (r * (n - 1) + f(j)) / n;
+            return r;
+        }
+
+        static double Lwma(Func<int, double> f, int n, int i)
+        {
+            return Enumerable.Range(0, n).Sum(k => f(i + k) * (n - k)) / (n * (n + 1) / 2.0);
+        }
+
+        // Running sums from the oldest bar, the newest last.
+        static Func<int, double> Sum(Func<int, double> first, Func<int, double> step)
+        {
+            var s = new double[N];
+            s[N - 1] = first(N - 1);
+            for (int i = N - 2; i >= 0; i--) s[i] = s[i + 1] + step(i);
+            return i => s[i];
+        }
+
+        static double Flow(int i, bool up)
+        {
+            return Enumerable.Range(i, 14).Where(k => up ? Typ(k) > Typ(k + 1) : Typ(k) < Typ(k + 1)).Sum(k => V[k] * Typ(k));
+        }
+
+        static double Rsi(int i)
+        {
+            Func<int, double> gain = j => Math.Max(C[j] - C[j + 1], 0), loss = j => Math.Max(C[j + 1] - C[j], 0);
+            double g = Sma(gain, 14, N - 15), l = Sma(loss, 14, N - 15);
+            for (int j = N - 16; j >= i; j--) { g = (g * 13 + gain(j)) / 14; l = (l * 13 + loss(j)) / 14; }
+            return 100 - 100 / (1 + g / l);
+        }
+
+        static double Di(int i, bool plus)
+        {
+            Func<int, double> dm = j =>
+            {
+                if (j == N - 1) return 0;
+                double p = Math.Max(H[j] - H[j + 1], 0), m = Math.Max(L[j + 1] - L[j], 0);
+                return 100 * (plus ? (p > m ? p : 0) : (m > p ? m : 0)) / Tr(j);
+            };
+            return Ema(dm, 14, i);
+        }
+
+        static double Dx(int i)
+        {
+            double sum = Di(i, true) + Di(i, false);
+            return sum == 0 ? 0 : 100 * Math.Abs(Di(i, true) - Di(i, false)) / sum;
+        }
+
+        static double SwingIndex(int i)
+        {
+            double k = Math.Max(Math.Abs(H[i] - C[i + 1]), Math.Abs(L[i] - C[i + 1]));
+            double r = C[i + 1] > H[i] ? C[i + 1] - H[i] : C[i + 1] < L[i] ? L[i] - C[i + 1] : 0;
+            double low0 = Tr(i) - 0.5 * r + 0.25 * Math.Abs(C[i + 1] - O[i + 1]);
+            return 50 * (C[i] - C[i + 1] + 0.5 * (C[i] - O[i]) + 0.25 * (C[i + 1] - O[i + 1])) * (k / (300 * Point)) / low0;
+        }
+
+        static double Rvi(int i)
+        {
+            Func<int, Func<int, double>, double> w = (j, f) => (f(j) + 2 * f(j + 1) + 2 * f(j + 2) + f(j + 3)) / 6;
+            return Enumerable.Range(i, 10).Sum(j => w(j, b => C[b] - O[b])) / Enumerable.Range(i, 10).Sum(j => w(j, b => H[b] - L[b]));
+        }
+
+        static double StochK(int i)
+        {
+            Func<int, double> low = j => Enumerable.Range(j, 5).Min(b => L[b]), high = j => Enumerable.Range(j, 5).Max(b => H[b]);
+            return 100 * Enumerable.Range(i, 3).Sum(j => C[j] - low(j)) / Enumerable.Range(i, 3).Sum(j => high(j) - low(j));
+        }
+
+        #endregion
+
+        public static IEnumerable<object[]> Formulas()
+        {
+            Func<int, double> ao = i => Sma(Med, 5, i) - Sma(Med, 34, i);
+            Func<int, double> macd = i => Ema(Cl, 12, i) - Ema(Cl, 26, i);
+            Func<int, double> deMax = i => i == N - 1 ? 0 : Math.Max(H[i] - H[i + 1], 0), deMin = i => i == N - 1 ? 0 : Math.Max(L[i + 1] - L[i], 0);
+            var ad = Sum(i => (C[i] - L[i] - (H[i] - C[i])) / (H[i] - L[i]) * V[i], i => (C[i] - L[i] - (H[i] - C[i])) / (H[i] - L[i]) * V[i]);
+            var obv = Sum(i => V[i], i => Math.Sign(C[i] - C[i + 1]) * V[i]);
+            var asi = Sum(i => 0, SwingIndex);
+            var rows = new List<object[]>
+            {
+                Row(new AC(), 2, i => ao(i) - Sma(ao, 5, i)),
+                Row(new Accumulation(), 0, ad),
+                Row(new ADX(), 0, i => Ema(Dx, 14, i)),
+                Row(new ADX(), 1, i => Di(i, true)),
+                Row(new Alligator(), 0, i => Smma(Med, 13, i)),
+                Row(new Alligator(), 2, i => Smma(Med, 5, i)),
+                Row(new ASI(), 0, asi),
+                Row(new ATR(), 0, i => Sma(Tr, 14, i) / Point),
+                Row(new Awesome(), 2, ao),
+                Row(new Bulls(), 0, i => H[i] - Ema(Cl, 13, i)),
+                Row(new CCI(), 0, i => (Typ(i) - Sma(Typ, 14, i)) / (0.015 * Enumerable.Range(i, 14).Average(j => Math.Abs(Typ(j) - Sma(Typ, 14, i))))),
+                Row(new DeMarker(), 0, i => Sma(deMax, 14, i) / (Sma(deMax, 14, i) + Sma(deMin, 14, i))),
+                Row(new Envelopes(), 0, i => Sma(Cl, 14, i) * 1.001),
+                Row(new Envelopes(), 1, i => Sma(Cl, 14, i) * 0.999),
+                Row(new ForceIndex(), 0, i => V[i] * (Sma(Cl, 13, i) - Sma(Cl, 13, i + 1))),
+                Row(new Gator(), 0, i => Math.Abs(Smma(Med, 13, i + 3) - Smma(Med, 8, i))),
+                Row(new Gator(), 3, i => -Math.Abs(Smma(Med, 8, i + 2) - Smma(Med, 5, i))),
+                Row(new MA(), 0, i => Sma(Cl, 14, i)),
+                Row(new MA { MA_Method = MA_METHODS.MODE_EMA }, 0, i => Ema(Cl, 14, i)),
+                Row(new MA { MA_Method = MA_METHODS.MODE_SMMA }, 0, i => Smma(Cl, 14, i)),
+                Row(new MA { MA_Method = MA_METHODS.MODE_LWMA, ApplyTo = APPLY_PRICES.PRICE_MEDIAN }, 0, i => Lwma(Med, 14, i)),
+                Row(new MACD(), 0, macd),
+                Row(new MACD(), 1, i => Sma(macd, 9, i)),
+                Row(new MarketFacilitationIndex(), 0, i => (H[i] - L[i]) / (V[i] * Point)),
+                Row(new MaxMinBands { SafePip = 5 }, 0, i => Enumerable.Range(i, 20).Max(j => H[j])),
+                Row(new MaxMinBands { SafePip = 5 }, 3, i => Enumerable.Range(i, 20).Min(j => L[j]) + 5 * Point),
+                Row(new MFI(), 0, i => 100 - 100 / (1 + Flow(i, true) / Flow(i, false))),
+                Row(new Momentum(), 0, i => C[i] * 100 / C[i + 14]),
+                Row(new OBV(), 0, obv),
+                Row(new RSI(), 0, Rsi),
+                Row(new RVI(), 0, Rvi),
+                Row(new RVI(), 1, i => (Rvi(i) + 2 * Rvi(i + 1) + 2 * Rvi(i + 2) + Rvi(i + 3)) / 6),
+                Row(new StdDev(), 0, i => Math.Sqrt(Enumerable.Range(i, 20).Average(j => Math.Pow(C[j] - Sma(Cl, 20, i), 2)))),
+                Row(new Stochastic(), 0, StochK),
+                Row(new Stochastic(), 1, i => Sma(StochK, 3, i)),
+                Row(new TTR(), 0, i => (Enumerable.Range(i, 14).Max(j => H[j]) - Enumerable.Range(i, 14).Min(j => L[j])) / Point),
+                Row(new Volumes(), 0, i => V[i]),
+            };
+            return rows;
+        }
+
+        static object[] Row(Indicator indicator, int buffer, Func<int, double> formula)
+        {
+            return new object[] { indicator.ShortName + "[" + buffer + "]", indicator, buffer, formula };
+        }
+
+        [Theory, MemberData(nameof(Formulas))]
+        public void Indicator_FillsItsBuffersWithItsFormula(string name, Indicator indicator, int buffer, Func<int, double> formula)
+        {
+            Play(indicator);
+            foreach (int i in new[] { 0, 1, 2, 30 })
+                Assert.True(Math.Abs(formula(i) - indicator.GetBufferValue(buffer, i)) < 1e-9 * Math.Max(1, Math.Abs(formula(i))), name + " at " + i + ": " + formula(i) + " != " + indicator.GetBufferValue(buffer, i));
+        }
+
+        public static IEnumerable<object[]> Lines()
+        {
+            // The indicator, the buffer of its own line (or upper band), of its signal line (or
+            // lower band).
+            return new[]
+            {
+                Line(() => new AC(), 2, 2), Line(() => new Accumulation(), 0, 0), Line(() => new ADX(), 0, 0),
+                Line(() => new ASI(), 0, 0), Line(() => new Awesome(), 2, 2), Line(() => new Bulls(), 0, 0),
+                Line(() => new CCI(), 0, 0), Line(() => new DeMarker(), 0, 0), Line(() => new ForceIndex(), 0, 0),
+                Line(() => new MACD(), 0, 1), Line(() => new MarketFacilitationIndex(), 0, 0), Line(() => new MFI(), 0, 0),
+                Line(() => new Momentum(), 0, 0), Line(() => new OBV(), 0, 0), Line(() => new RSI(), 0, 0),
+                Line(() => new RVI(), 0, 1), Line(() => new StdDev(), 0, 0), Line(() => new Stochastic(), 0, 1),
+                Line(() => new Volumes(), 0, 0), Line(() => new MA { MA_Period = 5 }, 0, 0), Line(() => new PSAR(), 0, 0),
+                Line(() => new Envelopes(), 0, 1), Line(() => new MaxMinBands { SafePerc = 40 }, 2, 3),
+            };
+        }
+
+        static object[] Line(Func<Indicator> make, int line, int signalLine)
+        {
+            return new object[] { make().GetType().Name, make, line, signalLine };
+        }
+
+        /// <summary>
+        /// Each logic, by its name, against the indicator's own line: its direction over the last
+        /// bars, the level (put between the last two values, so that a cross is seen), the signal
+        /// line, or the close against the line (or the upper and lower band). What is within the
+        /// margin of a fifth of a point gives no direction (None2).
+        /// </summary>
+        [Theory, MemberData(nameof(Lines))]
+        public void Logics_AnswerBuySellOrNoneAsTheLineMoves(string name_, Func<Indicator> make, int line, int signalLine)
+        {
+            const double d = Point * 0.2;
+            // Five ends of the made bars, to see the lines turn and cross.
+            foreach (int end in new[] { 0, 3, 8, 14, 22 })
+            foreach (object logic in Enum.GetValues(make().GetType().GetProperty("Logic").PropertyType))
+            {
+                var indicator = make();
+                var type = indicator.GetType();
+                var level = type.GetProperty("LevelLineForLong") ?? type.GetProperty("LevelLine");
+                type.GetProperty("Logic").SetValue(indicator, logic);
+                Play(end, indicator);
+                var C = IndicatorTests.C.Skip(end).ToArray();
+                string name = logic.ToString();
+                int b = name.StartsWith("Signal") || name.StartsWith("SlowD") ? signalLine : line;
+                double x0 = indicator.GetBufferValue(b, 0), x1 = indicator.GetBufferValue(b, 1), x2 = indicator.GetBufferValue(b, 2);
+                double s0 = indicator.GetBufferValue(signalLine, 0), s1 = indicator.GetBufferValue(signalLine, 1);
+                if (level != null)
+                    level.SetValue(indicator, Convert.ChangeType((x0 + x1) / 2, level.PropertyType));
+                double up = level == null ? 0 : Convert.ToDouble(level.GetValue(indicator));
+                double low = level == null ? 0 : Convert.ToDouble((type.GetProperty("LevelLineForShort") ?? level).GetValue(indicator));
+                Func<bool, bool, SignalDirection> pick = (buy, sell) => buy ? SignalDirection.Buy : sell ? SignalDirection.Sell : SignalDirection.None2;
+                SignalDirection expected;
+                if (name.StartsWith("PriceIsHigherThan")) expected = pick(C[0] > x0 + d, C[0] < s0 - d);
+                else if (name.StartsWith("PriceIsLowerThan")) expected = pick(C[0] < s0 - d, C[0] > x0 + d);
+                else if (name.EndsWith("InSafeArea")) expected = C[0] < x0 - d && C[0] > s0 + d ? SignalDirection.Safe : SignalDirection.None2;
+                else if (name.StartsWith("PriceTouches"))
+                {
+                    double max = indicator.GetBufferValue(0, 0), min = indicator.GetBufferValue(1, 0);
+                    expected = name.EndsWith("Max") ? pick(C[0] == max, C[0] == min) : pick(C[0] == min, C[0] == max);
+                }
+                else if (name.StartsWith("PriceCrosses"))
+                {
+                    // The crossed band is named; the other band gives the opposite answer.
+                    bool lower = name.Contains("Lower") || name.Contains("Min");
+                    double a0 = lower ? s0 : x0, a1 = lower ? s1 : x1, b0 = lower ? x0 : s0, b1 = lower ? x1 : s1;
+                    expected = name.EndsWith("Upward") ? pick(C[0] > a0 + d && C[1] <= a1 - d, C[0] < b0 - d && C[1] >= b1 + d)
+                        : pick(C[0] < a0 - d && C[1] >= a1 + d, C[0] > b0 + d && C[1] <= b1 - d);
+                }
+                else if (name.EndsWith("Rises")) expected = pick(x0 > x1 + d, x0 < x1 - d);
+                else if (name.EndsWith("Falls")) expected = pick(x0 < x1 - d, x0 > x1 + d);
+                else if (name.EndsWith("HigherThanLevel")) expected = pick(x0 > up + d, x0 < low - d);
+                else if (name.EndsWith("LowerThanLevel")) expected = pick(x0 < up - d, x0 > low + d);
+                else if (name.EndsWith("LevelUpward")) expected = pick(x0 > up + d && x1 < up - d, x0 < low - d && x1 > low + d);
+                else if (name.EndsWith("LevelDownward")) expected = pick(x0 < up - d && x1 > up + d, x0 > low + d && x1 < low - d);
+                else if (name.EndsWith("DirectionUpward")) expected = pick(x0 > x1 + d && x1 < x2 - d, x0 < x1 - d && x1 > x2 + d);
+                else if (name.EndsWith("DirectionDownward")) expected = pick(x0 < x1 - d && x1 > x2 + d, x0 > x1 + d && x1 < x2 - d);
+                else if (name.Contains("Higher")) expected = pick(x0 > s0 + d, x0 < s0 - d);
+                else if (name.Contains("Lower")) expected = pick(x0 < s0 - d, x0 > s0 + d);
+                else if (name.EndsWith("Upward")) expected = pick(x0 > s0 + d && x1 < s1 - d, x0 < s0 - d && x1 > s1 + d);
+                else expected = pick(x0 < s0 - d && x1 > s1 + d, x0 > s0 + d && x1 < s1 - d);
+                Assert.True(expected == indicator.ProcessSignal(SignalDirection.Buy), type.Name + "." + name + " at " + end);
+            }
+        }
+    }
+}
