@@ -22,6 +22,7 @@ namespace DrasaVo.Tests
         // Made bars, index 0 the newest as in Series.
         static readonly double[] O = new double[N], H = new double[N], L = new double[N], C = new double[N];
         static readonly int[] V = new int[N];
+        static readonly double[][] Made = { O, H, L, C };
 
         static IndicatorTests()
         {
@@ -43,14 +44,16 @@ namespace DrasaVo.Tests
         /// </summary>
         internal static MqlRuntime Play(params Indicator[] indicators)
         {
-            return Play(0, indicators);
+            return Play(Made, 0, indicators);
         }
 
         /// <summary>
-        /// As Play, with the bars newer than the given one left out.
+        /// As Play, over other bars (open, high, low, close), with the bars newer than the given
+        /// one left out.
         /// </summary>
-        static MqlRuntime Play(int end, params Indicator[] indicators)
+        static MqlRuntime Play(double[][] bars, int end, params Indicator[] indicators)
         {
+            double[] O = bars[0], H = bars[1], L = bars[2], C = bars[3];
             var account = new ForexAccount(CurrencyEnums.USD, 100, false);
             account.AddDeposit(10000, T0);
             var runtime = new MqlRuntime();
@@ -252,6 +255,43 @@ namespace DrasaVo.Tests
             return new object[] { make().GetType().Name, make, line, signalLine };
         }
 
+        static SignalDirection Pick(bool buy, bool sell)
+        {
+            return buy ? SignalDirection.Buy : sell ? SignalDirection.Sell : SignalDirection.None2;
+        }
+
+        /// <summary>
+        /// A logic's answer from its name: x is the indicator's line (or upper band) at bars 0 to
+        /// 2, s its signal line (or lower band), up and low the levels.
+        /// </summary>
+        static SignalDirection Expected(string name, double x0, double x1, double x2, double s0, double s1, double up, double low, double[] close)
+        {
+            const double d = Point * 0.2;
+            if (name.StartsWith("PriceIsHigherThan")) return Pick(close[0] > x0 + d, close[0] < s0 - d);
+            if (name.StartsWith("PriceIsLowerThan")) return Pick(close[0] < s0 - d, close[0] > x0 + d);
+            if (name.EndsWith("InSafeArea")) return close[0] < x0 - d && close[0] > s0 + d ? SignalDirection.Safe : SignalDirection.None2;
+            if (name.StartsWith("PriceCrosses"))
+            {
+                // The crossed band is named; the other band gives the opposite answer.
+                bool lower = name.Contains("Lower") || name.Contains("Min");
+                double a0 = lower ? s0 : x0, a1 = lower ? s1 : x1, b0 = lower ? x0 : s0, b1 = lower ? x1 : s1;
+                return name.EndsWith("Upward") ? Pick(close[0] > a0 + d && close[1] <= a1 - d, close[0] < b0 - d && close[1] >= b1 + d)
+                    : Pick(close[0] < a0 - d && close[1] >= a1 + d, close[0] > b0 + d && close[1] <= b1 - d);
+            }
+            if (name.EndsWith("Rises")) return Pick(x0 > x1 + d, x0 < x1 - d);
+            if (name.EndsWith("Falls")) return Pick(x0 < x1 - d, x0 > x1 + d);
+            if (name.EndsWith("HigherThanLevel")) return Pick(x0 > up + d, x0 < low - d);
+            if (name.EndsWith("LowerThanLevel")) return Pick(x0 < up - d, x0 > low + d);
+            if (name.EndsWith("LevelUpward")) return Pick(x0 > up + d && x1 < up - d, x0 < low - d && x1 > low + d);
+            if (name.EndsWith("LevelDownward")) return Pick(x0 < up - d && x1 > up + d, x0 > low + d && x1 < low - d);
+            if (name.EndsWith("DirectionUpward")) return Pick(x0 > x1 + d && x1 < x2 - d, x0 < x1 - d && x1 > x2 + d);
+            if (name.EndsWith("DirectionDownward")) return Pick(x0 < x1 - d && x1 > x2 + d, x0 > x1 + d && x1 < x2 - d);
+            if (name.Contains("Higher")) return Pick(x0 > s0 + d, x0 < s0 - d);
+            if (name.Contains("Lower")) return Pick(x0 < s0 - d, x0 > s0 + d);
+            if (name.EndsWith("Upward")) return Pick(x0 > s0 + d && x1 < s1 - d, x0 < s0 - d && x1 > s1 + d);
+            return Pick(x0 < s0 - d && x1 > s1 + d, x0 > s0 + d && x1 < s1 - d);
+        }
+
         /// <summary>
         /// Each logic, by its name, against the indicator's own line: its direction over the last
         /// bars, the level (put between the last two values, so that a cross is seen), the signal
@@ -259,9 +299,8 @@ namespace DrasaVo.Tests
         /// margin of a fifth of a point gives no direction (None2).
         /// </summary>
         [Theory, MemberData(nameof(Lines))]
-        public void Logics_AnswerBuySellOrNoneAsTheLineMoves(string name_, Func<Indicator> make, int line, int signalLine)
+        public void Logics_AnswerBuySellOrNoneAsTheLineMoves(string name, Func<Indicator> make, int line, int signalLine)
         {
-            const double d = Point * 0.2;
             // Five ends of the made bars, to see the lines turn and cross.
             foreach (int end in new[] { 0, 3, 8, 14, 22 })
             foreach (object logic in Enum.GetValues(make().GetType().GetProperty("Logic").PropertyType))
@@ -270,47 +309,147 @@ namespace DrasaVo.Tests
                 var type = indicator.GetType();
                 var level = type.GetProperty("LevelLineForLong") ?? type.GetProperty("LevelLine");
                 type.GetProperty("Logic").SetValue(indicator, logic);
-                Play(end, indicator);
+                Play(Made, end, indicator);
                 var C = IndicatorTests.C.Skip(end).ToArray();
-                string name = logic.ToString();
-                int b = name.StartsWith("Signal") || name.StartsWith("SlowD") ? signalLine : line;
+                string logicName = logic.ToString();
+                int b = logicName.StartsWith("Signal") || logicName.StartsWith("SlowD") ? signalLine : line;
                 double x0 = indicator.GetBufferValue(b, 0), x1 = indicator.GetBufferValue(b, 1), x2 = indicator.GetBufferValue(b, 2);
                 double s0 = indicator.GetBufferValue(signalLine, 0), s1 = indicator.GetBufferValue(signalLine, 1);
                 if (level != null)
                     level.SetValue(indicator, Convert.ChangeType((x0 + x1) / 2, level.PropertyType));
                 double up = level == null ? 0 : Convert.ToDouble(level.GetValue(indicator));
                 double low = level == null ? 0 : Convert.ToDouble((type.GetProperty("LevelLineForShort") ?? level).GetValue(indicator));
-                Func<bool, bool, SignalDirection> pick = (buy, sell) => buy ? SignalDirection.Buy : sell ? SignalDirection.Sell : SignalDirection.None2;
-                SignalDirection expected;
-                if (name.StartsWith("PriceIsHigherThan")) expected = pick(C[0] > x0 + d, C[0] < s0 - d);
-                else if (name.StartsWith("PriceIsLowerThan")) expected = pick(C[0] < s0 - d, C[0] > x0 + d);
-                else if (name.EndsWith("InSafeArea")) expected = C[0] < x0 - d && C[0] > s0 + d ? SignalDirection.Safe : SignalDirection.None2;
-                else if (name.StartsWith("PriceTouches"))
+                SignalDirection expected = Expected(logicName, x0, x1, x2, s0, s1, up, low, C);
+                if (logicName.StartsWith("PriceTouches"))
                 {
                     double max = indicator.GetBufferValue(0, 0), min = indicator.GetBufferValue(1, 0);
-                    expected = name.EndsWith("Max") ? pick(C[0] == max, C[0] == min) : pick(C[0] == min, C[0] == max);
+                    expected = logicName.EndsWith("Max") ? Pick(C[0] == max, C[0] == min) : Pick(C[0] == min, C[0] == max);
                 }
-                else if (name.StartsWith("PriceCrosses"))
+                Assert.True(expected == indicator.ProcessSignal(SignalDirection.Buy), name + "." + logicName + " at " + end);
+            }
+        }
+
+        /// <summary>
+        /// Wilder's parabolic SAR: from the first bar that rises or falls past the one before it,
+        /// the SAR moves toward the extreme by a factor that grows by Step on each new extreme up
+        /// to Maximum, stays behind the two bars before, and flips to the extreme when price
+        /// crosses it.
+        /// </summary>
+        [Fact]
+        public void Psar_FollowsTheTrendAndFlipsWhenPriceCrossesIt()
+        {
+            var psar = new PSAR();
+            Play(psar);
+            var sar = new double[N];
+            int i = N - 2;
+            while (i > 0 && !(H[i] > H[i + 1] && L[i] > L[i + 1]) && !(H[i] < H[i + 1] && L[i] < L[i + 1])) i--;
+            bool up = !(H[i] < H[i + 1] && L[i] < L[i + 1]);
+            sar[i] = up ? L[i + 1] : H[i + 1];
+            double ep = up ? H[i] : L[i], af = 0.02;
+            for (i--; i >= 0; i--)
+            {
+                double next = sar[i + 1] + af * (ep - sar[i + 1]);
+                next = up ? Math.Min(next, Math.Min(L[i + 1], L[i + 2])) : Math.Max(next, Math.Max(H[i + 1], H[i + 2]));
+                if (up ? L[i] < Math.Max(next, sar[i + 1]) : H[i] > Math.Min(next, sar[i + 1]))
                 {
-                    // The crossed band is named; the other band gives the opposite answer.
-                    bool lower = name.Contains("Lower") || name.Contains("Min");
-                    double a0 = lower ? s0 : x0, a1 = lower ? s1 : x1, b0 = lower ? x0 : s0, b1 = lower ? x1 : s1;
-                    expected = name.EndsWith("Upward") ? pick(C[0] > a0 + d && C[1] <= a1 - d, C[0] < b0 - d && C[1] >= b1 + d)
-                        : pick(C[0] < a0 - d && C[1] >= a1 + d, C[0] > b0 + d && C[1] <= b1 - d);
+                    sar[i] = ep;
+                    up = !up;
+                    ep = up ? H[i] : L[i];
+                    af = 0.02;
+                    continue;
                 }
-                else if (name.EndsWith("Rises")) expected = pick(x0 > x1 + d, x0 < x1 - d);
-                else if (name.EndsWith("Falls")) expected = pick(x0 < x1 - d, x0 > x1 + d);
-                else if (name.EndsWith("HigherThanLevel")) expected = pick(x0 > up + d, x0 < low - d);
-                else if (name.EndsWith("LowerThanLevel")) expected = pick(x0 < up - d, x0 > low + d);
-                else if (name.EndsWith("LevelUpward")) expected = pick(x0 > up + d && x1 < up - d, x0 < low - d && x1 > low + d);
-                else if (name.EndsWith("LevelDownward")) expected = pick(x0 < up - d && x1 > up + d, x0 > low + d && x1 < low - d);
-                else if (name.EndsWith("DirectionUpward")) expected = pick(x0 > x1 + d && x1 < x2 - d, x0 < x1 - d && x1 > x2 + d);
-                else if (name.EndsWith("DirectionDownward")) expected = pick(x0 < x1 - d && x1 > x2 + d, x0 > x1 + d && x1 < x2 - d);
-                else if (name.Contains("Higher")) expected = pick(x0 > s0 + d, x0 < s0 - d);
-                else if (name.Contains("Lower")) expected = pick(x0 < s0 - d, x0 > s0 + d);
-                else if (name.EndsWith("Upward")) expected = pick(x0 > s0 + d && x1 < s1 - d, x0 < s0 - d && x1 > s1 + d);
-                else expected = pick(x0 < s0 - d && x1 > s1 + d, x0 > s0 + d && x1 < s1 - d);
-                Assert.True(expected == indicator.ProcessSignal(SignalDirection.Buy), type.Name + "." + name + " at " + end);
+                if (up ? H[i] > ep : L[i] < ep)
+                {
+                    ep = up ? H[i] : L[i];
+                    af = Math.Min(af + 0.02, 0.2);
+                }
+                sar[i] = next;
+            }
+            for (i = 0; i < 40; i++)
+                Assert.True(Math.Abs(sar[i] - psar.GetBufferValue(0, i)) < 1e-9, "bar " + i + ": " + sar[i] + " != " + psar.GetBufferValue(0, i));
+        }
+
+        /// <summary>
+        /// Over bars that swing 15 bars up and 15 down, the zigzag joins the swings' highs and
+        /// lows (the oldest Depth bars are not searched). A newest bar that is no point gives no
+        /// direction; a newest low gives Buy.
+        /// </summary>
+        [Fact]
+        public void ZigZag_JoinsTheSwingPointsAndSignalsOnAPoint()
+        {
+            var c = Enumerable.Range(0, N).Select(i => 1.3 + 0.0001 * (N - 1 - i) + 0.01 * Math.Min((N - 1 - i) % 30, 30 - (N - 1 - i) % 30) / 15).ToArray();
+            var bars = new[] { c, c.Select(x => x + 0.0001).ToArray(), c.Select(x => x - 0.0001).ToArray(), c };
+            var zigzag = new ZigZag();
+            Play(bars, 0, zigzag);
+            Assert.Equal(new[] { 4, 19, 34, 49, 64 }, Enumerable.Range(0, N).Where(i => zigzag.GetBufferValue(0, i) != 0).ToArray());
+            Assert.Equal(new[] { bars[1][4], bars[2][19] }, new[] { 4, 19 }.Select(i => zigzag.GetBufferValue(0, i)).ToArray());
+            Assert.Equal(SignalDirection.None2, zigzag.ProcessSignal(SignalDirection.Buy));
+            Play(bars, 22, zigzag = new ZigZag());
+            Assert.Equal(bars[2][22], zigzag.GetBufferValue(0, 0));
+            Assert.Equal(SignalDirection.Buy, zigzag.ProcessSignal(SignalDirection.Buy));
+        }
+
+        /// <summary>
+        /// The Alligator compares its lines as they are drawn, each moved by its shift.
+        /// </summary>
+        [Fact]
+        public void Alligator_ComparesItsShiftedLines()
+        {
+            const double d = Point * 0.2;
+            foreach (int end in new[] { 0, 3, 8, 14, 22 })
+            foreach (Alligator_Logics logic in Enum.GetValues(typeof(Alligator_Logics)))
+            {
+                var alligator = new Alligator { Logic = logic };
+                Play(Made, end, alligator);
+                Func<string, int, double> drawn = (line, bar) => line == "Jaws" ? alligator.GetBufferValue(0, 8 + bar)
+                    : line == "Teeth" ? alligator.GetBufferValue(1, 5 + bar) : alligator.GetBufferValue(2, 3 + bar);
+                string name = logic.ToString();
+                var lines = name.Replace("Upward", "").Replace("Downward", "").Split(new[] { "Crosses" }, StringSplitOptions.None);
+                double j = drawn("Jaws", 0), t = drawn("Teeth", 0), l = drawn("Lips", 0);
+                var expected = logic == Alligator_Logics.JawsAreBelowOthers ? Pick(j < t - d && j < l - d, j > t + d && j > l + d)
+                    : Expected(name, drawn(lines[0], 0), drawn(lines[0], 1), 0, drawn(lines[1], 0), drawn(lines[1], 1), 0, 0, null);
+                Assert.True(expected == alligator.ProcessSignal(SignalDirection.Buy), name + " at " + end);
+            }
+        }
+
+        /// <summary>
+        /// ATR and TTR only let trades go ahead (Safe) or block them (None2): inside the levels,
+        /// or while the line rises (falls). Outside the levels a direction passes when the last
+        /// close moved that way.
+        /// </summary>
+        [Theory, InlineData(typeof(ATR)), InlineData(typeof(TTR))]
+        public void RangeFilters_LetTradesGoAheadOrBlockThem(Type type)
+        {
+            const double d = Point * 0.2;
+            foreach (int end in new[] { 0, 3, 8 })
+            foreach (object logic in Enum.GetValues(type.GetProperty("Logic").PropertyType))
+            foreach (bool inside in new[] { true, false })
+            {
+                var filter = (Indicator)Activator.CreateInstance(type);
+                type.GetProperty("Logic").SetValue(filter, logic);
+                Play(Made, end, filter);
+                double x0 = filter.GetBufferValue(0, 0), x1 = filter.GetBufferValue(0, 1);
+                type.GetProperty("Minimum").SetValue(filter, inside ? (int)x0 - 1 : 0);
+                type.GetProperty("Maximum").SetValue(filter, inside ? (int)x0 + 1 : (int)x0 / 2);
+                string name = logic.ToString();
+                bool safe = name.EndsWith("Levels") ? inside : name.EndsWith("Rises") ? x0 > x1 + d : x0 < x1 - d;
+                var expected = safe ? SignalDirection.Safe : name.EndsWith("Levels") && C[end] > C[end + 1] ? SignalDirection.Buy : SignalDirection.None2;
+                Assert.True(expected == filter.ProcessSignal(SignalDirection.Buy), name + " at " + end);
+                if (name.EndsWith("Levels") && !inside)
+                    Assert.Equal(C[end] < C[end + 1] ? SignalDirection.Sell : SignalDirection.None2, filter.ProcessSignal(SignalDirection.Sell));
+            }
+        }
+
+        [Fact]
+        public void PreviousBarComparer_ComparesTheCloseWithTheBarBefore()
+        {
+            foreach (int end in new[] { 0, 1, 2 })
+            {
+                var higher = new PreviousBarComparer();
+                var lower = new PreviousBarComparer { Logic = PBC_Logics.BarIsLowerThanPreviousBar };
+                Play(Made, end, higher, lower);
+                Assert.Equal(Pick(C[end] > C[end + 1], C[end] < C[end + 1]), higher.ProcessSignal(SignalDirection.Buy));
+                Assert.Equal(Pick(C[end] < C[end + 1], C[end] > C[end + 1]), lower.ProcessSignal(SignalDirection.Buy));
             }
         }
     }

@@ -40,7 +40,10 @@ namespace DrasaVo.BLL.IndicatorBase
         /// </summary>
         private bool _isMQLConverted = false;
 
+		// The context and the buffers are not copied by Clone: a copy comes unattached.
+		[NonSerialized]
 		protected MqlContext mqlExecuter = null;
+		[NonSerialized]
 		protected IndicatorBuffers plotBuffers = null;
 
 		protected bool separateWindow = false;
@@ -1074,7 +1077,7 @@ namespace DrasaVo.BLL.IndicatorBase
 
         public object Clone()
         {
-            // A deep copy made by serialization, so every field must be serializable.
+            // A deep copy made by serialization, so every other field must be serializable.
             return SerializeUtils.Clone<Indicator>(this, CloneSettings.GetDefault());
         }
 

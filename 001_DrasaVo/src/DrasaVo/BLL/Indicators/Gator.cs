@@ -284,8 +284,8 @@ namespace DrasaVo.BLL.Indicators
 
 
             // The loop runs from oldest to newest because each bar's colour depends on the bar
-            // after it, which holds the older value.
-            for (pos = barsCount - 1; pos >= 0; pos--)
+            // after it, which holds the older value; a repeated tick recolours bar 0.
+            for (pos = Math.Max(barsCount - 1, 0); pos >= 0; pos--)
             {
                 prev = ExtDownBuffer[pos + 1];
                 Digit = ExtDownBuffer[pos];
@@ -333,7 +333,7 @@ namespace DrasaVo.BLL.Indicators
                     ExtUpBuffer[pos] = -Digit;
             }
 
-            for (pos = barsCount - 1; pos >= 0; pos--)
+            for (pos = Math.Max(barsCount - 1, 0); pos >= 0; pos--)
             {
                 prev = ExtUpBuffer[pos + 1];
                 Digit = ExtUpBuffer[pos];
