@@ -33,11 +33,11 @@ namespace AccountServices
             clientVersion = version;
         }
 
-        public static FTAccount Register(string userName, string password, string email, string mt4Login)
+        public static FTAccount Register(string fName, string lName, string email, string password)
         {
             try
             {
-                return executer.Register(userName, password, email, mt4Login, clientVersion);
+                return executer.Register(fName, lName, email, password, clientVersion);
             }
             catch (SoapException ex)
             {
@@ -49,7 +49,7 @@ namespace AccountServices
             {
                 // Transport failures come out as NetworkError, separate from errors reported by
                 // the service.
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -65,7 +65,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -81,7 +81,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -97,7 +97,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -116,7 +116,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -132,7 +132,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -152,7 +152,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -168,7 +168,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.NetworkError, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
     }

@@ -102,7 +102,7 @@ namespace DrasaVo.Support
             if (retryCount++ >= RetryCount)
             {
               fileStream.Close();
-              throw FxException.CouldntConnectToSrv(ex);
+              throw AppException.Create(ex);
             }
           }
           ReportProgress((int)((decimal)offset / fileSize * 100));
@@ -135,7 +135,7 @@ namespace DrasaVo.Support
           threadCheckFileHashCompleted.Join();
         }
         if (localFileHash != remoteFileHash)
-          throw FxException.FileIntegrityLost(localFileHash, remoteFileHash);
+          throw AppException.Create(localFileHash, remoteFileHash);
       }
     }
   }

@@ -58,7 +58,7 @@ namespace DrasaVo.Support
 
       if (!File.Exists(Source))
       {
-        throw FxException.FileNotFound(Source);
+        throw AppException.Create(Source);
       }
 
       fileSize = new FileInfo(Source).Length;
@@ -133,7 +133,7 @@ namespace DrasaVo.Support
             if (retryCount++ >= RetryCount)
             {
               fileStream.Close();
-              throw FxException.CouldntConnectToSrv(ex);
+              throw AppException.Create(ex);
             }
           }
           iteration++;
@@ -157,7 +157,7 @@ namespace DrasaVo.Support
 
         threadCheckFileHashCompleted.Join();
         if (localFileHash != remoteFileHash)
-          throw FxException.FileIntegrityLost(localFileHash, remoteFileHash);
+          throw AppException.Create(localFileHash, remoteFileHash);
       }
     }
   }

@@ -52,7 +52,7 @@ namespace DrasaVo.Support
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.InvalidConnection, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -71,7 +71,7 @@ namespace DrasaVo.Support
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.InvalidConnection, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -90,7 +90,7 @@ namespace DrasaVo.Support
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.InvalidConnection, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
@@ -109,7 +109,7 @@ namespace DrasaVo.Support
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.InvalidConnection, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 

@@ -60,7 +60,7 @@ namespace DrasaVo.Support
             }
             catch (WebException ex)
             {
-                throw new SoapableException(ClientSideTypes.InvalidConnection, ex);
+                throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
 
