@@ -61,19 +61,19 @@ namespace AccountServices
             {
                 if (!File.Exists(FilePath))
                 {
-                    throw new ClientSideException(ClientSideTypes.InvalidCertificate, StringTable.GetString281());
+                    throw new ClientSideException(ClientSideTypes.CertificateError, StringTable.GetString281());
                 }
 
                 LoadCertificate();
 
                 if (!ValidSignature())
                 {
-                    throw new ClientSideException(ClientSideTypes.InvalidCertificate, StringTable.GetString282());
+                    throw new ClientSideException(ClientSideTypes.CertificateError, StringTable.GetString282());
                 }
 
                 if (cert.UserID != currentUser)
                 {
-                    throw new ClientSideException(ClientSideTypes.InvalidCertificate, StringTable.GetString283());
+                    throw new ClientSideException(ClientSideTypes.CertificateError, StringTable.GetString283());
                 }
 
           
@@ -89,7 +89,7 @@ namespace AccountServices
             }
             catch (Exception ex)
             {
-                throw new ClientSideException(ClientSideTypes.InvalidCertificate, StringTable.GetString284(), ex);
+                throw new ClientSideException(ClientSideTypes.CertificateError, StringTable.GetString284(), ex);
             }
         }
 

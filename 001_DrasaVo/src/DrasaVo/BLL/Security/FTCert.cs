@@ -34,7 +34,7 @@ namespace DrasaVo.BLL.Security
             _Builder.AppendFormat(StringTable.GetString257(), StringTable.GetString261(), IsTrial.ToString());
             // Dates are written as UTC ticks so the text does not depend on the signer's time
             // zone.
-            _Builder.AppendFormat(StringTable.GetString257(), StringTable.GetString262(), ValidUntil.ToUniversalTime().Ticks);
+            _Builder.AppendFormat(StringTable.GetString257(), StringTable.GetString262(), ValidFrom.ToUniversalTime().Ticks);
             _Builder.AppendFormat(StringTable.GetString257(), StringTable.GetString263(), ValidUntil.ToUniversalTime().Ticks);
             _Builder.AppendFormat(StringTable.GetString257(), StringTable.GetString264(), Version);
             return _Builder.ToString();
