@@ -159,7 +159,7 @@ namespace AccountServices
         public static string ExportGroupsSummary(List<SPOrder> orders) 
         {
             string outputPath;
-            outputPath = AppPaths.GetTempFilePath(StringTable.GetString278());
+            outputPath = AppPaths.GetTempFilePath(StringTable.GetString580());
 
             if (File.Exists(outputPath))
             {

@@ -3,9 +3,10 @@ namespace Text
     using System.Text;
 
     /// <summary>
-    /// String table of this part. Callers use un-padded getters GetString1 … GetString579; only the
-    /// numbers they call exist. Each getter is an 8-byte slice of EncodedBytes, packed back to back
-    /// in number order, and uses its number as cache index.
+    /// String table of this part. Callers use un-padded getters GetString1 … GetString582; only the
+    /// numbers they call exist; 580-582 name files that the part's missing classes write (the
+    /// all-orders export, the script rules, the folder priorities). Each getter is an 8-byte slice
+    /// of EncodedBytes, packed back to back in number order, and uses its number as cache index.
     /// </summary>
     internal static class StringTable
     {
@@ -22,17 +23,17 @@ namespace Text
 
         /// <summary>
         /// Fills the byte block with placeholder content and sizes the cache. The real block is not
-        /// in the tree and stays hidden: 3936 lowercase ASCII letters from a System.Random with a
+        /// in the tree and stays hidden: 3960 lowercase ASCII letters from a System.Random with a
         /// fixed seed, so every slice decodes to the same letters on every run.
-        /// The last slice ends at 3936; indexes run to 579.
+        /// The last slice ends at 3960; indexes run to 582.
         /// </summary>
         static StringTable()
         {
             System.Random random = new System.Random(12345);
-            EncodedBytes = new byte[3936];
+            EncodedBytes = new byte[3960];
             for (int i = 0; i < EncodedBytes.Length; i++)
                 EncodedBytes[i] = (byte)('a' + random.Next(26));
-            CachedStrings = new string[580];
+            CachedStrings = new string[583];
         }
 
         /// <summary>
@@ -2504,6 +2505,21 @@ namespace Text
         public static string GetString579()
         {
             return (CachedStrings[579] ?? DecodeAndCache(579, 3928, 8));
+        }
+
+        public static string GetString580()
+        {
+            return (CachedStrings[580] ?? DecodeAndCache(580, 3936, 8));
+        }
+
+        public static string GetString581()
+        {
+            return (CachedStrings[581] ?? DecodeAndCache(581, 3944, 8));
+        }
+
+        public static string GetString582()
+        {
+            return (CachedStrings[582] ?? DecodeAndCache(582, 3952, 8));
         }
     }
 }

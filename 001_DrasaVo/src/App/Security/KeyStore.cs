@@ -1,6 +1,7 @@
 #region using
 
 using System;
+using DrasaVo.Core.Account;
 using Text;
 
 #endregion
@@ -42,8 +43,8 @@ namespace App.Security
         {
             // The order of the checks decides which key wins when the code contains more than one:
             // the current key first, then the fixed keys in table order.
-            if (lpSymbol.Contains(_Key))
-            { return _Key; }
+            if (lpSymbol.Contains(Key))
+            { return Key; }
             else if (lpSymbol.Contains(StringTable.GetString249()))
             { return StringTable.GetString249(); }
             else if (lpSymbol.Contains(StringTable.GetString250()))
@@ -91,7 +92,7 @@ namespace App.Security
         /// <summary>session id.</summary>
         public Guid Id;
         /// <summary>session info.</summary>
-        public L Info;
+        public FTAccount Info;
         /// <summary>session code.</summary>
         public string Code;
         /// <summary>creation time.</summary>

@@ -204,7 +204,7 @@ namespace App.Security
 				}
 				else
 				{
-					string filepath = GetMinuteFilePath(file, TimeFrames.Minute1, false);
+					string filepath = GetMinuteFilePath(file, TimeFrames.M1, false);
 					if (!File.Exists(filepath))
 					{
 						priceFiles.RemoveAt(i);
@@ -230,10 +230,10 @@ namespace App.Security
 		{
 			foreach (TimeFrames tf in TimeFramesHelper.GetEnumForDb())
 			{
-				if (tf == TimeFrames.Week1)
+				if (tf == TimeFrames.W1)
 					continue;
 
-				if (tf == TimeFrames.Month1)
+				if (tf == TimeFrames.MN1)
 					continue;
 
 				string filename = GetMinuteFilePath(file, tf, false);
@@ -261,8 +261,8 @@ namespace App.Security
 			int i = 0;
 			for (int j = 0; j < ticks.Length; j++)
 			{
-				// Only ticks whose time passes dr.A are counted.
-				if (dr.A(ticks[j].Datetime))
+				// Only ticks whose time lies in dr are counted.
+				if (dr.Contains(ticks[j].Datetime))
 					i++;
 			}
 
@@ -296,7 +296,7 @@ namespace App.Security
 			List<PriceTick> list = new List<PriceTick>();
 			for (int k = 0; k < ticks.Length; k++)
 			{
-				if (dr.A(ticks[k].Datetime))
+				if (dr.Contains(ticks[k].Datetime))
 					list.Add(ticks[k]);
 			}
 
@@ -354,11 +354,11 @@ namespace App.Security
 			catch (FileNotFoundException ex)
 			{
 				// A missing file and an unparsable file both map to the same client error.
-				throw new ClientSideException(ClientSideTypes.CopyingSelectedPriceIntervalFileMissing, ex);
+				throw new ClientSideException(ClientSideTypes.Bar_Corrupted, ex);
 			}
 			catch (ConvertException ex)
 			{
-				throw new ClientSideException(ClientSideTypes.CopyingSelectedPriceIntervalFileMissing, ex);
+				throw new ClientSideException(ClientSideTypes.Bar_Corrupted, ex);
 			}
 		}
 
@@ -376,7 +376,7 @@ namespace App.Security
 				List<PriceBar> pbList = new List<PriceBar>();
 				for (int i = 0; i < pbs.Length; i++)
 				{
-					if (dr.A(pbs[i].Datetime))
+					if (dr.Contains(pbs[i].Datetime))
 						pbList.Add(pbs[i]);
 				}
 
@@ -387,11 +387,11 @@ namespace App.Security
 			}
 			catch (FileNotFoundException ex)
 			{
-				throw new ClientSideException(ClientSideTypes.CopyingSelectedPriceIntervalFileMissing, ex);
+				throw new ClientSideException(ClientSideTypes.Bar_Corrupted, ex);
 			}
 			catch (ConvertException ex)
 			{
-				throw new ClientSideException(ClientSideTypes.CopyingSelectedPriceIntervalFileMissing, ex);
+				throw new ClientSideException(ClientSideTypes.Bar_Corrupted, ex);
 			}
 		}
 

@@ -193,7 +193,7 @@ namespace Trading.DataParsing
                     // Files whose header value is outside 1 to 6 are rejected as invalid price
                     // files.
                     if (pdss.Slippage<1 || pdss.Slippage>6)
-                        throw new ClientSideException(ClientSideTypes.InvalidPriceFile);
+                        throw new ClientSideException(ClientSideTypes.Bar_Corrupted);
                     return pdss;
                 }
             }
@@ -259,7 +259,7 @@ namespace Trading.DataParsing
             }
             catch (Exception ex)
             {
-                throw new ClientSideException(ClientSideTypes.InvalidPriceFile, ex);
+                throw new ClientSideException(ClientSideTypes.Bar_Corrupted, ex);
             }
             return data;
         }

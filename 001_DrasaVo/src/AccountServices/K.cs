@@ -1,0 +1,17 @@
+using System.IO;
+using DrasaVo.Support;
+
+namespace AccountServices
+{
+    /// <summary>
+    /// Start-up step that creates the root folder just set, so the stores can write their files
+    /// under it.
+    /// </summary>
+    public static class K
+    {
+        public static void a()
+        {
+            Directory.CreateDirectory(AppPaths.GetRootFilePath(null));
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.IO;
+
+namespace App.Security
+{
+    /// <summary>
+    /// Writes Logger's property/value pairs, one tab-separated line each, after the file's earlier lines.
+    /// </summary>
+    internal static class B
+    {
+        public static void A(string path, string property, string value)
+        {
+            File.AppendAllText(path, property + "\t" + value + Environment.NewLine);
+        }
+    }
+}
