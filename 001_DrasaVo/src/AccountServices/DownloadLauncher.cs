@@ -23,14 +23,14 @@ namespace AccountServices
         public static void Shutdown()
         {
             // The order is kept as written, since later stores may read what earlier ones load.
-            DrasaVo.Support.U.F();
+            App.AppSession.Initialize();
             LicenseManager.Initialize();
             K.a();
             // The true flag loads the full set of price data files; StartWithKey passes false.
             DrasaVo.Support.PriceDataStore.LoadFiles(true);
             ScriptRuleStore.ReloadRules();
             DrasaVo.Support.u.a();
-            App.Security.Q.a();
+            App.Security.ScriptPlayStore.Load();
             RefundRuleCache.Load();
             OrderFileStore.Initialize();
             ExportFileManager.InitializeDirectory();

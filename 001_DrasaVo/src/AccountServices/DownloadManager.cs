@@ -122,9 +122,8 @@ namespace AccountServices
             // While the looping worker is busy, the single run is skipped so two downloads never
             // run at the same time.
             if (_BackgroundWorker != null && _BackgroundWorker.IsBusy) return;
-            // The thread is started only once; after it finishes, later calls do nothing because
-            // the field stays set.
-            if (_DowloadThread == null)
+            // A new thread is started unless the last one is still running.
+            if (_DowloadThread == null || !_DowloadThread.IsAlive)
             {
                 _DowloadThread = new Thread(DownloadOnceCall);
                 _DowloadThread.IsBackground = true;
@@ -139,7 +138,7 @@ namespace AccountServices
             while (true)
             {
                 //wait time to other service to prcessing
-                Thread.Sleep(DrasaVo.Support.U.A());
+                Thread.Sleep(App.AppSession.GetDownloadCheckInterval());
 
                 //while the once called thread is running, skip
                 if (_DowloadThread != null)
@@ -150,7 +149,7 @@ namespace AccountServices
                 {
                     // Cleanup runs only when cancellation is requested, not when the loop stops
                     // after too many failures.
-                    DrasaVo.Support.U.J();
+                    App.AppSession.ResetDownloadStates();
                     return;
                 }
 
@@ -158,11 +157,11 @@ namespace AccountServices
                 if (_ExceptionCount > MAX_THREAD) return;
 
                 //call service info none time, processing
-                bool isExisting = DrasaVo.Support.U.A(true);
+                bool isExisting = App.AppSession.HasFilesToDownload(true);
                 // Downloads only when the service reports pending data.
                 if (isExisting)
                 {
-                    DownloadTicket sTicket = DrasaVo.Support.U.e();
+                    DownloadTicket sTicket = App.AppSession.CreateDownloadTicket();
                     // Runs on the worker thread; further files continue from the completion
                     // callbacks, not from this loop.
                     PerformFiles(sTicket);
@@ -176,10 +175,10 @@ namespace AccountServices
             // exception there would end the process.
             try
             {
-                bool isExisting = DrasaVo.Support.U.A(true);
+                bool isExisting = App.AppSession.HasFilesToDownload(true);
                 if (isExisting)
                 {
-                    DownloadTicket sTicket = DrasaVo.Support.U.e();
+                    DownloadTicket sTicket = App.AppSession.CreateDownloadTicket();
                     PerformFiles(sTicket);
                 }
             }
@@ -200,7 +199,7 @@ namespace AccountServices
                 // dropped.
                 DownloadFileHistories = new List<Entry>();
                 foreach (PriceDataFile sPriceDataFile in sDownloadTicket.Files)
-                { OnInvokeDownloadState(sDownloadTicket, sPriceDataFile, DownloadStates.waiting_for_processing, false); }
+                { OnInvokeDownloadState(sDownloadTicket, sPriceDataFile, DownloadStates.Waiting, false); }
                 OnInvokeProcessPriceDataFiles(sDownloadTicket.Files);
                 DownloadNextFile();
                 return true;
@@ -232,22 +231,22 @@ namespace AccountServices
                     }
                     else
                     {
-                        App.Security.n.A(DownloadFileHistories);
+                        App.Security.PriceDataUtils.SaveFolderPriorities(DownloadFileHistories);
                         OnInvokeNoMoreFileReady(sDownloadTicketReady);
                     }
                 }
                 else
                 {
                     // A failed validation also ends the ticket and removes it from the queue.
-                    App.Security.n.A(DownloadFileHistories);
-                    DrasaVo.Support.U.g();
+                    App.Security.PriceDataUtils.SaveFolderPriorities(DownloadFileHistories);
+                    App.AppSession.ResetDownloadStates();
                     OnInvokeNoMoreFileReady(sDownloadTicket);
                 }
             }
         }
         private static void DownloadMoreFile(DownloadTicket rDownloadTicket, PriceDataFile rPriceDataFile)
         {
-            OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.progress, true);
+            OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.Downloading, true);
 
             FileRequestInfo _Request = new FileRequestInfo();
             _Request.UserId = rDownloadTicket.TickedID;
@@ -260,12 +259,12 @@ namespace AccountServices
             { _Request.FileName = AppPaths.GetTempFilePath(rPriceDataFile.PriceDataFileID.ToString()); }
 
             PriceDataServiceGateway.ApplyTimeout();
-            FileDownloadWorker _Worker = new FileDownloadWorker(PriceDataServiceGateway.GetService());
-            _Worker.mp = rPriceDataFile.PriceDataFileID.ToString();
-            _Worker.md = new MTOMFile(rPriceDataFile.PriceDataFileID);
-            _Worker.mk = _Request.FileName;
-            _Worker.me = true;
-            _Worker.mj = true;
+            FileDownloadWorker _Worker = new FileDownloadWorker(PriceDataServiceGateway.GetService);
+            _Worker.RemoteFileName = rPriceDataFile.PriceDataFileID.ToString();
+            _Worker.transferID = new MTOMFile(rPriceDataFile.PriceDataFileID);
+            _Worker.Source = _Request.FileName;
+            _Worker.WorkerReportsProgress = true;
+            _Worker.CheckFileHashAfterTransfer = true;
             _Worker.ProgressChanged += delegate(object sender, ProgressChangedEventArgs e)
             { DownloadManager.OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, e.ProgressPercentage); };
             _Worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
@@ -293,7 +292,7 @@ namespace AccountServices
                     _Request.FileId = rPriceDataFile.PriceDataFileID;
                     if (PriceDataServiceGateway.IsFileDownloaded(_Request))
                     {
-                        OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.server_processing, true);
+                        OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.Installing, true);
                         // The file is removed from the ticket before unpacking, so an exception
                         // later in this block does not download it again.
                         rDownloadTicket.Files.Remove(rPriceDataFile);
@@ -308,8 +307,8 @@ namespace AccountServices
                         // complete state is raised.
                         DrasaVo.Support.PriceDataStore.UpsertFile(false, rPriceDataFile);
                         DrasaVo.Support.PriceDataStore.SaveList(false);
-                        App.Security.n.A(rPriceDataFile);
-                        OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.complete, true);
+                        App.Security.PriceDataUtils.RefillDetailsPriceData(rPriceDataFile);
+                        OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.Installed, true);
                         // call next file
                         DownloadNextFile();
                         break;
@@ -339,7 +338,7 @@ namespace AccountServices
                     _Request.FileId = rPriceDataFile.PriceDataFileID;
                     if (PriceDataServiceGateway.HasFileException(_Request))
                     {
-                        OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.failed, true);
+                        OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.Error, true);
                         // Past the limit the chain stops: an exception is raised and no next file
                         // is requested.
                         if (_ExceptionCount > MAX_THREAD)
@@ -383,7 +382,7 @@ namespace AccountServices
         {
             // The file must be in the user's file list; if it is not, Find returns null and
             // setting the state throws.
-            UserPriceDataFile _UserPriceDataFile = DrasaVo.Support.U.d().UserPriceDataFiles.Find(mP => mP.PriceDataFileID == rPriceDataFile.PriceDataFileID);
+            UserPriceDataFile _UserPriceDataFile = App.AppSession.GetUserInformations().UserPriceDataFiles.Find(mP => mP.PriceDataFileID == rPriceDataFile.PriceDataFileID);
             // The stored state is always updated, even when the event is suppressed.
             _UserPriceDataFile.DownloadState = _State;
             if (DownloadStateChanged != null)
@@ -404,7 +403,7 @@ namespace AccountServices
                 DownloadEventArgs _DownloadStateEventArgs = new DownloadEventArgs(mDownloadTicket, rPriceDataFile);
                 // 101 is the value that signals the transfer finished; every other value is
                 // reported as progress.
-                _DownloadStateEventArgs.SetState(ProgressPercentage == 101 ? DownloadStates.success : DownloadStates.progress);
+                _DownloadStateEventArgs.SetState(ProgressPercentage == 101 ? DownloadStates.Checking : DownloadStates.Downloading);
                 _DownloadStateEventArgs.SetProgress(ProgressPercentage);
                 DownloadStateChanged(null, _DownloadStateEventArgs);
             }
