@@ -1,13 +1,16 @@
 using System;
 using System.Net;
+using System.Web.Services;
 using System.Web.Services.Protocols;
 
 namespace AccountServices
 {
     /// <summary>
     /// SOAP client base of the web-service executers. Each executer names its .asmx file; the
-    /// address is the service base address followed by that name.
+    /// address is the service base address followed by that name. The operations carry their own
+    /// namespaces, so the binding keeps the default.
     /// </summary>
+    [WebServiceBinding]
     public abstract class ServiceClientBase : SoapHttpClientProtocol
     {
         protected abstract string GetAsmxFileName();
