@@ -47,7 +47,7 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                // Transport failures come out as NetworkError, separate from errors reported by
+                // Transport failures come out as ServerHandler_WebException, separate from errors reported by
                 // the service.
                 throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }

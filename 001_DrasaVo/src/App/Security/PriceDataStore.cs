@@ -180,7 +180,7 @@ namespace App.Security
 
 		/// <summary>
 		/// This removes, in place, every entry whose file is missing from disk. Entries that have
-		/// ticks are checked against the tick file, and the others against the Minute1 bar file. It
+		/// ticks are checked against the tick file, and the others against the M1 bar file. It
 		/// returns true if anything was removed.
 		/// </summary>
 		public static bool RemoveMissingFiles(List<PriceDataFile> priceFiles)

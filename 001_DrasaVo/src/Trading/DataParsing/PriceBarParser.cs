@@ -204,7 +204,7 @@ namespace Trading.DataParsing
         }
         /// <summary>
         /// Skips the header and padding, then reads bar records until the end; any failure comes
-        /// back as an InvalidPriceFile exception.
+        /// back as an Bar_Corrupted exception.
         /// </summary>
         public static BarCollection ReadBars(string filePath)
         {
