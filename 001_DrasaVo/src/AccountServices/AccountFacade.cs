@@ -47,8 +47,8 @@ namespace AccountServices
             }
             catch (WebException ex)
             {
-                // Transport failures come out as ServerHandler_WebException, separate from errors reported by
-                // the service.
+                // Transport failures come out as ServerHandler_WebException, separate from errors
+                // reported by the service.
                 throw new SoapableException(ClientSideTypes.ServerHandler_WebException, ex);
             }
         }
