@@ -1,0 +1,64 @@
+namespace App
+{
+    using BrightIdeasSoftware;
+
+    /// <summary>
+    /// Base of the program's object list views: switches for their common looks.
+    /// </summary>
+    public class ObjectListViewBase : ObjectListView
+    {
+        protected void EnableAlternateRowColors(bool enable)
+        {
+            this.UseAlternatingBackColors = enable;
+        }
+
+        protected void EnableFullRowSelect(bool enable)
+        {
+            this.FullRowSelect = enable;
+        }
+
+        protected void EnableGroups(bool enable)
+        {
+            this.ShowGroups = enable;
+        }
+
+        /// <summary>
+        /// Check boxes in sub-items are drawn as sub-item images.
+        /// </summary>
+        protected void EnableSubItemCheckBoxes(bool enable)
+        {
+            this.ShowImagesOnSubItems = enable;
+        }
+
+        protected void EnableGridLines(bool enable)
+        {
+            this.GridLines = enable;
+        }
+
+        // The same switches under the short names ScriptRuleListView calls, in the same order.
+        protected void a(bool enable)
+        {
+            this.EnableAlternateRowColors(enable);
+        }
+
+        protected void B(bool enable)
+        {
+            this.EnableFullRowSelect(enable);
+        }
+
+        protected void A(bool enable)
+        {
+            this.EnableGroups(enable);
+        }
+
+        protected void b(bool enable)
+        {
+            this.EnableSubItemCheckBoxes(enable);
+        }
+
+        protected void C(bool enable)
+        {
+            this.EnableGridLines(enable);
+        }
+    }
+}
