@@ -34,6 +34,7 @@ namespace AccountServices
             RefundRuleCache.Load();
             OrderFileStore.Initialize();
             ExportFileManager.InitializeDirectory();
+            // The known types of the indicator lists that saved rules and settings hold.
             DrasaVo.BLL.IndicatorBase.SerializationTypes.GetKnownTypes();
         }
         /// <summary>sets the given root folder and initializes the basic caches.</summary>
@@ -47,6 +48,7 @@ namespace AccountServices
             K.a();
             DrasaVo.Support.PriceDataStore.LoadFiles(false);
             RefundRuleCache.Load();
+            // The known types of the indicator lists that saved rules and settings hold.
             DrasaVo.BLL.IndicatorBase.SerializationTypes.GetKnownTypes();
         }
         #endregion
