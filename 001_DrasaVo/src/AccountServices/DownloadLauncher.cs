@@ -23,18 +23,19 @@ namespace AccountServices
         public static void Shutdown()
         {
             // The order is kept as written, since later stores may read what earlier ones load.
-            DrasaVo.Support.U.F();
+            App.AppSession.Initialize();
             LicenseManager.Initialize();
             K.a();
             // The true flag loads the full set of price data files; StartWithKey passes false.
             DrasaVo.Support.PriceDataStore.LoadFiles(true);
             ScriptRuleStore.ReloadRules();
             DrasaVo.Support.u.a();
-            App.Security.Q.a();
+            App.Security.ScriptPlayStore.Load();
             RefundRuleCache.Load();
             OrderFileStore.Initialize();
             ExportFileManager.InitializeDirectory();
-            App.Security.M.A();
+            // The known types of the indicator lists that saved rules and settings hold.
+            DrasaVo.BLL.IndicatorBase.SerializationTypes.GetKnownTypes();
         }
         /// <summary>sets the given root folder and initializes the basic caches.</summary>
         /// <param name="_RootFolder">root folder.</param>
@@ -47,7 +48,8 @@ namespace AccountServices
             K.a();
             DrasaVo.Support.PriceDataStore.LoadFiles(false);
             RefundRuleCache.Load();
-            App.Security.M.A();
+            // The known types of the indicator lists that saved rules and settings hold.
+            DrasaVo.BLL.IndicatorBase.SerializationTypes.GetKnownTypes();
         }
         #endregion
     }
