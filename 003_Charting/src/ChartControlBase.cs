@@ -27,7 +27,7 @@ namespace Charting
         protected void Initialize()
         {
             chartKind = ChartMode.Primary;
-            chartColors = ColorPalettes.Price();
+            chartColors = ColorSchemeSettings.GetPrimaryScheme();
             this.IsAutoScrollRange = true;
             this.IsSynchronizeXAxes = true;
             this.IsEnableVPan = false;
@@ -57,7 +57,7 @@ namespace Charting
         protected void SetupBalanceChart()
         {
             chartKind = ChartMode.Secondary;
-            chartColors = ColorPalettes.Balance();
+            chartColors = ColorSchemeSettings.GetSecondaryScheme();
             this.IsAutoScrollRange = true;
             this.IsEnableVPan = false;
             this.IsEnableVZoom = false;

@@ -31,7 +31,7 @@ namespace Charting
             // defaultSchemes.
             CreateDefaultSchemes();
             // LoadSchemes reads this path, so it must be set before that call.
-            settingsPath = SchemeFileNaming.GetSettingsPath(StringTable.StringAt96());
+            settingsPath = DrasaVo.Support.AppPaths.GetLocalAppDataPath(StringTable.StringAt96());
 
             activeSchemes = LoadSchemes();
 

@@ -29,6 +29,20 @@ namespace Charting
         void Clear();
     }
 
+    internal static class DataSourceBars
+    {
+        /// <summary>
+        /// The bars of the arrays in time order; the arrays count back from the newest bar.
+        /// </summary>
+        internal static BarCollection FromArrays(BarArrays bars)
+        {
+            BarCollection result = new BarCollection(bars.TimeFrame);
+            for (int i = bars.Count - 1; i >= 0; i--)
+                result.Add(new PriceBar(bars.Datetime[i], bars.Open[i], bars.High[i], bars.Low[i], bars.Close[i], bars.Volume[i]));
+            return result;
+        }
+    }
+
     public interface IChartRenderer
     {
         System.Drawing.Bitmap RenderChart(string _strTitle);

@@ -13,7 +13,7 @@ namespace Charting
 	{
 		private string _PairSymbol;
 		private DrasaVo.Core.Enums.TimeFrames _TheTimeFrame;
-		private List<CurveItem> _OrderTargetAndStopCurveList;
+		private List<CurveItem> _OrderTargetAndStopCurveList = new List<CurveItem>();
 
 		public OrderChart()
 		{
@@ -104,7 +104,7 @@ namespace Charting
 							_PointPairList.Add(x2, _Order.ClosedPrice);
 						}
 
-						Color _curveLineColor = (_Order.HasPlusProfit) ? ChartColors.ProfitOrder : ChartColors.LossOrder;
+						Color _curveLineColor = (_Order.HasPlusProfit) ? ColorScheme.ProfitOrder : ColorScheme.LossOrder;
 						LineItem curve = _GraphPane.AddCurve(null, _PointPairList, _curveLineColor, SymbolType.Circle);
 						curve.Tag = _Order;
 						curve.IsY2Axis = true;
@@ -117,7 +117,7 @@ namespace Charting
 						_OrderTargetAndStopCurveList.Add(curve);
 
 						// Moving the curve to the front of the list draws it above the candles.
-						_GraphPane.CurveList.MoveItem(curve, 0);
+						_GraphPane.CurveList.Move(_GraphPane.CurveList.IndexOf(curve), -_GraphPane.CurveList.Count);
 					}
 				}
 			}
@@ -131,6 +131,17 @@ namespace Charting
 			}
 
 			_OrderTargetAndStopCurveList.Clear();
+		}
+
+		public void LoadArrays(DrasaVo.Core.BarArrays TheBarArrays)
+		{
+			DrasaVo.Core.BarCollection _BarCollection = DataSourceBars.FromArrays(TheBarArrays);
+			LoadBars(_BarCollection, 0, _BarCollection.Count - 1);
+		}
+
+		public void Clear()
+		{
+			ResetCurves();
 		}
 	}
 }

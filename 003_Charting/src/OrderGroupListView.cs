@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using DrasaVo.Core.Statics;
 using DrasaVo.Core.Models;
 using DrasaVo.Core;
 using DrasaVo.Core.Languages;
@@ -68,16 +67,16 @@ namespace Charting
             this.UseTranslucentSelection = true;
 
             // add all columns.
-            this.olvc_group = new OLVColumn(LangManager.Current.OlvOrderGroups_Group, "Id") { Width = 52 };
+            this.olvc_group = new OLVColumn(LangManager.Current.OlvOrderGroups_Group, "GroupID") { Width = 52 };
             base.AllColumns.Add(olvc_group);
 
             this.olvc_symbol = new OLVColumn(LangManager.Current.ListView_Symbol, "Symbol") { Width = 60, TextAlign = HorizontalAlignment.Center };
             base.AllColumns.Add(olvc_symbol);
 
-            this.olvc_startDate = new OLVColumn(LangManager.Current.OlvOrderGroups_StartDate, "StartTime") { Width = 112 };
+            this.olvc_startDate = new OLVColumn(LangManager.Current.OlvOrderGroups_StartDate, "StartDate") { Width = 112 };
             base.AllColumns.Add(olvc_startDate);
 
-            this.olvc_endDate = new OLVColumn(LangManager.Current.OlvOrderGroups_StopDate, "StopTime") { Width = 112 };
+            this.olvc_endDate = new OLVColumn(LangManager.Current.OlvOrderGroups_StopDate, "StopDate") { Width = 112 };
             base.AllColumns.Add(olvc_endDate);
 
             this.olvc_period = new OLVColumn(LangManager.Current.ListView_Duration, "Duration") { AspectToStringConverter = ObjectToStringPeriod, Width = 54 };
@@ -102,7 +101,7 @@ namespace Charting
             this.olvc_profit = new OLVColumn(LangManager.Current.ListView_Profit, "TotalProfit") { AspectToStringFormat = CurrencyUtils.MoneyFormatForOLV, TextAlign = HorizontalAlignment.Right, Width = 63 };
             base.AllColumns.Add(olvc_profit);
 
-            this.olvc_balance = new OLVColumn(LangManager.Current.ListView_Balance, "TotalBalance") { AspectToStringFormat = CurrencyUtils.MoneyFormatForOLV, TextAlign = HorizontalAlignment.Right, Width = 66 };
+            this.olvc_balance = new OLVColumn(LangManager.Current.ListView_Balance, "LastBalance") { AspectToStringFormat = CurrencyUtils.MoneyFormatForOLV, TextAlign = HorizontalAlignment.Right, Width = 66 };
             base.AllColumns.Add(olvc_balance);
 
             // default column's visibility.

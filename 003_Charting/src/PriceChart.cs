@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using DrasaVo.Core.Models;
 using DrasaVo.Core;
 using System.Drawing;
-using DrasaVo.Core.Concretes;
-using DrasaVo.Core.Theater.Models;
 using DrasaVo.Core.Languages;
 
 namespace Charting
@@ -28,6 +26,7 @@ namespace Charting
         /// </summary>
         public PriceChart()
         {
+            ChartAreas.Add(new ChartArea());
         }
         #endregion
 
@@ -45,8 +44,6 @@ namespace Charting
         /// </summary>
         protected override void OnMouseWheel(MouseEventArgs e)
         {
-            Titles[0].Text += "USING MOUSE WHEEL";
-
             // Only the chart area under the pointer is zoomed. HitTest returns a result whose
             // ChartArea is null outside any area, so the wheel is then ignored.
             ChartArea ca = (HitTest(e.X, e.Y)).ChartArea;
@@ -176,6 +173,24 @@ namespace Charting
 
         public void LoadOrders(List<SPOrder> items)
         {
+        }
+
+        public void LoadArrays(BarArrays bars)
+        {
+            BarCollection barCollection = DataSourceBars.FromArrays(bars);
+            LoadBars(barCollection, 0, barCollection.Count - 1);
+        }
+
+        /// <summary>
+        /// No order series are drawn, so there are none to take off.
+        /// </summary>
+        public void Initialize()
+        {
+        }
+
+        public void Clear()
+        {
+            Series.Clear();
         }
 
         public override void Refresh()
