@@ -1,5 +1,3 @@
-// Temporary: ColorSchemeSettings and InstrumentFilterBox import the namespaces B and DrasaVo.BLL,
-// which come with 001's files that other work is bringing into the build. Until they are there,
-// they are declared empty here.
+// Temporary: ColorSchemeSettings imports the namespace B, which comes with 001's B.A that other work
+// is bringing into the build. Until it is there, it is declared empty here.
 namespace B { }
-namespace DrasaVo.BLL { }

@@ -19,16 +19,16 @@ namespace DrasaVo.Tests
 {
     /// <summary>
     /// The charts, colour schemes and lists of 003. The schemes live in the local application
-    /// data folder, which Mono takes from XDG_DATA_HOME: it points into the temp folder here.
+    /// data folder, which TestRoot points into the temp folder.
     /// </summary>
-    [Collection("Forms")]
+    [Collection("DataRoot")]
     public class ChartingTests
     {
         static readonly string SchemeFile = Init();
 
         static string Init()
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "drasavo-charts-" + Guid.NewGuid().ToString("N")));
+            Assert.NotNull(TestRoot.Dir);
             LangManager.Initialize();
             ColorSchemeSettings.Initialize();
             return AppPaths.GetLocalAppDataPath(Localization.StringTable.StringAt96());
@@ -113,7 +113,6 @@ namespace DrasaVo.Tests
         [Fact]
         public void ColorSchemeSettings_SavesAChangedSchemeAndReadsItBack()
         {
-            ChartColorScheme original = ColorSchemeSettings.GetSecondaryScheme();
             var changed = new ChartColorScheme
             {
                 Name = "Night", Canvas = Color.FromArgb(10, 20, 30), Background = Color.Black, Foreground = Color.White, Grid = Color.SlateGray,
@@ -137,7 +136,8 @@ namespace DrasaVo.Tests
             }
             finally
             {
-                ColorSchemeSettings.SetSecondaryScheme(original);
+                File.Delete(SchemeFile);
+                ColorSchemeSettings.Initialize();
             }
         }
 
