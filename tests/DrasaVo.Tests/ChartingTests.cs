@@ -111,6 +111,25 @@ namespace DrasaVo.Tests
         }
 
         [Fact]
+        public void PriceChart_DrawsTheBarsOfTheGivenRangeAsCandles()
+        {
+            using (var chart = new PriceChart { Size = new Size(600, 400) })
+            {
+                chart.LoadBars(Bars(12), 2, 20);
+                Assert.Equal(10, chart.Series["SeriesHistory"].Points.Count);
+                using (var image = new Bitmap(600, 400))
+                {
+                    chart.DrawToBitmap(image, new Rectangle(0, 0, 600, 400));
+                    Assert.True(HasColor(image, Color.Red));
+                }
+
+                chart.Clear();
+                chart.LoadArrays(new BarArrays());
+                Assert.Empty(chart.Series["SeriesHistory"].Points);
+            }
+        }
+
+        [Fact]
         public void ColorSchemeSettings_SavesAChangedSchemeAndReadsItBack()
         {
             var changed = new ChartColorScheme
