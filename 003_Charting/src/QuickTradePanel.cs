@@ -220,7 +220,7 @@ namespace Charting
 		/// </summary>
 		private void SelectedItem_DoubleClick(object sender, System.EventArgs e)
 		{
-			this.TheParent.ShowAddForm();
+			this.TheParent.AddHistoryIndicator();
 		}
 
 		private void EditItemToolStripMenuItem_Click(object sender, System.EventArgs e)
