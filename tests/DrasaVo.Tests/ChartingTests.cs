@@ -6,6 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Charting;
+using DrasaVo.BLL.IndicatorBase;
+using DrasaVo.BLL.MQLConstants;
 using DrasaVo.Core;
 using DrasaVo.Core.Enums;
 using DrasaVo.Core.Languages;
@@ -14,6 +16,7 @@ using DrasaVo.Support;
 using DrasaVo.UI.Graph;
 using Xunit;
 using PriceChart = Charting.PriceChart;
+using Timer = System.Windows.Forms.Timer;
 
 namespace DrasaVo.Tests
 {
@@ -157,6 +160,55 @@ namespace DrasaVo.Tests
             {
                 File.Delete(SchemeFile);
                 ColorSchemeSettings.Initialize();
+            }
+        }
+
+        [Fact]
+        public void IndicatorListPanel_AddsCopiesPastesAndDeletesIndicatorsThroughItsMenus()
+        {
+            using (var panel = new IndicatorListPanel())
+            {
+                int changes = 0;
+                panel.AddListChanged((sender, e) => changes++);
+                ToolStripItemCollection menu = panel.Controls.OfType<FlowLayoutPanel>().Single().ContextMenuStrip.Items;
+
+                // Add opens the editor: the test picks a kind and a time frame and confirms.
+                Type kind = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    IndicatorEditForm form = Application.OpenForms.OfType<IndicatorEditForm>().SingleOrDefault();
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    form.TypeBox.SelectedIndex = 1;
+                    kind = form.Indicator.GetType();
+                    form.Indicator.TimeFrame = TIME_FRAMES.PERIOD_H1;
+                    form.OkButton.PerformClick();
+                };
+                timer.Start();
+                menu[0].PerformClick();
+                timer.Dispose();
+
+                Indicator added = panel.GetIndicators().Single();
+                Assert.IsType(kind, added);
+                Assert.Equal(TIME_FRAMES.PERIOD_H1, added.TimeFrame);
+
+                menu[2].PerformClick();
+                menu[5].PerformClick();
+                List<Indicator> both = panel.GetIndicators();
+                Assert.Equal(2, both.Count);
+                Assert.NotSame(added, both[1]);
+                Assert.IsType(kind, both[1]);
+                Assert.Equal(TIME_FRAMES.PERIOD_H1, both[1].TimeFrame);
+
+                // The first tile's own Delete, then Delete All.
+                Control tile = panel.Controls.OfType<FlowLayoutPanel>().Single().Controls[0];
+                tile.ContextMenuStrip.Items[3].PerformClick();
+                Assert.Same(both[1], panel.GetIndicators().Single());
+                menu[4].PerformClick();
+                Assert.Equal(0, panel.GetIndicatorCount());
+                Assert.Equal(4, changes);
             }
         }
 

@@ -34,7 +34,8 @@ namespace AccountServices
             RefundRuleCache.Load();
             OrderFileStore.Initialize();
             ExportFileManager.InitializeDirectory();
-            App.Security.M.A();
+            // The known types of the indicator lists that saved rules and settings hold.
+            DrasaVo.BLL.IndicatorBase.SerializationTypes.GetKnownTypes();
         }
         /// <summary>sets the given root folder and initializes the basic caches.</summary>
         /// <param name="_RootFolder">root folder.</param>
@@ -47,7 +48,8 @@ namespace AccountServices
             K.a();
             DrasaVo.Support.PriceDataStore.LoadFiles(false);
             RefundRuleCache.Load();
-            App.Security.M.A();
+            // The known types of the indicator lists that saved rules and settings hold.
+            DrasaVo.BLL.IndicatorBase.SerializationTypes.GetKnownTypes();
         }
         #endregion
     }
