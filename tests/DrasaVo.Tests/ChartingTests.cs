@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using Charting;
 using DrasaVo.BLL.IndicatorBase;
 using DrasaVo.BLL.MQLConstants;
