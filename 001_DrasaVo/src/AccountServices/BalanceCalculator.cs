@@ -77,9 +77,9 @@ namespace AccountServices
         /// <summary>running balances of the rule's last play orders.</summary>
         public static void ApplyRuleBalances(ScriptRule _ScriptRule)
         {
-            // Orders are added to the deposit in list order, so the list must be in the order the
-            // trades closed.
-            ApplyGroupBalances(_ScriptRule.LastScriptPlay.OrderList, (double)_ScriptRule.Deposit);
+            // Orders are added up in list order, so the list must be in the order the trades
+            // closed. The play's list begins with the deposit entry, so the sum starts at 0.
+            ApplyGroupBalances(_ScriptRule.LastScriptPlay.OrderList, 0d);
         }
         /// <summary>running balances of the orders.</summary>
         public static void ApplyGroupBalances(List<SPOrder> _OrderList, double _CurrentBalance)

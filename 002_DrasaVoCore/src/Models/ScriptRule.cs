@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using DrasaVo.Core.Enums;
 
 namespace DrasaVo.Core.Models
 {
@@ -14,8 +15,20 @@ namespace DrasaVo.Core.Models
         public int Rank { get; set; }
         public string Category { get; set; }
         public int Deposit { get; set; }
+        public int Leverage { get; set; } = 100;
         public bool EndlessMargin { get; set; }
         public bool WithdrawalEnabled { get; set; }
+        /// <summary>
+        /// At the end of each period the balance above WithdrawalReserve goes to the money box, at
+        /// most WithdrawalMax at a time.
+        /// </summary>
+        public WithdrawalPeriods WithdrawalPeriod { get; set; }
+        public double WithdrawalMax { get; set; }
+        public double WithdrawalReserve { get; set; }
+        /// <summary>
+        /// The broker refund rule (RefundRuleCache) paid on each month's lots; none when empty.
+        /// </summary>
+        public string RefundRuleName { get; set; }
         public bool IsFavorite { get; set; }
         public string EAXml { get; set; }
         public string EADescription { get; set; }

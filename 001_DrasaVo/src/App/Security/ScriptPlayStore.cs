@@ -26,6 +26,18 @@ namespace App.Security
         }
 
         /// <summary>
+        /// Keeps a new run after the earlier ones and saves the whole list.
+        /// </summary>
+        public static void Add(ScriptPlay play)
+        {
+            lock (plays)
+            {
+                plays.Add(play);
+                ScriptPlayStorage.SaveScriptPlays(plays);
+            }
+        }
+
+        /// <summary>
         /// Empties the run's order and group lists.
         /// </summary>
         public static void ClearOrders(ScriptPlay play)

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using AccountServices;
+using App.Security;
+using Charting;
+using DrasaVo.Core.DbObjects;
+using DrasaVo.Core.Enums;
+using DrasaVo.Core.Exceptions;
+using DrasaVo.Core.MQ4;
+using DrasaVo.Core.Models;
+using DrasaVo.Core.Trading;
+using DrasaVo.Support;
+using Xunit;
+using Store = App.Security.PriceDataStore;
+
+namespace DrasaVo.Tests
+{
+    [Collection("DataRoot")]
+    public class ScriptPlayerTests
+    {
+        static readonly DateTime March = new DateTime(2012, 3, 1);
+
+        // A wave of 400 points each way, twelve hours long, one tick a minute.
+        static double Bid(int minute)
+        {
+            return Math.Round(1.3 + 0.004 * Math.Sin(2 * Math.PI * minute / 720), 5);
+        }
+
+        readonly DataSource source;
+
+        public ScriptPlayerTests()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            string root = TestRoot.Dir;
+            InstrumentRegistry.Instruments = new[] { new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, LotMin = 0.01, LotMax = 100, LotStep = 0.01 } };
+            DrasaVo.Support.PriceDataStore.LoadFiles(false);
+            ScriptPlayStore.Load();
+            OrderFileStore.Initialize();
+            RefundRuleCache.Load();
+
+            // A month of ticks in a folder of its own, written and indexed as the program does.
+            string folder = "play-" + Guid.NewGuid().ToString("N");
+            PriceDataFile file = PriceDataFile.CreateNew();
+            file.Folder = folder;
+            file.Symbol = "EURUSD";
+            file.YearIndex = 2012;
+            file.MonthIndex = 3;
+            file.HasTick = true;
+            Store.WriteTicks(file, Enumerable.Range(0, 31 * 1440).Select(m => new PriceTick { PriceTickID = m + 1, Datetime = March.AddMinutes(m), Bid = Bid(m) }).ToList());
+            PriceDataUtils.RefillDetailsPriceData(file);
+            DrasaVo.Support.PriceDataStore.UpsertFile(false, file);
+            source = new DataSource { DataSourceID = Guid.NewGuid(), Folder = folder, Symbol = "EURUSD", Currency = "USD", SpreadPip = 20, DataStartDate = March, DataEndDate = March.AddDays(29) };
+        }
+
+        static ScriptRule Rule()
+        {
+            return new ScriptRule
+            {
+                ScriptRuleID = Guid.NewGuid(), Deposit = 10000, Leverage = 100,
+                EAXml = @"<EABase xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:type=""DortavikEA"">
+  <TradeStartIndicators><Indicator xsi:type=""PreviousBarComparer""><TimeFrame>PERIOD_M1</TimeFrame></Indicator></TradeStartIndicators>
+  <StartLot>1</StartLot>
+</EABase>"
+            };
+        }
+
+        [Fact]
+        public void Play_TradesTheMonth_AndSavesOrdersGroupsAndBalances()
+        {
+            RefundRuleCache.Add(new RefundRule { RefundRuleID = Guid.NewGuid(), Name = "play-refund", IsMonthly = true, V1_MoneyPerLot = 2, V2_MinLot = 1, V3_MinLot = 1 });
+            ScriptRule rule = Rule();
+            rule.RefundRuleName = "play-refund";
+            rule.WithdrawalEnabled = true;
+            rule.WithdrawalPeriod = WithdrawalPeriods.Weekly;
+            rule.WithdrawalMax = 500;
+            rule.WithdrawalReserve = 10000;
+            var states = new List<string>();
+            EventHandler<ScriptRuleEventArgs> onState = (s, e) => states.Add(e.GetRule().IsPlaying + " " + (e.GetRule().TempEx == null));
+            ScriptPlayer.StateChanged += onState;
+            ScriptPlayer.Play(rule, source);
+            ScriptPlayer.StateChanged -= onState;
+
+            Assert.Null(rule.TempEx);
+            Assert.Equal(new[] { "True True", "False True" }, new[] { states.First(), states.Last() });
+            ScriptPlay play = rule.LastScriptPlay;
+            Assert.Same(source, rule.LastDataSource);
+            Assert.Equal(new object[] { 29 * 1440 + 1, source.DataEndDate.Value, 0, 100d }, new object[] { play.ExecutedDataCount, play.DataCurrentDate, play.OpenedPosCount, rule.ProgressPercentage });
+
+            // The orders: the deposit first, then trades at Bid or Bid plus the spread, closed by the
+            // end of the data source's range, and the refund and withdrawals the rule asks for.
+            List<SPOrder> orders = play.OrderList;
+            Assert.Equal(new object[] { "Deposit", 10000d, 10000d }, new object[] { orders[0].Comment, orders[0].ProfitAmount, orders[0].LastBalance });
+            List<SPOrder> trades = orders.Where(o => o.IsMarket).ToList();
+            Assert.True(trades.Count > 20);
+            Assert.Equal(trades.Count, play.ClosedPosCount);
+            Assert.All(trades, o =>
+            {
+                int minute = (int)(o.OpenedDatetime - March).TotalMinutes;
+                Assert.Equal(o.OrderType == (int)EnmOrderType.OP_BUY ? Math.Round(Bid(minute) + 0.0002, 5) : Bid(minute), o.OpenedPrice);
+                Assert.Equal(20, o.SpreadAmount, 6);
+                Assert.True(o.IsClosed && o.ClosedDatetime <= source.DataEndDate.Value);
+            });
+            SPOrder refund = orders.Single(o => o.Comment == "Refund [play-refund]");
+            Assert.Equal(2 * trades.Sum(o => o.Lot), refund.ProfitAmount, 6);
+            List<SPOrder> withdrawals = orders.Where(o => o.Comment == "Withdrawal").ToList();
+            Assert.NotEmpty(withdrawals);
+            Assert.All(withdrawals, o => Assert.True(o.ProfitAmount >= -500 && o.LastBalance >= 10000 && o.ClosedDatetime.DayOfWeek == DayOfWeek.Sunday));
+
+            // Balance, money box and drawdown are the account's.
+            SPOrder last = orders.OrderBy(o => o.ClosedRank).Last();
+            Assert.Equal(new object[] { last.LastBalance, last.LastBalance, last.LastMoneyBox, -withdrawals.Sum(o => o.ProfitAmount) },
+                new object[] { play.CurrentBalance, play.CurrentEquity, play.CurrentMoneyBox, play.CurrentMoneyBox });
+            Assert.Equal(orders.Sum(o => o.NetProfitAmount), play.CurrentBalance, 6);
+            Assert.True(play.EquityDrawdown > 0);
+            Assert.All(trades, o => Assert.True(play.EquityDrawdown >= -o.MinProfit - 1e-6));
+            // The deposit is counted once when the balances are run again from the orders.
+            BalanceCalculator.ApplyRuleBalances(rule);
+            Assert.Equal(play.CurrentBalance, last.LastBalance, 6);
+
+            // Groups: one per trade group number and one per balance entry, in closing order, each
+            // ending on the account's balance after its last order.
+            List<SPGroup> groups = play.GroupList;
+            Assert.Equal(orders.Count, groups.Sum(g => g.OrderCount));
+            Assert.All(groups, g => Assert.True(g.Orders.All(o => o.GroupID == g.GroupID && o.IsMarket == g.IsMarket) && g.TotalProfit == g.Orders.Sum(o => o.NetProfitAmount)));
+            Assert.All(groups.Where(g => !g.IsMarket), g => Assert.Single(g.Orders));
+            List<int> numbers = groups.Where(g => g.IsMarket).Select(g => g.GroupID).ToList();
+            Assert.True(numbers.All(n => n > 0) && numbers.Distinct().Count() == numbers.Count);
+            Assert.Equal(groups.Select(g => g.StopDate).OrderBy(d => d), groups.Select(g => g.StopDate));
+            Assert.Equal(play.CurrentBalance, groups.Last().LastBalance, 6);
+            Assert.Equal(play.CurrentBalance, groups.Sum(g => g.TotalProfit), 6);
+
+            // Saved: the play in the list of plays and its orders in their file, from which the
+            // groups are built again.
+            ScriptPlayStore.Load();
+            ScriptPlay saved = ScriptPlayStore.FindLast(rule.ScriptRuleID, source.DataSourceID);
+            Assert.Equal(new object[] { play.ScriptPlayID, play.CurrentBalance, play.EquityDrawdown, play.EquityMaximum, play.ClosedPosCount, play.ExecutedDataCount },
+                new object[] { saved.ScriptPlayID, saved.CurrentBalance, saved.EquityDrawdown, saved.EquityMaximum, saved.ClosedPosCount, saved.ExecutedDataCount });
+            List<SPGroup> reread = ScriptPlayer.BuildGroups(OrderFileStore.LoadOrders(saved.ScriptPlayID));
+            Assert.Equal(groups.Select(g => g.GroupID + " " + g.OrderCount + " " + g.LastBalance), reread.Select(g => g.GroupID + " " + g.OrderCount + " " + g.LastBalance));
+        }
+
+        [Fact]
+        public void Play_OnAnAccountOutsideThePair_EndsInTheAccountsErrorAndSavesNothing()
+        {
+            ScriptRule rule = Rule();
+            source.Currency = "JPY";
+            ScriptPlayer.Play(rule, source);
+
+            Assert.Equal(ClientSideTypes.WrongSymbolForData, Assert.IsType<ClientSideException>(rule.TempEx).ExType);
+            Assert.False(rule.IsPlaying || rule.IsQueued);
+            ScriptPlayStore.Load();
+            Assert.Null(ScriptPlayStore.FindLast(rule.ScriptRuleID, source.DataSourceID));
+        }
+    }
+}
