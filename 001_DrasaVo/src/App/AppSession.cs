@@ -40,6 +40,14 @@ namespace App
             return Open(AccountFacade.Register(firstName, lastName, email, password));
         }
 
+        /// <summary>
+        /// Opens the session again for the account of a saved session id.
+        /// </summary>
+        public static bool Resume(Guid sessionId)
+        {
+            return Open(AccountFacade.GetAccountByUserId(sessionId));
+        }
+
         private static bool Open(FTAccount account)
         {
             if (account == null)

@@ -6,7 +6,7 @@ namespace App
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.InteropServices;
+    using System.Drawing.Drawing2D;
     using System.Windows.Forms;
 
     public class LoadingSplashForm : Form
@@ -26,18 +26,17 @@ namespace App
             this.UpdateLoadingText();
 
             // این روش برای ایجاد فرم با کادر گوشه گرد می باشد
-            this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, this.Width, this.Height, 5, 5));
+            // The rounded region is built from a path, which also works where Gdi32 is missing.
+            GraphicsPath corners = new GraphicsPath();
+            corners.AddArc(0, 0, 5, 5, 180, 90);
+            corners.AddArc(this.Width - 5, 0, 5, 5, 270, 90);
+            corners.AddArc(this.Width - 5, this.Height - 5, 5, 5, 0, 90);
+            corners.AddArc(0, this.Height - 5, 5, 5, 90, 90);
+            corners.CloseFigure();
+            this.Region = new Region(corners);
             // The version label is set after the designer text so it overrides the placeholder.
             lblVersion.Text = Dialogs.Program.AppVersion;
         }
-
-        /// <summary>
-        /// Native GDI call. The returned region handle is passed to Region.FromHrgn and is not
-        /// freed here.
-        /// </summary>
-        [DllImport("Gdi32.dll")] 
-        private static extern IntPtr CreateRoundRectRgn
-            (int nLeftRect, int nTopRect, int nRightRect, int nBottomRect, int nWidthEllipse, int nHeightEllipse);
 
         #endregion
 
@@ -45,7 +44,7 @@ namespace App
 
         public void UpdateLoadingText()
         {
-            this.lblLoading.Text = LangLoading.LoadingText;
+            this.lblLoading.Text = LangManager.Current.General_Loading;
         }
 
         #endregion
@@ -85,7 +84,7 @@ namespace App
             // 
             // picLogo
             // 
-            this.picLogo.Image = ChartResources.ResourceBitmap33;
+            this.picLogo.Image = ChartResources.ResourceBitmap33();
             this.picLogo.Location = new Point(73, 46);
             this.picLogo.Name = StringTable.GetString689();
             this.picLogo.Size = new Size(403, 57);

@@ -21,7 +21,7 @@ namespace App
 
         private void InitLang()
         {
-            this.Text = AppBranding.GetFullFormText();
+            this.Text = ProductInfo.GetProductVersion();
 
             this.SetDescription(LangManager.Current.FormRegister_frmText);
             this.SetOkButtonText(LangManager.Current.FormRegister_btnOK);
@@ -56,7 +56,7 @@ namespace App
             // case are rejected.
             if (this.txtEmail.Text != this.txtReemail.Text)
             {
-                this.ShowMessage(new ClientSideException(ClientSideTypes.Register_WrongReemail));
+                this.ShowMessage(new ClientSideException(ClientSideTypes.Register_EmailsNotMatch));
                 this.txtReemail.ShowHintWarning();
                 return;
             }
@@ -133,18 +133,18 @@ namespace App
                     {
                         // No field is flagged here because OnConfirm already flagged the re-entry
                         // box before reaching this path.
-                        case ClientSideTypes.Register_WrongReemail:
+                        case ClientSideTypes.Register_EmailsNotMatch:
                             break;
 
-                        case ClientSideTypes.Validation_Email:
-                        case ClientSideTypes.Register_WrongEmail:
+                        case ClientSideTypes.Register_EmailNotValid:
+                        case ClientSideTypes.Register_EmailRegistered:
                             this.txtEmail.ShowHintWarning();
                             break;
 
-                        case ClientSideTypes.Validation_Password:
-                        case ClientSideTypes.Register_WrongPassword:
-                        case ClientSideTypes.Register_ShortPassword:
-                        case ClientSideTypes.Api_AccessDeniedPassword:
+                        case ClientSideTypes.Register_PasswordMinLength:
+                        case ClientSideTypes.Register_PasswordMaxLength:
+                        case ClientSideTypes.Register_PasswordUpperChar:
+                        case ClientSideTypes.Register_PasswordNumericChar:
                             this.txtPassword.ShowHintWarning();
                             break;
                     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using DrasaVo.BLL.IndicatorBase;
 using Dortavik.Library.Utils;
+using App.Security;
 using App.StringTables;
 
 namespace App
@@ -12,8 +13,9 @@ namespace App
 
         public static void ResetDefaults()
         {
-            // Both arguments come from the string table; their meaning is not visible here.
-            m.A(StringTable.GetString128(), StringTable.GetString129());
+            // Both arguments come from the string table; their meaning is not visible here. The
+            // value is written, so the stored one is reset.
+            m.a(StringTable.GetString128(), StringTable.GetString129());
         }
 
         public static string GetUserName() { return m.A<string>(StringTable.GetString130(), null); }
@@ -36,8 +38,8 @@ namespace App
         }
         public static void SetSessionId(Guid? value)
         {
-            // Written as Guid? but read back as a string, so the reader relies on a string form.
-            m.a(StringTable.GetString133(), value);
+            // Written in its string form, which GetSessionId reads back.
+            m.a(StringTable.GetString133(), value.HasValue ? value.Value.ToString() : null);
         }
 
         public static string GetProxyHost() { return m.A<string>(StringTable.GetString017(), null); }

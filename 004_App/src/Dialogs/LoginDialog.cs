@@ -25,7 +25,7 @@ namespace Dialogs
 
         private void InitLang()
         {
-            this.Text = AppBranding.GetFullFormText();
+            this.Text = ProductInfo.GetProductVersion();
 
             this.SetDescription(LangManager.Current.FormLogin_frmText);
             this.SetOkButtonText(LangManager.Current.FormLogin_btnLogin);
