@@ -12,6 +12,7 @@ namespace DrasaVo.BLL.Indicators
     using System.Runtime.CompilerServices;
     using System.Text;
 
+    [Serializable]
     public partial class ASI : Indicator
     {
         /// <summary>
@@ -19,6 +20,8 @@ namespace DrasaVo.BLL.Indicators
         /// DoSignalBridge, which throw NotSupportedException on any other value.
         /// </summary>
         private ASI_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public ASI_Logics Logic { get { return m_logic; } set { m_logic = value; } }
         private ATR m_atr;
         private DrasaVo.Core.MQ4.Series<double> ExtMapBuffer1;
         private DrasaVo.Core.MQ4.Series<double> SIBuffer;
@@ -86,7 +89,7 @@ namespace DrasaVo.BLL.Indicators
                         res.Append("ACDU");
                         break;
 
-                    case ASI_Logics.AcChangesItsDirectionDownward:
+                    case ASI_Logics.AsiChangesItsDirectionDownward:
                         res.Append("ACDD");
                         break;
 
@@ -135,7 +138,9 @@ namespace DrasaVo.BLL.Indicators
         {
             if (isTheaterPlay)
             {
-                m_atr = new ATR { AtrPeriod = 1 };
+                // The swing index adds the true range to price distances, so it is read in price
+                // units, on this indicator's bars.
+                m_atr = new ATR { AtrPeriod = 1, ResultsAsPip = false, TimeFrame = this.TimeFrame };
                 m_atr.SetMQLExecuter(mqlBase, isTheaterPlay);
             }
             base.SetMQLExecuter(mqlBase, isTheaterPlay);
@@ -148,13 +153,13 @@ namespace DrasaVo.BLL.Indicators
         protected override int init()
         {
             this.separateWindow = true;
-            this.plotBuffers.IndicatorBuffers(2);
-            this.plotBuffers.SetIndexBuffer(0, ref ExtMapBuffer1);
-            this.plotBuffers.SetIndexBuffer(1, ref SIBuffer);
-            this.plotBuffers.SetIndexStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Secondary);
-            this.plotBuffers.SetIndexLabel(0, "ASI");
-            this.plotBuffers.SetIndexDrawBegin(0, 0);
-            this.plotBuffers.SetIndexDrawBegin(1, 0);
+            this.plotBuffers.ReserveBuffers(2);
+            this.plotBuffers.SetBuffer(0, ref ExtMapBuffer1);
+            this.plotBuffers.SetBuffer(1, ref SIBuffer);
+            this.plotBuffers.SetDrawStyle(0, DrawType.Line, BufferStyle.Solid, 1, LineSettings.Secondary);
+            this.plotBuffers.SetLabel(0, "ASI");
+            this.plotBuffers.SetFirstBar(0, 0);
+            this.plotBuffers.SetFirstBar(1, 0);
             return 0;
         }
 
@@ -164,25 +169,26 @@ namespace DrasaVo.BLL.Indicators
         /// </summary>
         protected override int start()
         {
-            int counted_bars = this.plotBuffers.IndicatorCounted();
+            int counted_bars = this.plotBuffers.GetCurrentIndex();
             int i, limit = 0;
             double Number_1, tmp, SHI, low0;
             double R = 0;
             // First run covers every bar except the last index, leaving i + 1 in range for the
-            // previous-bar reads.
+            // previous-bar reads; the sum starts at 0 on that oldest bar.
             if (counted_bars == 0)
             {
-                limit = this.mqlExecuter.GetBars() - 1;
+                limit = this.mqlExecuter.Bars() - 2;
+                ExtMapBuffer1[limit + 1] = 0;
             }
             // On later runs only the bars after the counted ones are redone; with 500 bars and 495
             // counted, limit is 5.
             if (counted_bars > 0)
             {
-                limit = mqlExecuter.GetBars() - counted_bars;
+                limit = mqlExecuter.Bars() - counted_bars;
             }
             // pl1 is zero when NormalizationFactor is zero, which would divide Number_1 by zero
             // below.
-            double pl1 = NormalizationFactor * mqlExecuter.GetPoint();
+            double pl1 = NormalizationFactor * mqlExecuter.Point();
             for (i = limit; i >= 0; i--)
             {
                 tmp = this.iATR_Inner(i);
@@ -242,7 +248,7 @@ namespace DrasaVo.BLL.Indicators
                 case ASI_Logics.AsiChangesItsDirectionUpward:
                     return ReversalUpFromTwoBars(0, ExtMapBuffer1);
 
-                case ASI_Logics.AcChangesItsDirectionDownward:
+                case ASI_Logics.AsiChangesItsDirectionDownward:
                     return ReversalDownFromTwoBars(0, ExtMapBuffer1);
 
                 default:
@@ -268,7 +274,7 @@ namespace DrasaVo.BLL.Indicators
                     // The reversal rules compare three consecutive shifts, 0 through 2.
                     return ReversalUpValues(GBB(0), GBB(1), GBB(2));
 
-                case ASI_Logics.AcChangesItsDirectionDownward:
+                case ASI_Logics.AsiChangesItsDirectionDownward:
                     return ReversalDownValues(GBB(0), GBB(1), GBB(2));
 
                 default:

@@ -13,6 +13,7 @@ namespace DrasaVo.BLL.Indicators
     /// |jaws - teeth| and the down histogram is -|teeth - lips|, each split into red and green
     /// bars.
     /// </summary>
+    [Serializable]
     public class Gator : Indicator
     {
         public override IndicatorCategory Category
@@ -110,6 +111,11 @@ namespace DrasaVo.BLL.Indicators
             set;
         }
 
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_SMMA)]
+        public MQLConstants.MA_METHODS ExtMAMethod { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Applied Price"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_MEDIAN)]
+        public MQLConstants.APPLY_PRICES ExtAppliedPrice { get; set; }
+
         public override bool IsOrderTypeIsSafeOrEmpty
         {
             get { return false; }
@@ -125,9 +131,13 @@ namespace DrasaVo.BLL.Indicators
         private MA m_jawsWithShiftMA;
         private MA m_teethMA;
 
+        /// <summary>
+        /// An MA's buffer holds the unshifted average (its shift only moves the drawing), so the
+        /// shifted averages are read MA_Shift bars back.
+        /// </summary>
         private double iMA_TeethWithShift(int shift)
         {
-            return m_teethWithShiftMA.GetBufferValue(0, shift);
+            return m_teethWithShiftMA.GetBufferValue(0, shift + m_teethWithShiftMA.MA_Shift);
         }
 
         private double iMA_Lips(int shift)
@@ -137,7 +147,7 @@ namespace DrasaVo.BLL.Indicators
 
         private double iMA_JawsWithShift(int shift)
         {
-            return m_jawsWithShiftMA.GetBufferValue(0, shift);
+            return m_jawsWithShiftMA.GetBufferValue(0, shift + m_jawsWithShiftMA.MA_Shift);
         }
 
         private double iMA_Teeth(int shift)
@@ -274,8 +284,8 @@ namespace DrasaVo.BLL.Indicators
 
 
             // The loop runs from oldest to newest because each bar's colour depends on the bar
-            // after it, which holds the older value.
-            for (pos = barsCount - 1; pos >= 0; pos--)
+            // after it, which holds the older value; a repeated tick recolours bar 0.
+            for (pos = Math.Max(barsCount - 1, 0); pos >= 0; pos--)
             {
                 prev = ExtDownBuffer[pos + 1];
                 Digit = ExtDownBuffer[pos];
@@ -323,7 +333,7 @@ namespace DrasaVo.BLL.Indicators
                     ExtUpBuffer[pos] = -Digit;
             }
 
-            for (pos = barsCount - 1; pos >= 0; pos--)
+            for (pos = Math.Max(barsCount - 1, 0); pos >= 0; pos--)
             {
                 prev = ExtUpBuffer[pos + 1];
                 Digit = ExtUpBuffer[pos];
@@ -350,5 +360,18 @@ namespace DrasaVo.BLL.Indicators
             return 0;
         }
 
+        /// <summary>
+        /// The Gator only draws; with no logic of its own it never gives a direction, so both
+        /// paths answer the neutral result that SignalType chooses.
+        /// </summary>
+        protected override SignalDirection DoSignalInner(SignalDirection dir)
+        {
+            return SignalNoDir;
+        }
+
+        protected override SignalDirection DoSignalBridge(SignalDirection dir)
+        {
+            return SignalNoDir;
+        }
     }
 }

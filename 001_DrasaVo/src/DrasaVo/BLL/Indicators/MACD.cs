@@ -12,9 +12,16 @@ using AccountServices;
 
 namespace DrasaVo.BLL.Indicators
 {
+    [Serializable]
     public partial class MACD : Indicator
     {
         private MACD_Logics m_logic;
+        [Category("   (3) Signal Parameters"), DisplayName("Logic"), RefreshProperties(RefreshProperties.All)]
+        public MACD_Logics Logic { get { return m_logic; } set { m_logic = value; } }
+        [Category("   (2) Indicator Parameters"), DisplayName("MA Method"), DefaultValue(MQLConstants.MA_METHODS.MODE_EMA)]
+        public MQLConstants.MA_METHODS MA_Method { get; set; }
+        [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
+        public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
         private MA m_fastMA, // Yalnızca sinyal analizi için
             m_slowMA; // yalnızca sinyal analizi için.
 
@@ -299,9 +306,11 @@ namespace DrasaVo.BLL.Indicators
         private double GBB(int shift, SignalMode mode)
         {
             // The null symbol and the MA method are not passed, so values come from the executor's
-            // own MACD with the stored periods and price.
-            return mqlExecuter.Macd(null, base.TimeFrame, this.FastPeriod, this.SlowPeriod, this.SignalPeriod, this.ApplyTo,
+            // own MACD with the stored periods and price. Its values are prices, converted to
+            // points like the buffers when ResultsAsPip is set.
+            double value = mqlExecuter.iMACD(null, base.TimeFrame, this.FastPeriod, this.SlowPeriod, this.SignalPeriod, this.ApplyTo,
                 mode, shift);
+            return this.ResultsAsPip ? this.ToPoints(value) : value;
         }
     }
 }
