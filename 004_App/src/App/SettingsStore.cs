@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DrasaVo.BLL.IndicatorBase;
 using Dortavik.Library.Utils;
-using App.Security;
 using App.StringTables;
 
 namespace App
@@ -92,15 +91,15 @@ namespace App
                 if (str == null)
                     return new List<Indicator>();
                 else
-                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, M.B());
+                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, SerializationTypes.GetKnownTypes());
             }
             catch (Exception) { return new List<Indicator>(); }
         }
         public static void SetIndicators(List<Indicator> value)
         {
-            // XmlSerialize uses the same M.B() argument as the read path, keeping the round trip
+            // XmlSerialize uses the same known types as the read path, keeping the round trip
             // symmetric.
-            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, M.B()), StringTable.GetString142());
+            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, SerializationTypes.GetKnownTypes()), StringTable.GetString142());
         }
 
         /// <summary>
@@ -129,13 +128,13 @@ namespace App
                 if (str == null)
                     return new List<Indicator>();
                 else
-                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, M.B());
+                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, SerializationTypes.GetKnownTypes());
             }
             catch (Exception) { return new List<Indicator>(); }
         }
         public static void SetActiveIndicators(List<Indicator> value)
         {
-            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, M.B()), StringTable.GetString144());
+            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, SerializationTypes.GetKnownTypes()), StringTable.GetString144());
         }
 
         public static string GetFontName() { return m.A<string>(StringTable.GetString141(), null, StringTable.GetString146()); }
