@@ -142,7 +142,7 @@ namespace DrasaVo.Tests
             LicenseManager.Certificate = cert;
             Assert.Throws<ArgumentNullException>(() => LicenseManager.Sign());
             LicenseManager.SaveCertificate();
-            Assert.Single(Directory.GetFiles(Path.Combine(Root, "local"), "*", SearchOption.AllDirectories));
+            Assert.True(File.Exists(AppPaths.GetLocalAppDataPath(Text.StringTable.GetString285())));
             Assert.False(LicenseManager.IsValid());
             Assert.Throws<ClientSideException>(() => LicenseManager.GetTrialDaysLeft(user));
         }

@@ -86,6 +86,22 @@ namespace App
             current.Info = account;
         }
 
+        /// <summary>
+        /// The product's website, as its link in the About dialog shows it.
+        /// </summary>
+        public static string GetWebsiteUrl()
+        {
+            return App.StringTables.StringTable.GetWebsiteLinkText();
+        }
+
+        /// <summary>
+        /// The contact address, as its link in the About dialog shows it.
+        /// </summary>
+        public static string GetContactEmail()
+        {
+            return App.StringTables.StringTable.GetContactLinkText();
+        }
+
         public static int GetDownloadCheckInterval()
         {
             return DOWNLOAD_CHECK_INTERVAL;

@@ -10,7 +10,6 @@ using DrasaVo.Core.Languages;
 using DrasaVo.Core.PriceDataViews;
 using DrasaVo.Core.Windows;
 using Dortavik.Library.CoreEx;
-using Dortavik.Library.CoreEx.Utils;
 using Dortavik.Library.CoreEx.WinUI;
 using DrasaVo.Core;
 using DrasaVo.Core.Interfaces;
@@ -80,6 +79,20 @@ namespace App
             }
         }
 
+        /// <summary>
+        /// Shows the user's files, through the instrument filter, on the UI thread.
+        /// </summary>
+        void DisplayInternetImport()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke((MethodInvoker)DisplayInternetImport);
+                return;
+            }
+
+            cmbInstrument_TextChanged(cmbInstrument, EventArgs.Empty);
+        }
+
         void DisplayInternetImportError(Exception ex)
         {
             // Can be reached from a non-UI thread, so it re-posts itself to the UI thread with
@@ -97,7 +110,7 @@ namespace App
             lblConnectionInfo.Text = LangHelper.ExceptionMsg(ex);
         }
 
-        void DownloadProgressChanged(object sender, DownloadOperation operation)
+        void DownloadProgressChanged(object sender, AccountServices.DownloadEventArgs operation)
         {
             // Progress callbacks can arrive off the UI thread; the call is marshalled before
             // touching the combo box.
@@ -122,13 +135,13 @@ namespace App
             {
                 // UserState is cast with "as", so a value that is not an IPriceDataFile arrives as
                 // null.
-                this.lblDownloadState.Text = LangHelper.PriceDataFileState(e.UserState as IPriceDataFile, DownloadStates.LocalImportingDownload);
-                this.dtaUserInstrumentList.UpdateProgress(e.UserState as IPriceDataFile, DownloadStates.LocalImportingDownload);
+                this.lblDownloadState.Text = LangHelper.PriceDataFileState(e.UserState as IPriceDataFile, DownloadStates.Downloading);
+                this.dtaUserInstrumentList.UpdateProgress(e.UserState as IPriceDataFile, DownloadStates.Downloading);
             }
             if (e.ProgressPercentage == 1) // Download end
             {
-                this.lblDownloadState.Text = LangHelper.PriceDataFileState(e.UserState as IPriceDataFile, DownloadStates.LocalImportingImport);
-                this.dtaUserInstrumentList.UpdateProgress(e.UserState as IPriceDataFile, DownloadStates.LocalImportingImport);
+                this.lblDownloadState.Text = LangHelper.PriceDataFileState(e.UserState as IPriceDataFile, DownloadStates.Installing);
+                this.dtaUserInstrumentList.UpdateProgress(e.UserState as IPriceDataFile, DownloadStates.Installing);
             }
         }
         #endregion
@@ -149,13 +162,13 @@ namespace App
             {
                 // The first combo entry stands for all instruments, so the full list is shown
                 // unfiltered.
-                if (cmbInstrument.IsFirst())
+                if (cmbInstrument.IsAllSelected())
                 {
                     dtaUserInstrumentList.LoadView(PriceDataViewManager.CreateViewSymbols(AppSession.GetUserInformations().UserPriceDataFiles));
                     return;
                 }
 
-                var selected = cmbInstrument.SelectedInstrument();
+                var selected = cmbInstrument.SelectedInstrument;
                 List<UserPriceDataFile> filtered = AppSession.GetUserInformations().UserPriceDataFiles.FindAll(p => p.Symbol == selected.Symbol);
                 dtaUserInstrumentList.LoadView(PriceDataViewManager.CreateViewSymbols(filtered));
             }
@@ -173,15 +186,15 @@ namespace App
             // Position 0 is the "all folders" entry; any later position filters by the folder
             // text.
             if (cmbImpFltrFolder.SelectedPosition() > 0)
-                filtered = PriceDataFileRepository.GetPriceDataFilesInFolder(true, cmbImpFltrFolder.Text);
+                filtered = DrasaVo.Support.PriceDataStore.GetFilesByFolder(true, cmbImpFltrFolder.Text);
             else
-                filtered = PriceDataFileRepository.GetImportedPriceDataFiles();
+                filtered = DrasaVo.Support.PriceDataStore.GetSecondaryFiles();
 
             // The instrument filter is applied on top of the folder filter, so both narrow the
             // same list.
-            if (!cmbImpFltrInstrument.IsFirst())
+            if (!cmbImpFltrInstrument.IsAllSelected())
             {
-                var selected = cmbImpFltrInstrument.SelectedInstrument();
+                var selected = cmbImpFltrInstrument.SelectedInstrument;
                 filtered = filtered.FindAll(p => p.Symbol == selected.Symbol);
             }
 

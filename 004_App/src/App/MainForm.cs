@@ -69,11 +69,11 @@ namespace App
 			this.InitText();
 
 			this.smiIndicators.Visible = false;
-			this.Icon = IconHelper.GetIcon();
+			this.Icon = ChartResources.ResourceIcon22();
 			this.Text = ProductInfo.GetProductVersion();
 			SettingsStore.SetEnableLogging(false);
 			this.smiCheckForUpdate.Visible = false;
-			ScriptRuleSelection.CurrentPreset(this);
+			ScriptRuleSelection.CurrentPreset = this;
 		}
 
 		private void InitText()
@@ -154,7 +154,7 @@ namespace App
 		internal void UpdateTitle()
 		{
 			// The title combines the product version with the current user's full name.
-			string subTitle = string.Format(LangManager.Current.FormMain_LicensedTo, AppSession.GetCurrentUser().FullName);
+			string subTitle = string.Format(LangManager.Current.FormMain_LicensedTo, AppSession.GetUserInformations().FullName);
 			this.Text = string.Format(StringTable.GetString177(), ProductInfo.GetProductVersion(), subTitle);
 		}
 

@@ -110,18 +110,6 @@ namespace App
         }
         #endregion
 
-        #region Base Members
-        protected override void OnClosed(EventArgs e)
-        {
-            base.OnClosed(e);
-
-            // The deposit and leverage text values are stored through the window width and height
-            // settings when the dialog closes.
-            SettingsStore.SetWindowWidth(txtDeposit.GetIntThorough());
-            SettingsStore.SetWindowHeight(txtLeverage.GetIntThorough());
-        }
-        #endregion
-
         #region Events
         void chkEnableAccountLotUsage_CheckedChanged(object sender, EventArgs e)
         {

@@ -21,6 +21,12 @@ namespace Dialogs
         private LinkLabel llbWebsite;
         private LinkLabel llbContact;
 
+        public AboutDialog()
+        {
+            InitializeComponent();
+            InitLang();
+        }
+
         private void InitLang()
         {
             this.Text = LangManager.Current.FormAbout_frmText;

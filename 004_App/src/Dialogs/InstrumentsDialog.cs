@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Dortavik.Library.WinUI;
 using DrasaVo.BLL;
+using DrasaVo.Core.Enums;
 using DrasaVo.Core.Models;
 using DrasaVo.Core.Languages;
 using App;
@@ -79,10 +80,10 @@ namespace Dialogs
             // 1000 puts user-added instruments after the built-in ones when the list is sorted by
             // ListOrder.
             instrument.ListOrder = 1000; // instruments added by user, put them in the end of list
-            // ToEnum parses the combo text into Currencies; how it handles an empty or unknown
+            // ToEnum parses the combo text into CurrencyEnums; how it handles an empty or unknown
             // selection depends on that helper.
-            instrument.SymbolBase = this.cmbSymbolBase.ToEnum<Currencies>();
-            instrument.SymbolCounter = this.cmbSymbolCounter.ToEnum<Currencies>();
+            instrument.SymbolBase = this.cmbSymbolBase.ToEnum<CurrencyEnums>();
+            instrument.SymbolCounter = this.cmbSymbolCounter.ToEnum<CurrencyEnums>();
             instrument.Digits = this.txtDigits.ToInt();
             instrument.LotSize = this.txtLotSize.ToDecimal();
             instrument.LotMin = this.txtLotMin.ToDecimal();
@@ -102,7 +103,7 @@ namespace Dialogs
         /// </summary>
         private void fDxDataGridView_SelectionChanged(object sender, EventArgs e)
         {
-            var instrument = this.fDxDataGridView.GetFirstSelectedInstrument();
+            var instrument = this.fDxDataGridView.SelectedInstrument;
 
             if (instrument != null)
             {

@@ -1,6 +1,7 @@
 namespace Dialogs
 {
     using App;
+    using B;
     using BrightIdeasSoftware;
     using DrasaVo.Core;
     using DrasaVo.Core.Languages;

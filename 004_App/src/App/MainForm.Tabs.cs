@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using AccountServices;
+using Charting;
+using DrasaVo.Core.Exceptions;
+using DrasaVo.Core.Languages;
+
+namespace App
+{
+    /// <summary>
+    /// The main window's tabs: the two permanent ones, the chart and the data sources with their
+    /// rules, and those opened on demand. On load the tabs, the View and Language menus, the
+    /// title, the exception banner and the saved window size are set up; on close the size is
+    /// saved.
+    /// </summary>
+    public partial class MainForm
+    {
+        private ChartTabPage tabChartDefault;
+        private DataSourceTab tabRefunds;
+        private AboutTab tabIndicator;
+        private ScriptRuleTab tabScriptRule;
+        private List<Alert> alerts;
+        private List<AlertTabLink> alertsToTabIndex;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            this.tabChartDefault = new ChartTabPage() { Text = "Chart" };
+            this.tabRefunds = new DataSourceTab() { Text = "Data Sources" };
+            this.twpsMain.TabPages.Add(this.tabChartDefault);
+            this.twpsMain.TabPages.Add(this.tabRefunds);
+            this.tabRefunds.ShowDataSource(null);
+            this.twpsMain.RendererName = "MarginBlue";
+            this.twpsMain.Visible = true;
+
+            this.SetupSmiKeys();
+            this.UpdateTitle();
+            DownloadManager.AddDownloadStarted(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
+
+            // Zero means no size is saved yet: the form keeps its own.
+            if (SettingsStore.GetWindowWidth() > 0 && SettingsStore.GetWindowHeight() > 0)
+                this.Size = new Size(SettingsStore.GetWindowWidth(), SettingsStore.GetWindowHeight());
+
+            base.OnLoad(e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            DownloadManager.RemoveDownloadStarted(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
+
+            // The size of the normal window, also when it closes maximized.
+            Size size = this.WindowState == FormWindowState.Normal ? this.Size : this.RestoreBounds.Size;
+            SettingsStore.SetWindowWidth(size.Width);
+            SettingsStore.SetWindowHeight(size.Height);
+
+            base.OnFormClosed(e);
+        }
+
+        /// <summary>
+        /// Selects the clicked language, keeps it for the next start and shows the menus in it.
+        /// </summary>
+        private void smiLang_Click(object sender, EventArgs e)
+        {
+            ToolStripMenuItem clicked = (ToolStripMenuItem)sender;
+            if (!LangManager.SelectByDisplayName(clicked.Text))
+                return;
+
+            SettingsStore.SetCulture(LangManager.Current.Language_CodeName);
+            foreach (ToolStripMenuItem lang in this.smiLanguage.DropDownItems)
+            {
+                lang.Checked = lang == clicked;
+                lang.Enabled = !lang.Checked;
+            }
+            this.InitText();
+            this.smiCloseAll.Text = LangManager.Current.General_CloseAll;
+            this.UpdateTitle();
+        }
+
+        // The MetaTrader runner and the test mode are not in the build yet: their items do nothing.
+        private void smiLaunchMT4Runner_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void smiPTestMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void LaunchMT4Runner(string orderFile, bool imported)
+        {
+        }
+
+        private void ShowOrCreateMT4Runner(string orderFile, bool imported)
+        {
+        }
+    }
+
+    /// <summary>
+    /// An alert of the main window, and the link of an alert to the tab it belongs to; the
+    /// window keeps lists of both.
+    /// </summary>
+    public class Alert
+    {
+    }
+
+    public class AlertTabLink
+    {
+    }
+}
