@@ -66,7 +66,7 @@ namespace App
             this.ClientSize = new Size(900, 280);
             this.Controls.Add(this.lvRefundRules);
             this.Controls.Add(this.pnlEditor);
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.pnlEditor.ResumeLayout(false);
             this.ResumeLayout(false);
         }
