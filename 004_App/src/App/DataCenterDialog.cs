@@ -42,8 +42,8 @@ namespace App
         void CorrectTexts()
         {
             this.Text = LangManager.Current.FormDataCenter_frmText;
-            this.CorrectTitle(LangManager.Current.FormDataCenter_frmText);
-            this.CorrectCancelButton(LangManager.Current.FormDialogBase_btnClose);
+            this.SetDescription(LangManager.Current.FormDataCenter_frmText);
+            this.SetCancelButtonText(LangManager.Current.FormDialogBase_btnClose);
 
             // Installed
             grpInstalled.Text = LangManager.Current.FormDataCenter_grpInstalled;
@@ -151,7 +151,7 @@ namespace App
         {
             // Closing this way records that the import wizard should follow.
             this._switchToDataView = true;
-            CloseDialog();
+            Cancel();
         }
 
         void cmbInstrument_TextChanged(object sender, EventArgs e)

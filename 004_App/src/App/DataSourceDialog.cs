@@ -24,7 +24,7 @@ namespace App
         #region Helpers
         void CorrectTexts()
         {
-            this.CorrectCancelButton(LangManager.Current.FormDialogBase_btnCancel);
+            this.SetCancelButtonText(LangManager.Current.FormDialogBase_btnCancel);
             cmbSymbol.CorrectWidth(LangManager.Current.Combo_Instrument);                        
             txtSpread.CorrectWidth(LangManager.Current.FormDataSourceEdit_txtSpreadPip);
             cmbFolder.CorrectWidth(LangManager.Current.Combo_Folder);

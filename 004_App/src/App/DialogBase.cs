@@ -104,22 +104,6 @@ namespace App
             this.Confirm();
         }
 
-        // The same three under the names DataCenterDialog, DataSourceDialog and ScriptRuleDialog use.
-        public void CorrectTitle(string text)
-        {
-            this.SetDescription(text);
-        }
-
-        public void CorrectCancelButton(string text)
-        {
-            this.SetCancelButtonText(text);
-        }
-
-        public void CloseDialog()
-        {
-            this.Cancel();
-        }
-
         /// <summary>
         /// Marshals itself, not the override, to the UI thread; a dialog already gone is left.
         /// </summary>

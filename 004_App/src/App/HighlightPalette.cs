@@ -35,27 +35,6 @@ namespace App
             return value < 0d ? Color.Red : Color.Green;
         }
 
-        // The short names ScriptRuleListView calls: b, C, B and A(double) are the four above.
-        public static Color b()
-        {
-            return GetPlayingColor();
-        }
-
-        public static Color C()
-        {
-            return GetQueuedColor();
-        }
-
-        public static Color B()
-        {
-            return GetFavoriteColor();
-        }
-
-        public static Color A(double value)
-        {
-            return GetProfitColor(value);
-        }
-
         /// <summary>Text colour of a rule's description.</summary>
         public static Color A()
         {

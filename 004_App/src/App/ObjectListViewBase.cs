@@ -34,31 +34,5 @@ namespace App
         {
             this.GridLines = enable;
         }
-
-        // The same switches under the short names ScriptRuleListView calls, in the same order.
-        protected void a(bool enable)
-        {
-            this.EnableAlternateRowColors(enable);
-        }
-
-        protected void B(bool enable)
-        {
-            this.EnableFullRowSelect(enable);
-        }
-
-        protected void A(bool enable)
-        {
-            this.EnableGroups(enable);
-        }
-
-        protected void b(bool enable)
-        {
-            this.EnableSubItemCheckBoxes(enable);
-        }
-
-        protected void C(bool enable)
-        {
-            this.EnableGridLines(enable);
-        }
     }
 }

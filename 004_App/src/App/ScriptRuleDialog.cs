@@ -27,7 +27,7 @@ namespace App
         #region Helpers
         void CorrectTexts()
         {
-            this.CorrectCancelButton(LangManager.Current.FormDialogBase_btnCancel);
+            this.SetCancelButtonText(LangManager.Current.FormDialogBase_btnCancel);
 
             // Groups
             grpCategory.Text = LangManager.Current.FormScriptRuleEdit_grpCategory;

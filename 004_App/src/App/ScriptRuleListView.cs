@@ -37,10 +37,10 @@ namespace App
         {
             this.AllowColumnReorder = true;
             this.AlternateRowBackColor = Color.Empty;
-            this.a(true);
-            this.B(true);
-            this.A(false);
-            this.b(false);
+            this.EnableAlternateRowColors(true);
+            this.EnableFullRowSelect(true);
+            this.EnableGroups(false);
+            this.EnableSubItemCheckBoxes(false);
             this.ShowItemCountOnGroups = true;
             this.UseCompatibleStateImageBehavior = false;
             this.View = System.Windows.Forms.View.Details;
@@ -48,7 +48,7 @@ namespace App
             this.HeaderUsesThemes = false;
             this.HeaderWordWrap = true;
             this.HeaderMaximumHeight = 50;
-            this.C(true);
+            this.EnableGridLines(true);
             this.RowHeight = 50;
             this.UseAlternatingBackColors = true;
             // Cell colours and fonts below are set in OnFormatCell, which only runs while this
@@ -187,14 +187,14 @@ namespace App
             {
                 if (rule.IsPlaying)
                 {
-                    e.SubItem.BackColor = HighlightPalette.b();
+                    e.SubItem.BackColor = HighlightPalette.GetPlayingColor();
                 }
             }
             else if (e.Column == CurrentDateColumn)
             {
                 if (rule.IsPlaying)
                 {
-                    e.SubItem.BackColor = HighlightPalette.b();
+                    e.SubItem.BackColor = HighlightPalette.GetPlayingColor();
                 }
             }
             else if (e.Column == DescriptionColumn)
@@ -221,11 +221,11 @@ namespace App
                 // negative; the play result must exist first, since rules never played have none.
                 if (rule.LastScriptPlay != null && (rule.LastScriptPlay.CurrentEquity < 0d || rule.LastScriptPlay.EquityDrawdown < 0d))
                 {
-                    e.SubItem.ForeColor = HighlightPalette.A(-1d);
+                    e.SubItem.ForeColor = HighlightPalette.GetProfitColor(-1d);
                 }
                 if (rule.IsFavorite)
                 {
-                    e.SubItem.BackColor = HighlightPalette.B();
+                    e.SubItem.BackColor = HighlightPalette.GetFavoriteColor();
                 }
             }
             else if (e.Column == DailyProfitColumn)
@@ -234,7 +234,7 @@ namespace App
                 {
                     // Profit sign picks the colour, so a positive and a negative day read
                     // differently at a glance.
-                    e.SubItem.ForeColor = HighlightPalette.A(rule.ProfitPerDay);
+                    e.SubItem.ForeColor = HighlightPalette.GetProfitColor(rule.ProfitPerDay);
                 }
             }
             else if (e.Column == StatusColumn)
@@ -247,11 +247,11 @@ namespace App
                 }
                 else if (rule.IsPlaying)
                 {
-                    e.SubItem.BackColor = HighlightPalette.b();
+                    e.SubItem.BackColor = HighlightPalette.GetPlayingColor();
                 }
                 else if (rule.IsQueued)
                 {
-                    e.SubItem.BackColor = HighlightPalette.C();
+                    e.SubItem.BackColor = HighlightPalette.GetQueuedColor();
                 }
             }
         }
