@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using AccountServices;
 using App;
 using Dialogs;
 using Dortavik.Library.WinUI;
@@ -181,6 +182,40 @@ namespace DrasaVo.Tests
                     form.Show();
                     form.WindowState = FormWindowState.Normal;
                     Assert.Equal(new System.Drawing.Size(820, 610), form.Size);
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Behind the gate, a background download that can't reach the price data service shows
+        /// the program's connection message in the main window's banner.
+        /// </summary>
+        [Fact]
+        public void MainForm_ShowsADownloadErrorInItsBanner()
+        {
+            LangManager.Initialize();
+            ScriptRuleStore.ReloadRules();
+            AppSession.ServerAddress = ClosedPort;
+            AppSession.Initialize();
+            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
+
+            OnUiThread(() =>
+            {
+                using (var form = new MainForm())
+                {
+                    form.Show();
+                    DownloadManager.StartBackgroundThread();
+                    string message = LangManager.Current.Error_WebConnection;
+                    Label banner = null;
+                    for (int i = 0; i < 300 && banner == null; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(100);
+                        banner = AllControls(form).OfType<Label>().FirstOrDefault(l => l.Visible && l.Text == message);
+                    }
+                    Assert.NotNull(banner);
                     form.Close();
                 }
             });

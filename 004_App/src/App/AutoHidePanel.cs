@@ -5,6 +5,8 @@ namespace App
 
     public class AutoHidePanel : Panel
     {
+        private Timer displayMessageTimer;
+
         #region سازنده
 
         public AutoHidePanel()
@@ -21,20 +23,24 @@ namespace App
         }
 
         /// <summary>
-        /// Shows nothing itself; call Reveal first. Each call creates a new timer that hides the
-        /// panel after the given seconds and stops once. An interval of 0 or less makes Interval
-        /// throw.
+        /// Shows nothing itself; call Reveal first. Hides the panel after the given seconds,
+        /// counted from the latest call, so a newer message gets its full time. An interval of 0
+        /// or less makes Interval throw.
         /// </summary>
         public void RevealForSeconds(int second)
         {
-            Timer displayMessageTimer = new Timer();
+            if (displayMessageTimer == null)
+            {
+                displayMessageTimer = new Timer();
+                displayMessageTimer.Tick += new EventHandler(
+                    delegate(object sender, EventArgs e)
+                    {
+                        this.Visible = false;
+                        displayMessageTimer.Stop();
+                    });
+            }
+            displayMessageTimer.Stop();
             displayMessageTimer.Interval = 1000 * second;
-            displayMessageTimer.Tick += new EventHandler(
-                delegate(object sender, EventArgs e)
-                {
-                    this.Visible = false;
-                    displayMessageTimer.Stop();
-                });
             displayMessageTimer.Start();
         }
 
