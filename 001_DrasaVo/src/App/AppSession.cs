@@ -40,6 +40,14 @@ namespace App
             return Open(AccountFacade.Register(firstName, lastName, email, password));
         }
 
+        /// <summary>
+        /// Opens the session again for the account of a saved session id.
+        /// </summary>
+        public static bool Resume(Guid sessionId)
+        {
+            return Open(AccountFacade.GetAccountByUserId(sessionId));
+        }
+
         private static bool Open(FTAccount account)
         {
             if (account == null)
@@ -76,6 +84,22 @@ namespace App
                     file.DownloadState = DownloadStates.Installed;
             }
             current.Info = account;
+        }
+
+        /// <summary>
+        /// The product's website, as its link in the About dialog shows it.
+        /// </summary>
+        public static string GetWebsiteUrl()
+        {
+            return App.StringTables.StringTable.GetWebsiteLinkText();
+        }
+
+        /// <summary>
+        /// The contact address, as its link in the About dialog shows it.
+        /// </summary>
+        public static string GetContactEmail()
+        {
+            return App.StringTables.StringTable.GetContactLinkText();
         }
 
         public static int GetDownloadCheckInterval()

@@ -27,7 +27,7 @@ namespace App
         #region Helpers
         void CorrectTexts()
         {
-            this.CorrectCancelButton(LangManager.Current.FormDialogBase_btnCancel);
+            this.SetCancelButtonText(LangManager.Current.FormDialogBase_btnCancel);
 
             // Groups
             grpCategory.Text = LangManager.Current.FormScriptRuleEdit_grpCategory;
@@ -107,18 +107,6 @@ namespace App
             chkGroupFirstLimit.Text = LangManager.Current.FormScriptRuleEdit_chkFirstLimitInstantly;
             chkGroupSL.Text = LangManager.Current.FormScriptRuleEdit_chkDisableLastSL;
             chkGroupTP.Text = LangManager.Current.FormScriptRuleEdit_chkLeaveToItsFortune;
-        }
-        #endregion
-
-        #region Base Members
-        protected override void OnClosed(EventArgs e)
-        {
-            base.OnClosed(e);
-
-            // The deposit and leverage text values are stored through the window width and height
-            // settings when the dialog closes.
-            SettingsStore.SetWindowWidth(txtDeposit.GetIntThorough());
-            SettingsStore.SetWindowHeight(txtLeverage.GetIntThorough());
         }
         #endregion
 

@@ -12,8 +12,9 @@ namespace App
 
         public static void ResetDefaults()
         {
-            // Both arguments come from the string table; their meaning is not visible here.
-            m.A(StringTable.GetString128(), StringTable.GetString129());
+            // Both arguments come from the string table; their meaning is not visible here. The
+            // value is written, so the stored one is reset.
+            m.a(StringTable.GetString128(), StringTable.GetString129());
         }
 
         public static string GetUserName() { return m.A<string>(StringTable.GetString130(), null); }
@@ -36,8 +37,8 @@ namespace App
         }
         public static void SetSessionId(Guid? value)
         {
-            // Written as Guid? but read back as a string, so the reader relies on a string form.
-            m.a(StringTable.GetString133(), value);
+            // Written in its string form, which GetSessionId reads back.
+            m.a(StringTable.GetString133(), value.HasValue ? value.Value.ToString() : null);
         }
 
         public static string GetProxyHost() { return m.A<string>(StringTable.GetString017(), null); }
@@ -90,15 +91,15 @@ namespace App
                 if (str == null)
                     return new List<Indicator>();
                 else
-                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, M.B());
+                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, SerializationTypes.GetKnownTypes());
             }
             catch (Exception) { return new List<Indicator>(); }
         }
         public static void SetIndicators(List<Indicator> value)
         {
-            // XmlSerialize uses the same M.B() argument as the read path, keeping the round trip
+            // XmlSerialize uses the same known types as the read path, keeping the round trip
             // symmetric.
-            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, M.B()), StringTable.GetString142());
+            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, SerializationTypes.GetKnownTypes()), StringTable.GetString142());
         }
 
         /// <summary>
@@ -127,13 +128,13 @@ namespace App
                 if (str == null)
                     return new List<Indicator>();
                 else
-                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, M.B());
+                    return SerializeUtils.XmlDeserialize<List<Indicator>>(str, SerializationTypes.GetKnownTypes());
             }
             catch (Exception) { return new List<Indicator>(); }
         }
         public static void SetActiveIndicators(List<Indicator> value)
         {
-            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, M.B()), StringTable.GetString144());
+            m.a(StringTable.GetString143(), SerializeUtils.XmlSerialize(value, SerializationTypes.GetKnownTypes()), StringTable.GetString144());
         }
 
         public static string GetFontName() { return m.A<string>(StringTable.GetString141(), null, StringTable.GetString146()); }
