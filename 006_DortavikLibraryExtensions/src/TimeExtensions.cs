@@ -40,6 +40,14 @@ namespace Dortavik.Library.Extensions
         }
 
         /// <summary>
+        /// The date in the short date pattern, or the given text when there is none.
+        /// </summary>
+        public static string ToShortDateString(this DateTime? date, string nullText)
+        {
+            return date.HasValue ? date.Value.ToShortDateString() : nullText;
+        }
+
+        /// <summary>
         /// The day's name in the current culture.
         /// </summary>
         public static string ToMeanString(this DayOfWeek day)

@@ -29,6 +29,7 @@ namespace AccountServices
             // The true flag loads the full set of price data files; StartWithKey passes false.
             DrasaVo.Support.PriceDataStore.LoadFiles(true);
             ScriptRuleStore.ReloadRules();
+            DataSourceStore.Load();
             DrasaVo.Support.u.a();
             App.Security.ScriptPlayStore.Load();
             RefundRuleCache.Load();

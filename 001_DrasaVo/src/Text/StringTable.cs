@@ -3,9 +3,9 @@ namespace Text
     using System.Text;
 
     /// <summary>
-    /// String table of this part. Callers use un-padded getters GetString1 … GetString582; only the
-    /// numbers they call exist; 580-582 name files that the part's missing classes write (the
-    /// all-orders export, the script rules, the folder priorities). Each getter is an 8-byte slice
+    /// String table of this part. Callers use un-padded getters GetString1 … GetString583; only the
+    /// numbers they call exist; 580-583 name files that the part's missing classes write (the
+    /// all-orders export, the script rules, the folder priorities, the data sources). Each getter is an 8-byte slice
     /// of EncodedBytes, packed back to back in number order, and uses its number as cache index.
     /// </summary>
     internal static class StringTable
@@ -23,17 +23,17 @@ namespace Text
 
         /// <summary>
         /// Fills the byte block with placeholder content and sizes the cache. The real block is not
-        /// in the tree and stays hidden: 3960 lowercase ASCII letters from a System.Random with a
+        /// in the tree and stays hidden: 3968 lowercase ASCII letters from a System.Random with a
         /// fixed seed, so every slice decodes to the same letters on every run.
-        /// The last slice ends at 3960; indexes run to 582.
+        /// The last slice ends at 3968; indexes run to 583.
         /// </summary>
         static StringTable()
         {
             System.Random random = new System.Random(12345);
-            EncodedBytes = new byte[3960];
+            EncodedBytes = new byte[3968];
             for (int i = 0; i < EncodedBytes.Length; i++)
                 EncodedBytes[i] = (byte)('a' + random.Next(26));
-            CachedStrings = new string[583];
+            CachedStrings = new string[584];
         }
 
         /// <summary>
@@ -2520,6 +2520,11 @@ namespace Text
         public static string GetString582()
         {
             return (CachedStrings[582] ?? DecodeAndCache(582, 3952, 8));
+        }
+
+        public static string GetString583()
+        {
+            return (CachedStrings[583] ?? DecodeAndCache(583, 3960, 8));
         }
     }
 }

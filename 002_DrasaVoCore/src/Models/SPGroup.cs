@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DrasaVo.Core.MQ4;
 using System.Xml.Serialization;
 
@@ -127,6 +128,38 @@ namespace DrasaVo.Core.Models
 
 	public static class GroupExtensions
 	{
+		/// <summary>
+		/// The orders' groups by GroupID, in the order they closed: each with its orders, their
+		/// count and sums, the first order's type and symbol, and the money box and balance that
+		/// its last closed order left.
+		/// </summary>
+		public static List<SPGroup> ToGroups (this List<SPOrder> orders)
+		{
+			List<SPGroup> groups = new List<SPGroup> ();
+			foreach (SPOrder order in orders) {
+				SPGroup group = groups.Find (g => g.GroupID == order.GroupID);
+				if (group == null) {
+					group = new SPGroup { GroupID = order.GroupID, Name = order.GroupID.ToString (), Symbol = order.Symbol,
+						OrderType = order.OrderType, StartDate = order.OpenedDatetime, Orders = new List<SPOrder> () };
+					groups.Add (group);
+				}
+				group.Orders.Add (order);
+				group.OrderCount++;
+				group.TotalLots += order.Lot;
+				group.TotalSpread += order.SpreadAmount;
+				group.TotalSwap += order.Swap;
+				group.TotalProfit += order.NetProfitAmount;
+				if (order.OpenedDatetime < group.StartDate)
+					group.StartDate = order.OpenedDatetime;
+				if (order.ClosedDatetime >= group.StopDate) {
+					group.StopDate = order.ClosedDatetime;
+					group.LastMoneyBox = order.LastMoneyBox;
+					group.LastBalance = order.LastBalance;
+				}
+			}
+			return groups.OrderBy (g => g.StopDate).ToList ();
+		}
+
 		public static List<SPGroup> GetByDaterange (this List<SPGroup> list, DateTime startDate, DateTime endDate)
 		{
 			return list.FindAll (delegate(SPGroup x) {

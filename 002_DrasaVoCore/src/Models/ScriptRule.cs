@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using DrasaVo.Core.Enums;
 
 namespace DrasaVo.Core.Models
 {
@@ -14,8 +15,30 @@ namespace DrasaVo.Core.Models
         public int Rank { get; set; }
         public string Category { get; set; }
         public int Deposit { get; set; }
+        public int Leverage { get; set; }
         public bool EndlessMargin { get; set; }
+        /// <summary>
+        /// The start lot grows with the account, up to IncMaxLot.
+        /// </summary>
+        public bool IncStartLot { get; set; }
+        public int IncMaxLot { get; set; }
         public bool WithdrawalEnabled { get; set; }
+        /// <summary>
+        /// How often money above WithdrawalMinBalance goes to the money box, at most
+        /// WithdrawalMaxAmount at a time; none when withdrawals are off.
+        /// </summary>
+        public WithdrawalPeriods WithdrawalPeriod { get; set; }
+        public int WithdrawalMaxAmount { get; set; }
+        public int WithdrawalMinBalance { get; set; }
+        /// <summary>
+        /// The broker refund rule by name (RefundRuleCache.FindByName); empty for none.
+        /// </summary>
+        public string RefundRuleName { get; set; }
+        /// <summary>
+        /// The advisor setting to optimise, by property name, and its step; empty for none.
+        /// </summary>
+        public string OptimizationParameter { get; set; }
+        public int OptimizationStep { get; set; }
         public bool IsFavorite { get; set; }
         public string EAXml { get; set; }
         public string EADescription { get; set; }

@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
+using Dortavik.Library.WinUI;
+using DrasaVo.Support;
 using DrasaVo.Core.DbObjects;
 using DrasaVo.UI;
 using DrasaVo.Core.Languages;
@@ -60,9 +63,52 @@ namespace App
                 txtComment.Text = _model.Comment;
             }
             
-            // Don't make short-cut, get a new one
-            _model = DataSource.CreateNew(_model.CreatedBy);
-        }       
+            // A new object, so the caller's source stays as it was unless OK; it keeps the
+            // source's ID and creation date, so an edit replaces the source.
+            DataSource source = _model;
+            _model = DataSource.CreateNew(source.CreatedBy);
+            _model.DataSourceID = source.DataSourceID;
+            _model.CreatedDate = source.CreatedDate;
+        }
+
+        /// <summary>
+        /// Needs a symbol, whole numbers for the spread and the pip correction, and an end after
+        /// the start; otherwise the field is flagged and the dialog stays open. A folder of the
+        /// imported price data makes the source an imported one.
+        /// </summary>
+        protected override void OnConfirm()
+        {
+            if (string.IsNullOrWhiteSpace(cmbSymbol.Text))
+            {
+                cmbSymbol.Focus();
+                return;
+            }
+            foreach (HintTextBox box in new[] { txtSpread, txtPipCorrection })
+            {
+                int value;
+                if (!int.TryParse(box.Text, NumberStyles.Integer, CultureInfo.CurrentCulture, out value))
+                {
+                    box.ShowHintWarning();
+                    return;
+                }
+            }
+            if (chkHasEnd.Checked && dtpEndTime.Value.Date <= dtpStartTime.Value.Date)
+            {
+                dtpEndTime.Focus();
+                return;
+            }
+
+            _model.Symbol = cmbSymbol.Text;
+            _model.Folder = cmbFolder.Text;
+            _model.IsImported = PriceDataStore.GetFolders(true).Contains(cmbFolder.Text);
+            _model.Currency = cmbCurrency.Text;
+            _model.SpreadPip = txtSpread.GetIntThorough();
+            _model.PipCorrection = txtPipCorrection.GetIntThorough();
+            _model.DataStartDate = dtpStartTime.Value.Date;
+            _model.DataEndDate = chkHasEnd.Checked ? dtpEndTime.Value.Date : (DateTime?)null;
+            _model.Comment = txtComment.Text;
+            base.OnConfirm();
+        }
         #endregion
 
         #region Events

@@ -39,7 +39,7 @@ namespace App
 
             // Columns are added to AllColumns and shown only after RebuildColumns at the end of
             // the constructor.
-            OLVColumn colSymbol = new OLVColumn(LangManager.Current.ListView_Symbol, "SymbolInfo") { Width = 54, };
+            OLVColumn colSymbol = new OLVColumn(LangManager.Current.ListView_Symbol, "Symbol") { Width = 54, };
             this.AllColumns.Add(colSymbol);
 
             OLVColumn colDataStartDate = new OLVColumn(LangManager.Current.OlvDataSources_StartDate, "DataStartDate")

@@ -355,12 +355,12 @@ namespace App
 		}
 
 		/// <summary>
-		/// Only one script rule tab exists at a time. Once it is open, later calls just select it
-		/// and ignore the new rule and data source.
+		/// Only one script rule tab exists at a time. While it is open, later calls just select it
+		/// and ignore the new rule and data source; once closed, the next call opens a new one.
 		/// </summary>
 		public void OpenScriptRuleTab(ScriptRule scriptRule, DataSource dataSource)
 		{
-			if (this.tabScriptRule == null)
+			if (this.tabScriptRule == null || this.twpsMain.TabPages.IndexOf(this.tabScriptRule) < 0)
 			{
 				// The tab edits a clone, so the caller's rule is left untouched. Rank is copied
 				// from the source after cloning.

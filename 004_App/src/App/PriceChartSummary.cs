@@ -1,6 +1,8 @@
 namespace App
 {
     using App.StringTables;
+    using DrasaVo.Core;
+    using DrasaVo.Core.Models;
 
     using System;
     using System.ComponentModel;
@@ -19,6 +21,7 @@ namespace App
         private Label lblRow3;
         private Label lblRow2;
         private Label lblSubtitle;
+        private PriceChart chartPrice;
         #endregion
 
         #region سازنده
@@ -29,6 +32,29 @@ namespace App
         }
 
         #endregion
+
+        /// <summary>
+        /// Shows the rule's number and category and its last play: balance and equity, drawdown,
+        /// opened and closed orders, the date it reached, and its balance line. Without a play
+        /// the values keep their texts and the chart is empty.
+        /// </summary>
+        public void ShowScriptRule(ScriptRule rule)
+        {
+            this.lblTitle.Text = rule.Rank.ToString();
+            this.lblSubtitle.Text = rule.Category;
+            this.chartPrice.ResetCurves();
+            ScriptPlay play = rule.LastScriptPlay;
+            if (play == null)
+                return;
+
+            this.lblLeftValue.Text = CurrencyUtils.MoneyToString(play.CurrentBalance);
+            this.lblRightValue.Text = CurrencyUtils.MoneyToString(play.CurrentEquity);
+            this.lblRow2.Text = CurrencyUtils.MoneyToString(play.EquityDrawdown);
+            this.lblRow3.Text = play.OpenedPosCount + " / " + play.ClosedPosCount;
+            this.lblNote.Text = play.DataCurrentDate.ToShortDateString();
+            this.chartPrice.ShowScriptPlay(rule.Rank, play.GroupList, false);
+            this.chartPrice.Refresh();
+        }
 
         #region Members Of IDisposable
 

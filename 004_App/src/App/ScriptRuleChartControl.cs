@@ -12,12 +12,17 @@ namespace App {
     using global::Dialogs;
 
     using global::System.Drawing;
+    using global::AccountServices;
+    using global::Charting;
+    using global::DrasaVo.Core;
 
     public partial class ScriptRuleChartControl : UserControl
     {
         private System.ComponentModel.IContainer components;
         private Panel panChart;
         private Panel panBasketChart;
+        private PriceChart zedChart;
+        private BalanceChart zedChartBasket;
         private DetailListView lstDetails;
         private ToolStrip tsMenu;
         private ToolStripButton tsbDetails;
@@ -84,7 +89,7 @@ namespace App {
             lblSpacer = new Label();
             lblLoading = new Label();
             zedChart = new PriceChart();
-            zedChartBasket = new VolumeChart();
+            zedChartBasket = new BalanceChart();
             lstDetails = new DetailListView();
             panChart.SuspendLayout();
             panBasketChart.SuspendLayout();
@@ -282,8 +287,8 @@ namespace App {
         {
             tsbDetails.Text = LangManager.Current.ScriptRuleChartControl_tsbLines;
             // The button names do not match their captions. tsb5Min shows Daily, tsbHourly Weekly,
-            // tsbDaily Monthly and tsbWeekly Yearly. Their click handlers set TimeFrames.Day,
-            // Week, Month and Year to match these captions.
+            // tsbDaily Monthly and tsbWeekly Yearly. Their click handlers set TimeFrames.D1,
+            // W1, MN1 and YR1 to match these captions.
             tsb5Min.Text = LangManager.Current.TimeFrame_Daily;
             tsbHourly.Text = LangManager.Current.TimeFrame_Weekly;
             tsbDaily.Text = LangManager.Current.TimeFrame_Monthly;
@@ -364,7 +369,7 @@ namespace App {
         }
 
         /// <summary>
-        /// Shown as Daily: this selects the basket view with TimeFrames.Day.
+        /// Shown as Daily: this selects the basket view with TimeFrames.D1.
         /// </summary>
         private void tsb5Minutely_Click(object sender, EventArgs e)
         {
@@ -373,7 +378,7 @@ namespace App {
             tsb5Min.Checked = true;
             tsbDetailList.Enabled = true;
             chartSelectMode = ViewMode.TimeFrame;
-            tickTimeFrame = TimeFrames.Day;
+            tickTimeFrame = TimeFrames.D1;
 
             panBasketChart.BringToFront();
 
@@ -387,7 +392,7 @@ namespace App {
             tsbHourly.Checked = true;
             tsbDetailList.Enabled = true;
             chartSelectMode = ViewMode.TimeFrame;
-            tickTimeFrame = TimeFrames.Week;
+            tickTimeFrame = TimeFrames.W1;
 
             panBasketChart.BringToFront();
 
@@ -401,7 +406,7 @@ namespace App {
             tsbDaily.Checked = true;
             tsbDetailList.Enabled = true;
             chartSelectMode = ViewMode.TimeFrame;
-            tickTimeFrame = TimeFrames.Month;
+            tickTimeFrame = TimeFrames.MN1;
 
             panBasketChart.BringToFront();
 
@@ -415,7 +420,7 @@ namespace App {
             tsbWeekly.Checked = true;
             tsbDetailList.Enabled = true;
             chartSelectMode = ViewMode.TimeFrame;
-            tickTimeFrame = TimeFrames.Year;
+            tickTimeFrame = TimeFrames.YR1;
 
             panBasketChart.BringToFront();
 
@@ -440,6 +445,42 @@ namespace App {
         private void tsbMoneyBox_Click(object sender, EventArgs e)
         {
             OptionsChanged();
+        }
+
+        /// <summary>
+        /// Draws the rules again as the toolbar says: in the line view each rule's balance line,
+        /// in a basket view each rule's balance bars of the chosen period, listed in the detail
+        /// list when that is on. Rules without a play are left out.
+        /// </summary>
+        private void OptionsChanged()
+        {
+            lstDetails.Visible = tsbDetailList.Checked;
+            if (pointsSrcs == null)
+                return;
+
+            if (chartSelectMode == ViewMode.Lines)
+            {
+                zedChart.ResetCurves();
+                foreach (ScriptRule rule in pointsSrcs)
+                    if (rule.LastScriptPlay != null)
+                        zedChart.ShowScriptPlay(rule.Rank, rule.LastScriptPlay.GroupList, tsbMoneyBox.Checked);
+                zedChart.Refresh();
+            }
+            else
+            {
+                zedChartBasket.ResetCurves();
+                zedChartBasket.SetTimeFrame(tickTimeFrame);
+                List<BalanceBar> details = new List<BalanceBar>();
+                foreach (ScriptRule rule in pointsSrcs)
+                    if (rule.LastScriptPlay != null)
+                    {
+                        List<BalanceBar> bars = BalanceCalculator.BuildBalanceBars(rule.LastScriptPlay, tickTimeFrame, tsbMoneyBox.Checked);
+                        zedChartBasket.SetBalanceBars(bars);
+                        details.AddRange(bars);
+                    }
+                lstDetails.SetObjects(details);
+                zedChartBasket.Refresh();
+            }
         }
 
         #endregion

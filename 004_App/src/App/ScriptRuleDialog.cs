@@ -1,5 +1,11 @@
 using System;
+using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
+using App.Security;
+using Dortavik.Library.WinUI;
+using DrasaVo.BLL.ExpertAdvisor;
+using DrasaVo.Core.Enums;
 using DrasaVo.Core;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
@@ -107,6 +113,194 @@ namespace App
             chkGroupFirstLimit.Text = LangManager.Current.FormScriptRuleEdit_chkFirstLimitInstantly;
             chkGroupSL.Text = LangManager.Current.FormScriptRuleEdit_chkDisableLastSL;
             chkGroupTP.Text = LangManager.Current.FormScriptRuleEdit_chkLeaveToItsFortune;
+        }
+        /// <summary>
+        /// The rule's advisor, or a new one with its defaults for a rule that has none yet.
+        /// </summary>
+        DortavikEA LoadAdvisor()
+        {
+            return string.IsNullOrEmpty(currRule.EAXml) ? new DortavikEA() : (DortavikEA)EABase.FromXml(currRule.EAXml);
+        }
+
+        static readonly TypeConverter Multipliers = new MultiplierTypeConverter();
+        #endregion
+
+        #region Base Members
+        /// <summary>
+        /// Shows the rule's own settings and its advisor's. The deposit comes before the
+        /// withdrawal boxes that follow it, the optimised setting before its step; then the
+        /// handlers set which boxes are usable, and the switchable groups come last, so that an
+        /// unchecked one disables all its boxes.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            DortavikEA ea = LoadAdvisor();
+
+            cmbCategory.Text = currRule.Category;
+            txtComment.Text = currRule.Comment;
+            txtDeposit.SetIntThorough(currRule.Deposit);
+            txtLeverage.SetIntThorough(currRule.Leverage);
+            chkInfiniteMargin.Checked = currRule.EndlessMargin;
+            chkIncStartLot.Checked = currRule.IncStartLot;
+            txtAccountIncMax.SetIntThorough(currRule.IncMaxLot);
+            chkWithdrawDaily.Checked = currRule.WithdrawalPeriod == WithdrawalPeriods.Daily;
+            chkWithdrawWeekly.Checked = currRule.WithdrawalPeriod == WithdrawalPeriods.Weekly;
+            chkWithdrawMonthly.Checked = currRule.WithdrawalPeriod == WithdrawalPeriods.Monthly;
+            txtWdMax.SetIntThorough(currRule.WithdrawalMaxAmount);
+            txtWdReserve.SetIntThorough(currRule.WithdrawalMinBalance);
+            cmbRefundRule.SelectedIndex = Math.Max(0, cmbRefundRule.FindStringExact(currRule.RefundRuleName ?? LangHelper.EmptyValue));
+            cmbOptimizations.SelectedIndex = 0;
+            for (int i = 1; i < cmbOptimizations.Items.Count; i++)
+                if (((PropertyDescriptor)cmbOptimizations.Items[i]).Name == currRule.OptimizationParameter)
+                    cmbOptimizations.SelectedIndex = i;
+            if (cmbOptimizations.SelectedIndex > 0)
+                txtOptimizationStep.SetIntThorough(currRule.OptimizationStep);
+
+            chkDoubleOpening.Checked = ea.TradeDouble;
+            chkDoubleSell.Checked = ea.TradeLong;
+            chkDoubleBuy.Checked = ea.TradeShort;
+            chkSingle.Checked = ea.OneBuyOneSell;
+            chkSameDirectionIfLose.Checked = ea.SameDirWhenLoss;
+            txtLotStart.Show(ea.StartLot);
+            txtLotPerc.SetIntThorough(ea.Risk);
+            chkDouble.Checked = ea.DoubleLotEnabled;
+            txtDoubleLotX.SetIntThorough(ea.DoubleLotMultiplier);
+            txtFoulExecuteThrows.SetIntThorough(ea.FoulExecuteCount);
+            rdoFoulRules[(int)ea.FoulCancelRule - 1].Checked = true;
+            txtFoulOpenThrows.SetIntThorough(ea.FoulCancelEcurieToss);
+            txtFoulOpenWaitMinute.SetIntThorough(ea.FoulCancelAfterHour);
+            chkCloseOnIndicatorStart.Checked = ea.InstantCloseByStartIndicators;
+            txtWaitHourCancel.Show(ea.InstantCloseWaitHour);
+            txtMTLimit.SetIntThorough(ea.LimitToss);
+            txtMTX.Text = Multipliers.ConvertToInvariantString(ea.LotMultipliers);
+            chkMTAsLot.Checked = ea.MultiplierAsLots;
+            rdoContConditions[(int)ea.MartingaleCondition].Checked = true;
+            txtContAfterThrows.SetIntThorough(ea.MartingaleAfterToss);
+            txtContPip.SetIntThorough(ea.MartingaleGainPip);
+            txtContPerc.Show(ea.MartingaleGainPerc);
+            txtTP.SetIntThorough(ea.TakeProfitPip);
+            txtSL.SetIntThorough(ea.StopLossPip);
+            txtTrailingStop.SetIntThorough(ea.TrailingStopPip);
+            txtGainForGroup.SetIntThorough(ea.MaxProfitMoneyForGroup);
+            txtLossForGroup.SetIntThorough(ea.MaxLossMoneyForGroup);
+            txtGainForDay.SetIntThorough(ea.MaxProfitMoneyForDay);
+            txtLossForDay.SetIntThorough(ea.MaxLossMoneyForDay);
+            chkEveryDaily.Checked = ea.TradingHoursEnabled;
+            txtEveryDailyFrom.SetIntThorough(ea.TradingStartHour);
+            txtEveryDailyTo.SetIntThorough(ea.TradingStopHour);
+            chkWeekend.Checked = ea.WeekendProtection;
+            txtFriOn.SetIntThorough(ea.MondayStartHour);
+            txtFriOff.SetIntThorough(ea.FridayStopHour);
+            chkGroupFirstLimit.Checked = ea.OpenFirstLimitInstantly;
+            chkGroupSL.Checked = ea.DisableLastSL;
+            chkGroupTP.Checked = ea.LeaveToFortune;
+
+            chkEnableAccountLotUsage_CheckedChanged(null, null);
+            chkStartTradeOnSmall_CheckedChanged(null, null);
+            chkNextLotAddPerc_CheckedChanged(null, null);
+            chkWaitForOpen_CheckedChanged(null, null);
+            chkFoul_CheckedChanged(null, null);
+            chkContCount_CheckedChanged(null, null);
+            txtLotChangeLimit_TextChanged(null, null);
+            chkEveryDaily_CheckedChanged(null, null);
+            chkWeekend_CheckedChanged(null, null);
+            chkGroupLeaveTPToItsFortune_CheckedChanged(null, null);
+            grpFoul.Checked = ea.FoulsEnabled;
+            grpInstantClose.Checked = ea.InstantCloseEnabled;
+            grpMartingale.Checked = ea.MartingaleEnabled;
+        }
+
+        /// <summary>
+        /// Every usable number box needs a number, and the martingale multipliers a list of
+        /// numbers; otherwise the box is flagged and the dialog stays open. Then the rule takes
+        /// the values, its advisor's settings (as its XML) included.
+        /// </summary>
+        protected override void OnConfirm()
+        {
+            DortavikEA ea = LoadAdvisor();
+            foreach (HintTextBox box in numberBoxes)
+            {
+                double number;
+                if (box.Enabled && !double.TryParse(box.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number))
+                {
+                    box.ShowHintWarning();
+                    return;
+                }
+            }
+            double[] multipliers = ea.LotMultipliers;
+            if (txtMTX.Enabled)
+            {
+                try { multipliers = (double[])Multipliers.ConvertFromInvariantString(txtMTX.Text); }
+                catch (FormatException) { multipliers = new double[0]; }
+                if (multipliers.Length == 0)
+                {
+                    txtMTX.ShowHintWarning();
+                    return;
+                }
+            }
+
+            currRule.Category = cmbCategory.Text;
+            currRule.Comment = txtComment.Text;
+            currRule.Deposit = txtDeposit.GetIntThorough();
+            currRule.Leverage = txtLeverage.GetIntThorough();
+            currRule.EndlessMargin = chkInfiniteMargin.Checked;
+            currRule.IncStartLot = chkIncStartLot.Checked;
+            currRule.IncMaxLot = txtAccountIncMax.GetIntThorough();
+            currRule.WithdrawalPeriod = chkWithdrawDaily.Checked ? WithdrawalPeriods.Daily : chkWithdrawWeekly.Checked ? WithdrawalPeriods.Weekly :
+                chkWithdrawMonthly.Checked ? WithdrawalPeriods.Monthly : WithdrawalPeriods.none;
+            currRule.WithdrawalEnabled = currRule.WithdrawalPeriod != WithdrawalPeriods.none;
+            currRule.WithdrawalMaxAmount = txtWdMax.GetIntThorough();
+            currRule.WithdrawalMinBalance = txtWdReserve.GetIntThorough();
+            currRule.RefundRuleName = cmbRefundRule.SelectedIndex > 0 ? cmbRefundRule.Text : null;
+            PropertyDescriptor optimization = cmbOptimizations.SelectedItem as PropertyDescriptor;
+            currRule.OptimizationParameter = optimization == null ? null : optimization.Name;
+            currRule.OptimizationStep = optimization == null ? 0 : txtOptimizationStep.GetIntThorough();
+
+            ea.TradeDouble = chkDoubleOpening.Checked;
+            ea.TradeLong = chkDoubleSell.Checked;
+            ea.TradeShort = chkDoubleBuy.Checked;
+            ea.OneBuyOneSell = chkSingle.Checked;
+            ea.SameDirWhenLoss = chkSameDirectionIfLose.Checked;
+            ea.StartLot = txtLotStart.ToDecimal();
+            ea.Risk = txtLotPerc.GetIntThorough();
+            ea.DoubleLotEnabled = chkDouble.Checked;
+            ea.DoubleLotMultiplier = txtDoubleLotX.GetIntThorough();
+            ea.FoulsEnabled = grpFoul.CheckedState();
+            ea.FoulExecuteCount = txtFoulExecuteThrows.GetIntThorough();
+            ea.FoulCancelRule = (FoulCancelRules)(Array.FindIndex(rdoFoulRules, r => r.Checked) + 1);
+            ea.FoulCancelEcurieToss = txtFoulOpenThrows.GetIntThorough();
+            ea.FoulCancelAfterHour = txtFoulOpenWaitMinute.GetIntThorough();
+            ea.InstantCloseEnabled = grpInstantClose.CheckedState();
+            ea.InstantCloseByStartIndicators = chkCloseOnIndicatorStart.Checked;
+            ea.InstantCloseWaitHour = txtWaitHourCancel.ToDecimal();
+            ea.MartingaleEnabled = grpMartingale.CheckedState();
+            ea.LimitToss = txtMTLimit.GetIntThorough();
+            ea.LotMultipliers = multipliers;
+            ea.MultiplierAsLots = chkMTAsLot.Checked;
+            ea.MartingaleCondition = (MartingaleConditions)Array.FindIndex(rdoContConditions, r => r.Checked);
+            ea.MartingaleAfterToss = txtContAfterThrows.GetIntThorough();
+            ea.MartingaleGainPip = txtContPip.GetIntThorough();
+            ea.MartingaleGainPerc = txtContPerc.ToDecimal();
+            ea.TakeProfitPip = txtTP.GetIntThorough();
+            ea.StopLossPip = txtSL.GetIntThorough();
+            ea.TrailingStopPip = txtTrailingStop.GetIntThorough();
+            ea.MaxProfitMoneyForGroup = txtGainForGroup.GetIntThorough();
+            ea.MaxLossMoneyForGroup = txtLossForGroup.GetIntThorough();
+            ea.MaxProfitMoneyForDay = txtGainForDay.GetIntThorough();
+            ea.MaxLossMoneyForDay = txtLossForDay.GetIntThorough();
+            ea.TradingHoursEnabled = chkEveryDaily.Checked;
+            ea.TradingStartHour = txtEveryDailyFrom.GetIntThorough();
+            ea.TradingStopHour = txtEveryDailyTo.GetIntThorough();
+            ea.WeekendProtection = chkWeekend.Checked;
+            ea.MondayStartHour = txtFriOn.GetIntThorough();
+            ea.FridayStopHour = txtFriOff.GetIntThorough();
+            ea.OpenFirstLimitInstantly = chkGroupFirstLimit.Checked;
+            ea.DisableLastSL = chkGroupSL.Checked;
+            ea.LeaveToFortune = chkGroupTP.Checked;
+            currRule.EAXml = ea.SerializeToXml();
+
+            base.OnConfirm();
         }
         #endregion
 
@@ -218,6 +412,24 @@ namespace App
         {
             // Leaving take-profit to its fortune applies only when the last stop loss is disabled.
             chkGroupTP.Enabled = chkGroupSL.Checked;
+        }
+
+        void chkFoul_CheckedChanged(object sender, EventArgs e)
+        {
+            // The toss count and the hours apply only to the cancel rules that wait for them.
+            txtFoulOpenThrows.Enabled = rdoFoulRules[(int)FoulCancelRules.ByEcurieToss - 1].Checked;
+            txtFoulOpenWaitMinute.Enabled = rdoFoulRules[(int)FoulCancelRules.HoursAfter - 1].Checked;
+        }
+
+        void chkContCount_CheckedChanged(object sender, EventArgs e)
+        {
+            // Martingale goes on after a toss count only when it waits for a gain in pips or in
+            // percent, each with its own box.
+            bool byPip = rdoContConditions[(int)MartingaleConditions.GainPipFromMin].Checked;
+            bool byPerc = rdoContConditions[(int)MartingaleConditions.GainPercToTarget].Checked;
+            txtContPip.Enabled = byPip;
+            txtContPerc.Enabled = byPerc;
+            txtContAfterThrows.Enabled = byPip || byPerc;
         }
 
         void grpFoul_CheckedChanged(object sender, EventArgs e)

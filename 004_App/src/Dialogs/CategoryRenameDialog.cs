@@ -41,6 +41,13 @@ namespace Dialogs
             _newCategory = category;
         }
 
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            this.txtOldCategory.Text = _newCategory;
+            this.txtNewCategory.Focus();
+        }
+
         /// <summary>
         /// An empty new name fails hint validation and keeps the dialog open, so a confirmed rename
         /// always has a name.

@@ -26,6 +26,16 @@ namespace App.Security
         }
 
         /// <summary>
+        /// Reads the run's orders from their file and builds its groups: a loaded run has
+        /// neither (they are not in its XML).
+        /// </summary>
+        public static void LoadOrders(ScriptPlay play)
+        {
+            play.OrderList = OrderFileStore.LoadOrders(play.ScriptPlayID);
+            play.GroupList = play.OrderList.ToGroups();
+        }
+
+        /// <summary>
         /// Empties the run's order and group lists.
         /// </summary>
         public static void ClearOrders(ScriptPlay play)

@@ -355,6 +355,20 @@ namespace DrasaVo.BLL.ExpertAdvisor
         [Browsable(false)]
         public double MartingaleGainPerc { get { return _martingaleGainPerc; } set { _martingaleGainPerc = value; } }
 
+        /// <summary>
+        /// The take profit and stop loss of every toss, as one level each (stop loss given
+        /// positive).
+        /// </summary>
+        [DefaultValue(100)]
+        [DisplayName("Take Profit (pip)")]
+        [Category("Take Profit")]
+        public int TakeProfitPip { get { return _takeProfitLevels[0]; } set { _takeProfitLevels = new int[] { value }; } }
+
+        [DefaultValue(100)]
+        [DisplayName("Stop Loss (pip)")]
+        [Category("Stop Loss")]
+        public int StopLossPip { get { return _stopLossLevels[0]; } set { _stopLossLevels = new int[] { value }; } }
+
         [DefaultValue(0)]
         [DisplayName("Trailing Stop (pip)")]
         [Category("Take Profit")]
