@@ -114,6 +114,7 @@ namespace App
             chkGroupSL.Text = LangManager.Current.FormScriptRuleEdit_chkDisableLastSL;
             chkGroupTP.Text = LangManager.Current.FormScriptRuleEdit_chkLeaveToItsFortune;
         }
+
         /// <summary>
         /// The rule's advisor, or a new one with its defaults for a rule that has none yet.
         /// </summary>
