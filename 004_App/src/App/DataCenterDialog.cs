@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
+using AccountServices;
+using App.StringTables;
 using DrasaVo.BLL;
 using DrasaVo.Core.Account;
 using DrasaVo.Core.DbObjects;
@@ -125,6 +129,8 @@ namespace App
             }
 
             cmbInstrument.UpdateIfAny();
+            if (!lvUserFiles.UpdateDownloadState(operation.DataFile().PriceDataFileID, operation.State(), operation.Progress()))
+                lvUserFiles.AddDownloadItem(operation.DataFile(), operation.State(), operation.Progress());
         }
 
         void downloadProgress_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -146,7 +152,117 @@ namespace App
         }
         #endregion
 
+        #region Base Members
+        /// <summary>
+        /// Fills the lists, follows the downloads and asks the service for the user's files on a
+        /// worker thread.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+
+            // Position 0 stands for all folders.
+            cmbImpFltrFolder.Items.Add(LangManager.Current.Term_Instrument_All);
+            cmbImpFltrFolder.Items.AddRange(DrasaVo.Support.PriceDataStore.GetFolders(true).ToArray());
+            cmbImpFltrFolder.SelectedIndex = 0;
+            this.LoadInstalled();
+
+            DownloadManager.AddDownloadStarted(new EventHandler<AccountServices.DownloadEventArgs>(this.DownloadProgressChanged));
+            new Thread(delegate()
+            {
+                try
+                {
+                    this.PerformInternetImport();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The dialog closed before the service answered.
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            DownloadManager.RemoveDownloadStarted(new EventHandler<AccountServices.DownloadEventArgs>(this.DownloadProgressChanged));
+            base.OnFormClosed(e);
+        }
+
+        /// <summary>
+        /// The user's files, and the months installed on this machine.
+        /// </summary>
+        void LoadInstalled()
+        {
+            gridInstalled.LoadMonthlyGrid(DrasaVo.Support.PriceDataStore.GetPrimaryFiles());
+            cmbInstrument_TextChanged(cmbInstrument, EventArgs.Empty);
+        }
+        #endregion
+
         #region Event Handlers
+        void btnGoToStore_Click(object sender, EventArgs e)
+        {
+            // The store's page for the user comes from the service.
+            try
+            {
+                Guid redirect = AccountFacade.GetBuyPriceDataRedirect(AppSession.GetSessionId().Value);
+                Process.Start(string.Format(StringTable.GetStoreLinkFormat(), redirect));
+            }
+            catch (Exception ex)
+            {
+                this.DisplayInternetImportError(ex);
+            }
+        }
+
+        /// <summary>
+        /// Builds the bars again, from their ticks, of the installed months of the checked folders
+        /// and symbols, on the worker.
+        /// </summary>
+        void rebuildBarsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (downloadProgress.IsBusy)
+                return;
+
+            List<PriceDataFile> files = new List<PriceDataFile>();
+            foreach (ListViewItem item in dtaUserInstrumentList.CheckedItems)
+            {
+                PriceDataViewSymbol symbol = (PriceDataViewSymbol)item.Tag;
+                files.AddRange(DrasaVo.Support.PriceDataStore.GetFilesByFolderAndSymbol(false, symbol.Folder, symbol.Symbol));
+            }
+            downloadProgress.RunWorkerAsync(files);
+        }
+
+        /// <summary>
+        /// Reports each month as 0 when its ticks are read and 1 when its bars are written.
+        /// </summary>
+        void downloadProgress_DoWork(object sender, DoWorkEventArgs e)
+        {
+            foreach (PriceDataFile file in (List<PriceDataFile>)e.Argument)
+            {
+                downloadProgress.ReportProgress(0, file);
+                App.Security.PriceDataUtils.RefillDetailsPriceData(file);
+                downloadProgress.ReportProgress(1, file);
+            }
+            DrasaVo.Support.PriceDataStore.SaveList(false);
+        }
+
+        void downloadProgress_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            lblDownloadState.Text = e.Error == null ? string.Empty : LangHelper.ExceptionMsg(e.Error);
+            this.LoadInstalled();
+        }
+
+        /// <summary>
+        /// Deletes the selected imported month: its files, and its entry in the store.
+        /// </summary>
+        void deleteSelectedToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            PriceDataFile file = gridDataImported.GetSelectedFile();
+            App.Security.PriceDataStore.DeleteFiles(file);
+            DrasaVo.Support.PriceDataStore.RemoveFile(true, file);
+            DrasaVo.Support.PriceDataStore.SaveList(true);
+            gridDataImported.RemoveFile(file.PriceDataFileID);
+            dtaLocalImports.UpdateProgress(file, DownloadStates.undefined);
+        }
+
         void btnImportFromWizard_Click(object sender, EventArgs e)
         {
             // Closing this way records that the import wizard should follow.
@@ -165,12 +281,14 @@ namespace App
                 if (cmbInstrument.IsAllSelected())
                 {
                     dtaUserInstrumentList.LoadView(PriceDataViewManager.CreateViewSymbols(AppSession.GetUserInformations().UserPriceDataFiles));
+                    lvUserFiles.LoadUserPriceDataFiles(AppSession.GetUserInformations().UserPriceDataFiles);
                     return;
                 }
 
                 var selected = cmbInstrument.SelectedInstrument;
                 List<UserPriceDataFile> filtered = AppSession.GetUserInformations().UserPriceDataFiles.FindAll(p => p.Symbol == selected.Symbol);
                 dtaUserInstrumentList.LoadView(PriceDataViewManager.CreateViewSymbols(filtered));
+                lvUserFiles.LoadUserPriceDataFiles(filtered);
             }
         }
 

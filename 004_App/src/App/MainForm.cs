@@ -259,7 +259,9 @@ namespace App
 
 		private void dataCenter_Click(object sender, EventArgs e)
 		{
-			ScriptRuleSelection.IsEnabled();
+			// Closed for the import wizard with the price data changed: the data view follows.
+			if (ScriptRuleSelection.IsEnabled())
+				this.tabRefunds_Click(sender, e);
 		}
 
 		private void sinstrument_Click(object sender, EventArgs e)

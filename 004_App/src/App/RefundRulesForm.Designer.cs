@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Dortavik.Library.WinUI;
+using DrasaVo.Core.Models;
 using DrasaVo.Support;
 
 namespace App
@@ -18,6 +19,34 @@ namespace App
         private void LoadRefundRules()
         {
             this.lvRefundRules.LoadRefundRules(RefundRuleCache.GetRules());
+        }
+
+        /// <summary>
+        /// A new rule from the fields, when they pass the check.
+        /// </summary>
+        private void btnAdd_Click(object sender, System.EventArgs e)
+        {
+            if (!this.CheckControls())
+                return;
+
+            RefundRule rule = RefundRule.CreateNew();
+            this.FillRefundRule(rule);
+            RefundRuleCache.Add(rule);
+            this.LoadRefundRules();
+        }
+
+        /// <summary>
+        /// The selected rule takes the fields, when they pass the check; the cache saves a rule it
+        /// holds in place.
+        /// </summary>
+        private void btnUpdate_Click(object sender, System.EventArgs e)
+        {
+            if (this.rr == null || !this.CheckControls())
+                return;
+
+            this.FillRefundRule(this.rr);
+            RefundRuleCache.Add(this.rr);
+            this.LoadRefundRules();
         }
 
         private void InitializeComponent()
@@ -54,8 +83,10 @@ namespace App
             }
             this.btnAdd.Location = new Point(8, 240);
             this.btnAdd.Size = new Size(126, 24);
+            this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
             this.btnUpdate.Location = new Point(142, 240);
             this.btnUpdate.Size = new Size(126, 24);
+            this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
             this.pnlEditor.Controls.AddRange(fields);
             this.pnlEditor.Controls.AddRange(new Control[] { this.btnAdd, this.btnUpdate });
             this.pnlEditor.Dock = DockStyle.Right;

@@ -1,23 +1,77 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using App.Security;
+using DrasaVo.Core.DbObjects;
+using DrasaVo.Core.Languages;
+using DrasaVo.Core.Models;
+using Trading.DataParsing;
+using PriceDataStore = DrasaVo.Support.PriceDataStore;
 
 namespace B
 {
     /// <summary>
-    /// Whether the price data changed by the program's own import, and the rounded outline its
-    /// tiles and tabs are drawn with.
+    /// The program's own import of price data and whether it changed the price data, and the
+    /// rounded outline its tiles and tabs are drawn with.
     /// </summary>
     public static class ChangeTracker
     {
         private static bool changed;
 
         /// <summary>
-        /// The import of a normalised tick CSV (Import, Price Data): not in the build yet, so it
-        /// changes nothing.
+        /// Import, Price Data (Norm. Tick CSV): imports the files chosen; a file that can't be read
+        /// ends the import with the program's message.
         /// </summary>
         public static void ImportPriceData()
         {
+            using (OpenFileDialog dialog = new OpenFileDialog() { Multiselect = true })
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                try
+                {
+                    foreach (string path in dialog.FileNames)
+                        ImportPriceData(path);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(LangHelper.ExceptionMsg(ex), ProductInfo.GetProductVersion(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Imports a normalised tick CSV, a tick a line as date, time and bid, into the imported
+        /// files: the folder is the file's folder and the symbol the first six letters of its name,
+        /// as the store names its own tick files; each month of the ticks becomes a file with its
+        /// bars built. A line that can't be read stops the import before anything is stored.
+        /// </summary>
+        internal static void ImportPriceData(string path)
+        {
+            string folder = Path.GetFileName(Path.GetDirectoryName(Path.GetFullPath(path)));
+            string symbol = Path.GetFileName(path).Substring(0, 6).ToUpper();
+            List<PriceTick> ticks = new List<PriceTick>();
+            foreach (string line in File.ReadAllLines(path))
+            {
+                PriceTick tick = string.IsNullOrWhiteSpace(line) ? null : PriceRecordParser.ParseTick(line, ",", 0, 1, 2);
+                if (tick != null)
+                    ticks.Add(tick);
+            }
+
+            foreach (var month in ticks.GroupBy(t => new DateTime(t.Datetime.Year, t.Datetime.Month, 1)))
+            {
+                PriceDataFile file = PriceDataStore.FindFileByPeriod(true, folder, symbol, month.Key.Year, month.Key.Month)
+                    ?? new PriceDataFile() { PriceDataFileID = Guid.NewGuid(), Folder = folder, Symbol = symbol, YearIndex = month.Key.Year, MonthIndex = month.Key.Month, HasTick = true, CreatedDate = DateTime.Now, Enabled = true };
+                App.Security.PriceDataStore.WriteTicks(file, month.OrderBy(t => t.Datetime).ToList());
+                PriceDataUtils.RefillDetailsPriceData(file);
+                PriceDataStore.UpsertFile(true, file);
+            }
+            PriceDataStore.SaveList(true);
+            changed = true;
         }
 
         public static bool HasChanges()

@@ -60,6 +60,7 @@ namespace Dialogs
             // 
             // fDxDataGridView, with cmsGrid
             // 
+            this.smiDelete.Click += new EventHandler(this.smiDelete_Click);
             this.cmsGrid.Items.Add(this.smiDelete);
             this.cmsGrid.Opening += new System.ComponentModel.CancelEventHandler(this.cmsGrid_Opening);
             this.fDxDataGridView.CheckBoxes = true;
@@ -86,12 +87,14 @@ namespace Dialogs
             }
             this.btnSave.Location = new Point(12, 200);
             this.btnSave.Size = new Size(188, 24);
+            this.btnSave.Click += new EventHandler(this.btnSave_Click);
             this.gpbProperties.Controls.AddRange(new Control[] { this.cmbSymbolBase, this.cmbSymbolCounter, this.btnSave });
             this.gpbProperties.Controls.AddRange(values);
             this.gpbProperties.Location = new Point(576, 8);
             this.gpbProperties.Size = new Size(212, 236);
             this.btnReloadFromServer.Location = new Point(576, 252);
             this.btnReloadFromServer.Size = new Size(212, 24);
+            this.btnReloadFromServer.Click += new EventHandler(this.btnReloadFromServer_Click);
             // 
             // pnlContent
             // 

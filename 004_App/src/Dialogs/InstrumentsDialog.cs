@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using AccountServices;
+using Charting;
 using Dortavik.Library.WinUI;
+using DrasaVo.Core;
 using DrasaVo.BLL;
 using DrasaVo.Core.Enums;
 using DrasaVo.Core.Models;
@@ -11,6 +15,8 @@ namespace Dialogs
 {
     public partial class InstrumentsDialog : DialogBase
     {
+        private List<Instrument> instruments;
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null) components.Dispose();
@@ -120,6 +126,86 @@ namespace Dialogs
             // Delete is enabled only when rows are checked, and this is worked out again each time
             // the context menu opens.
             this.smiDelete.Enabled = this.fDxDataGridView.HasCheckedRows();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            this.ShowInstruments(new List<Instrument>(InstrumentRegistry.Instruments));
+        }
+
+        /// <summary>
+        /// Shows the list in its order, the user's own instruments after the others.
+        /// </summary>
+        private void ShowInstruments(List<Instrument> list)
+        {
+            list.Sort(InstrumentComparer.ByListOrder);
+            this.instruments = list;
+            this.fDxDataGridView.LoadInstruments(list);
+        }
+
+        /// <summary>
+        /// Shows the list and keeps it as the program's instruments.
+        /// </summary>
+        private void SetInstruments(List<Instrument> list)
+        {
+            this.ShowInstruments(list);
+            InstrumentRegistry.Instruments = list;
+            InstrumentRegistry.Save();
+        }
+
+        /// <summary>
+        /// Both currencies and every value are needed. The instrument of the pair shown takes the
+        /// values; a pair not in the list is added.
+        /// </summary>
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            foreach (ComboBox combo in new[] { this.cmbSymbolBase, this.cmbSymbolCounter })
+            {
+                if (combo.SelectedIndex < 0)
+                {
+                    combo.Focus();
+                    return;
+                }
+            }
+            foreach (HintTextBox box in new[] { this.txtDigits, this.txtLotSize, this.txtLotMin, this.txtLotStep, this.txtLotMax, this.txtStopLevel, this.txtSpread, this.txtSwapLong, this.txtSwapShort })
+            {
+                if (box.ValidateHint())
+                    return;
+            }
+
+            Instrument instrument = Instrument.CreateNew();
+            this.SaveProperties(instrument);
+            Instrument known = this.instruments.Find(i => i.Equals(instrument));
+            if (known != null)
+                this.SaveProperties(known);
+            else
+                this.instruments.Add(instrument);
+            this.SetInstruments(this.instruments);
+        }
+
+        /// <summary>
+        /// The server's instruments replace the list; when it can't be reached, its message shows.
+        /// </summary>
+        private void btnReloadFromServer_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                this.SetInstruments(AccountFacade.GetAllInstruments());
+            }
+            catch (Exception ex)
+            {
+                this.SetDescription(LangHelper.ExceptionMsg(ex));
+            }
+        }
+
+        private void smiDelete_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem item in this.fDxDataGridView.CheckedItems)
+            {
+                this.instruments.Remove((Instrument)item.Tag);
+            }
+            this.SetInstruments(this.instruments);
         }
 
         /// <summary>

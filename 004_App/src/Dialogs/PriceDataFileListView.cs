@@ -49,16 +49,16 @@ namespace Dialogs
             // "12,345" under an invariant culture.
             item.SubItems.Add(PriceDataFile.DataCount.ToString("#,#"));
 
-            item.SubItems.Add(LangHelper.DownloadState(PriceDataFile.DownloadState));
+            item.SubItems.Add(LangHelper.PriceDataFileState(PriceDataFile, PriceDataFile.DownloadState));
             Items.Add(item);
         }
 
         public void AddDownloadItem(PriceDataFile PriceDataFile, DownloadStates DownloadState, int ImportedDataCount)
         {
-            string state = LangHelper.DownloadState(DownloadState);
-            if (DownloadState == DownloadStates.Inserting)
+            string state = LangHelper.PriceDataFileState(PriceDataFile, DownloadState);
+            if (DownloadState == DownloadStates.Downloading)
             {
-                // While inserting, the imported row count is appended to the state text.
+                // While downloading, the count given is appended to the state text.
                 state += string.Format(LangManager.Current.LvDownloadManager_Downloading, ImportedDataCount);
             }
 
@@ -81,18 +81,18 @@ namespace Dialogs
         /// </summary>
         public bool UpdateDownloadState(Guid PriceDataFileID, DownloadStates DownloadState, int ImportedDataCount)
         {
-            string state = LangHelper.DownloadState(DownloadState);
-            if (DownloadState == DownloadStates.Inserting)
-            {
-                state += string.Format(LangManager.Current.LvDownloadManager_Downloading, ImportedDataCount);
-            }
-
             foreach (ListViewItem item in Items)
             {
                 // Every row's Tag must implement IPriceDataFile, or this cast throws.
                 IPriceDataFile PriceDataFile = (IPriceDataFile)item.Tag;
                 if (PriceDataFile.PriceDataFileID == PriceDataFileID)
                 {
+                    string state = LangHelper.PriceDataFileState(PriceDataFile, DownloadState);
+                    if (DownloadState == DownloadStates.Downloading)
+                    {
+                        state += string.Format(LangManager.Current.LvDownloadManager_Downloading, ImportedDataCount);
+                    }
+
                     // Index 3 is the State column defined in SetColumes.
                     item.SubItems[3].Text = state;
                     return true;

@@ -62,6 +62,14 @@ namespace App.Security
 			return FILE_EXTENSION;
 		}
 
+		/// <summary>
+		/// The folder that holds the tick files, one subfolder a price data folder.
+		/// </summary>
+		public static string GetTicksFolder()
+		{
+			return TICKS_DATA_FOLDER;
+		}
+
 		#endregion
 
 
@@ -403,6 +411,19 @@ namespace App.Security
 			MINT_ENGINE.WriteFile(GetMinuteFilePath(file, tf, true), pbs);
 		}
 
+
+		/// <summary>
+		/// Deletes the month's tick file and its bar files; those not there are passed over.
+		/// </summary>
+		public static void DeleteFiles(IPriceDataFile file)
+		{
+			List<string> paths = new List<string>() { GetTickFilePath(file, false) };
+			foreach (TimeFrames tf in TimeFramesHelper.GetEnumForDb())
+				paths.Add(GetMinuteFilePath(file, tf, false));
+			foreach (string path in paths)
+				if (File.Exists(path))
+					File.Delete(path);
+		}
 
 		private static string GetMinuteFilePath(IPriceDataFile file, TimeFrames tf, bool forWrite)
 		{

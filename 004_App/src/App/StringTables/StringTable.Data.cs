@@ -10,17 +10,17 @@ namespace App.StringTables
     {
         /// <summary>
         /// Fills the byte block with placeholder content and sizes the cache. The real block is not
-        /// in the tree and stays hidden: 5495 lowercase ASCII letters from a System.Random with a
+        /// in the tree and stays hidden: 5503 lowercase ASCII letters from a System.Random with a
         /// fixed seed, so every slice decodes to the same letters on every run.
-        /// The last slice ends at 5495; indexes run to 709.
+        /// The last slice ends at 5503; indexes run to 710.
         /// </summary>
         static StringTable()
         {
             System.Random random = new System.Random(12345);
-            EncodedBytes = new byte[5495];
+            EncodedBytes = new byte[5503];
             for (int i = 0; i < EncodedBytes.Length; i++)
                 EncodedBytes[i] = (byte)('a' + random.Next(26));
-            CachedStrings = new string[710];
+            CachedStrings = new string[711];
         }
 
         public static string GetString481()
@@ -301,6 +301,15 @@ namespace App.StringTables
         public static string GetWebsiteLinkText()
         {
             return (CachedStrings[709] ?? DecodeAndCache(709, 5487, 8));
+        }
+
+        /// <summary>
+        /// The address of the store's page, with the redirect id the price data service gives
+        /// (the Data Center's Go to Store); a text the part lacked.
+        /// </summary>
+        public static string GetStoreLinkFormat()
+        {
+            return (CachedStrings[710] ?? DecodeAndCache(710, 5495, 8));
         }
     }
 }
