@@ -1,16 +1,18 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Threading;
+using DrasaVo.BLL.MTOM;
+using DrasaVo.BLL.Store;
 using DrasaVo.Core.Exceptions;
 using DrasaVo.Support;
 
 namespace App
 {
     /// <summary>
-    /// The program's update, over the update service: whether a newer version is there, and its
-    /// check for the update window, which reports a failure through ExceptionOcurred. The download
-    /// of the new setup is not in the build yet, so no progress or completion is raised and there
-    /// is nothing to restart with.
+    /// The program's update, over the update service: whether a newer version is there, and for
+    /// the update window the check and the download of its setup, which report their progress
+    /// (101 while the download's hash is checked), the completed download and any failure.
     /// </summary>
     public static class DownloadEvents
     {
@@ -18,13 +20,21 @@ namespace App
         public static event EventHandler DownloadCompleted;
         public static event EventHandler<ExceptionEventArgs> ExceptionOcurred;
 
+        private static FileDownloadWorker worker;
+        private static string setupFile;
+
         public static bool HasUpdates()
         {
-            return UpdateServiceGateway.CheckForUpdate(AppSession.GetSessionId().Value, Dialogs.Program.AppVersion).HasUpdate;
+            return CheckUpdate().HasUpdate;
+        }
+
+        private static UpdateCheckResponse CheckUpdate()
+        {
+            return UpdateServiceGateway.CheckForUpdate(AppSession.GetSessionId().Value, Dialogs.Program.AppVersion);
         }
 
         /// <summary>
-        /// Checks on a worker thread.
+        /// Checks, and downloads the new version's setup to the temp folder, on a worker thread.
         /// </summary>
         public static void CheckForUpdate()
         {
@@ -32,7 +42,9 @@ namespace App
             {
                 try
                 {
-                    HasUpdates();
+                    UpdateCheckResponse update = CheckUpdate();
+                    if (update.HasUpdate)
+                        Download(update.SetupFileName);
                 }
                 catch (Exception ex)
                 {
@@ -43,16 +55,50 @@ namespace App
             thread.Start();
         }
 
+        private static void Download(string setupFileName)
+        {
+            FileDownloadWorker download = new FileDownloadWorker(UpdateServiceGateway.GetService);
+            download.RemoteFileName = setupFileName;
+            download.transferID = new MTOMFile();
+            download.Source = AppPaths.GetTempFilePath(setupFileName);
+            download.WorkerReportsProgress = true;
+            download.WorkerSupportsCancellation = true;
+            download.CheckFileHashAfterTransfer = true;
+            download.ProgressChanged += delegate (object sender, ProgressChangedEventArgs e) { ProgressChanged?.Invoke(null, e); };
+            download.RunWorkerCompleted += delegate (object sender, RunWorkerCompletedEventArgs e)
+            {
+                if (e.Error != null)
+                    ExceptionOcurred?.Invoke(null, new ExceptionEventArgs(e.Error));
+                else if (!e.Cancelled)
+                {
+                    setupFile = download.Source;
+                    DownloadCompleted?.Invoke(null, EventArgs.Empty);
+                }
+            };
+            worker = download;
+            download.RunDownload(0);
+        }
+
         /// <summary>
-        /// True when a downloaded setup was started and the program should end.
+        /// Starts the downloaded setup; true when it was started and the program should end.
         /// </summary>
         public static bool RestartForm()
         {
-            return false;
+            if (setupFile == null)
+                return false;
+            Process.Start(setupFile);
+            return true;
         }
 
+        /// <summary>
+        /// Stops a download still running and forgets it, so a later check starts afresh.
+        /// </summary>
         public static void Dispose()
         {
+            if (worker != null)
+                worker.CancelAsync();
+            worker = null;
+            setupFile = null;
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DrasaVo.Core;
 using DrasaVo.BLL.IndicatorBase;
+using App.Security;
 using Dialogs;
 
 namespace App
@@ -15,7 +16,7 @@ namespace App
     /// </summary>
     public class IndicatorListView : IFileSelector
     {
-        List<BufferValue> _ColoredBuffers;
+        List<PlotSeries> _ColoredBuffers;
         Color RowColor = System.Drawing.Color.Beige;
 
         protected override void SetColumes()
@@ -45,14 +46,14 @@ namespace App
             // Drops any indicator columns from an earlier call so that only the seven price
             // columns stay before the new pairs are added.
             SetColumnCount(7);
-            _ColoredBuffers = new List<BufferValue>();
+            _ColoredBuffers = new List<PlotSeries>();
             for (int i = 0; i < _Indicator1.Count; i++)
             {
                 Indicator dIndicator = _Indicator1[i];
                 Indicator mIndicator = _Indicator2[i];
 
-                List<BufferValue> dBuffers = dIndicator.GetIndicatorBuffers();
-                List<BufferValue> mBuffers = mIndicator.GetIndicatorBuffers();
+                List<PlotSeries> dBuffers = dIndicator.GetIndicatorBuffers();
+                List<PlotSeries> mBuffers = mIndicator.GetIndicatorBuffers();
 
                 for (int j = 0; j < dBuffers.Count; j++)
                 {
@@ -74,6 +75,8 @@ namespace App
         public void ShowPriceBars(BarCollection _Bars, int Count)
         {
             BeginUpdate();
+            // The rows of an earlier call go, so RefreshIndicatorValues writes to these.
+            Items.Clear();
             for (int i = 0; i < Count; i++)
             {
                 ListViewItem item = new ListViewItem(i.ToString());
@@ -123,10 +126,10 @@ namespace App
         {
             BeginUpdate();
 
-            BufferValue W1 = null;
+            PlotSeries W1 = null;
 
             bool bold = false;
-            foreach (BufferValue col in _ColoredBuffers)
+            foreach (PlotSeries col in _ColoredBuffers)
             {
                 // Flips on every entry, so bold is true for each D buffer and false for the M
                 // buffer that follows it.
@@ -138,15 +141,15 @@ namespace App
                 
                 for (int i = 0; i < Items.Count; i++)
                 {
-                    if (i >= col.Buffer.Count)
+                    if (i >= col.Values.Count)
                         break;
 
-                    SetSubItemText(i, col.ChartIndicator, col.Buffer[i].ToString(), false);
+                    SetSubItemText(i, col.ChartIndicator, col.Values[i].ToString(), false);
 
                     // Marks an M cell red when it differs from its D partner by more than 0.00001.
                     // The index i is only checked against the M buffer's length, not against the D
                     // buffer's.
-                    if (!bold && Math.Abs(col.Buffer[i] - W1.Buffer[i]) > 0.00001)
+                    if (!bold && Math.Abs(col.Values[i] - W1.Values[i]) > 0.00001)
                     {
                         SetSubItemBackColor(i, col.ChartIndicator, Color.Red);
                     }

@@ -6,6 +6,7 @@ using AccountServices;
 using Charting;
 using DrasaVo.Core.Exceptions;
 using DrasaVo.Core.Languages;
+using DrasaVo.Core.Models;
 
 namespace App
 {
@@ -21,6 +22,7 @@ namespace App
         private DataSourceTab tabRefunds;
         private AboutTab tabIndicator;
         private ScriptRuleTab tabScriptRule;
+        private MT4RunnerTab tabMT4Runner;
         private List<Alert> alerts;
         private List<AlertTabLink> alertsToTabIndex;
 
@@ -77,21 +79,44 @@ namespace App
             this.UpdateTitle();
         }
 
-        // The MetaTrader runner and the test mode are not in the build yet: their items do nothing.
         private void smiLaunchMT4Runner_Click(object sender, EventArgs e)
         {
+            this.LaunchMT4Runner(null, false);
         }
 
+        /// <summary>
+        /// Test mode shows the Indicators menu with its calculation test, which the window hides
+        /// otherwise.
+        /// </summary>
         private void smiPTestMenuItem_Click(object sender, EventArgs e)
         {
+            this.smiPTestMenuItem.Checked = !this.smiPTestMenuItem.Checked;
+            this.smiIndicators.Visible = this.smiPTestMenuItem.Checked;
         }
 
-        private void LaunchMT4Runner(string orderFile, bool imported)
+        /// <summary>
+        /// Shows the runner as ShowOrCreateMT4Runner does and joins it to the terminal.
+        /// </summary>
+        private void LaunchMT4Runner(List<SPOrder> orders, bool imported)
         {
+            this.ShowOrCreateMT4Runner(orders, imported);
+            this.tabMT4Runner.Launch();
         }
 
-        private void ShowOrCreateMT4Runner(string orderFile, bool imported)
+        /// <summary>
+        /// The runner's tab is created on first use and added again once closed; imported orders
+        /// are shown in it.
+        /// </summary>
+        private void ShowOrCreateMT4Runner(List<SPOrder> orders, bool imported)
         {
+            if (this.tabMT4Runner == null)
+                this.tabMT4Runner = new MT4RunnerTab() { IsCloseable = true };
+            if (this.twpsMain.TabPages.IndexOf(this.tabMT4Runner) < 0)
+                this.twpsMain.TabPages.Add(this.tabMT4Runner);
+            this.twpsMain.SelectTab(this.tabMT4Runner);
+
+            if (imported)
+                this.tabMT4Runner.ShowOrders(orders);
         }
     }
 

@@ -322,13 +322,12 @@ namespace App
 		}
 
 		/// <summary>
-		/// Each click flips the checked state. Logging is enabled while the item is unchecked, and
-		/// a background check starts only when it becomes checked.
+		/// Each click flips the checked state, and a background check starts only when it becomes
+		/// checked.
 		/// </summary>
 		private void smiCheckForUpdate_Click(object sender, EventArgs e)
 		{
 			this.smiCheckForUpdate.Checked = !this.smiCheckForUpdate.Checked;
-			SettingsStore.SetEnableLogging(!(this.smiCheckForUpdate.Checked));
 			if (this.smiCheckForUpdate.Checked)
 			{
 				Thread t = new Thread(__checkForNewVersionInBackground);

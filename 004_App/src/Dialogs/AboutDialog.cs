@@ -25,6 +25,7 @@ namespace Dialogs
         {
             InitializeComponent();
             InitLang();
+            this.lblVersion.Text = Program.AppVersion;
         }
 
         private void InitLang()

@@ -365,6 +365,7 @@ namespace Dialogs
             // colorSchemeColumn
             // 
             this.colorSchemeColumn.AspectName = "Name";
+            this.colorSchemeColumn.AspectName = "Name";
             this.colorSchemeColumn.CellVerticalAlignment = System.Drawing.StringAlignment.Center;
             this.colorSchemeColumn.IsEditable = false;
             this.colorSchemeColumn.MinimumWidth = 150;

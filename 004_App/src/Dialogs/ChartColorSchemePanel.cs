@@ -1,6 +1,7 @@
 namespace Dialogs
 {
     using App;
+    using Charting;
     using DrasaVo.Core;
     using DrasaVo.Core.Enums;
     using DrasaVo.Core.Languages;
@@ -36,7 +37,7 @@ namespace Dialogs
 
             // Fixed one-hour sample series for the live preview; each bar is open, high, low,
             // close, then volume.
-            _barCollection = new BarCollection( TimeFrames.TF1H );
+            _barCollection = new BarCollection( TimeFrames.H1 );
             _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc0 ), 1.3352, 1.3359, 1.3330, 1.3346, 411 ) );
             _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc1 ), 1.3345, 1.3350, 1.3331, 1.3333, 292 ) );
             _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc2 ), 1.3332, 1.3338, 1.3323, 1.3329, 332 ) );
@@ -66,9 +67,12 @@ namespace Dialogs
             _orders.Add( new SPOrder() { OrderType = OrderType.Buy, OpenedDatetime = DateTime.Parse( StvSimulator.Bc8 ), OpenedPrice = 1.3458, IsClosed = true, ClosedDatetime = DateTime.Parse( StvSimulator.Bc20 ), ClosedPrice = 1.3375, ProfitAmount = -1.0 } );
             _orders.Add( new SPOrder() { OrderType = OrderType.Buy, OpenedDatetime = DateTime.Parse( StvSimulator.Bc16 ), OpenedPrice = 1.3315, IsClosed = true, ClosedDatetime = DateTime.Parse( StvSimulator.Bc20 ), ClosedPrice = 1.3375, ProfitAmount = 1.0 } );
             
+            _previewControl.BarCollection = _barCollection;
+            _previewControl.Orders = _orders;
+
             // Fills the list with the default schemes; selecting one fires the selection handler,
             // which copies its colors into the pickers.
-            lvColorSchemes.Items.AddRange( ColorSchemeManager.GetDefault().ToArray() );
+            lvColorSchemes.SetObjects( ColorSchemeSettings.GetAllSchemes() );
         }
 
         private void InitControlText()
@@ -88,7 +92,7 @@ namespace Dialogs
         }
 
         /// <summary>
-        /// Gets the ChartColorScheme.
+        /// Gets or sets the ChartColorScheme.
         /// </summary>
         [
         DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )
@@ -100,6 +104,10 @@ namespace Dialogs
             get
             {
                 return GetChartColorScheme();
+            }
+            set
+            {
+                SetChartColorScheme( value );
             }
         }
 
@@ -144,15 +152,15 @@ namespace Dialogs
         /// </summary>
         private void LvColorSchemes_SelectedIndexChanged( object sender, EventArgs e )
         {
-            // Returns early when SelectedChanged reports true, before any scheme is read.
-            if( lvColorSchemes.SelectedChanged() )
+            // Returns early while no scheme is selected, before any scheme is read.
+            if( lvColorSchemes.SelectedObject == null )
             {
                 return;
             }
 
             // The cast gives null when the selected object is not a ChartColorScheme, and
             // SetChartColorScheme would then throw.
-            ChartColorScheme scheme = lvColorSchemes.SelectedScheme() as ChartColorScheme;
+            ChartColorScheme scheme = lvColorSchemes.SelectedObject as ChartColorScheme;
             this.SetChartColorScheme( scheme );
             _previewControl.ChangeColor( scheme );
             _previewControl.Refresh();

@@ -28,7 +28,7 @@ namespace Dialogs
             shortName.FillsFreeSpace = true;
             AllColumns.Add(shortName);
 
-            var barPeriods = new OLVColumn(LangManager.Current.ListView_UsePeriod, LangManager.Current.ListView_UsePeriod);
+            var barPeriods = new OLVColumn(LangManager.Current.ListView_UsePeriod, "UsePeriod");
             // The "{0:P}" format shows the value as a percentage, so 0.25 is shown as 25%.
             barPeriods.AspectToStringFormat = "{0:P}";
             barPeriods.TextAlign = HorizontalAlignment.Center;

@@ -107,6 +107,17 @@ namespace App.Security
 
 		private bool isDrawn;
 
+		/// <summary>
+		/// The list column that shows this series (the calculation test's list).
+		/// </summary>
+		public int ChartIndicator
+		{
+			get { return chartIndicator; }
+			set { chartIndicator = value; }
+		}
+
+		private int chartIndicator;
+
 		public void SetLevel(double value)
 		{
 			// hasLevel is derived from the value, so passing NaN turns level matching off again.
