@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using AccountServices;
 using App.Security;
 using Charting;
@@ -34,7 +35,10 @@ namespace DrasaVo.Tests
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             string root = TestRoot.Dir;
-            InstrumentRegistry.Instruments = new[] { new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, LotMin = 0.01, LotMax = 100, LotStep = 0.01 } };
+            // Set without the change event: the closed Data Center's instrument boxes of other tests
+            // stay subscribed to it and can't take the list on this thread.
+            typeof(InstrumentRegistry).GetField("instruments", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+                new List<Instrument> { new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, LotMin = 0.01, LotMax = 100, LotStep = 0.01 } });
             DrasaVo.Support.PriceDataStore.LoadFiles(false);
             ScriptPlayStore.Load();
             OrderFileStore.Initialize();
@@ -74,8 +78,8 @@ namespace DrasaVo.Tests
             rule.RefundRuleName = "play-refund";
             rule.WithdrawalEnabled = true;
             rule.WithdrawalPeriod = WithdrawalPeriods.Weekly;
-            rule.WithdrawalMax = 500;
-            rule.WithdrawalReserve = 10000;
+            rule.WithdrawalMaxAmount = 500;
+            rule.WithdrawalMinBalance = 10000;
             var states = new List<string>();
             EventHandler<ScriptRuleEventArgs> onState = (s, e) => states.Add(e.GetRule().IsPlaying + " " + (e.GetRule().TempEx == null));
             ScriptPlayer.StateChanged += onState;
@@ -137,8 +141,8 @@ namespace DrasaVo.Tests
             ScriptPlay saved = ScriptPlayStore.FindLast(rule.ScriptRuleID, source.DataSourceID);
             Assert.Equal(new object[] { play.ScriptPlayID, play.CurrentBalance, play.EquityDrawdown, play.EquityMaximum, play.ClosedPosCount, play.ExecutedDataCount },
                 new object[] { saved.ScriptPlayID, saved.CurrentBalance, saved.EquityDrawdown, saved.EquityMaximum, saved.ClosedPosCount, saved.ExecutedDataCount });
-            List<SPGroup> reread = ScriptPlayer.BuildGroups(OrderFileStore.LoadOrders(saved.ScriptPlayID));
-            Assert.Equal(groups.Select(g => g.GroupID + " " + g.OrderCount + " " + g.LastBalance), reread.Select(g => g.GroupID + " " + g.OrderCount + " " + g.LastBalance));
+            ScriptPlayStore.LoadOrders(saved);
+            Assert.Equal(groups.Select(g => g.Name + " " + g.OrderCount + " " + g.LastBalance), saved.GroupList.Select(g => g.Name + " " + g.OrderCount + " " + g.LastBalance));
         }
 
         [Fact]

@@ -259,7 +259,9 @@ namespace App
 
 		private void dataCenter_Click(object sender, EventArgs e)
 		{
-			ScriptRuleSelection.IsEnabled();
+			// Closed for the import wizard with the price data changed: the data view follows.
+			if (ScriptRuleSelection.IsEnabled())
+				this.tabRefunds_Click(sender, e);
 		}
 
 		private void sinstrument_Click(object sender, EventArgs e)
@@ -322,13 +324,12 @@ namespace App
 		}
 
 		/// <summary>
-		/// Each click flips the checked state. Logging is enabled while the item is unchecked, and
-		/// a background check starts only when it becomes checked.
+		/// Each click flips the checked state, and a background check starts only when it becomes
+		/// checked.
 		/// </summary>
 		private void smiCheckForUpdate_Click(object sender, EventArgs e)
 		{
 			this.smiCheckForUpdate.Checked = !this.smiCheckForUpdate.Checked;
-			SettingsStore.SetEnableLogging(!(this.smiCheckForUpdate.Checked));
 			if (this.smiCheckForUpdate.Checked)
 			{
 				Thread t = new Thread(__checkForNewVersionInBackground);
@@ -355,12 +356,12 @@ namespace App
 		}
 
 		/// <summary>
-		/// Only one script rule tab exists at a time. Once it is open, later calls just select it
-		/// and ignore the new rule and data source.
+		/// Only one script rule tab exists at a time. While it is open, later calls just select it
+		/// and ignore the new rule and data source; once closed, the next call opens a new one.
 		/// </summary>
 		public void OpenScriptRuleTab(ScriptRule scriptRule, DataSource dataSource)
 		{
-			if (this.tabScriptRule == null)
+			if (this.tabScriptRule == null || this.twpsMain.TabPages.IndexOf(this.tabScriptRule) < 0)
 			{
 				// The tab edits a clone, so the caller's rule is left untouched. Rank is copied
 				// from the source after cloning.

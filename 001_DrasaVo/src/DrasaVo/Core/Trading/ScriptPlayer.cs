@@ -78,8 +78,8 @@ namespace DrasaVo.Core.Trading
             rule.IsPlaying = true;
             rule.ProgressPercentage = 0;
             rule.ProgressCountPerSec = 0;
-            rule.LastScriptPlay = play;
             rule.LastDataSource = dataSource;
+            rule.LastScriptPlay = play;
             OnStateChanged(rule);
             try
             {
@@ -170,7 +170,7 @@ namespace DrasaVo.Core.Trading
                 if (order.IsMarket)
                     order.GroupID = ReadGroupNumber(order.Comment);
             play.OrderList = account.ClosedOrders;
-            play.GroupList = BuildGroups(play.OrderList);
+            play.GroupList = play.OrderList.ToGroups();
             rule.ProgressPercentage = 100;
         }
 
@@ -197,7 +197,7 @@ namespace DrasaVo.Core.Trading
 
         private static void Withdraw(ScriptRule rule, ForexAccount account, DateTime date)
         {
-            double amount = Math.Min(rule.WithdrawalMax, account.Balance - rule.WithdrawalReserve);
+            double amount = Math.Min(rule.WithdrawalMaxAmount, account.Balance - rule.WithdrawalMinBalance);
             if (amount > 0)
                 account.WithdrawToMoneyBox(amount, date);
         }
@@ -230,37 +230,6 @@ namespace DrasaVo.Core.Trading
                 text = text.Substring(StringTable.GetString235().Length);
             string digits = new string(text.TakeWhile(char.IsDigit).ToArray());
             return digits.Length > 0 ? int.Parse(digits) : 0;
-        }
-
-        /// <summary>
-        /// One group per group number of the trades, and one for each balance entry (deposit,
-        /// refund, withdrawal), in the order the groups closed. A group's balance and money box are
-        /// the account's after its last order.
-        /// </summary>
-        public static List<SPGroup> BuildGroups(List<SPOrder> orders)
-        {
-            var groups = new List<SPGroup>();
-            foreach (SPOrder order in orders.OrderBy(o => o.ClosedRank))
-            {
-                SPGroup group = order.IsMarket ? groups.Find(g => g.IsMarket && g.GroupID == order.GroupID) : null;
-                if (group == null)
-                {
-                    group = new SPGroup { GroupID = order.GroupID, Name = order.IsMarket ? order.GroupID.ToString() : order.Comment, Symbol = order.Symbol, StartDate = order.OpenedDatetime, OrderType = order.OrderType, Orders = new List<SPOrder>() };
-                    groups.Add(group);
-                }
-                group.Orders.Add(order);
-                group.OrderCount++;
-                if (order.OpenedDatetime < group.StartDate)
-                    group.StartDate = order.OpenedDatetime;
-                group.StopDate = order.ClosedDatetime;
-                group.TotalLots += order.Lot;
-                group.TotalSpread += order.SpreadAmount;
-                group.TotalSwap += order.Swap;
-                group.TotalProfit += order.NetProfitAmount;
-                group.LastMoneyBox = order.LastMoneyBox;
-                group.LastBalance = order.LastBalance;
-            }
-            return groups.OrderBy(g => g.Orders[g.Orders.Count - 1].ClosedRank).ToList();
         }
 
         private static void OnStateChanged(ScriptRule rule)
