@@ -3,16 +3,22 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using App;
 using AccountServices;
 using App.Security;
 using Charting;
+using DrasaVo.Core;
 using DrasaVo.Core.DbObjects;
 using DrasaVo.Core.Enums;
 using DrasaVo.Core.Exceptions;
+using DrasaVo.Core.Languages;
 using DrasaVo.Core.MQ4;
 using DrasaVo.Core.Models;
 using DrasaVo.Core.Trading;
 using DrasaVo.Support;
+using NeoTabControlLibrary;
 using Xunit;
 using Store = App.Security.PriceDataStore;
 
@@ -56,6 +62,11 @@ namespace DrasaVo.Tests
             PriceDataUtils.RefillDetailsPriceData(file);
             DrasaVo.Support.PriceDataStore.UpsertFile(false, file);
             source = new DataSource { DataSourceID = Guid.NewGuid(), Folder = folder, Symbol = "EURUSD", Currency = "USD", SpreadPip = 20, DataStartDate = March, DataEndDate = March.AddDays(29) };
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         static ScriptRule Rule()
@@ -156,6 +167,88 @@ namespace DrasaVo.Tests
             Assert.False(rule.IsPlaying || rule.IsQueued);
             ScriptPlayStore.Load();
             Assert.Null(ScriptPlayStore.FindLast(rule.ScriptRuleID, source.DataSourceID));
+        }
+
+        /// <summary>
+        /// The data-sources tab's Play queues the selected rules on the source shown: the list shows
+        /// the second queued while the first plays, each playing, then played; the open tab of the
+        /// first rule shows its new play.
+        /// </summary>
+        [Fact]
+        public void DataSourcesTab_PlaysTheSelectedRules_ShowingTheirStatesAndTheResult()
+        {
+            LangManager.Initialize();
+            ColorSchemeSettings.Initialize();
+            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new DrasaVo.Core.Account.FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
+            ScriptRuleStore.ReloadRules();
+            ScriptRule first = Rule(), second = Rule();
+            ScriptRuleStore.Save(first);
+            ScriptRuleStore.Save(second);
+            DataSourceStore.Load();
+            DataSourceStore.Save(source);
+            try
+            {
+                using (var form = new MainForm())
+                {
+                    form.Show();
+                    form.OpenScriptRuleTab(first, source);
+                    Application.DoEvents();
+                    var ruleTab = (ScriptRuleTab)form.Controls.OfType<TabWindow>().Single().SelectedTab;
+                    form.ShowDataSourceTab(source);
+                    var tab = (DataSourceTab)typeof(MainForm).GetField("tabRefunds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    var list = (ScriptRuleListView)typeof(DataSourceTab).GetField("lvRules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+                    // The current date column is hidden: its format (167) is a placeholder letter that is
+                    // no date format, so a rule with a play can't be listed with it (README).
+                    ScriptRuleListView.CurrentDateColumn.IsVisible = false;
+                    list.RebuildColumns();
+                    foreach (BrightIdeasSoftware.OLVListItem item in list.Items)
+                        item.Selected = item.RowObject == first || item.RowObject == second;
+                    list.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == LangManager.Current.OlvScriptRules_Play).PerformClick();
+
+                    int status = list.Columns.IndexOf(ScriptRuleListView.StatusColumn);
+                    var seen = new[] { new List<string>(), new List<string>() };
+                    ScriptRule[] rules = { first, second };
+                    DateTime until = DateTime.Now.AddMinutes(2);
+                    while ((first.IsQueued || first.IsPlaying || second.IsQueued || second.IsPlaying) && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                        foreach (BrightIdeasSoftware.OLVListItem item in list.Items)
+                        {
+                            int r = Array.IndexOf(rules, item.RowObject);
+                            ListViewItem.ListViewSubItem cell = item.SubItems[status];
+                            if (r >= 0 && !seen[r].Contains(cell.Text + " " + cell.BackColor.ToArgb()))
+                                seen[r].Add(cell.Text + " " + cell.BackColor.ToArgb());
+                        }
+                        Thread.Sleep(20);
+                    }
+                    Thread.Sleep(100);
+                    Application.DoEvents();
+
+                    string queued = LangManager.Current.OlvScriptRules_OnQueue + " " + HighlightPalette.GetQueuedColor().ToArgb();
+                    string playing = " " + HighlightPalette.GetPlayingColor().ToArgb();
+                    Assert.Contains(queued, seen[1]);
+                    Assert.True(seen[1].IndexOf(queued) < seen[1].FindIndex(t => t.EndsWith(playing)));
+                    Assert.Contains(seen[0], t => t.EndsWith(playing));
+                    foreach (BrightIdeasSoftware.OLVListItem item in list.Items)
+                    {
+                        var rule = (ScriptRule)item.RowObject;
+                        if (rule == first || rule == second)
+                            Assert.Equal(string.Format(App.StringTables.StringTable.GetString174(), rule.LastScriptPlay.TheaterFinishDate, LangManager.Current.OlvScriptRules_Played), item.SubItems[status].Text);
+                    }
+
+                    ScriptPlay play = first.LastScriptPlay;
+                    Assert.Null(first.TempEx);
+                    Assert.Equal(play.GroupList.Count, All(ruleTab).OfType<OrderGroupListView>().Single().Items.Count);
+                    Assert.Contains(All(ruleTab).OfType<Label>(), l => l.Text == CurrencyUtils.MoneyToString(play.CurrentBalance));
+                    form.Close();
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(AppPaths.GetRootFilePath(Text.StringTable.GetString581()));
+                typeof(AppSession).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
         }
     }
 }

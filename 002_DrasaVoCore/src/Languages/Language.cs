@@ -339,6 +339,7 @@ namespace DrasaVo.Core.Languages
         public string OlvScriptRules_MaxEquity { get; set; } = "Max. Equity";
         public string OlvScriptRules_OnQueue { get; set; } = "On Queue";
         public string OlvScriptRules_Orders { get; set; } = "Orders";
+        public string OlvScriptRules_Play { get; set; } = "Play";
         public string OlvScriptRules_Played { get; set; } = "Played";
         public string OlvScriptRules_Status { get; set; } = "Status";
         public string OlvScriptRules_msgEmptyList { get; set; } = "There are no script rules.";

@@ -4,6 +4,7 @@ using Charting;
 using Dialogs;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
+using DrasaVo.Core.Trading;
 using DrasaVo.Support;
 
 namespace App
@@ -11,8 +12,8 @@ namespace App
     /// <summary>
     /// The main window's data-sources tab: the data sources on the left, the rules beside them,
     /// each with its last play on the chosen source. Choosing a source shows the rules' plays on
-    /// it; activating a rule opens its tab. The lists' menus add and edit sources and rules and
-    /// rename a rule's category.
+    /// it; activating a rule opens its tab. The lists' menus add and edit sources and rules,
+    /// rename a rule's category and play the selected rules on the source.
     /// </summary>
     public class DataSourceTab : ChartTabPage
     {
@@ -42,12 +43,41 @@ namespace App
             this.lvRules.ContextMenuStrip.Items.Add(LangManager.Current.General_Add, null, delegate { this.NewRule(); });
             this.lvRules.ContextMenuStrip.Items.Add(LangManager.Current.General_Edit, null, delegate { this.EditRule(); });
             this.lvRules.ContextMenuStrip.Items.Add(LangManager.Current.FormScriptCatRename_frmText, null, delegate { this.RenameCategory(); });
+            this.lvRules.ContextMenuStrip.Items.Add(LangManager.Current.OlvScriptRules_Play, null, delegate { this.PlayRules(); });
             this.lvRules.ItemActivate += delegate
             {
                 ScriptRule rule = this.lvRules.SelectedRule();
                 if (rule != null)
                     ScriptRuleSelection.CurrentPreset.OpenScriptRuleTab(rule, this.dataSource);
             };
+            ScriptPlayer.StateChanged += this.ScriptPlayer_StateChanged;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                ScriptPlayer.StateChanged -= this.ScriptPlayer_StateChanged;
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// The selected rules are queued to play on the data source shown.
+        /// </summary>
+        private void PlayRules()
+        {
+            if (this.dataSource == null)
+                return;
+            foreach (ScriptRule rule in this.lvRules.EnumerateRules())
+                ScriptPlayer.Enqueue(rule, this.dataSource);
+        }
+
+        /// <summary>
+        /// A rule's row shows it queued, playing and played; the player reports from its own thread.
+        /// </summary>
+        private void ScriptPlayer_StateChanged(object sender, ScriptRuleEventArgs e)
+        {
+            if (this.IsHandleCreated)
+                this.BeginInvoke((MethodInvoker)delegate { this.lvRules.ReplaceRule(e.GetRule()); });
         }
 
         /// <summary>

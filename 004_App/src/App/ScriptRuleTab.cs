@@ -4,6 +4,8 @@ using App.Security;
 using Charting;
 using DrasaVo.Core.Enums;
 using DrasaVo.Core.Models;
+using DrasaVo.Core.Trading;
+using DrasaVo.Support;
 
 namespace App
 {
@@ -11,7 +13,7 @@ namespace App
     /// The main window's tab of one rule's play on a data source, named by the rule's number: the
     /// play's summary on top, its balance charts, and below them its orders over the source's
     /// prices and its groups. A play loaded from the store gets its orders and groups read when
-    /// the tab is first shown.
+    /// the tab is first shown; a new play of the rule on the source is shown when it ends.
     /// </summary>
     public class ScriptRuleTab : ChartTabPage
     {
@@ -35,12 +37,42 @@ namespace App
             this.Controls.Add(new Splitter() { Dock = DockStyle.Bottom });
             this.Controls.Add(this.pnlOrders);
             this.Controls.Add(this.summary);
+            ScriptPlayer.StateChanged += this.ScriptPlayer_StateChanged;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                ScriptPlayer.StateChanged -= this.ScriptPlayer_StateChanged;
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// A play of this rule on this tab's source that ends well is shown in place of the one
+        /// shown; the player reports from its own thread.
+        /// </summary>
+        private void ScriptPlayer_StateChanged(object sender, ScriptRuleEventArgs e)
+        {
+            ScriptRule played = e.GetRule();
+            if (played.ScriptRuleID != this.rule.ScriptRuleID || played.IsQueued || played.IsPlaying || played.TempEx != null
+                || this.dataSource == null || played.LastScriptPlay.DataSourceID != this.dataSource.DataSourceID || !this.IsHandleCreated)
+                return;
+            this.BeginInvoke((MethodInvoker)delegate
+            {
+                this.rule.LastDataSource = played.LastDataSource;
+                this.rule.LastScriptPlay = played.LastScriptPlay;
+                this.ShowPlay();
+            });
         }
 
         protected override void OnInitialized(EventArgs e)
         {
             base.OnInitialized(e);
+            this.ShowPlay();
+        }
 
+        private void ShowPlay()
+        {
             ScriptPlay play = this.rule.LastScriptPlay;
             if (play != null && play.OrderList == null)
                 ScriptPlayStore.LoadOrders(play);
@@ -51,6 +83,7 @@ namespace App
                 return;
 
             this.lvGroups.SetGroups(play.GroupList, false);
+            this.chartOrders.ResetCurves();
             if (this.dataSource != null)
             {
                 DateTime end = this.dataSource.DataEndDate ?? play.DataCurrentDate;
