@@ -53,14 +53,16 @@ namespace App
         /// </summary>
         private void ScriptPlayer_StateChanged(object sender, ScriptRuleEventArgs e)
         {
+            // The rule's last play is another source's once the data-sources tab shows that one.
             ScriptRule played = e.GetRule();
+            ScriptPlay play = played.LastScriptPlay;
             if (played.ScriptRuleID != this.rule.ScriptRuleID || played.IsQueued || played.IsPlaying || played.TempEx != null
-                || this.dataSource == null || played.LastScriptPlay.DataSourceID != this.dataSource.DataSourceID || !this.IsHandleCreated)
+                || play == null || this.dataSource == null || play.DataSourceID != this.dataSource.DataSourceID || !this.IsHandleCreated)
                 return;
             this.BeginInvoke((MethodInvoker)delegate
             {
-                this.rule.LastDataSource = played.LastDataSource;
-                this.rule.LastScriptPlay = played.LastScriptPlay;
+                this.rule.LastDataSource = this.dataSource;
+                this.rule.LastScriptPlay = play;
                 this.ShowPlay();
             });
         }
