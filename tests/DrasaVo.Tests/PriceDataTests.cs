@@ -13,6 +13,9 @@ using Trading.DataParsing;
 using Xunit;
 using Store = App.Security.PriceDataStore;
 
+// The program keeps its data root, session and forms in statics: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DrasaVo.Tests
 {
     /// <summary>
