@@ -68,7 +68,7 @@ namespace DrasaVo.Core.Languages
             case ClientSideTypes.User_Deleted: return LangManager.Current.Error_User_Deleted;
             case ClientSideTypes.User_NotFound: return LangManager.Current.Error_User_NotFound;
             case ClientSideTypes.Bar_Corrupted: return LangManager.Current.Error_Bar_Corrupted;
-            case ClientSideTypes.WrongSymbolForData: return "The symbol does not match the account currency.";
+            case ClientSideTypes.WrongSymbolForData: return LangManager.Current.Error_WrongSymbolForData;
             case ClientSideTypes.Undefined:
             default: throw new NotSupportedException();
          }

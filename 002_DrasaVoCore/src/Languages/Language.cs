@@ -59,6 +59,7 @@ namespace DrasaVo.Core.Languages
         public string Error_User_Deleted { get; set; } = "This user has been deleted.";
         public string Error_User_NotFound { get; set; } = "User not found.";
         public string Error_WebConnection { get; set; } = "Could not connect to the server.";
+        public string Error_WrongSymbolForData { get; set; } = "The symbol does not match the account currency.";
 
         public string FormAbout_frmText { get; set; } = "About";
         public string FormAbout_lblContact { get; set; } = "Contact";
