@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
@@ -9,9 +10,11 @@ namespace Dortavik.Library.Utils
 {
     public static class SerializeUtils
     {
+        private static readonly ConcurrentDictionary<Tuple<Type, Type[]>, XmlSerializer> serializers = new ConcurrentDictionary<Tuple<Type, Type[]>, XmlSerializer>();
+
         public static string XmlSerialize<T>(T obj)
         {
-            return XmlSerialize<T>(obj, new Type[0]);
+            return XmlSerialize<T>(obj, Type.EmptyTypes);
         }
 
         /// <summary>
@@ -19,7 +22,7 @@ namespace Dortavik.Library.Utils
         /// </summary>
         public static string XmlSerialize<T>(T obj, Type[] knownTypes)
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(T), knownTypes);
+            XmlSerializer serializer = GetSerializer(typeof(T), knownTypes);
             using (StringWriter writer = new StringWriter(CultureInfo.InvariantCulture))
             {
                 serializer.Serialize(writer, obj);
@@ -29,16 +32,26 @@ namespace Dortavik.Library.Utils
 
         public static T XmlDeserialize<T>(string xml)
         {
-            return XmlDeserialize<T>(xml, new Type[0]);
+            return XmlDeserialize<T>(xml, Type.EmptyTypes);
         }
 
         public static T XmlDeserialize<T>(string xml, Type[] knownTypes)
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(T), knownTypes);
+            XmlSerializer serializer = GetSerializer(typeof(T), knownTypes);
             using (StringReader reader = new StringReader(xml))
             {
                 return (T)serializer.Deserialize(reader);
             }
+        }
+
+        /// <summary>
+        /// One serializer per type and known-types array, made on first use: the framework keeps
+        /// none that was made with known types, and each new one builds and loads an assembly of
+        /// its own. The array counts by reference, as the callers pass one shared array.
+        /// </summary>
+        private static XmlSerializer GetSerializer(Type type, Type[] knownTypes)
+        {
+            return serializers.GetOrAdd(Tuple.Create(type, knownTypes), key => new XmlSerializer(key.Item1, key.Item2));
         }
 
         /// <summary>
