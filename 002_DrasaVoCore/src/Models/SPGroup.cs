@@ -137,12 +137,16 @@ namespace DrasaVo.Core.Models
 		public static List<SPGroup> ToGroups (this List<SPOrder> orders)
 		{
 			List<SPGroup> groups = new List<SPGroup> ();
+			Dictionary<int, SPGroup> tradeGroups = new Dictionary<int, SPGroup> ();
 			foreach (SPOrder order in orders) {
-				SPGroup group = order.OrderType == (int)EnmOrderType.OP_BALANCE ? null : groups.Find (g => g.GroupID == order.GroupID && g.OrderType != (int)EnmOrderType.OP_BALANCE);
-				if (group == null) {
-					group = new SPGroup { GroupID = order.GroupID, Name = order.OrderType == (int)EnmOrderType.OP_BALANCE ? order.Comment : order.GroupID.ToString (), Symbol = order.Symbol,
+				bool balance = MQ4Utils.DirIsDeposit (order.OrderType);
+				SPGroup group;
+				if (balance || !tradeGroups.TryGetValue (order.GroupID, out group)) {
+					group = new SPGroup { GroupID = order.GroupID, Name = balance ? order.Comment : order.GroupID.ToString (), Symbol = order.Symbol,
 						OrderType = order.OrderType, StartDate = order.OpenedDatetime, Orders = new List<SPOrder> () };
 					groups.Add (group);
+					if (!balance)
+						tradeGroups.Add (order.GroupID, group);
 				}
 				group.Orders.Add (order);
 				group.OrderCount++;
