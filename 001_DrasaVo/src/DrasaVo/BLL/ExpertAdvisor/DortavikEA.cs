@@ -94,6 +94,11 @@ namespace DrasaVo.BLL.ExpertAdvisor
         int _magicBase;
         int _groupCounter;
         double _dayProfit;
+        // The last sum GetDayProfit read from the history, with the day and history size it holds
+        // for.
+        double _dayHistoryProfit;
+        DateTime _dayHistoryDate;
+        int _dayHistoryCount = -1;
         int[] _abandonedGroups;
         List<Indicator> _tradeStartIndicators;
         List<Indicator> _instantCloseIndicators;
@@ -975,18 +980,25 @@ namespace DrasaVo.BLL.ExpertAdvisor
         }
 
         /// <summary>
-        /// Net profit of the own orders closed since the start of the current day.
+        /// Net profit of the own orders closed since the start of the current day. It is asked for
+        /// on every tick without a group, so the history is read again only when a day has begun
+        /// or an order has closed since the last read.
         /// </summary>
         private double GetDayProfit()
         {
-            double profit = 0d;
             DateTime today = Executor.TimeCurrent().Date;
+            int total = Executor.OrdersHistoryTotal();
+            if (today == _dayHistoryDate && total == _dayHistoryCount) return _dayHistoryProfit;
 
-            for (int i = Executor.OrdersHistoryTotal() - 1; i >= 0; i--)
+            double profit = 0d;
+            for (int i = total - 1; i >= 0; i--)
             {
                 if (Executor.OrderSelect(i, OrderStatus.ByPosition, OrderFilter.History) && IsOwnMarketOrder() && IsOwnMagic() && Executor.OrderCloseTime() >= today)
                     profit += GetOrderNetProfit();
             }
+            _dayHistoryDate = today;
+            _dayHistoryCount = total;
+            _dayHistoryProfit = profit;
             return profit;
         }
 
