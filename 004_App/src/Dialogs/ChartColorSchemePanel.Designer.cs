@@ -365,7 +365,6 @@ namespace Dialogs
             // colorSchemeColumn
             // 
             this.colorSchemeColumn.AspectName = "Name";
-            this.colorSchemeColumn.AspectName = "Name";
             this.colorSchemeColumn.CellVerticalAlignment = System.Drawing.StringAlignment.Center;
             this.colorSchemeColumn.IsEditable = false;
             this.colorSchemeColumn.MinimumWidth = 150;
