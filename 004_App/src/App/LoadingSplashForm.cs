@@ -6,7 +6,6 @@ namespace App
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
     using System.Windows.Forms;
 
     public class LoadingSplashForm : Form
@@ -26,14 +25,9 @@ namespace App
             this.UpdateLoadingText();
 
             // این روش برای ایجاد فرم با کادر گوشه گرد می باشد
-            // The rounded region is built from a path, which also works where Gdi32 is missing.
-            GraphicsPath corners = new GraphicsPath();
-            corners.AddArc(0, 0, 5, 5, 180, 90);
-            corners.AddArc(this.Width - 5, 0, 5, 5, 270, 90);
-            corners.AddArc(this.Width - 5, this.Height - 5, 5, 5, 0, 90);
-            corners.AddArc(0, this.Height - 5, 5, 5, 90, 90);
-            corners.CloseFigure();
-            this.Region = new Region(corners);
+            // The rounded region is built from a path, which also works where Gdi32 is missing;
+            // corners of 5 pixels across, as the native call drew them.
+            this.Region = new Region(B.ChangeTracker.RoundedRectangle(new Rectangle(0, 0, this.Width, this.Height), 2.5f));
             // The version label is set after the designer text so it overrides the placeholder.
             lblVersion.Text = Dialogs.Program.AppVersion;
         }
