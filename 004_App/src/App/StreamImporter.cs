@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using DrasaVo.Core.DbObjects;
 using DrasaVo.Support;
@@ -20,13 +19,9 @@ namespace App
             if (stream == null)
                 return;
 
-            string zipPath = AppPaths.GetTempFilePath(Guid.NewGuid().ToString());
             using (stream)
-            using (FileStream zipFile = File.Create(zipPath))
-                stream.CopyTo(zipFile);
-            using (ZipFile zip = ZipFile.Read(zipPath))
+            using (ZipFile zip = ZipFile.Read(stream))
                 zip.ExtractAll(App.Security.PriceDataStore.GetTicksFolder(), ExtractExistingFileAction.DoNotOverwrite);
-            File.Delete(zipPath);
 
             foreach (PriceDataFile file in App.Security.PriceDataStore.ScanPriceDataFiles())
             {
