@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using AccountServices;
+using Dortavik.Library.CoreEx;
 using Dortavik.Library.WinUI;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
@@ -20,10 +21,8 @@ namespace App
         private List<SPOrder> orders;
         private bool launchOnly;
 
-        private Label lblFile;
         private HintTextBox txtFile;
         private Button btnBrowse;
-        private Label lblPair;
         private HintTextBox txtPair;
         private CheckBox chkForceMode;
         private CheckBox chkLaunchOnly;
@@ -34,7 +33,8 @@ namespace App
             this.InitializeComponent();
             this.Text = LangManager.Current.FormMain_smiImportMTOrders;
             this.SetDescription(LangManager.Current.FormMain_smiImportMTOrders);
-            this.lblPair.Text = LangManager.Current.ListView_Symbol;
+            this.txtFile.CorrectWidth("Order file");
+            this.txtPair.CorrectWidth(LangManager.Current.ListView_Symbol);
         }
 
         public bool IsLaunchOnly()
@@ -78,10 +78,8 @@ namespace App
 
         private void InitializeComponent()
         {
-            this.lblFile = new Label();
             this.txtFile = new HintTextBox();
             this.btnBrowse = new Button();
-            this.lblPair = new Label();
             this.txtPair = new HintTextBox();
             this.chkForceMode = new CheckBox();
             this.chkLaunchOnly = new CheckBox();
@@ -90,16 +88,10 @@ namespace App
             pnlFields.SuspendLayout();
             this.SuspendLayout();
             // 
-            // lblFile
+            // txtFile, txtPair: the constructor puts their captions at their left
             // 
-            this.lblFile.Location = new Point(12, 15);
-            this.lblFile.Size = new Size(90, 20);
-            this.lblFile.Text = "Order file";
-            // 
-            // txtFile
-            // 
-            this.txtFile.Location = new Point(110, 12);
-            this.txtFile.Size = new Size(300, 20);
+            this.txtFile.Location = new Point(12, 12);
+            this.txtFile.Size = new Size(398, 20);
             this.txtFile.TabIndex = 0;
             // 
             // btnBrowse
@@ -110,15 +102,10 @@ namespace App
             this.btnBrowse.Text = "...";
             this.btnBrowse.Click += new EventHandler(this.btnBrowse_Click);
             // 
-            // lblPair
-            // 
-            this.lblPair.Location = new Point(12, 45);
-            this.lblPair.Size = new Size(90, 20);
-            // 
             // txtPair
             // 
-            this.txtPair.Location = new Point(110, 42);
-            this.txtPair.Size = new Size(100, 20);
+            this.txtPair.Location = new Point(12, 42);
+            this.txtPair.Size = new Size(198, 20);
             this.txtPair.TabIndex = 2;
             // 
             // chkForceMode
@@ -143,7 +130,7 @@ namespace App
             // 
             // pnlFields
             // 
-            pnlFields.Controls.AddRange(new Control[] { this.lblFile, this.txtFile, this.btnBrowse, this.lblPair, this.txtPair, this.chkForceMode, this.chkLaunchOnly, this.lblMessage });
+            pnlFields.Controls.AddRange(new Control[] { this.txtFile, this.btnBrowse, this.txtPair, this.chkForceMode, this.chkLaunchOnly, this.lblMessage });
             pnlFields.Dock = DockStyle.Fill;
             // 
             // ImportMtOrdersDialog

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Charting;
 using Dialogs;
+using Dortavik.Library.CoreEx;
 using Dortavik.Library.WinUI;
 using DrasaVo.Core.Languages;
 
@@ -20,12 +21,9 @@ namespace App
         private TabPage tpgConnection;
         private TabPage tpgPrimaryScheme;
         private TabPage tpgSecondaryScheme;
-        private Label lblServerAddress;
         private HintTextBox txtServerAddress;
         private CheckBox chkUseProxy;
-        private Label lblProxyHost;
         private HintTextBox txtProxyHost;
-        private Label lblTimeout;
         private HintTextBox txtTimeout;
         private ChartColorSchemePanel pnlPrimaryScheme;
         private ChartColorSchemePanel pnlSecondaryScheme;
@@ -35,6 +33,9 @@ namespace App
             this.access = access;
             this.InitializeComponent();
             this.Text = LangManager.Current.FormMain_smiOptions;
+            this.txtServerAddress.CorrectWidth("Server address");
+            this.txtProxyHost.CorrectWidth("Proxy host");
+            this.txtTimeout.CorrectWidth("Timeout (seconds)");
             this.SetDescription(LangManager.Current.FormMain_smiOptions);
             this.tpgPrimaryScheme.Text = LangManager.Current.Graph_Title_ForexInitial;
             this.tpgSecondaryScheme.Text = LangManager.Current.Graph_Title_BalanceInitial;
@@ -83,12 +84,9 @@ namespace App
             this.tpgConnection = new TabPage();
             this.tpgPrimaryScheme = new TabPage();
             this.tpgSecondaryScheme = new TabPage();
-            this.lblServerAddress = new Label();
             this.txtServerAddress = new HintTextBox();
             this.chkUseProxy = new CheckBox();
-            this.lblProxyHost = new Label();
             this.txtProxyHost = new HintTextBox();
-            this.lblTimeout = new Label();
             this.txtTimeout = new HintTextBox();
             this.pnlPrimaryScheme = new ChartColorSchemePanel();
             this.pnlSecondaryScheme = new ChartColorSchemePanel();
@@ -96,16 +94,11 @@ namespace App
             this.tpgConnection.SuspendLayout();
             this.SuspendLayout();
             // 
-            // lblServerAddress
+            // txtServerAddress, txtProxyHost, txtTimeout: the constructor puts their captions at
+            // their left
             // 
-            this.lblServerAddress.Location = new Point(12, 18);
-            this.lblServerAddress.Size = new Size(140, 20);
-            this.lblServerAddress.Text = "Server address";
-            // 
-            // txtServerAddress
-            // 
-            this.txtServerAddress.Location = new Point(160, 15);
-            this.txtServerAddress.Size = new Size(360, 20);
+            this.txtServerAddress.Location = new Point(12, 15);
+            this.txtServerAddress.Size = new Size(508, 20);
             this.txtServerAddress.TabIndex = 0;
             // 
             // chkUseProxy
@@ -115,38 +108,23 @@ namespace App
             this.chkUseProxy.TabIndex = 1;
             this.chkUseProxy.Text = "Use proxy";
             // 
-            // lblProxyHost
-            // 
-            this.lblProxyHost.Location = new Point(12, 78);
-            this.lblProxyHost.Size = new Size(140, 20);
-            this.lblProxyHost.Text = "Proxy host";
-            // 
             // txtProxyHost
             // 
-            this.txtProxyHost.Location = new Point(160, 75);
-            this.txtProxyHost.Size = new Size(360, 20);
+            this.txtProxyHost.Location = new Point(12, 75);
+            this.txtProxyHost.Size = new Size(508, 20);
             this.txtProxyHost.TabIndex = 2;
-            // 
-            // lblTimeout
-            // 
-            this.lblTimeout.Location = new Point(12, 108);
-            this.lblTimeout.Size = new Size(140, 20);
-            this.lblTimeout.Text = "Timeout (seconds)";
             // 
             // txtTimeout
             // 
-            this.txtTimeout.Location = new Point(160, 105);
-            this.txtTimeout.Size = new Size(80, 20);
+            this.txtTimeout.Location = new Point(12, 105);
+            this.txtTimeout.Size = new Size(228, 20);
             this.txtTimeout.TabIndex = 3;
             // 
             // tpgConnection
             // 
-            this.tpgConnection.Controls.Add(this.lblServerAddress);
             this.tpgConnection.Controls.Add(this.txtServerAddress);
             this.tpgConnection.Controls.Add(this.chkUseProxy);
-            this.tpgConnection.Controls.Add(this.lblProxyHost);
             this.tpgConnection.Controls.Add(this.txtProxyHost);
-            this.tpgConnection.Controls.Add(this.lblTimeout);
             this.tpgConnection.Controls.Add(this.txtTimeout);
             this.tpgConnection.Text = LangManager.Current.FormDataCenter_lblConnectionServer;
             // 
