@@ -41,8 +41,9 @@ namespace App
             DownloadManager.AddDownloadStarted(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
 
             // Zero means no size is saved yet: the form keeps its own.
-            if (SettingsStore.GetWindowWidth() > 0 && SettingsStore.GetWindowHeight() > 0)
-                this.Size = new Size(SettingsStore.GetWindowWidth(), SettingsStore.GetWindowHeight());
+            Size saved = new Size(SettingsStore.GetWindowWidth(), SettingsStore.GetWindowHeight());
+            if (saved.Width > 0 && saved.Height > 0)
+                this.Size = saved;
 
             base.OnLoad(e);
         }
