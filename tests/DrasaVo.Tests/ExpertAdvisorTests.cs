@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using AccountServices;
-using App.Security;
 using DrasaVo.BLL.ExpertAdvisor;
 using DrasaVo.BLL.IndicatorBase;
 using DrasaVo.BLL.Indicators;
@@ -18,10 +17,8 @@ using S = Text.StringTable;
 
 namespace DrasaVo.Tests
 {
-    public class ExpertAdvisorTests
+    public class ExpertAdvisorTests : RuntimeOnAccount
     {
-        static readonly DateTime Start = new DateTime(2012, 3, 7, 10, 0, 0);
-
         // A rule's advisor as stored: one "bar higher than the previous bar" indicator on M1.
         const string Xml = @"<?xml version=""1.0"" encoding=""utf-16""?>
 <EABase xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:type=""DortavikEA"">
@@ -32,15 +29,9 @@ namespace DrasaVo.Tests
   {0}
 </EABase>";
 
-        readonly Instrument eurUsd = new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, TickSize = 0.00001, LotMin = 0.01, LotMax = 100 };
-        readonly ForexAccount account = new ForexAccount(CurrencyEnums.USD, 100, false);
-        readonly MqlRuntime runtime = new MqlRuntime();
-
         public ExpertAdvisorTests()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            account.AddDeposit(10000, Start);
-            runtime.Initialize(account, eurUsd);
         }
 
         DortavikEA Load(string settings = "")
@@ -53,13 +44,10 @@ namespace DrasaVo.Tests
             return ea;
         }
 
-        // One tick a minute with a 20-point spread, through the chain a back-test plays.
+        // One tick a minute with a 20-point spread.
         void Feed(int minute, double bid)
         {
-            var tick = new PriceTick { Datetime = Start.AddMinutes(minute), Bid = bid, Ask = Math.Round(bid + 0.0002, 5) };
-            OrderManager.ProcessOpenOrders(account, eurUsd, tick);
-            account.ExecuteNewTick();
-            runtime.ProcessTick(tick);
+            base.Feed(minute, bid, Math.Round(bid + 0.0002, 5));
         }
 
         void Feed(int minute, params double[] bids)

@@ -11,29 +11,40 @@ using Xunit;
 
 namespace DrasaVo.Tests
 {
-    public class MqlRuntimeTests
+    /// <summary>
+    /// A runtime on a EURUSD instrument and an account of 10,000 USD at 1:100, as a back-test
+    /// sets them up; the tests of the runtime, the scripts and the expert advisor start from it.
+    /// </summary>
+    public abstract class RuntimeOnAccount
     {
-        static readonly DateTime Start = new DateTime(2012, 3, 7, 10, 0, 0);
+        protected static readonly DateTime Start = new DateTime(2012, 3, 7, 10, 0, 0);
 
-        readonly Instrument eurUsd = new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, TickSize = 0.00001 };
-        readonly ForexAccount account = new ForexAccount(CurrencyEnums.USD, 100, false);
-        readonly MqlRuntime runtime = new MqlRuntime();
+        protected readonly Instrument eurUsd = new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, TickSize = 0.00001, LotMin = 0.01, LotMax = 100 };
+        protected readonly ForexAccount account = new ForexAccount(CurrencyEnums.USD, 100, false);
+        protected readonly MqlRuntime runtime = new MqlRuntime();
 
-        public MqlRuntimeTests()
+        protected RuntimeOnAccount()
         {
             account.AddDeposit(10000, Start);
             runtime.Initialize(account, eurUsd);
-            runtime.AddTimeFrame(TIME_FRAMES.PERIOD_M1);
-            runtime.SetTimeFrame(TIME_FRAMES.PERIOD_M1);
         }
 
         // A tick runs through the chain a back-test plays: orders, account, then the runtime.
-        void Feed(int minute, double bid, double ask)
+        protected void Feed(int minute, double bid, double ask)
         {
             var tick = new PriceTick { Datetime = Start.AddMinutes(minute), Bid = bid, Ask = ask };
             OrderManager.ProcessOpenOrders(account, eurUsd, tick);
             account.ExecuteNewTick();
             runtime.ProcessTick(tick);
+        }
+    }
+
+    public class MqlRuntimeTests : RuntimeOnAccount
+    {
+        public MqlRuntimeTests()
+        {
+            runtime.AddTimeFrame(TIME_FRAMES.PERIOD_M1);
+            runtime.SetTimeFrame(TIME_FRAMES.PERIOD_M1);
         }
 
         [Fact]

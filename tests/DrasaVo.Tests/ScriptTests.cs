@@ -1,43 +1,24 @@
 using System;
 using System.Globalization;
-using AccountServices;
 using App.Security;
 using DrasaVo.BLL.MQLConstants;
-using DrasaVo.Core;
-using DrasaVo.Core.Enums;
-using DrasaVo.Core.Models;
 using Trading.DataParsing;
 using Xunit;
 using S = Text.StringTable;
 
 namespace DrasaVo.Tests
 {
-    public class ScriptTests
+    public class ScriptTests : RuntimeOnAccount
     {
-        static readonly DateTime Start = new DateTime(2012, 3, 7, 10, 0, 0);
-
-        readonly Instrument eurUsd = new Instrument { SymbolBase = CurrencyEnums.EUR, SymbolCounter = CurrencyEnums.USD, LotSize = 100000, Digits = 5, TickSize = 0.00001 };
-        readonly ForexAccount account = new ForexAccount(CurrencyEnums.USD, 100, false);
-        readonly MqlRuntime runtime = new MqlRuntime();
         readonly MqlContext mql;
 
         public ScriptTests()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            account.AddDeposit(10000, Start);
-            runtime.Initialize(account, eurUsd);
             runtime.AddTimeFrame(TIME_FRAMES.PERIOD_M1);
             runtime.SetTimeFrame(TIME_FRAMES.PERIOD_M1);
             mql = runtime;
             Feed(0, 1.30000, 1.30020);
-        }
-
-        void Feed(int minute, double bid, double ask)
-        {
-            var tick = new PriceTick { Datetime = Start.AddMinutes(minute), Bid = bid, Ask = ask };
-            OrderManager.ProcessOpenOrders(account, eurUsd, tick);
-            account.ExecuteNewTick();
-            runtime.ProcessTick(tick);
         }
 
         void Close(int ticket)
