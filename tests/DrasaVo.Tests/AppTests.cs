@@ -1,21 +1,18 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AccountServices;
 using App;
 using Dialogs;
 using Dortavik.Library.WinUI;
-using DrasaVo.Core.Account;
-using DrasaVo.Core.DbObjects;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
 using DrasaVo.Support;
 using NeoTabControlLibrary;
 using Xunit;
+using static DrasaVo.Tests.TestUi;
 
 namespace DrasaVo.Tests
 {
@@ -26,26 +23,7 @@ namespace DrasaVo.Tests
     [Collection("DataRoot")]
     public class AppTests
     {
-        const string ClosedPort = "http://127.0.0.1:1/";
         readonly string Root = TestRoot.Dir;
-
-        /// <summary>
-        /// Runs the form work on a thread of its own, as the program's UI thread.
-        /// </summary>
-        static void OnUiThread(Action work)
-        {
-            Exception failure = null;
-            var thread = new Thread(() =>
-            {
-                try { work(); }
-                catch (Exception ex) { failure = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the UI thread did not end");
-            if (failure != null)
-                throw new Exception("on the UI thread", failure);
-        }
 
         static T WaitFor<T>(Func<T> find) where T : class
         {
@@ -57,16 +35,6 @@ namespace DrasaVo.Tests
                 Thread.Sleep(100);
             }
             throw new TimeoutException();
-        }
-
-        static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in AllControls(child))
-                    yield return inner;
-            }
         }
 
         /// <summary>
@@ -125,8 +93,7 @@ namespace DrasaVo.Tests
         {
             LangManager.Initialize();
             ScriptRuleStore.ReloadRules();
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
+            OpenSession();
             SettingsStore.SetCulture(null);
 
             OnUiThread(() =>
@@ -198,8 +165,7 @@ namespace DrasaVo.Tests
             ScriptRuleStore.ReloadRules();
             AppSession.ServerAddress = ClosedPort;
             AppSession.Initialize();
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
+            OpenSession();
 
             OnUiThread(() =>
             {

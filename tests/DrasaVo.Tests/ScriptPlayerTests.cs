@@ -20,6 +20,7 @@ using DrasaVo.Core.Trading;
 using DrasaVo.Support;
 using NeoTabControlLibrary;
 using Xunit;
+using static DrasaVo.Tests.TestUi;
 using Store = App.Security.PriceDataStore;
 
 namespace DrasaVo.Tests
@@ -62,11 +63,6 @@ namespace DrasaVo.Tests
             PriceDataUtils.RefillDetailsPriceData(file);
             DrasaVo.Support.PriceDataStore.UpsertFile(false, file);
             source = new DataSource { DataSourceID = Guid.NewGuid(), Folder = folder, Symbol = "EURUSD", Currency = "USD", SpreadPip = 20, DataStartDate = March, DataEndDate = March.AddDays(29) };
-        }
-
-        static IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         static ScriptRule Rule()
@@ -179,8 +175,7 @@ namespace DrasaVo.Tests
         {
             LangManager.Initialize();
             ColorSchemeSettings.Initialize();
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new DrasaVo.Core.Account.FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
+            OpenSession();
             ScriptRuleStore.ReloadRules();
             ScriptRule first = Rule(), second = Rule();
             ScriptRuleStore.Save(first);
@@ -196,8 +191,8 @@ namespace DrasaVo.Tests
                     Application.DoEvents();
                     var ruleTab = (ScriptRuleTab)form.Controls.OfType<TabWindow>().Single().SelectedTab;
                     form.ShowDataSourceTab(source);
-                    var tab = (DataSourceTab)typeof(MainForm).GetField("tabRefunds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    var list = (ScriptRuleListView)typeof(DataSourceTab).GetField("lvRules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+                    var tab = Field<DataSourceTab>(form, "tabRefunds");
+                    var list = Field<ScriptRuleListView>(tab, "lvRules");
                     // The current date column is hidden: its format (167) is a placeholder letter that is
                     // no date format, so a rule with a play can't be listed with it (README).
                     ScriptRuleListView.CurrentDateColumn.IsVisible = false;
@@ -239,15 +234,15 @@ namespace DrasaVo.Tests
 
                     ScriptPlay play = first.LastScriptPlay;
                     Assert.Null(first.TempEx);
-                    Assert.Equal(play.GroupList.Count, All(ruleTab).OfType<OrderGroupListView>().Single().Items.Count);
-                    Assert.Contains(All(ruleTab).OfType<Label>(), l => l.Text == CurrencyUtils.MoneyToString(play.CurrentBalance));
+                    Assert.Equal(play.GroupList.Count, AllControls(ruleTab).OfType<OrderGroupListView>().Single().Items.Count);
+                    Assert.Contains(AllControls(ruleTab).OfType<Label>(), l => l.Text == CurrencyUtils.MoneyToString(play.CurrentBalance));
                     form.Close();
                 }
             }
             finally
             {
                 System.IO.File.Delete(AppPaths.GetRootFilePath(Text.StringTable.GetString581()));
-                typeof(AppSession).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                EndSession();
             }
         }
     }

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using App;
@@ -21,6 +19,7 @@ using DrasaVo.Core.Models;
 using DrasaVo.Core.Windows;
 using DrasaVo.Support;
 using Xunit;
+using static DrasaVo.Tests.TestUi;
 using Store = App.Security.PriceDataStore;
 
 namespace DrasaVo.Tests
@@ -38,7 +37,7 @@ namespace DrasaVo.Tests
         public UiDataTests()
         {
             LangManager.Initialize();
-            AppSession.ServerAddress = "http://127.0.0.1:1/";
+            AppSession.ServerAddress = ClosedPort;
             AppSession.Initialize();
         }
 
@@ -48,30 +47,16 @@ namespace DrasaVo.Tests
         /// </summary>
         static void RunModal<T>(Action open, Action<T> steps) where T : Form
         {
-            Exception failure = null;
-            var thread = new Thread(() =>
+            OnUiThread(() =>
             {
                 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += delegate
+                WithDialog<T>(open, form =>
                 {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (form == null) return;
-                    timer.Stop();
-                    try { steps(form); }
-                    catch (Exception ex) { failure = ex; }
-                    if (!form.IsDisposed && form.Visible) form.Close();
-                };
-                timer.Start();
-                try { open(); }
-                catch (Exception ex) { failure = failure ?? ex; }
-                timer.Dispose();
+                    steps(form);
+                    if (!form.IsDisposed && form.Visible)
+                        form.Close();
+                });
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the UI thread did not end");
-            if (failure != null)
-                ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         static void Until(Func<bool> done)
@@ -82,11 +67,6 @@ namespace DrasaVo.Tests
                 Thread.Sleep(20);
             }
             Assert.True(done());
-        }
-
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         static string[] Row(ListView list, int row)
@@ -147,8 +127,7 @@ namespace DrasaVo.Tests
             ChangeTracker.ImportPriceData(WriteCsv("Imported", "GBPUSD.csv", "2012-04-02,09:00:00,1.6"));
             PriceDataFile imported = PriceDataStore.GetSecondaryFiles().Single();
             var own = new UserPriceDataFile { PriceDataFileID = installed.PriceDataFileID, Folder = "Service", Symbol = "EURUSD", YearIndex = 2012, MonthIndex = 3, DownloadState = DownloadStates.Installed };
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), UserPriceDataFiles = new List<UserPriceDataFile> { own } } });
+            OpenSession(own);
             bool result = false;
 
             try
@@ -193,7 +172,7 @@ namespace DrasaVo.Tests
             finally
             {
                 // The session ends with the test.
-                typeof(AppSession).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                EndSession();
             }
             Assert.True(result);
         }

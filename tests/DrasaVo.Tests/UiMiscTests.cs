@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -13,15 +12,13 @@ using Charting;
 using Dialogs;
 using Dortavik.Library.WinUI;
 using DrasaVo.BLL.Indicators;
-using DrasaVo.Core.Account;
-using DrasaVo.Core.DbObjects;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
 using DrasaVo.Support;
 using NeoTabControlLibrary;
 using Xunit;
+using static DrasaVo.Tests.TestUi;
 using S = Text.StringTable;
-using Timer = System.Windows.Forms.Timer;
 
 namespace DrasaVo.Tests
 {
@@ -33,8 +30,6 @@ namespace DrasaVo.Tests
     [Collection("DataRoot")]
     public class UiMiscTests
     {
-        const string ClosedPort = "http://127.0.0.1:1/";
-
         static UiMiscTests()
         {
             Assert.NotNull(TestRoot.Dir);
@@ -50,12 +45,10 @@ namespace DrasaVo.Tests
         static void WithMainForm(Action<MainForm, MenuStrip> work)
         {
             ScriptRuleStore.ReloadRules();
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
-            Exception failure = null;
-            var thread = new Thread(() =>
+            OpenSession();
+            try
             {
-                try
+                OnUiThread(() =>
                 {
                     using (var form = new MainForm())
                     {
@@ -64,55 +57,18 @@ namespace DrasaVo.Tests
                         work(form, form.MainMenuStrip);
                         form.Close();
                     }
-                }
-                catch (Exception ex) { failure = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(3)), "the UI thread did not end");
-            // The session ends with the window, so the other tests find none open.
-            typeof(AppSession).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            if (failure != null)
-                throw new Exception("on the UI thread", failure);
-        }
-
-        /// <summary>
-        /// Clicks the menu item and, while the modal dialog it opens runs, hands that dialog to the
-        /// test once it shows; the test closes it.
-        /// </summary>
-        static void ClickAndDrive<T>(ToolStripItem item, Action<T> drive) where T : Form
-        {
-            Exception failure = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+                }, 3);
+            }
+            finally
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                try { drive(form); }
-                catch (Exception ex) { failure = ex; form.Close(); }
-            };
-            timer.Start();
-            item.PerformClick();
-            timer.Dispose();
-            if (failure != null)
-                throw new Exception("in the dialog", failure);
+                // The session ends with the window.
+                EndSession();
+            }
         }
 
         static ToolStripMenuItem Item(MenuStrip menu, int top, int index)
         {
             return (ToolStripMenuItem)((ToolStripMenuItem)menu.Items[top]).DropDownItems[index];
-        }
-
-        static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in AllControls(child))
-                    yield return inner;
-            }
         }
 
         static T Tab<T>(MainForm form) where T : NeoTabPage
@@ -135,7 +91,7 @@ namespace DrasaVo.Tests
             Color canvas = Color.FromArgb(12, 34, 56), secondary = ColorSchemeSettings.GetSecondaryScheme().Canvas;
             try
             {
-                WithMainForm((form, menu) => ClickAndDrive<OptionsDialog>(Item(menu, 2, 5), dialog =>
+                WithMainForm((form, menu) => WithDialog<OptionsDialog>(Item(menu, 2, 5).PerformClick, dialog =>
                 {
                     HintTextBox[] boxes = AllControls(dialog).OfType<HintTextBox>().ToArray();
                     HintTextBox server = boxes[0], timeout = boxes[2];
@@ -185,7 +141,7 @@ namespace DrasaVo.Tests
         [Fact]
         public void About_ShowsTheVersion()
         {
-            WithMainForm((form, menu) => ClickAndDrive<AboutDialog>(Item(menu, 6, 3), dialog =>
+            WithMainForm((form, menu) => WithDialog<AboutDialog>(Item(menu, 6, 3).PerformClick, dialog =>
             {
                 Assert.Contains(AllControls(dialog).OfType<Label>(), l => l.Text == Program.AppVersion);
                 dialog.CancelButton.PerformClick();
@@ -212,7 +168,7 @@ namespace DrasaVo.Tests
                 var updateNow = (ToolStripMenuItem)menu.Items[7];
                 updateNow.Visible = true;
                 string message = LangManager.Current.Error_WebConnection;
-                ClickAndDrive<UpdateProgressForm>(updateNow, window =>
+                WithDialog<UpdateProgressForm>(updateNow.PerformClick, window =>
                 {
                     for (int i = 0; i < 300 && !AllControls(window).Any(l => l.Text == message); i++)
                     {
@@ -322,7 +278,7 @@ namespace DrasaVo.Tests
             string bad = WriteOrders("bad-orders.csv", "14,yesterday,0,1,EURUSD"), good = WriteOrders("orders.csv");
             WithMainForm((form, menu) =>
             {
-                ClickAndDrive<ImportMtOrdersDialog>(Item(menu, 3, 1), dialog =>
+                WithDialog<ImportMtOrdersDialog>(Item(menu, 3, 1).PerformClick, dialog =>
                 {
                     HintTextBox[] boxes = AllControls(dialog).OfType<HintTextBox>().ToArray();
                     Color normal = boxes[0].BackColor;

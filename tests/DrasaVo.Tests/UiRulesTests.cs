@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using App;
 using App.Security;
@@ -13,16 +12,14 @@ using Dortavik.Library.Utils;
 using Dortavik.Library.WinUI;
 using DrasaVo.BLL.ExpertAdvisor;
 using DrasaVo.Core;
-using DrasaVo.Core.Account;
-using DrasaVo.Core.DbObjects;
 using DrasaVo.Core.Enums;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
 using DrasaVo.Support;
 using NeoTabControlLibrary;
 using Xunit;
+using static DrasaVo.Tests.TestUi;
 using PriceChart = App.PriceChart;
-using Timer = System.Windows.Forms.Timer;
 
 namespace DrasaVo.Tests
 {
@@ -43,8 +40,7 @@ namespace DrasaVo.Tests
             RefundRuleCache.Load();
             OrderFileStore.Initialize();
             ScriptPlayStore.Load();
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
+            OpenSession();
             return TestRoot.Dir;
         }
 
@@ -54,46 +50,7 @@ namespace DrasaVo.Tests
         public void Dispose()
         {
             System.IO.File.Delete(AppPaths.GetRootFilePath(Text.StringTable.GetString581()));
-            typeof(AppSession).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        }
-
-        static T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in AllControls(child))
-                    yield return inner;
-            }
-        }
-
-        /// <summary>
-        /// Runs the command; the dialog of type T it opens is handed to the test's work, which
-        /// must close it.
-        /// </summary>
-        static void WithDialog<T>(Action command, Action<T> work) where T : Form
-        {
-            bool seen = false;
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += delegate
-                {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
-                    seen = true;
-                    work(dialog);
-                };
-                timer.Start();
-                command();
-            }
-            Assert.True(seen);
+            EndSession();
         }
 
         /// <summary>
@@ -172,12 +129,12 @@ namespace DrasaVo.Tests
 
                 WithDialog<ScriptRuleDialog>(edit.PerformClick, dialog =>
                 {
-                    Get<HintTextBox>(dialog, "txtDeposit").Text = "8000";
-                    Get<HintTextBox>(dialog, "txtTP").Text = "45";
-                    Get<CheckBox>(dialog, "chkWeekend").Checked = true;
-                    Get<RadioButton[]>(dialog, "rdoFoulRules")[(int)FoulCancelRules.OnTomorrow - 1].Checked = true;
-                    Get<CheckGroupBox>(dialog, "grpMartingale").Checked = false;
-                    Get<CheckBox>(dialog, "chkWithdrawWeekly").Checked = false;
+                    Field<HintTextBox>(dialog, "txtDeposit").Text = "8000";
+                    Field<HintTextBox>(dialog, "txtTP").Text = "45";
+                    Field<CheckBox>(dialog, "chkWeekend").Checked = true;
+                    Field<RadioButton[]>(dialog, "rdoFoulRules")[(int)FoulCancelRules.OnTomorrow - 1].Checked = true;
+                    Field<CheckGroupBox>(dialog, "grpMartingale").Checked = false;
+                    Field<CheckBox>(dialog, "chkWithdrawWeekly").Checked = false;
                     dialog.AcceptButton.PerformClick();
                 });
             }
@@ -202,14 +159,14 @@ namespace DrasaVo.Tests
             bool confirmed = true;
             WithDialog<ScriptRuleDialog>(() => confirmed = ScriptRuleDialog.EditScriptRule(ref rule), dialog =>
             {
-                var leverage = Get<HintTextBox>(dialog, "txtLeverage");
+                var leverage = Field<HintTextBox>(dialog, "txtLeverage");
                 leverage.Text = "";
                 dialog.AcceptButton.PerformClick();
                 Assert.True(dialog.Visible);
                 Assert.Equal(Color.MistyRose, leverage.BackColor);
 
                 leverage.Text = "50";
-                var multipliers = Get<HintTextBox>(dialog, "txtMTX");
+                var multipliers = Field<HintTextBox>(dialog, "txtMTX");
                 multipliers.Text = "1; two";
                 dialog.AcceptButton.PerformClick();
                 Assert.True(dialog.Visible);
@@ -234,15 +191,15 @@ namespace DrasaVo.Tests
                 int count = DataSourceStore.GetDataSources().Count;
                 WithDialog<DataSourceDialog>(sources.ContextMenuStrip.Items[0].PerformClick, dialog =>
                 {
-                    Get<ComboBox>(dialog, "cmbSymbol").Text = "EURUSD";
-                    Get<ComboBox>(dialog, "cmbFolder").Text = "made";
-                    Get<ComboBox>(dialog, "cmbCurrency").Text = "EUR";
-                    Get<HintTextBox>(dialog, "txtSpread").Text = "2";
-                    Get<HintTextBox>(dialog, "txtPipCorrection").Text = "1";
-                    Get<DateTimePicker>(dialog, "dtpStartTime").Value = new DateTime(2012, 3, 1);
-                    Get<CheckBox>(dialog, "chkHasEnd").Checked = true;
-                    Get<DateTimePicker>(dialog, "dtpEndTime").Value = new DateTime(2012, 3, 31);
-                    Get<HintTextBox>(dialog, "txtComment").Text = "march";
+                    Field<ComboBox>(dialog, "cmbSymbol").Text = "EURUSD";
+                    Field<ComboBox>(dialog, "cmbFolder").Text = "made";
+                    Field<ComboBox>(dialog, "cmbCurrency").Text = "EUR";
+                    Field<HintTextBox>(dialog, "txtSpread").Text = "2";
+                    Field<HintTextBox>(dialog, "txtPipCorrection").Text = "1";
+                    Field<DateTimePicker>(dialog, "dtpStartTime").Value = new DateTime(2012, 3, 1);
+                    Field<CheckBox>(dialog, "chkHasEnd").Checked = true;
+                    Field<DateTimePicker>(dialog, "dtpEndTime").Value = new DateTime(2012, 3, 31);
+                    Field<HintTextBox>(dialog, "txtComment").Text = "march";
                     dialog.AcceptButton.PerformClick();
                 });
 
@@ -277,18 +234,18 @@ namespace DrasaVo.Tests
                 dialog.AcceptButton.PerformClick();
                 Assert.True(dialog.Visible);
 
-                Get<ComboBox>(dialog, "cmbSymbol").Text = "EURUSD";
-                var spread = Get<HintTextBox>(dialog, "txtSpread");
+                Field<ComboBox>(dialog, "cmbSymbol").Text = "EURUSD";
+                var spread = Field<HintTextBox>(dialog, "txtSpread");
                 spread.Text = "2.5";
-                Get<HintTextBox>(dialog, "txtPipCorrection").Text = "0";
+                Field<HintTextBox>(dialog, "txtPipCorrection").Text = "0";
                 dialog.AcceptButton.PerformClick();
                 Assert.True(dialog.Visible);
                 Assert.Equal(Color.MistyRose, spread.BackColor);
 
                 spread.Text = "2";
-                Get<DateTimePicker>(dialog, "dtpStartTime").Value = new DateTime(2012, 3, 1);
-                Get<CheckBox>(dialog, "chkHasEnd").Checked = true;
-                Get<DateTimePicker>(dialog, "dtpEndTime").Value = new DateTime(2012, 2, 1);
+                Field<DateTimePicker>(dialog, "dtpStartTime").Value = new DateTime(2012, 3, 1);
+                Field<CheckBox>(dialog, "chkHasEnd").Checked = true;
+                Field<DateTimePicker>(dialog, "dtpEndTime").Value = new DateTime(2012, 2, 1);
                 dialog.AcceptButton.PerformClick();
                 Assert.True(dialog.Visible);
                 dialog.CancelButton.PerformClick();
@@ -319,10 +276,10 @@ namespace DrasaVo.Tests
                 Select(rules, ScriptRuleStore.GetRules().Single(r => r.ScriptRuleID == second.ScriptRuleID));
                 WithDialog<CategoryRenameDialog>(rules.ContextMenuStrip.Items[2].PerformClick, dialog =>
                 {
-                    Assert.Equal("Scalp", Get<HintTextBox>(dialog, "txtOldCategory").Text);
+                    Assert.Equal("Scalp", Field<HintTextBox>(dialog, "txtOldCategory").Text);
                     dialog.AcceptButton.PerformClick();
                     Assert.True(dialog.Visible);
-                    Get<HintTextBox>(dialog, "txtNewCategory").Text = "Swing";
+                    Field<HintTextBox>(dialog, "txtNewCategory").Text = "Swing";
                     dialog.AcceptButton.PerformClick();
                 });
             }
