@@ -46,6 +46,32 @@ namespace DrasaVo.Tests
         {
             return new PriceTick { Datetime = new DateTime(2012, 3, 7, 10, minute, second, 250), Bid = bid };
         }
+
+        /// <summary>
+        /// A MetaTrader history file in the data root: version, copyright, symbol, period, digits,
+        /// two times and 52 bytes unused; then per bar its time, open, low, high, close and volume.
+        /// </summary>
+        public static string WriteHst(string name, int digits, params double[][] bars)
+        {
+            string path = Path.Combine(Dir, name);
+            using (var w = new BinaryWriter(System.IO.File.Create(path), Encoding.ASCII))
+            {
+                w.Write(400);
+                w.Write(Encoding.ASCII.GetBytes("(C)opyright".PadRight(64, '\0')));
+                w.Write(Encoding.ASCII.GetBytes("EURUSD".PadRight(12, '\0')));
+                w.Write(60);
+                w.Write(digits);
+                w.Write(0);
+                w.Write(0);
+                w.Write(new byte[52]);
+                foreach (double[] b in bars)
+                {
+                    w.Write((int)b[0]);
+                    for (int i = 1; i < 6; i++) w.Write(b[i]);
+                }
+            }
+            return path;
+        }
     }
 
     [Collection("DataRoot")]
@@ -72,33 +98,11 @@ namespace DrasaVo.Tests
             Assert.IsType<FormatException>(ex.InnerException);
         }
 
-        string WriteHst(int digits, params double[][] bars)
-        {
-            string path = Path.Combine(Root, Guid.NewGuid().ToString("N") + ".hst");
-            using (var w = new BinaryWriter(File.Create(path), Encoding.ASCII))
-            {
-                w.Write(400);
-                w.Write(Encoding.ASCII.GetBytes("(C)opyright".PadRight(64, '\0')));
-                w.Write(Encoding.ASCII.GetBytes("EURUSD".PadRight(12, '\0')));
-                w.Write(60);
-                w.Write(digits);
-                w.Write(0);
-                w.Write(0);
-                w.Write(new byte[52]);
-                foreach (double[] b in bars)
-                {
-                    w.Write((int)b[0]);
-                    for (int i = 1; i < 6; i++) w.Write(b[i]);
-                }
-            }
-            return path;
-        }
-
         [Fact]
         public void Parser_ReadsMt4History()
         {
             // time, open, low, high, close, volume as the .hst record stores them.
-            string path = WriteHst(4, new[] { 1331114400d, 1.30004, 1.29, 1.32, 1.31, 17 }, new[] { 1331118000d, 1.31, 1.30, 1.33, 1.325, 9 });
+            string path = TestRoot.WriteHst("history.hst", 4, new[] { 1331114400d, 1.30004, 1.29, 1.32, 1.31, 17 }, new[] { 1331118000d, 1.31, 1.30, 1.33, 1.325, 9 });
             App.Security.OrderRecord header = PriceRecordParser.ReadHeader(path);
             Assert.Equal("EURUSD", header.Comment);
             Assert.Equal(TimeSpan.FromHours(1), header.Duration);
@@ -110,7 +114,7 @@ namespace DrasaVo.Tests
             Assert.Equal(new[] { 1.3, 1.32, 1.29, 1.31 }, new[] { bars[0].Open, bars[0].High, bars[0].Low, bars[0].Close });
             Assert.Equal(9, bars[1].Volume);
 
-            var bad = Assert.Throws<ClientSideException>(() => PriceRecordParser.ReadHeader(WriteHst(0)));
+            var bad = Assert.Throws<ClientSideException>(() => PriceRecordParser.ReadHeader(TestRoot.WriteHst("no-digits.hst", 0)));
             Assert.Equal(ClientSideTypes.Bar_Corrupted, bad.ExType);
         }
 

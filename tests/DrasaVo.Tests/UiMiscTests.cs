@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using App;
@@ -182,31 +181,6 @@ namespace DrasaVo.Tests
         }
 
         /// <summary>
-        /// Bars of a MetaTrader history file (version, copyright, symbol, period, digits, two
-        /// times, 52 bytes unused; then time, open, low, high, close and volume per bar).
-        /// </summary>
-        static string WriteHistory(string name, int digits, List<PriceBar> bars)
-        {
-            string path = Path.Combine(TestRoot.Dir, name);
-            using (var writer = new BinaryWriter(File.Create(path), Encoding.ASCII))
-            {
-                writer.Write(401);
-                writer.Write(new char[64]);
-                writer.Write("EURUSD".PadRight(12, '\0').ToCharArray());
-                writer.Write(60);
-                writer.Write(digits);
-                writer.Write(new byte[60]);
-                foreach (PriceBar bar in bars)
-                {
-                    writer.Write((int)(bar.Datetime - new DateTime(1970, 1, 1)).TotalSeconds);
-                    foreach (double value in new double[] { bar.Open, bar.Low, bar.High, bar.Close, bar.Volume })
-                        writer.Write(value);
-                }
-            }
-            return path;
-        }
-
-        /// <summary>
         /// Help's hidden Test Mode shows the Indicators menu; its Calculation Test opens the tab,
         /// which refuses a broken history file with the program's message, lists the indicators
         /// with the share of the bars their period takes, and computes the chosen one over the
@@ -221,7 +195,8 @@ namespace DrasaVo.Tests
                 double open = Math.Round(1.3 + 0.002 * Math.Sin(k / 3.0), 5), close = Math.Round(open + 0.0006 * Math.Cos(k), 5);
                 return new PriceBar(new DateTime(2012, 3, 7, 1, 0, 0).AddHours(k), open, Math.Max(open, close) + 0.0004, Math.Min(open, close) - 0.0003, close, 40 + k);
             }).ToList();
-            string broken = WriteHistory("broken.hst", 9, bars), history = WriteHistory("eurusd60.hst", 5, bars);
+            double[][] records = bars.Select(b => new[] { (b.Datetime - new DateTime(1970, 1, 1)).TotalSeconds, b.Open, b.Low, b.High, b.Close, b.Volume }).ToArray();
+            string broken = TestRoot.WriteHst("broken.hst", 9, records), history = TestRoot.WriteHst("eurusd60.hst", 5, records);
 
             WithMainForm((form, menu) =>
             {
