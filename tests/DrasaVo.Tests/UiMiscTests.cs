@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using App;
@@ -13,15 +11,13 @@ using Charting;
 using Dialogs;
 using Dortavik.Library.WinUI;
 using DrasaVo.BLL.Indicators;
-using DrasaVo.Core.Account;
-using DrasaVo.Core.DbObjects;
 using DrasaVo.Core.Languages;
 using DrasaVo.Core.Models;
 using DrasaVo.Support;
 using NeoTabControlLibrary;
 using Xunit;
+using static DrasaVo.Tests.TestUi;
 using S = Text.StringTable;
-using Timer = System.Windows.Forms.Timer;
 
 namespace DrasaVo.Tests
 {
@@ -33,8 +29,6 @@ namespace DrasaVo.Tests
     [Collection("DataRoot")]
     public class UiMiscTests
     {
-        const string ClosedPort = "http://127.0.0.1:1/";
-
         static UiMiscTests()
         {
             Assert.NotNull(TestRoot.Dir);
@@ -50,12 +44,10 @@ namespace DrasaVo.Tests
         static void WithMainForm(Action<MainForm, MenuStrip> work)
         {
             ScriptRuleStore.ReloadRules();
-            typeof(AppSession).GetMethod("Open", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new FTAccount { UserID = Guid.NewGuid(), FullName = "Ada Lovelace", UserPriceDataFiles = new List<UserPriceDataFile>() } });
-            Exception failure = null;
-            var thread = new Thread(() =>
+            OpenSession();
+            try
             {
-                try
+                OnUiThread(() =>
                 {
                     using (var form = new MainForm())
                     {
@@ -64,55 +56,18 @@ namespace DrasaVo.Tests
                         work(form, form.MainMenuStrip);
                         form.Close();
                     }
-                }
-                catch (Exception ex) { failure = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(3)), "the UI thread did not end");
-            // The session ends with the window, so the other tests find none open.
-            typeof(AppSession).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            if (failure != null)
-                throw new Exception("on the UI thread", failure);
-        }
-
-        /// <summary>
-        /// Clicks the menu item and, while the modal dialog it opens runs, hands that dialog to the
-        /// test once it shows; the test closes it.
-        /// </summary>
-        static void ClickAndDrive<T>(ToolStripItem item, Action<T> drive) where T : Form
-        {
-            Exception failure = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+                }, 3);
+            }
+            finally
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                try { drive(form); }
-                catch (Exception ex) { failure = ex; form.Close(); }
-            };
-            timer.Start();
-            item.PerformClick();
-            timer.Dispose();
-            if (failure != null)
-                throw new Exception("in the dialog", failure);
+                // The session ends with the window.
+                EndSession();
+            }
         }
 
         static ToolStripMenuItem Item(MenuStrip menu, int top, int index)
         {
             return (ToolStripMenuItem)((ToolStripMenuItem)menu.Items[top]).DropDownItems[index];
-        }
-
-        static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in AllControls(child))
-                    yield return inner;
-            }
         }
 
         static T Tab<T>(MainForm form) where T : NeoTabPage
@@ -135,7 +90,7 @@ namespace DrasaVo.Tests
             Color canvas = Color.FromArgb(12, 34, 56), secondary = ColorSchemeSettings.GetSecondaryScheme().Canvas;
             try
             {
-                WithMainForm((form, menu) => ClickAndDrive<OptionsDialog>(Item(menu, 2, 5), dialog =>
+                WithMainForm((form, menu) => WithDialog<OptionsDialog>(Item(menu, 2, 5).PerformClick, dialog =>
                 {
                     HintTextBox[] boxes = AllControls(dialog).OfType<HintTextBox>().ToArray();
                     HintTextBox server = boxes[0], timeout = boxes[2];
@@ -185,7 +140,7 @@ namespace DrasaVo.Tests
         [Fact]
         public void About_ShowsTheVersion()
         {
-            WithMainForm((form, menu) => ClickAndDrive<AboutDialog>(Item(menu, 6, 3), dialog =>
+            WithMainForm((form, menu) => WithDialog<AboutDialog>(Item(menu, 6, 3).PerformClick, dialog =>
             {
                 Assert.Contains(AllControls(dialog).OfType<Label>(), l => l.Text == Program.AppVersion);
                 dialog.CancelButton.PerformClick();
@@ -212,7 +167,7 @@ namespace DrasaVo.Tests
                 var updateNow = (ToolStripMenuItem)menu.Items[7];
                 updateNow.Visible = true;
                 string message = LangManager.Current.Error_WebConnection;
-                ClickAndDrive<UpdateProgressForm>(updateNow, window =>
+                WithDialog<UpdateProgressForm>(updateNow.PerformClick, window =>
                 {
                     for (int i = 0; i < 300 && !AllControls(window).Any(l => l.Text == message); i++)
                     {
@@ -223,31 +178,6 @@ namespace DrasaVo.Tests
                     window.Close();
                 });
             });
-        }
-
-        /// <summary>
-        /// Bars of a MetaTrader history file (version, copyright, symbol, period, digits, two
-        /// times, 52 bytes unused; then time, open, low, high, close and volume per bar).
-        /// </summary>
-        static string WriteHistory(string name, int digits, List<PriceBar> bars)
-        {
-            string path = Path.Combine(TestRoot.Dir, name);
-            using (var writer = new BinaryWriter(File.Create(path), Encoding.ASCII))
-            {
-                writer.Write(401);
-                writer.Write(new char[64]);
-                writer.Write("EURUSD".PadRight(12, '\0').ToCharArray());
-                writer.Write(60);
-                writer.Write(digits);
-                writer.Write(new byte[60]);
-                foreach (PriceBar bar in bars)
-                {
-                    writer.Write((int)(bar.Datetime - new DateTime(1970, 1, 1)).TotalSeconds);
-                    foreach (double value in new double[] { bar.Open, bar.Low, bar.High, bar.Close, bar.Volume })
-                        writer.Write(value);
-                }
-            }
-            return path;
         }
 
         /// <summary>
@@ -265,7 +195,8 @@ namespace DrasaVo.Tests
                 double open = Math.Round(1.3 + 0.002 * Math.Sin(k / 3.0), 5), close = Math.Round(open + 0.0006 * Math.Cos(k), 5);
                 return new PriceBar(new DateTime(2012, 3, 7, 1, 0, 0).AddHours(k), open, Math.Max(open, close) + 0.0004, Math.Min(open, close) - 0.0003, close, 40 + k);
             }).ToList();
-            string broken = WriteHistory("broken.hst", 9, bars), history = WriteHistory("eurusd60.hst", 5, bars);
+            double[][] records = bars.Select(b => new[] { (b.Datetime - new DateTime(1970, 1, 1)).TotalSeconds, b.Open, b.Low, b.High, b.Close, b.Volume }).ToArray();
+            string broken = TestRoot.WriteHst("broken.hst", 9, records), history = TestRoot.WriteHst("eurusd60.hst", 5, records);
 
             WithMainForm((form, menu) =>
             {
@@ -322,7 +253,7 @@ namespace DrasaVo.Tests
             string bad = WriteOrders("bad-orders.csv", "14,yesterday,0,1,EURUSD"), good = WriteOrders("orders.csv");
             WithMainForm((form, menu) =>
             {
-                ClickAndDrive<ImportMtOrdersDialog>(Item(menu, 3, 1), dialog =>
+                WithDialog<ImportMtOrdersDialog>(Item(menu, 3, 1).PerformClick, dialog =>
                 {
                     HintTextBox[] boxes = AllControls(dialog).OfType<HintTextBox>().ToArray();
                     Color normal = boxes[0].BackColor;
