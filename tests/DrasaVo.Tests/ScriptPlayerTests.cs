@@ -83,7 +83,6 @@ namespace DrasaVo.Tests
             RefundRuleCache.Add(new RefundRule { RefundRuleID = Guid.NewGuid(), Name = "play-refund", IsMonthly = true, V1_MoneyPerLot = 2, V2_MinLot = 1, V3_MinLot = 1 });
             ScriptRule rule = Rule();
             rule.RefundRuleName = "play-refund";
-            rule.WithdrawalEnabled = true;
             rule.WithdrawalPeriod = WithdrawalPeriods.Weekly;
             rule.WithdrawalMaxAmount = 500;
             rule.WithdrawalMinBalance = 10000;

@@ -97,7 +97,7 @@ namespace DrasaVo.Tests
             return new ScriptRule
             {
                 Category = category, Comment = "made", Deposit = 5000, Leverage = 200, EndlessMargin = true, IncStartLot = true, IncMaxLot = 3,
-                WithdrawalEnabled = true, WithdrawalPeriod = WithdrawalPeriods.Weekly, WithdrawalMaxAmount = 700, WithdrawalMinBalance = 4000,
+                WithdrawalPeriod = WithdrawalPeriods.Weekly, WithdrawalMaxAmount = 700, WithdrawalMinBalance = 4000,
                 RefundRuleName = "Broker", OptimizationParameter = "TakeProfitPip", OptimizationStep = 5, EAXml = ea.SerializeToXml(),
             };
         }

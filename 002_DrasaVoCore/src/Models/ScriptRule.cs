@@ -22,7 +22,7 @@ namespace DrasaVo.Core.Models
         /// </summary>
         public bool IncStartLot { get; set; }
         public int IncMaxLot { get; set; }
-        public bool WithdrawalEnabled { get; set; }
+        public bool WithdrawalEnabled { get { return WithdrawalPeriod != WithdrawalPeriods.none; } }
         /// <summary>
         /// How often money above WithdrawalMinBalance goes to the money box, at most
         /// WithdrawalMaxAmount at a time; none when withdrawals are off.

@@ -250,7 +250,6 @@ namespace App
             currRule.IncMaxLot = txtAccountIncMax.GetIntThorough();
             currRule.WithdrawalPeriod = chkWithdrawDaily.Checked ? WithdrawalPeriods.Daily : chkWithdrawWeekly.Checked ? WithdrawalPeriods.Weekly :
                 chkWithdrawMonthly.Checked ? WithdrawalPeriods.Monthly : WithdrawalPeriods.none;
-            currRule.WithdrawalEnabled = currRule.WithdrawalPeriod != WithdrawalPeriods.none;
             currRule.WithdrawalMaxAmount = txtWdMax.GetIntThorough();
             currRule.WithdrawalMinBalance = txtWdReserve.GetIntThorough();
             currRule.RefundRuleName = cmbRefundRule.SelectedIndex > 0 ? cmbRefundRule.Text : null;
