@@ -355,5 +355,39 @@ namespace DrasaVo.Tests
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// Choosing a data source over stored hourly bars on the main window's data-sources tab
+        /// shows the bars of the source's range on the Chart tab.
+        /// </summary>
+        [Fact]
+        public void ChartTab_ShowsTheChosenSourcesHourlyBars()
+        {
+            var file = TestRoot.File("chart-" + Guid.NewGuid().ToString("N"), 3);
+            file.FirstDate = new DateTime(2012, 3, 7);
+            file.LastDate = new DateTime(2012, 3, 9, 23, 0, 0);
+            var bars = Enumerable.Range(0, 3).Select(h => new PriceBar(new DateTime(2012, 3, 7, 10 + h, 0, 0), 1.3, 1.32 + h / 100.0, 1.29, 1.31, 5))
+                .Concat(new[] { new PriceBar(new DateTime(2012, 3, 9, 10, 0, 0), 1.3, 1.31, 1.29, 1.3, 5) }).ToList();
+            App.Security.PriceDataStore.WriteBars(file, TimeFrames.H1, bars);
+            DrasaVo.Support.PriceDataStore.UpsertFile(false, file);
+            DataSourceStore.Load();
+            var source = new DataSource { Symbol = "EURUSD", Folder = file.Folder, DataStartDate = new DateTime(2012, 3, 1), DataEndDate = new DateTime(2012, 3, 8) };
+            DataSourceStore.Save(source);
+            ScriptRuleStore.ReloadRules();
+
+            using (var form = new MainForm())
+            {
+                form.Show();
+                TabWindow tabs = form.Controls.OfType<TabWindow>().Single();
+                tabs.SelectTab(Field<DataSourceTab>(form, "tabRefunds"));
+                Select(AllControls(tabs.SelectedTab).OfType<DataSourceListView>().Single(), DataSourceStore.GetDataSources().Single(d => d.DataSourceID == source.DataSourceID));
+                tabs.SelectTab(Field<NeoTabPage>(form, "tabChartDefault"));
+                Application.DoEvents();
+
+                var points = AllControls(tabs.SelectedTab).OfType<Charting.PriceChart>().Single().Series["SeriesHistory"].Points;
+                Assert.Equal(bars.Take(3).Select(b => b.Datetime.ToOADate() + " " + b.High), points.Select(p => p.XValue + " " + p.YValues[0]));
+                form.Close();
+            }
+        }
     }
 }

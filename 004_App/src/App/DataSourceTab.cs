@@ -21,6 +21,11 @@ namespace App
         private readonly ScriptRuleListView lvRules = new ScriptRuleListView() { Dock = DockStyle.Fill };
         private DataSource dataSource;
 
+        /// <summary>
+        /// The main window's chart tab, which shows the chosen source's prices.
+        /// </summary>
+        public PriceChartTab ChartTab { get; set; }
+
         public DataSourceTab()
         {
             this.Controls.Add(this.lvRules);
@@ -81,14 +86,16 @@ namespace App
         }
 
         /// <summary>
-        /// Shows the rules with their plays on the given source, which the source list selects;
-        /// null shows them without plays.
+        /// Shows the rules with their plays on the given source, which the source list selects,
+        /// and the source's prices on the chart tab; null shows them without plays.
         /// </summary>
         public void ShowDataSource(DataSource dataSource)
         {
             this.dataSource = dataSource;
             ScriptRuleStore.AttachDataSource(dataSource);
             this.lvRules.SetRules(ScriptRuleStore.GetRules());
+            if (this.ChartTab != null)
+                this.ChartTab.ShowDataSource(dataSource);
             if (dataSource != null && this.lvDataSources.GetSelectedDataSource() != dataSource)
                 this.lvDataSources.SelectDataSource(dataSource);
         }

@@ -18,7 +18,7 @@ namespace App
     /// </summary>
     public partial class MainForm
     {
-        private ChartTabPage tabChartDefault;
+        private PriceChartTab tabChartDefault;
         private DataSourceTab tabRefunds;
         private AboutTab tabIndicator;
         private ScriptRuleTab tabScriptRule;
@@ -28,8 +28,8 @@ namespace App
 
         protected override void OnLoad(EventArgs e)
         {
-            this.tabChartDefault = new ChartTabPage() { Text = "Chart" };
-            this.tabRefunds = new DataSourceTab() { Text = "Data Sources" };
+            this.tabChartDefault = new PriceChartTab() { Text = "Chart" };
+            this.tabRefunds = new DataSourceTab() { Text = "Data Sources", ChartTab = this.tabChartDefault };
             this.twpsMain.TabPages.Add(this.tabChartDefault);
             this.twpsMain.TabPages.Add(this.tabRefunds);
             this.tabRefunds.ShowDataSource(null);
