@@ -9,6 +9,10 @@ using App;
 using AccountServices;
 using App.Security;
 using Charting;
+using DrasaVo.BLL.ExpertAdvisor;
+using DrasaVo.BLL.IndicatorBase;
+using DrasaVo.BLL.Indicators;
+using DrasaVo.BLL.MQLConstants;
 using DrasaVo.Core;
 using DrasaVo.Core.DbObjects;
 using DrasaVo.Core.Enums;
@@ -162,6 +166,49 @@ namespace DrasaVo.Tests
             Assert.False(rule.IsPlaying || rule.IsQueued);
             ScriptPlayStore.Load();
             Assert.Null(ScriptPlayStore.FindLast(rule.ScriptRuleID, source.DataSourceID));
+        }
+
+        /// <summary>
+        /// A trade-start indicator put in the rule dialog's strip (the rule list's Edit) is kept
+        /// by OK, by the next Edit's OK and in the store, and the rule's play trades with it.
+        /// </summary>
+        [Fact]
+        public void RuleDialog_KeepsATradeStartIndicator_AndThePlayTradesWithIt()
+        {
+            LangManager.Initialize();
+            ColorSchemeSettings.Initialize();
+            OpenSession();
+            try
+            {
+                ScriptRuleStore.ReloadRules();
+                var rule = new ScriptRule { Deposit = 10000, Leverage = 100, EAXml = new DortavikEA { StartLot = 1 }.SerializeToXml() };
+                ScriptRuleStore.Save(rule);
+                DataSourceTab tab;
+                using (Form form = UiRulesTests.TabWindow(out tab))
+                {
+                    var rules = AllControls(tab).OfType<ScriptRuleListView>().Single();
+                    UiRulesTests.Select(rules, ScriptRuleStore.GetRules().Single(r => r.ScriptRuleID == rule.ScriptRuleID));
+                    ToolStripItem edit = rules.ContextMenuStrip.Items[1];
+                    WithDialog<ScriptRuleDialog>(edit.PerformClick, dialog =>
+                    {
+                        Field<IndicatorListPanel>(dialog, "indGo").SetIndicators(new List<Indicator> { new PreviousBarComparer { TimeFrame = TIME_FRAMES.PERIOD_M1 } });
+                        dialog.AcceptButton.PerformClick();
+                    });
+                    WithDialog<ScriptRuleDialog>(edit.PerformClick, dialog => dialog.AcceptButton.PerformClick());
+                }
+
+                ScriptRuleStore.ReloadRules();
+                rule = ScriptRuleStore.GetRules().Single(r => r.ScriptRuleID == rule.ScriptRuleID);
+                Assert.Equal(TIME_FRAMES.PERIOD_M1, Assert.IsType<PreviousBarComparer>(((DortavikEA)EABase.FromXml(rule.EAXml)).TradeStartIndicators.Single()).TimeFrame);
+                ScriptPlayer.Play(rule, source);
+                Assert.Null(rule.TempEx);
+                Assert.Contains(rule.LastScriptPlay.OrderList, o => o.IsMarket);
+            }
+            finally
+            {
+                System.IO.File.Delete(AppPaths.GetRootFilePath(Text.StringTable.GetString581()));
+                EndSession();
+            }
         }
 
         /// <summary>

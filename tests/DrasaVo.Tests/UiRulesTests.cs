@@ -57,7 +57,7 @@ namespace DrasaVo.Tests
         /// The data-sources tab in a window, with the stores read again from their files, as the main
         /// window shows it.
         /// </summary>
-        static Form TabWindow(out DataSourceTab tab)
+        internal static Form TabWindow(out DataSourceTab tab)
         {
             ScriptRuleStore.ReloadRules();
             DataSourceStore.Load();
@@ -75,7 +75,7 @@ namespace DrasaVo.Tests
             return ((BrightIdeasSoftware.OLVListItem)list.Items[row]).RowObject;
         }
 
-        static void Select(ListView list, object model)
+        internal static void Select(ListView list, object model)
         {
             foreach (BrightIdeasSoftware.OLVListItem item in list.Items)
                 item.Selected = item.RowObject == model;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Charting;
 using Dortavik.Library.CoreEx.WinUI;
 using Dortavik.Library.WinUI;
 using DrasaVo.BLL.ExpertAdvisor;
@@ -36,6 +37,8 @@ namespace App
         private RadioButton[] rdoFoulRules, rdoContConditions;
         /// <summary>The boxes that take a number: all but the multipliers, which take a list.</summary>
         private HintTextBox[] numberBoxes;
+        /// <summary>The strips of the advisor's five indicator lists, each in the group that uses it.</summary>
+        private IndicatorListPanel indGo, indLot, indInstantClose, indMartingale, indFoul;
 
         public ScriptRuleDialog(ScriptRule rule)
         {
@@ -117,6 +120,11 @@ namespace App
             this.lblContFrom = new Label();
             this.pnlLotPerc = new Panel();
             this.pnlWaitFor = new Panel();
+            this.indGo = new IndicatorListPanel();
+            this.indLot = new IndicatorListPanel();
+            this.indInstantClose = new IndicatorListPanel();
+            this.indMartingale = new IndicatorListPanel();
+            this.indFoul = new IndicatorListPanel();
             this.rdoFoulRules = new RadioButton[4];
             this.rdoContConditions = new RadioButton[4];
             for (int i = 0; i < 4; i++)
@@ -159,17 +167,17 @@ namespace App
             Rows(this.grpWithdraw, this.chkWithdrawDaily, this.chkWithdrawWeekly, this.chkWithdrawMonthly, this.txtWdMax, this.txtWdReserve);
             Rows(this.grpRefundRule, this.cmbRefundRule);
             Rows(this.grpComment, this.txtComment);
-            Rows(this.grpGo, this.chkDoubleOpening, this.chkDoubleSell, this.chkDoubleBuy, this.chkSingle, this.chkSameDirectionIfLose);
-            Rows(this.grpLot, this.txtLotStart, this.chkDouble, this.pnlLotPerc, this.txtDoubleLotX);
-            Rows(this.grpInstantClose, this.chkCloseOnIndicatorStart, this.pnlWaitFor);
+            Rows(this.grpGo, this.chkDoubleOpening, this.chkDoubleSell, this.chkDoubleBuy, this.chkSingle, this.chkSameDirectionIfLose, this.indGo);
+            Rows(this.grpLot, this.txtLotStart, this.chkDouble, this.pnlLotPerc, this.txtDoubleLotX, this.indLot);
+            Rows(this.grpInstantClose, this.chkCloseOnIndicatorStart, this.pnlWaitFor, this.indInstantClose);
             Rows(this.grpGroup, this.chkGroupFirstLimit, this.chkGroupSL, this.chkGroupTP);
-            Rows(this.grpFoul, new Control[] { this.txtFoulExecuteThrows, this.lblCancelFoul }.Concat(this.rdoFoulRules).Concat(new[] { this.txtFoulOpenThrows, this.txtFoulOpenWaitMinute }).ToArray());
+            Rows(this.grpFoul, new Control[] { this.txtFoulExecuteThrows, this.lblCancelFoul }.Concat(this.rdoFoulRules).Concat(new Control[] { this.txtFoulOpenThrows, this.txtFoulOpenWaitMinute, this.indFoul }).ToArray());
             Rows(this.grpTiming, this.chkEveryDaily, this.txtEveryDailyFrom, this.txtEveryDailyTo, this.chkWeekend, this.txtFriOn, this.txtFriOff);
-            Rows(this.grpMartingale, new Control[] { this.txtMTLimit, this.txtMTX, this.chkMTAsLot, this.lblContFrom }.Concat(this.rdoContConditions).Concat(new[] { this.txtContAfterThrows, this.txtContPip, this.txtContPerc }).ToArray());
+            Rows(this.grpMartingale, new Control[] { this.txtMTLimit, this.txtMTX, this.chkMTAsLot, this.lblContFrom }.Concat(this.rdoContConditions).Concat(new Control[] { this.txtContAfterThrows, this.txtContPip, this.txtContPerc, this.indMartingale }).ToArray());
             Rows(this.grpTarget, this.txtTP, this.txtSL, this.txtTrailingStop, this.txtGainForGroup, this.txtLossForGroup, this.txtGainForDay, this.txtLossForDay);
             Column(this.pnlContent, 8, this.grpCategory, this.grpAccount, this.grpDrasaVo, this.grpWithdraw, this.grpRefundRule, this.grpComment);
-            Column(this.pnlContent, 264, this.grpGo, this.grpLot, this.grpInstantClose, this.grpGroup);
-            Column(this.pnlContent, 520, this.grpFoul, this.grpTiming);
+            Column(this.pnlContent, 264, this.grpGo, this.grpLot, this.grpInstantClose);
+            Column(this.pnlContent, 520, this.grpFoul, this.grpTiming, this.grpGroup);
             Column(this.pnlContent, 776, this.grpMartingale, this.grpTarget);
             // 
             // what each choice switches on or off
@@ -197,7 +205,7 @@ namespace App
             // 
             // ScriptRuleDialog
             // 
-            this.ClientSize = new Size(1034, 662);
+            this.ClientSize = new Size(1034, 678);
             this.Controls.Add(this.pnlContent);
             this.pnlContent.BringToFront();
             this.pnlContent.ResumeLayout(false);
@@ -205,15 +213,20 @@ namespace App
         }
 
         /// <summary>
-        /// Puts the controls in the group as its rows, each the group's width; CorrectTexts puts
-        /// the boxes' captions at their left.
+        /// Puts the controls in the group as its rows, each the group's width and as high as its
+        /// minimum height asks; CorrectTexts puts the boxes' captions at their left.
         /// </summary>
         private static void Rows(GroupBox group, params Control[] rows)
         {
-            for (int i = 0; i < rows.Length; i++)
-                rows[i].Bounds = new Rectangle(8, 20 + i * 25, 234, 21);
+            int top = 20;
+            foreach (Control row in rows)
+            {
+                int height = Math.Max(21, row.MinimumSize.Height);
+                row.Bounds = new Rectangle(8, top, 234, height);
+                top += height + 4;
+            }
             group.Controls.AddRange(rows);
-            group.Size = new Size(250, 26 + rows.Length * 25);
+            group.Size = new Size(250, top + 6);
         }
 
         private static void Column(Control parent, int left, params GroupBox[] groups)

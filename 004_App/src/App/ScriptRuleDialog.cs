@@ -163,16 +163,20 @@ namespace App
             chkDoubleBuy.Checked = ea.TradeShort;
             chkSingle.Checked = ea.OneBuyOneSell;
             chkSameDirectionIfLose.Checked = ea.SameDirWhenLoss;
+            indGo.SetIndicators(ea.TradeStartIndicators);
             txtLotStart.Show(ea.StartLot);
             txtLotPerc.SetIntThorough(ea.Risk);
             chkDouble.Checked = ea.DoubleLotEnabled;
             txtDoubleLotX.SetIntThorough(ea.DoubleLotMultiplier);
+            indLot.SetIndicators(ea.DoubleLotIndicators);
             txtFoulExecuteThrows.SetIntThorough(ea.FoulExecuteCount);
             rdoFoulRules[(int)ea.FoulCancelRule - 1].Checked = true;
             txtFoulOpenThrows.SetIntThorough(ea.FoulCancelEcurieToss);
             txtFoulOpenWaitMinute.SetIntThorough(ea.FoulCancelAfterHour);
+            indFoul.SetIndicators(ea.FoulCancelIndicators);
             chkCloseOnIndicatorStart.Checked = ea.InstantCloseByStartIndicators;
             txtWaitHourCancel.Show(ea.InstantCloseWaitHour);
+            indInstantClose.SetIndicators(ea.InstantCloseIndicators);
             txtMTLimit.SetIntThorough(ea.LimitToss);
             txtMTX.Text = Multipliers.ConvertToInvariantString(ea.LotMultipliers);
             chkMTAsLot.Checked = ea.MultiplierAsLots;
@@ -180,6 +184,7 @@ namespace App
             txtContAfterThrows.SetIntThorough(ea.MartingaleAfterToss);
             txtContPip.SetIntThorough(ea.MartingaleGainPip);
             txtContPerc.Show(ea.MartingaleGainPerc);
+            indMartingale.SetIndicators(ea.MartingaleIndicators);
             txtTP.SetIntThorough(ea.TakeProfitPip);
             txtSL.SetIntThorough(ea.StopLossPip);
             txtTrailingStop.SetIntThorough(ea.TrailingStopPip);
@@ -262,18 +267,22 @@ namespace App
             ea.TradeShort = chkDoubleBuy.Checked;
             ea.OneBuyOneSell = chkSingle.Checked;
             ea.SameDirWhenLoss = chkSameDirectionIfLose.Checked;
+            ea.TradeStartIndicators = indGo.GetIndicators();
             ea.StartLot = txtLotStart.ToDecimal();
             ea.Risk = txtLotPerc.GetIntThorough();
             ea.DoubleLotEnabled = chkDouble.Checked;
             ea.DoubleLotMultiplier = txtDoubleLotX.GetIntThorough();
+            ea.DoubleLotIndicators = indLot.GetIndicators();
             ea.FoulsEnabled = grpFoul.CheckedState();
             ea.FoulExecuteCount = txtFoulExecuteThrows.GetIntThorough();
             ea.FoulCancelRule = (FoulCancelRules)(Array.FindIndex(rdoFoulRules, r => r.Checked) + 1);
             ea.FoulCancelEcurieToss = txtFoulOpenThrows.GetIntThorough();
             ea.FoulCancelAfterHour = txtFoulOpenWaitMinute.GetIntThorough();
+            ea.FoulCancelIndicators = indFoul.GetIndicators();
             ea.InstantCloseEnabled = grpInstantClose.CheckedState();
             ea.InstantCloseByStartIndicators = chkCloseOnIndicatorStart.Checked;
             ea.InstantCloseWaitHour = txtWaitHourCancel.ToDecimal();
+            ea.InstantCloseIndicators = indInstantClose.GetIndicators();
             ea.MartingaleEnabled = grpMartingale.CheckedState();
             ea.LimitToss = txtMTLimit.GetIntThorough();
             ea.LotMultipliers = multipliers;
@@ -282,6 +291,7 @@ namespace App
             ea.MartingaleAfterToss = txtContAfterThrows.GetIntThorough();
             ea.MartingaleGainPip = txtContPip.GetIntThorough();
             ea.MartingaleGainPerc = txtContPerc.ToDecimal();
+            ea.MartingaleIndicators = indMartingale.GetIndicators();
             ea.TakeProfitPip = txtTP.GetIntThorough();
             ea.StopLossPip = txtSL.GetIntThorough();
             ea.TrailingStopPip = txtTrailingStop.GetIntThorough();
@@ -341,9 +351,11 @@ namespace App
 
         void chkNextLotAddPerc_CheckedChanged(object sender, EventArgs e)
         {
-            // Risk percentage and the lot multiplier are editable only when lot doubling is on.
+            // Risk percentage, the lot multiplier and the double lot indicators are editable only
+            // when lot doubling is on.
             pnlLotPerc.Enabled = chkDouble.Checked;
             txtDoubleLotX.Enabled = chkDouble.Checked;
+            indLot.Enabled = chkDouble.Checked;
         }
 
         void cmbOptimizations_Refresh(object sender, EventArgs e)
@@ -374,8 +386,10 @@ namespace App
 
         void chkWaitForOpen_CheckedChanged(object sender, EventArgs e)
         {
-            // The wait time applies only when closing is not tied to indicator start.
+            // The wait time and the group's own indicators apply only when closing is not tied to
+            // indicator start.
             pnlWaitFor.Enabled = !chkCloseOnIndicatorStart.Checked;
+            indInstantClose.Enabled = !chkCloseOnIndicatorStart.Checked;
         }
 
         void chkLotChangeOnStop_CheckedChanged(object sender, EventArgs e)
@@ -416,20 +430,23 @@ namespace App
 
         void chkFoul_CheckedChanged(object sender, EventArgs e)
         {
-            // The toss count and the hours apply only to the cancel rules that wait for them.
+            // The toss count, the hours and the indicators apply only to the cancel rules that wait
+            // for them.
             txtFoulOpenThrows.Enabled = rdoFoulRules[(int)FoulCancelRules.ByEcurieToss - 1].Checked;
             txtFoulOpenWaitMinute.Enabled = rdoFoulRules[(int)FoulCancelRules.HoursAfter - 1].Checked;
+            indFoul.Enabled = rdoFoulRules[(int)FoulCancelRules.ByIndicators - 1].Checked;
         }
 
         void chkContCount_CheckedChanged(object sender, EventArgs e)
         {
             // Martingale goes on after a toss count only when it waits for a gain in pips or in
-            // percent, each with its own box.
+            // percent, each with its own box; the indicators apply only when it waits for them.
             bool byPip = rdoContConditions[(int)MartingaleConditions.GainPipFromMin].Checked;
             bool byPerc = rdoContConditions[(int)MartingaleConditions.GainPercToTarget].Checked;
             txtContPip.Enabled = byPip;
             txtContPerc.Enabled = byPerc;
             txtContAfterThrows.Enabled = byPip || byPerc;
+            indMartingale.Enabled = rdoContConditions[(int)MartingaleConditions.ByIndicators].Checked;
         }
 
         void grpFoul_CheckedChanged(object sender, EventArgs e)
