@@ -351,11 +351,9 @@ namespace App
 
         void chkNextLotAddPerc_CheckedChanged(object sender, EventArgs e)
         {
-            // Risk percentage, the lot multiplier and the double lot indicators are editable only
-            // when lot doubling is on.
+            // Risk percentage and the lot multiplier are editable only when lot doubling is on.
             pnlLotPerc.Enabled = chkDouble.Checked;
             txtDoubleLotX.Enabled = chkDouble.Checked;
-            indLot.Enabled = chkDouble.Checked;
         }
 
         void cmbOptimizations_Refresh(object sender, EventArgs e)
@@ -386,10 +384,8 @@ namespace App
 
         void chkWaitForOpen_CheckedChanged(object sender, EventArgs e)
         {
-            // The wait time and the group's own indicators apply only when closing is not tied to
-            // indicator start.
+            // The wait time applies only when closing is not tied to indicator start.
             pnlWaitFor.Enabled = !chkCloseOnIndicatorStart.Checked;
-            indInstantClose.Enabled = !chkCloseOnIndicatorStart.Checked;
         }
 
         void chkLotChangeOnStop_CheckedChanged(object sender, EventArgs e)
@@ -430,23 +426,20 @@ namespace App
 
         void chkFoul_CheckedChanged(object sender, EventArgs e)
         {
-            // The toss count, the hours and the indicators apply only to the cancel rules that wait
-            // for them.
+            // The toss count and the hours apply only to the cancel rules that wait for them.
             txtFoulOpenThrows.Enabled = rdoFoulRules[(int)FoulCancelRules.ByEcurieToss - 1].Checked;
             txtFoulOpenWaitMinute.Enabled = rdoFoulRules[(int)FoulCancelRules.HoursAfter - 1].Checked;
-            indFoul.Enabled = rdoFoulRules[(int)FoulCancelRules.ByIndicators - 1].Checked;
         }
 
         void chkContCount_CheckedChanged(object sender, EventArgs e)
         {
             // Martingale goes on after a toss count only when it waits for a gain in pips or in
-            // percent, each with its own box; the indicators apply only when it waits for them.
+            // percent, each with its own box.
             bool byPip = rdoContConditions[(int)MartingaleConditions.GainPipFromMin].Checked;
             bool byPerc = rdoContConditions[(int)MartingaleConditions.GainPercToTarget].Checked;
             txtContPip.Enabled = byPip;
             txtContPerc.Enabled = byPerc;
             txtContAfterThrows.Enabled = byPip || byPerc;
-            indMartingale.Enabled = rdoContConditions[(int)MartingaleConditions.ByIndicators].Checked;
         }
 
         void grpFoul_CheckedChanged(object sender, EventArgs e)
