@@ -9,6 +9,7 @@ using DrasaVo.BLL.MQLConstants;
 using DrasaVo.Core;
 using DrasaVo.Core.Enums;
 using DrasaVo.Core.Models;
+using DrasaVo.Support;
 using Xunit;
 
 namespace DrasaVo.Tests
@@ -387,6 +388,35 @@ namespace DrasaVo.Tests
             Play(bars, 22, zigzag = new ZigZag());
             Assert.Equal(bars[2][22], zigzag.GetBufferValue(0, 0));
             Assert.Equal(SignalDirection.Buy, zigzag.ProcessSignal(SignalDirection.Buy));
+        }
+
+        /// <summary>
+        /// As the calculation test computes them: ZigZag and ASI over the stored bars (D) and over
+        /// the same bars replayed tick by tick (M) give the same values. Rounded to three digits
+        /// the bars repeat their highs and lows, and depths of 2 and 3 give many points to resume from.
+        /// </summary>
+        [Fact]
+        public void ZigZagAndAsi_TickByTick_EqualTheirFullPass()
+        {
+            var instrument = new Instrument { Digits = 5, TickSize = Point };
+            var bars = new BarCollection(TimeFrames.M1);
+            for (int i = N - 1; i >= 0; i--)
+                bars.Add(new PriceBar(T0.AddMinutes(N - 1 - i), Math.Round(O[i], 3), Math.Round(H[i], 3), Math.Round(L[i], 3), Math.Round(C[i], 3), V[i]));
+            foreach (var make in new Func<Indicator>[] { () => new ZigZag { ExtDepth = 2 }, () => new ZigZag { ExtDepth = 3 }, () => new ASI() })
+            {
+                Indicator stored = make(), ticked = make();
+                var storedFeed = new BarSeriesFeed(instrument, bars);
+                stored.SetMQLExecuter(storedFeed, true);
+                storedFeed.InitHandler();
+                storedFeed.Start();
+                var tickFeed = new BarSeriesFeed(instrument, new BarArrays(TimeFrames.M1));
+                ticked.SetMQLExecuter(tickFeed, true);
+                tickFeed.InitHandler();
+                foreach (var tick in TickGenerator.GenerateTicks(instrument, bars))
+                    tickFeed.OnPriceTick(tick);
+                for (int i = 0; i < N; i++)
+                    Assert.True(Math.Abs(stored.GetBufferValue(0, i) - ticked.GetBufferValue(0, i)) <= 0.00001, stored.ShortName + " at " + i + ": " + stored.GetBufferValue(0, i) + " != " + ticked.GetBufferValue(0, i));
+            }
         }
 
         /// <summary>

@@ -184,7 +184,8 @@ namespace DrasaVo.BLL.Indicators
             // counted, limit is 5.
             if (counted_bars > 0)
             {
-                limit = mqlExecuter.Bars() - counted_bars;
+                // Never further back than the first run, so that bar i + 1 exists.
+                limit = mqlExecuter.MathMin(mqlExecuter.Bars() - counted_bars, mqlExecuter.Bars() - 2);
             }
             // pl1 is zero when NormalizationFactor is zero, which would divide Number_1 by zero
             // below.

@@ -163,7 +163,8 @@ namespace DrasaVo.BLL.Indicators
             if (counted_bars > 0)
             {
                 //--- searching third extremum from the last uncompleted bar
-                for (counter = 0; counter < level && i < 100; i++)
+                // No further back than a full pass starts: older bars are never marked.
+                for (counter = 0; counter < level && i <= mqlExecuter.GetBarCount() - ExtDepth; i++)
                 {
                     val = ZigzagBuffer[i];
                     if (val != 0.0) counter++;
@@ -171,17 +172,28 @@ namespace DrasaVo.BLL.Indicators
                 // The loop leaves i one past the third point, so this steps back onto it.
                 i--;
                 barsCount = i; 
+                // A full pass holds the window extremes of the bar before; its first bar has none.
+                if (i < mqlExecuter.GetBarCount() - ExtDepth)
+                {
+                    currentLow = mqlExecuter.LowAt(mqlExecuter.iLowest(null, DrasaVo.BLL.MQLConstants.TIME_FRAMES.UserByChart, SeriesType.Low, ExtDepth, i + 1));
+                    currentHigh = mqlExecuter.HighAt(mqlExecuter.iHighest(null, DrasaVo.BLL.MQLConstants.TIME_FRAMES.UserByChart, SeriesType.High, ExtDepth, i + 1));
+                }
                 // Search resumes from the kind of extreme at that point: after a low it looks for
-                // a high, and the other way round.
-                if (LowMapBuffer[i] != 0.0)
+                // a high, and the other way round; a further extreme of that kind replaces it.
+                // Short of three points, it starts afresh as a full pass does.
+                if (counter < level)
+                    mqlExecuter.ArrayInitialize(ZigzagBuffer, 0.0);
+                else if (LowMapBuffer[i] != 0.0)
                 {
                     savedLow = LowMapBuffer[i];
                     lookforMode = 1;
+                    lastlowpos = i;
                 }
                 else
                 {
                     savedHigh = HighMapBuffer[i];
                     lookforMode = -1;
+                    lasthighpos = i;
                 }
                 //--- clear indicator values
                 for (i = barsCount - 1; i >= 0; i--)
