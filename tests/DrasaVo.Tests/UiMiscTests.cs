@@ -228,6 +228,27 @@ namespace DrasaVo.Tests
         }
 
         /// <summary>
+        /// Indicators, Calculation Test opens its tab again once View, Close All has closed it.
+        /// </summary>
+        [Fact]
+        public void CalculationTest_OpensAgainAfterItsTabWasClosed()
+        {
+            WithMainForm((form, menu) =>
+            {
+                ToolStripItem calculationTest = ((ToolStripMenuItem)menu.Items[4]).DropDownItems[0];
+                calculationTest.PerformClick();
+                Tab<AboutTab>(form);
+                var view = (ToolStripMenuItem)menu.Items[1];
+                view.ShowDropDown();
+                view.DropDownItems[view.DropDownItems.Count - 1].PerformClick();
+                view.HideDropDown();
+                Assert.IsType<ChartTabPage>(form.Controls.OfType<TabWindow>().Single().SelectedTab);
+                calculationTest.PerformClick();
+                Tab<AboutTab>(form);
+            });
+        }
+
+        /// <summary>
         /// An order export: a buy of EURUSD, a sell of GBPUSD and a deposit.
         /// </summary>
         static string WriteOrders(string name, string extraLine = null)

@@ -305,8 +305,8 @@ namespace App
 
 		private void indicators_Click(object sender, EventArgs e)
 		{
-			// The indicator tab is created on first use and reused afterwards.
-			if (this.tabIndicator == null)
+			// The indicator tab is created on first use and again once it was closed.
+			if (this.tabIndicator == null || this.twpsMain.TabPages.IndexOf(this.tabIndicator) < 0)
 			{
 				this.tabIndicator = new AboutTab();
 				this.tabIndicator.IsCloseable = true;
