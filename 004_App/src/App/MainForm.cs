@@ -213,6 +213,8 @@ namespace App
 
 		private void smiFileExit_Click(object sender, EventArgs e)
 		{
+			// Closed first: under Mono Application.Exit raises no FormClosed, where the size is saved.
+			this.Close();
 			Application.Exit();
 		}
 
