@@ -19,6 +19,8 @@ namespace App
         private void LoadRefundRules()
         {
             this.lvRefundRules.LoadRefundRules(RefundRuleCache.GetRules());
+            // The list comes back with nothing selected, so no rule is held for an update.
+            this.rr = null;
         }
 
         /// <summary>
