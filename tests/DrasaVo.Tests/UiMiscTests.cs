@@ -242,7 +242,7 @@ namespace DrasaVo.Tests
                 view.ShowDropDown();
                 view.DropDownItems[view.DropDownItems.Count - 1].PerformClick();
                 view.HideDropDown();
-                Assert.IsType<ChartTabPage>(form.Controls.OfType<TabWindow>().Single().SelectedTab);
+                Assert.IsType<PriceChartTab>(form.Controls.OfType<TabWindow>().Single().SelectedTab);
                 calculationTest.PerformClick();
                 Tab<AboutTab>(form);
             });
