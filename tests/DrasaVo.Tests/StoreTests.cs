@@ -49,7 +49,9 @@ namespace DrasaVo.Tests
             Assert.Equal(CurrencyEnums.EUR, buy.BuySymbol);
             Assert.Equal(0, digits);
             Assert.Null(pair);
-            Assert.Equal(new[] { 101, 102, 103 }, OrderFileReader.ReadOrders(path, null, true, out digits, out pair).Select(o => o.OrderID));
+            // The export is read while another program still holds it open for writing.
+            using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                Assert.Equal(new[] { 101, 102, 103 }, OrderFileReader.ReadOrders(path, null, true, out digits, out pair).Select(o => o.OrderID));
 
             File.AppendAllText(path, "104,yesterday,0,1,EURUSD,1,0,0,2012-03-07,1,0,0,0,x" + Environment.NewLine);
             var ex = Assert.Throws<Exception>(() => OrderFileReader.ReadOrders(path, "EURUSD", false, out digits, out pair));

@@ -25,7 +25,7 @@ namespace AccountServices
             List<SPOrder> result = new List<SPOrder>();
             // FileMode.Open throws if the file does not exist. The file is read with the system's
             // default ANSI code page.
-            using (FileStream fs = System.IO.File.Open(fileName, FileMode.Open))
+            using (FileStream fs = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 using (StreamReader reader = new StreamReader(fs, Encoding.Default))
                 {
