@@ -39,7 +39,28 @@ namespace App.Security
         /// </summary>
         /// <param name="serializationInfo">The System.Runtime.Serialization.SerializationInfo that stores the serialized object data.</param>
         /// <param name="streamingContext">The System.Runtime.Serialization.StreamingContext structure that contains contextual information about the source or destination.</param>
-        protected FaultException(SerializationInfo serializationInfo, StreamingContext streamingContext) :  base(serializationInfo, streamingContext) {}
+        protected FaultException(SerializationInfo serializationInfo, StreamingContext streamingContext) :  base(serializationInfo, streamingContext)
+        {
+            foreach (SerializationEntry entry in serializationInfo)
+            {
+                if (entry.Name == "FaultException.IsTransient") this.isTransient = Convert.ToBoolean(entry.Value);
+                else if (entry.Name == "FaultException.IsRetryable") this.isRetryable = Convert.ToBoolean(entry.Value);
+                else if (entry.Name == "FaultException.IsFatal") this.isFatal = Convert.ToBoolean(entry.Value);
+            }
+        }
+        /// <summary>
+        /// serialization - stores the flags along with the base exception data
+        /// </summary>
+        /// <param name="info">The System.Runtime.Serialization.SerializationInfo that holds the serialized object data.</param>
+        /// <param name="context">The System.Runtime.Serialization.StreamingContext that contains contextual information about the source or destination.</param>
+        [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("FaultException.IsTransient", this.isTransient);
+            info.AddValue("FaultException.IsRetryable", this.isRetryable);
+            info.AddValue("FaultException.IsFatal", this.isFatal);
+        }
 
         /// <summary>
         /// true when the fault is transient
