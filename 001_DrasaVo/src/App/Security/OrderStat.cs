@@ -247,7 +247,7 @@ namespace App.Security
 					+ StringTable.GetString26() + DoubleToStr(symbolProfits[index] / symbolLots[index], 2)
 					+ StringTable.GetString30() + DoubleToStr(symbolWins[index], 0)
 					+ StringTable.GetString31() + DoubleToStr(symbolLosses[index], 0)
-					+ StringTable.GetString32() + DoubleToStr(100d * MathPow(symbolLosses[index], 2d) / (MathPow(symbolLosses[index], 2d) + symbolWins[index]), 2)
+					+ StringTable.GetString32() + DoubleToStr(100d * symbolLosses[index] / (symbolLosses[index] + symbolWins[index]), 2)
 					+ StringTable.GetString33();
 			}
 
