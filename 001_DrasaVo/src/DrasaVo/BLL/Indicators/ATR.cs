@@ -288,7 +288,8 @@ namespace DrasaVo.BLL.Indicators
 
     private double GBB(int shift)
     {
-      return mqlExecuter.iATR(null, TimeFrame, AtrPeriod, shift);
+      double value = mqlExecuter.iATR(null, TimeFrame, AtrPeriod, shift);
+      return ResultsAsPip ? ToPoints(value) : value;
     }
     #endregion
   }
