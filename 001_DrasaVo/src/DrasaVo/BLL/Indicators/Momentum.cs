@@ -97,7 +97,7 @@ namespace DrasaVo.BLL.Indicators
 		[DisplayName("Level Line for Short")]
 		public double LevelLineForShort
 		{
-			get { return 0 - this.LevelLineForLong; }
+			get { return 200 - this.LevelLineForLong; }
 		}
 		private Series<double> MomBuffer;
 
