@@ -234,6 +234,19 @@ namespace DrasaVo.Tests
                 Assert.True(Math.Abs(formula(i) - indicator.GetBufferValue(buffer, i)) < 1e-9 * Math.Max(1, Math.Abs(formula(i))), name + " at " + i + ": " + formula(i) + " != " + indicator.GetBufferValue(buffer, i));
         }
 
+        /// <summary>
+        /// On prices above a thousand, as gold's, TTR's range still runs from the window's lowest
+        /// low to its highest high.
+        /// </summary>
+        [Fact]
+        public void TTR_MeasuresTheRangeOfPricesAboveAThousand()
+        {
+            var gold = Made.Select(prices => prices.Select(p => p * 1000).ToArray()).ToArray();
+            var ttr = new TTR();
+            Play(gold, 0, ttr);
+            Assert.Equal((Enumerable.Range(0, 14).Max(j => H[j]) - Enumerable.Range(0, 14).Min(j => L[j])) * 1000 / Point, ttr.GetBufferValue(0, 0), 3);
+        }
+
         public static IEnumerable<object[]> Lines()
         {
             // The indicator, the buffer of its own line (or upper band), of its signal line (or

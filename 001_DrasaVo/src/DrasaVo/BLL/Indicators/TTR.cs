@@ -187,10 +187,10 @@ namespace DrasaVo.BLL.Indicators
             // call.
             for (limit = Bars - counted_bars - 1; limit >= 0; limit--)
             {
-                // These starting values are the reference for the first comparison; a high not
-                // above -1000 or a low not below 1000 would leave them in the result.
-                maxHigh = -1000;
-                minLow = 1000;
+                // These starting values are the reference for the first comparison; the first
+                // bar's high and low always replace them.
+                maxHigh = double.MinValue;
+                minLow = double.MaxValue;
 
                 for (int i = 0; i < TtrPeriod; i++)
                 {
