@@ -162,6 +162,9 @@ namespace DrasaVo.Tests
             var loaded = PriceDataStore.LoadBars(false, "Ticks", "EURUSD", TimeFrames.H1, 1, bars[1].Datetime, bars[1].Datetime.AddHours(1));
             Assert.Equal(2, loaded.Count);
             Assert.Equal(1, loaded.VisualStartIndex);
+            // A time frame whose bar file holds no bars loads as no bars.
+            Store.WriteBars(file, TimeFrames.H4, new List<PriceBar>());
+            Assert.Empty(PriceDataStore.LoadBars(false, "Ticks", "EURUSD", TimeFrames.H4, 1, bars[1].Datetime, bars[1].Datetime.AddHours(1)));
         }
 
         [Fact]

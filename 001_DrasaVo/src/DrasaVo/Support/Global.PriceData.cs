@@ -428,7 +428,7 @@ namespace DrasaVo.Support
                     // of the file is always kept.
                     int endIndex = priceBars.Count - 1; ;
 
-                    while (priceBars[endIndex].Datetime > dtEnd && endIndex > 0) endIndex--;
+                    while (endIndex > 0 && priceBars[endIndex].Datetime > dtEnd) endIndex--;
 
                     int rangeCount = (endIndex + 1) - startIndex;
                     barCol.AddRange(priceBars.GetRange(startIndex, rangeCount));
