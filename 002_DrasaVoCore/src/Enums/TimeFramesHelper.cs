@@ -47,10 +47,13 @@ namespace DrasaVo.Core.Enums
         }
 
         /// <summary>
-        /// Every bit of code must be set in codes; with several bits in code it tests all of them.
+        /// A single named timeframe in codes must equal code; otherwise every bit of code must be
+        /// set in codes; with several bits in code it tests all of them.
         /// </summary>
         public static bool HasCode(this TimeFrames codes, TimeFrames code)
         {
+            if (code != TimeFrames.none && !codes.IsMulti())
+                return codes == code;
             return (codes & code) == code;
         }
 
