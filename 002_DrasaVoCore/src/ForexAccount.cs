@@ -141,16 +141,16 @@ namespace DrasaVo.Core
 			if (dir == (int)EnmOrderType.OP_BUY || dir == (int)EnmOrderType.OP_BUYLIMIT || dir == (int)EnmOrderType.OP_BUYSTOP) {
 				double diff = m_margin [(int)EnmOrderType.OP_BUY] - m_margin [(int)EnmOrderType.OP_SELL];
 				// When the opposite side is larger, a new order in this direction first offsets
-				// it, so it is allowed without any further check.
-				if (diff < 0) return true;
+				// it, so it is allowed without any further check if it fits within that offset.
 				double margin = CalculateMargin (instrument, tick, lot);
+				if (diff < 0 && margin <= -diff) return true;
 				return Equity - Math.Abs (margin + diff) > 0;
 			}
 
 			if (dir == (int)EnmOrderType.OP_SELL || dir == (int)EnmOrderType.OP_SELLLIMIT || dir == (int)EnmOrderType.OP_SELLSTOP) {
 				double diff = m_margin [(int)EnmOrderType.OP_SELL] - m_margin [(int)EnmOrderType.OP_BUY];
-				if (diff < 0) return true;
 				double margin = CalculateMargin (instrument, tick, lot);
+				if (diff < 0 && margin <= -diff) return true;
 				return Equity - Math.Abs (margin + diff) > 0;
 			}
 

@@ -95,7 +95,7 @@ namespace DrasaVo.Tests
             Assert.Equal(500, account.FreeMarginCheck(EurUsd(), Tick, (int)EnmOrderType.OP_BUYLIMIT, 0.1));
             Assert.Equal(700, account.FreeMarginCheck(EurUsd(), Tick, (int)EnmOrderType.OP_SELL, 0.1));
             Assert.False(account.IsFreeMarginEnoughForNewOrder(EurUsd(), Tick, (int)EnmOrderType.OP_BUYSTOP, 6));
-            Assert.True(account.IsFreeMarginEnoughForNewOrder(EurUsd(), Tick, (int)EnmOrderType.OP_SELL, 60));
+            Assert.False(account.IsFreeMarginEnoughForNewOrder(EurUsd(), Tick, (int)EnmOrderType.OP_SELL, 60));
             var ex = Assert.Throws<ClientSideException>(() => account.FreeMarginCheck(EurUsd(), Tick, (int)EnmOrderType.OP_BALANCE, 1));
             Assert.Equal(ClientSideTypes.WrongSymbolForData, ex.ExType);
             var endless = new ForexAccount(CurrencyEnums.USD, 100, true);
