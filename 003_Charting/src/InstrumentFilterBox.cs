@@ -57,6 +57,15 @@ namespace Charting
 			InstrumentRegistry.InstrumentChanged -= new EventHandler(OnInstrumentRegistry_InstrumentChanged);
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				InstrumentRegistry.InstrumentChanged -= new EventHandler(OnInstrumentRegistry_InstrumentChanged);
+			}
+			base.Dispose(disposing);
+		}
+
 		#region Public properties
 		/// <summary>
 		/// gets or sets whether to show the "All" value that represents all instruments.
