@@ -15,7 +15,7 @@ namespace DrasaVo.Core.MQ4 {
             m_dt = dt;
         }
 
-        public DateTime DT {
+        public DateTime DateTime {
             get {
                 return m_dt;
             }
@@ -68,138 +68,138 @@ namespace DrasaVo.Core.MQ4 {
         public static implicit operator Double(datetime value) {
             // Integer division drops the sub-second part before widening, so 15,000,000 ticks
             // gives 1, not 1.5.
-            return value.DT.Ticks / 10000000; // Seconds count.
+            return value.DateTime.Ticks / 10000000; // Seconds count.
         }
 
         public static implicit operator DateTime(datetime value) {
-            return value.DT;
+            return value.DateTime;
         }
 
 
         public static Boolean operator ==(datetime d1, DateTime d2) {
-            return (d1.DT == d2);
+            return (d1.DateTime == d2);
         }
 
         public static Boolean operator !=(datetime d1, DateTime d2) {
-            return (d1.DT != d2);
+            return (d1.DateTime != d2);
         }
 
         public static Boolean operator <(datetime d1, DateTime d2) {
-            return (d1.DT < d2);
+            return (d1.DateTime < d2);
         }
 
         public static Boolean operator >(datetime d1, DateTime d2) {
-            return (d1.DT > d2);
+            return (d1.DateTime > d2);
         }
 
         public static Boolean operator <=(datetime d1, DateTime d2) {
-            return (d1.DT <= d2);
+            return (d1.DateTime <= d2);
         }
 
         public static Boolean operator >=(datetime d1, DateTime d2) {
-            return (d1.DT >= d2);
+            return (d1.DateTime >= d2);
         }
 
 
         public static Double operator -(datetime d1, datetime d2) {
             // Unlike the other operators, this keeps fractional seconds. It is negative when d1 is
             // earlier.
-            return (d1.DT - d2.DT).TotalSeconds;
+            return (d1.DateTime - d2.DateTime).TotalSeconds;
         }
 
         public static Boolean operator ==(datetime d1, datetime d2) {
-            return (d1.DT == d2.DT);
+            return (d1.DateTime == d2.DateTime);
         }
 
         public static Boolean operator !=(datetime d1, datetime d2) {
-            return (d1.DT != d2.DT);
+            return (d1.DateTime != d2.DateTime);
         }
 
         public static Boolean operator <(datetime d1, datetime d2) {
-            return (d1.DT < d2.DT);
+            return (d1.DateTime < d2.DateTime);
         }
 
         public static Boolean operator >(datetime d1, datetime d2) {
-            return (d1.DT > d2.DT);
+            return (d1.DateTime > d2.DateTime);
         }
 
         public static Boolean operator <=(datetime d1, datetime d2) {
-            return (d1.DT <= d2.DT);
+            return (d1.DateTime <= d2.DateTime);
         }
 
         public static Boolean operator >=(datetime d1, datetime d2) {
-            return (d1.DT >= d2.DT);
+            return (d1.DateTime >= d2.DateTime);
         }
 
 
         public static Double operator +(datetime d1, Double d2) {
             // The result is a plain seconds count, not a datetime. Whole seconds of d1 plus d2:
             // 10.7 s + 0.5 gives 10.5.
-            return (d1.DT.Ticks / 10000000 + d2);
+            return (d1.DateTime.Ticks / 10000000 + d2);
         }
 
         public static Double operator -(datetime d1, Double d2) {
-            return (d1.DT.Ticks / 10000000 - d2);
+            return (d1.DateTime.Ticks / 10000000 - d2);
         }
 
         public static Boolean operator ==(datetime d1, Double d2) {
             // The whole tick count, fraction included, is compared against an exact double
             // product, so 1.5 s never equals 1.
-            return (d1.DT.Ticks == 10000000.0D * d2);
+            return (d1.DateTime.Ticks == 10000000.0D * d2);
         }
 
         public static Boolean operator !=(datetime d1, Double d2) {
-            return !(d1.DT.Ticks == (10000000.0D * d2));
+            return !(d1.DateTime.Ticks == (10000000.0D * d2));
         }
 
         public static Boolean operator <(datetime d1, Double d2) {
-            return (d1.DT.Ticks < (10000000.0D * d2));
+            return (d1.DateTime.Ticks < (10000000.0D * d2));
         }
 
         public static Boolean operator >(datetime d1, Double d2) {
-            return (d1.DT.Ticks > (10000000.0D * d2));
+            return (d1.DateTime.Ticks > (10000000.0D * d2));
         }
 
         public static Boolean operator <=(datetime d1, Double d2) {
-            return (d1.DT.Ticks <= (10000000.0D * d2));
+            return (d1.DateTime.Ticks <= (10000000.0D * d2));
         }
 
         public static Boolean operator >=(datetime d1, Double d2) {
-            return (d1.DT.Ticks >= (10000000.0D * d2));
+            return (d1.DateTime.Ticks >= (10000000.0D * d2));
         }
 
 
         public static Double operator +(datetime d1, Int32 d2) {
-            return (d1.DT.Ticks / 10000000 + d2);
+            return (d1.DateTime.Ticks / 10000000 + d2);
         }
 
         public static Double operator -(datetime d1, Int32 d2) {
-            return (d1.DT.Ticks / 10000000 - d2);
+            return (d1.DateTime.Ticks / 10000000 - d2);
         }
 
         public static Boolean operator ==(datetime d1, Int32 d2) {
             // Widened to Int64 so large second counts do not overflow Int32 before the comparison.
-            return (d1.DT.Ticks == ((Int64)TICKS_PER_SECOND * d2));
+            return (d1.DateTime.Ticks == ((Int64)TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator !=(datetime d1, Int32 d2) {
-            return !(d1.DT.Ticks == ((Int64)TICKS_PER_SECOND * d2));
+            return !(d1.DateTime.Ticks == ((Int64)TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator <(datetime d1, Int32 d2) {
-            return (d1.DT.Ticks < ((Int64)TICKS_PER_SECOND * d2));
+            return (d1.DateTime.Ticks < ((Int64)TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator >(datetime d1, Int32 d2) {
-            return (d1.DT.Ticks > ((Int64)TICKS_PER_SECOND * d2));
+            return (d1.DateTime.Ticks > ((Int64)TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator <=(datetime d1, Int32 d2) {
-            return (d1.DT.Ticks <= ((Int64)TICKS_PER_SECOND * d2));
+            return (d1.DateTime.Ticks <= ((Int64)TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator >=(datetime d1, Int32 d2) {
-            return (d1.DT.Ticks >= ((Int64)TICKS_PER_SECOND * d2));
+            return (d1.DateTime.Ticks >= ((Int64)TICKS_PER_SECOND * d2));
         }
 
 
