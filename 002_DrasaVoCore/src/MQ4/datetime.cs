@@ -58,7 +58,7 @@ namespace DrasaVo.Core.MQ4 {
         public static implicit operator datetime(Double value) {
             // Fractions of a second are kept down to the tick, and the cast truncates toward zero:
             // 1.5 gives 15,000,000 ticks.
-            return new datetime(new DateTime((Int64)(value * 10000000)));
+            return new datetime(new DateTime((Int64)(value * TICKS_PER_SECOND)));
         }
 
         public static implicit operator datetime(DateTime value) {
@@ -68,7 +68,7 @@ namespace DrasaVo.Core.MQ4 {
         public static implicit operator Double(datetime value) {
             // Integer division drops the sub-second part before widening, so 15,000,000 ticks
             // gives 1, not 1.5.
-            return value.DateTime.Ticks / 10000000; // Seconds count.
+            return value.DateTime.Ticks / TICKS_PER_SECOND; // Seconds count.
         }
 
         public static implicit operator DateTime(datetime value) {
@@ -135,46 +135,46 @@ namespace DrasaVo.Core.MQ4 {
         public static Double operator +(datetime d1, Double d2) {
             // The result is a plain seconds count, not a datetime. Whole seconds of d1 plus d2:
             // 10.7 s + 0.5 gives 10.5.
-            return (d1.DateTime.Ticks / 10000000 + d2);
+            return (d1.DateTime.Ticks / TICKS_PER_SECOND + d2);
         }
 
         public static Double operator -(datetime d1, Double d2) {
-            return (d1.DateTime.Ticks / 10000000 - d2);
+            return (d1.DateTime.Ticks / TICKS_PER_SECOND - d2);
         }
 
         public static Boolean operator ==(datetime d1, Double d2) {
             // The whole tick count, fraction included, is compared against an exact double
             // product, so 1.5 s never equals 1.
-            return (d1.DateTime.Ticks == 10000000.0D * d2);
+            return (d1.DateTime.Ticks == TICKS_PER_SECOND * d2);
         }
 
         public static Boolean operator !=(datetime d1, Double d2) {
-            return !(d1.DateTime.Ticks == (10000000.0D * d2));
+            return !(d1.DateTime.Ticks == (TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator <(datetime d1, Double d2) {
-            return (d1.DateTime.Ticks < (10000000.0D * d2));
+            return (d1.DateTime.Ticks < (TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator >(datetime d1, Double d2) {
-            return (d1.DateTime.Ticks > (10000000.0D * d2));
+            return (d1.DateTime.Ticks > (TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator <=(datetime d1, Double d2) {
-            return (d1.DateTime.Ticks <= (10000000.0D * d2));
+            return (d1.DateTime.Ticks <= (TICKS_PER_SECOND * d2));
         }
 
         public static Boolean operator >=(datetime d1, Double d2) {
-            return (d1.DateTime.Ticks >= (10000000.0D * d2));
+            return (d1.DateTime.Ticks >= (TICKS_PER_SECOND * d2));
         }
 
 
         public static Double operator +(datetime d1, Int32 d2) {
-            return (d1.DateTime.Ticks / 10000000 + d2);
+            return (d1.DateTime.Ticks / TICKS_PER_SECOND + d2);
         }
 
         public static Double operator -(datetime d1, Int32 d2) {
-            return (d1.DateTime.Ticks / 10000000 - d2);
+            return (d1.DateTime.Ticks / TICKS_PER_SECOND - d2);
         }
 
         public static Boolean operator ==(datetime d1, Int32 d2) {
