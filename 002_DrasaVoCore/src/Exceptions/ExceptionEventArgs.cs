@@ -6,9 +6,9 @@ namespace DrasaVo.Core.Exceptions
     {
         public ExceptionEventArgs(Exception ex)
         {
-            Ex = ex;
+            Exception = ex;
         }
 
-        public Exception Ex { get; private set; }
+        public Exception Exception { get; private set; }
     }
 }

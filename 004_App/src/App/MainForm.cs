@@ -205,7 +205,7 @@ namespace App
 				if (this.panExceptions.Visible)
 				{
 					this.picExceptions.Image = ChartResources.ResourceBitmap58();
-					this.lblExceptionMsg.Text = LangHelper.ExceptionMsg(e.Ex);
+					this.lblExceptionMsg.Text = LangHelper.ExceptionMsg(e.Exception);
 					this.panExceptions.RevealForSeconds(30);
 				}
 			}

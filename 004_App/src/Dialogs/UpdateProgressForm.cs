@@ -115,7 +115,7 @@ namespace Dialogs
             }
 
             // Errors stay visible in red on the form. The dialog is not closed.
-            lblStatus.Text = LangHelper.ExceptionMsg(e.Ex);
+            lblStatus.Text = LangHelper.ExceptionMsg(e.Exception);
             lblStatus.ForeColor = Color.Red;
         }
 
