@@ -91,12 +91,12 @@ namespace DrasaVo.Tests
             rule.WithdrawalMaxAmount = 500;
             rule.WithdrawalMinBalance = 10000;
             var states = new List<string>();
-            EventHandler<ScriptRuleEventArgs> onState = (s, e) => states.Add(e.GetRule().IsPlaying + " " + (e.GetRule().TempEx == null));
+            EventHandler<ScriptRuleEventArgs> onState = (s, e) => states.Add(e.GetRule().IsPlaying + " " + (e.GetRule().PlayError == null));
             ScriptPlayer.StateChanged += onState;
             ScriptPlayer.Play(rule, source);
             ScriptPlayer.StateChanged -= onState;
 
-            Assert.Null(rule.TempEx);
+            Assert.Null(rule.PlayError);
             Assert.Equal(new[] { "True True", "False True" }, new[] { states.First(), states.Last() });
             ScriptPlay play = rule.LastScriptPlay;
             Assert.Same(source, rule.LastDataSource);
@@ -162,7 +162,7 @@ namespace DrasaVo.Tests
             source.Currency = "JPY";
             ScriptPlayer.Play(rule, source);
 
-            Assert.Equal(ClientSideTypes.WrongSymbolForData, Assert.IsType<ClientSideException>(rule.TempEx).ExType);
+            Assert.Equal(ClientSideTypes.WrongSymbolForData, Assert.IsType<ClientSideException>(rule.PlayError).ExType);
             Assert.False(rule.IsPlaying || rule.IsQueued);
             ScriptPlayStore.Load();
             Assert.Null(ScriptPlayStore.FindLast(rule.ScriptRuleID, source.DataSourceID));
@@ -201,7 +201,7 @@ namespace DrasaVo.Tests
                 rule = ScriptRuleStore.GetRules().Single(r => r.ScriptRuleID == rule.ScriptRuleID);
                 Assert.Equal(TIME_FRAMES.PERIOD_M1, Assert.IsType<PreviousBarComparer>(((DortavikEA)EABase.FromXml(rule.EAXml)).TradeStartIndicators.Single()).TimeFrame);
                 ScriptPlayer.Play(rule, source);
-                Assert.Null(rule.TempEx);
+                Assert.Null(rule.PlayError);
                 Assert.Contains(rule.LastScriptPlay.OrderList, o => o.IsMarket);
             }
             finally
@@ -279,7 +279,7 @@ namespace DrasaVo.Tests
                     }
 
                     ScriptPlay play = first.LastScriptPlay;
-                    Assert.Null(first.TempEx);
+                    Assert.Null(first.PlayError);
                     Assert.Equal(play.GroupList.Count, AllControls(ruleTab).OfType<OrderGroupListView>().Single().Items.Count);
                     Assert.Contains(AllControls(ruleTab).OfType<Label>(), l => l.Text == CurrencyUtils.MoneyToString(play.CurrentBalance));
                     form.Close();

@@ -58,7 +58,7 @@ namespace DrasaVo.Core.Models
         [XmlIgnore]
         public double ProgressCountPerSec { get; set; }
         [XmlIgnore]
-        public Exception TempEx { get; set; }
+        public Exception PlayError { get; set; }
 
         /// <summary>
         /// Equity and money box over the deposit, per simulated day from the data source's start;

@@ -241,7 +241,7 @@ namespace App
             {
                 // Order matters: an error outranks playing, which outranks queued, matching the
                 // text chosen in GetStatusAspect.
-                if (rule.TempEx != null)
+                if (rule.PlayError != null)
                 {
                     e.SubItem.BackColor = HighlightPalette.a(-1d);
                 }
@@ -395,7 +395,7 @@ namespace App
         private static object GetStatusAspect(object p0)
         {
             ScriptRule rule = p0 as ScriptRule;
-            if (rule.TempEx != null)
+            if (rule.PlayError != null)
             {
                 return LangManager.Current.OlvScriptRules_Error;
             }

@@ -56,7 +56,7 @@ namespace App
             // The rule's last play is another source's once the data-sources tab shows that one.
             ScriptRule played = e.GetRule();
             ScriptPlay play = played.LastScriptPlay;
-            if (played.ScriptRuleID != this.rule.ScriptRuleID || played.IsQueued || played.IsPlaying || played.TempEx != null
+            if (played.ScriptRuleID != this.rule.ScriptRuleID || played.IsQueued || played.IsPlaying || played.PlayError != null
                 || play == null || this.dataSource == null || play.DataSourceID != this.dataSource.DataSourceID || !this.IsHandleCreated)
                 return;
             this.BeginInvoke((MethodInvoker)delegate

@@ -121,7 +121,7 @@ namespace Dialogs
             // Status priority: error, then playing percent, then queued, then played or loaded;
             // with none of these nothing is drawn.
             rank = null;
-            if( rs.TempEx != null )
+            if( rs.PlayError != null )
             { rank = LangManager.Current.OlvScriptRules_Error; }
             else if( rs.IsPlaying )
             { rank = rs.ProgressPercentage.ToString( StvGlobal.PercentFormat ) + StvGlobal.PercentOnLowText; }

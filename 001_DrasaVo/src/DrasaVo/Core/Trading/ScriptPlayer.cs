@@ -35,7 +35,7 @@ namespace DrasaVo.Core.Trading
 
         public static void Enqueue(ScriptRule rule, DataSource dataSource)
         {
-            rule.TempEx = null;
+            rule.PlayError = null;
             rule.IsQueued = true;
             OnStateChanged(rule);
             lock (queue)
@@ -68,12 +68,12 @@ namespace DrasaVo.Core.Trading
 
         /// <summary>
         /// The new play is the rule's last play from the start, so the list follows its figures; an
-        /// error ends the play unsaved and stays in the rule's TempEx.
+        /// error ends the play unsaved and stays in the rule's PlayError.
         /// </summary>
         public static void Play(ScriptRule rule, DataSource dataSource)
         {
             var play = new ScriptPlay { ScriptPlayID = Guid.NewGuid(), ScriptRuleID = rule.ScriptRuleID, DataSourceID = dataSource.DataSourceID, TheaterStartDate = DateTime.Now, DataCurrentDate = dataSource.DataStartDate, IsNewPlayed = true };
-            rule.TempEx = null;
+            rule.PlayError = null;
             rule.IsQueued = false;
             rule.IsPlaying = true;
             rule.ProgressPercentage = 0;
@@ -89,7 +89,7 @@ namespace DrasaVo.Core.Trading
             }
             catch (Exception ex)
             {
-                rule.TempEx = ex;
+                rule.PlayError = ex;
             }
             finally
             {
