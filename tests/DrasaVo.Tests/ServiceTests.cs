@@ -91,8 +91,8 @@ namespace DrasaVo.Tests
             file.Wear(new object[] { id, "A", "EURUSD", 2012L, 3, 500, first, first.AddDays(30), 5, true, 2, false, DBNull.Value, true, true });
             Assert.Equal("A-EURUSD 2012-03 [500]", file.ToString());
             Assert.True(file.Purchased);
-            Assert.True(file.IsTrueDate(first.AddDays(10)));
-            Assert.False(file.IsTrueDate(first.AddYears(1)));
+            Assert.True(file.IsInMonth(first.AddDays(10)));
+            Assert.False(file.IsInMonth(first.AddYears(1)));
             var user = new UserPriceDataFile { PriceDataFileID = id, LastDate = first, DownloadState = DownloadStates.Installed };
             var back = SerializeUtils.XmlDeserialize<List<PriceDataFile>>(SerializeUtils.XmlSerialize(new List<PriceDataFile> { file, user }, new[] { typeof(UserPriceDataFile) }), new[] { typeof(UserPriceDataFile) });
             Assert.Equal(file.ToString(), back[0].ToString());

@@ -60,7 +60,7 @@ namespace DrasaVo.Core.DbObjects
         /// True only when the date falls in this file's year and month; the day and time are
         /// ignored.
         /// </summary>
-        public bool IsTrueDate(DateTime datetime)
+        public bool IsInMonth(DateTime datetime)
         {
             return datetime.Year == m_yearIndex && datetime.Month == m_monthIndex;
         }
