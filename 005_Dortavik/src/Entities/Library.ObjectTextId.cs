@@ -103,7 +103,7 @@ namespace Entities
         /// <summary>
         /// Returns the record version given to the constructor.
         /// </summary>
-        public int GetCount() { return _RecordVersion; }
+        public int GetRecordVersion() { return _RecordVersion; }
         public bool IsEmpty() { return _IsEmpty; }
     }
 
