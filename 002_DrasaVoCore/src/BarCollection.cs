@@ -55,7 +55,7 @@ namespace DrasaVo.Core
 
 		public bool Equals ( ICurrencyPair other )
 		{
-			return this.CurrenyPairEquals ( other );
+			return this.CurrencyPairEquals ( other );
 		}
 
 		#endregion

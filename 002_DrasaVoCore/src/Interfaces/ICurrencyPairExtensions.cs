@@ -14,12 +14,12 @@ namespace DrasaVo.Core.Interfaces
          return CurrencyUtils.PairName(item.SymbolBase, item.SymbolCounter);
       }
 
-      public static bool CurrenyPairEquals(this ICurrencyPair item, ICurrencyPair other)
+      public static bool CurrencyPairEquals(this ICurrencyPair item, ICurrencyPair other)
       {
          return item.SymbolBase == other.SymbolBase && item.SymbolCounter == other.SymbolCounter;
       }
 
-      public static bool CurrenyPairEquals(this ICurrencyPair item, CurrencyEnums symbolBase, CurrencyEnums symbolCounter)
+      public static bool CurrencyPairEquals(this ICurrencyPair item, CurrencyEnums symbolBase, CurrencyEnums symbolCounter)
       {
          return item.SymbolBase == symbolBase && item.SymbolCounter == symbolCounter;
       }

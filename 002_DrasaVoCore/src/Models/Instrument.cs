@@ -190,7 +190,7 @@ namespace DrasaVo.Core.Models
 
 		public bool Equals (ICurrencyPair other)
 		{
-			return this.CurrenyPairEquals (other);
+			return this.CurrencyPairEquals (other);
 		}
 
 		public static Instrument CreateNew ()

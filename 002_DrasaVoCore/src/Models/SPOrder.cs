@@ -372,7 +372,7 @@ namespace DrasaVo.Core.Models
       /// </summary>
       public bool Equals(ICurrencyPair other)
       {
-         return this.CurrenyPairEquals(other);
+         return this.CurrencyPairEquals(other);
       }
    }
 
