@@ -41,31 +41,31 @@ namespace DrasaVo.Core.Exceptions
             // Child order is the wire format: Type, BasicType, DateTime, Message, Source,
             // StackTrace, then an optional InnerEx. The reader takes them by position, so
             // reordering here breaks decoding.
-            XmlNode n1 = Document.CreateNode(XmlNodeType.Element, "Type", "http://www.faultdetail.example/");
-            n1.InnerText = ex.ExType.ToString();
-            superNode.AppendChild(n1);
+            XmlNode typeNode = Document.CreateNode(XmlNodeType.Element, "Type", "http://www.faultdetail.example/");
+            typeNode.InnerText = ex.ExType.ToString();
+            superNode.AppendChild(typeNode);
 
-            XmlNode n2 = Document.CreateNode(XmlNodeType.Element, "BasicType", "http://www.faultdetail.example/");
-            n2.InnerText = ex.BasicType;
-            superNode.AppendChild(n2);
+            XmlNode basicTypeNode = Document.CreateNode(XmlNodeType.Element, "BasicType", "http://www.faultdetail.example/");
+            basicTypeNode.InnerText = ex.BasicType;
+            superNode.AppendChild(basicTypeNode);
 
-            XmlNode n4 = Document.CreateNode(XmlNodeType.Element, "DateTime", "http://www.faultdetail.example/");
+            XmlNode dateTimeNode = Document.CreateNode(XmlNodeType.Element, "DateTime", "http://www.faultdetail.example/");
             // "s" is the sortable ISO 8601 form, which DateTime.Parse reads back on the other
             // side.
-            n4.InnerText = ex.DateTime.ToString("s");
-            superNode.AppendChild(n4);
+            dateTimeNode.InnerText = ex.DateTime.ToString("s");
+            superNode.AppendChild(dateTimeNode);
            
-            XmlNode n3 = Document.CreateNode(XmlNodeType.Element, "Message", "http://www.faultdetail.example/");
-            n3.InnerText = ex.Message;
-            superNode.AppendChild(n3);
+            XmlNode messageNode = Document.CreateNode(XmlNodeType.Element, "Message", "http://www.faultdetail.example/");
+            messageNode.InnerText = ex.Message;
+            superNode.AppendChild(messageNode);
 
-            XmlNode n5 = Document.CreateNode(XmlNodeType.Element, "Source", "http://www.faultdetail.example/");
-            n5.InnerText = ex.Source;
-            superNode.AppendChild(n5);
+            XmlNode sourceNode = Document.CreateNode(XmlNodeType.Element, "Source", "http://www.faultdetail.example/");
+            sourceNode.InnerText = ex.Source;
+            superNode.AppendChild(sourceNode);
 
-            XmlNode n6 = Document.CreateNode(XmlNodeType.Element, "StackTrace", "http://www.faultdetail.example/");
-            n6.InnerText = ex.StackTrace;
-            superNode.AppendChild(n6);
+            XmlNode stackTraceNode = Document.CreateNode(XmlNodeType.Element, "StackTrace", "http://www.faultdetail.example/");
+            stackTraceNode.InnerText = ex.StackTrace;
+            superNode.AppendChild(stackTraceNode);
 
             if (ex.InnerException != null)
             {
