@@ -82,7 +82,7 @@ namespace DrasaVo.Core
 
 		public double Margin {
 			// Buy and sell margin offset each other: 300 buy and 200 sell give a margin of 100.
-			get { return Math.Abs (m_margin [0] - m_margin [1]); }
+			get { return Math.Abs (m_margin [(int)EnmOrderType.OP_BUY] - m_margin [(int)EnmOrderType.OP_SELL]); }
 		}
 
 		public double FreeMargin {
@@ -322,8 +322,8 @@ namespace DrasaVo.Core
 			// Profit and margin are rebuilt from the remaining open orders on every tick, so no
 			// incremental error carries over between ticks.
 			Profit = 0;
-			m_margin [0] = 0;
-			m_margin [1] = 0;
+			m_margin [(int)EnmOrderType.OP_BUY] = 0;
+			m_margin [(int)EnmOrderType.OP_SELL] = 0;
 			foreach (SPOrder spOrder in m_openedOrders) {
 				if (spOrder.IsMarket) {
 					// Profit amounts are summed without conversion, so every market order must
