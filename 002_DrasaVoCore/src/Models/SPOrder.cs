@@ -181,14 +181,14 @@ namespace DrasaVo.Core.Models
          {
             switch (m_orderType)
             {
-               case 0:
-               case 2:
-               case 4:
+               case (int)EnmOrderType.OP_BUY:
+               case (int)EnmOrderType.OP_BUYLIMIT:
+               case (int)EnmOrderType.OP_BUYSTOP:
                   return m_buyAmount;
 
-               case 1:
-               case 3:
-               case 5:
+               case (int)EnmOrderType.OP_SELL:
+               case (int)EnmOrderType.OP_SELLLIMIT:
+               case (int)EnmOrderType.OP_SELLSTOP:
                   return m_sellAmount;
             }
             throw new NotSupportedException();
@@ -204,14 +204,14 @@ namespace DrasaVo.Core.Models
          {
             switch (m_orderType)
             {
-               case 0:
-               case 2:
-               case 4:
+               case (int)EnmOrderType.OP_BUY:
+               case (int)EnmOrderType.OP_BUYLIMIT:
+               case (int)EnmOrderType.OP_BUYSTOP:
                   return m_sellAmount;
 
-               case 1:
-               case 3:
-               case 5:
+               case (int)EnmOrderType.OP_SELL:
+               case (int)EnmOrderType.OP_SELLLIMIT:
+               case (int)EnmOrderType.OP_SELLSTOP:
                   return m_buyAmount;
             }
             throw new NotSupportedException();
@@ -246,7 +246,7 @@ namespace DrasaVo.Core.Models
       public override string ToString()
       {
          // Sell-side types get -1, all other types +1, even unsupported ones.
-         int dir = (OrderType == 1 || OrderType == 3 || OrderType == 5) ? (-1) : (1);
+         int dir = (OrderType == (int)EnmOrderType.OP_SELL || OrderType == (int)EnmOrderType.OP_SELLLIMIT || OrderType == (int)EnmOrderType.OP_SELLSTOP) ? (-1) : (1);
          StringBuilder sb = new StringBuilder();
          sb.Append("Type: ");
          sb.Append(MQ4Utils.OrderTypeToString(m_orderType));
@@ -288,14 +288,14 @@ namespace DrasaVo.Core.Models
          {
             switch (OrderType)
             {
-               case 0:
-               case 2:
-               case 4:
+               case (int)EnmOrderType.OP_BUY:
+               case (int)EnmOrderType.OP_BUYLIMIT:
+               case (int)EnmOrderType.OP_BUYSTOP:
                   return m_buySymbol;
 
-               case 1:
-               case 3:
-               case 5:
+               case (int)EnmOrderType.OP_SELL:
+               case (int)EnmOrderType.OP_SELLLIMIT:
+               case (int)EnmOrderType.OP_SELLSTOP:
                   return m_sellSymbol;
             }
             throw new NotSupportedException();
@@ -304,15 +304,15 @@ namespace DrasaVo.Core.Models
          {
             switch (OrderType)
             {
-               case 0:
-               case 2:
-               case 4:
+               case (int)EnmOrderType.OP_BUY:
+               case (int)EnmOrderType.OP_BUYLIMIT:
+               case (int)EnmOrderType.OP_BUYSTOP:
                   m_buySymbol = value;
                   break;
 
-               case 1:
-               case 3:
-               case 5:
+               case (int)EnmOrderType.OP_SELL:
+               case (int)EnmOrderType.OP_SELLLIMIT:
+               case (int)EnmOrderType.OP_SELLSTOP:
                   m_sellSymbol = value;
                   break;
                default:
@@ -329,14 +329,14 @@ namespace DrasaVo.Core.Models
          {
             switch (OrderType)
             {
-               case 0:
-               case 2:
-               case 4:
+               case (int)EnmOrderType.OP_BUY:
+               case (int)EnmOrderType.OP_BUYLIMIT:
+               case (int)EnmOrderType.OP_BUYSTOP:
                   return m_sellSymbol;
 
-               case 1:
-               case 3:
-               case 5:
+               case (int)EnmOrderType.OP_SELL:
+               case (int)EnmOrderType.OP_SELLLIMIT:
+               case (int)EnmOrderType.OP_SELLSTOP:
                   return m_buySymbol;
             }
             throw new NotSupportedException();
@@ -345,15 +345,15 @@ namespace DrasaVo.Core.Models
          {
             switch (OrderType)
             {
-               case 0:
-               case 2:
-               case 4:
+               case (int)EnmOrderType.OP_BUY:
+               case (int)EnmOrderType.OP_BUYLIMIT:
+               case (int)EnmOrderType.OP_BUYSTOP:
                   m_sellSymbol = value;
                   break;
 
-               case 1:
-               case 3:
-               case 5:
+               case (int)EnmOrderType.OP_SELL:
+               case (int)EnmOrderType.OP_SELLLIMIT:
+               case (int)EnmOrderType.OP_SELLSTOP:
                   m_buySymbol = value;
                   break;
                default:
