@@ -73,8 +73,7 @@ namespace DrasaVo.Core.Enums
 				return datetime.AddYears ( 1 );
 			}
 
-			var timeSpan = range.ToTimeSpan ();
-			return datetime.Add ( timeSpan );
+			return datetime.Add ( range.ToTimeSpan () );
 		}
 
 		/// <summary>
@@ -82,8 +81,7 @@ namespace DrasaVo.Core.Enums
 		/// </summary>
 		public static DateTime ToBeginDate ( this BarRanges range, DateTime datetime )
 		{
-			var periodic = range.ToPeriodicDate ( datetime );
-			var curr = periodic;
+			var curr = range.ToPeriodicDate ( datetime );
 			var next = range.ToNextDate ( curr );
 			while ( next <= datetime )
 			{
@@ -100,8 +98,7 @@ namespace DrasaVo.Core.Enums
 		/// </summary>
 		public static DateRange ToDateRange ( this BarRanges range, DateTime datetime )
 		{
-			var periodic = range.ToPeriodicDate ( datetime );
-			var curr = periodic;
+			var curr = range.ToPeriodicDate ( datetime );
 			var next = range.ToNextDate ( curr );
 			while ( next <= datetime )
 			{
