@@ -78,8 +78,8 @@ namespace DrasaVo.Core.Enums
         public static TimeSpan ToTimeSpan(this TimeFrames timeframe)
         {
             int tf = (int)timeframe;
-            if (tf < 43200)
-                return TimeSpan.FromMinutes((int)timeframe);
+            if (tf < (int)TimeFrames.MN1)
+                return TimeSpan.FromMinutes(tf);
             else
                 throw new NotSupportedException();
         }
@@ -91,9 +91,9 @@ namespace DrasaVo.Core.Enums
         public static DateTime ToPeriodicDate(this TimeFrames timeframe, DateTime datetime)
         {
             int tf = (int)timeframe;
-            if (tf <= 1440)
+            if (tf <= (int)TimeFrames.D1)
                 return datetime.Date;
-            else if (tf <= 10080)
+            else if (tf <= (int)TimeFrames.W1)
                 return Dortavik.Library.DbEntity.DateUtils.FirstMondayOfTheWeek(datetime.Date);
             else
                 return Dortavik.Library.DbEntity.DateUtils.FirstDayOfTheYear(datetime.Date);
@@ -108,8 +108,7 @@ namespace DrasaVo.Core.Enums
             if (timeframe == TimeFrames.YR1)
                 return datetime.AddYears(1);
 
-            TimeSpan tSpan = ToTimeSpan(timeframe);
-            return datetime.Add(tSpan);
+            return datetime.Add(ToTimeSpan(timeframe));
         }
 
         /// <summary>
