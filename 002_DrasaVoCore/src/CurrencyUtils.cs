@@ -64,8 +64,7 @@ namespace DrasaVo.Core
 
 		public static string PairName ( CurrencyEnums symbolBase, CurrencyEnums symbolCounter )
 		{
-			var name = string.Format ( "{0}{1}", symbolBase.ToString (), symbolCounter.ToString () );
-			return name;
+			return string.Format ( "{0}{1}", symbolBase.ToString (), symbolCounter.ToString () );
 		}
 
 		public static string MoneyToString ( double value, bool showSign = false )

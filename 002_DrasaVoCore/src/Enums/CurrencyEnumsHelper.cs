@@ -33,8 +33,7 @@ namespace DrasaVo.Core.Enums
 		/// </summary>
 		public static CurrencyEnums ToCode ( string value )
 		{
-			var item = ( CurrencyEnums ) Enum.Parse ( typeof ( CurrencyEnums ), value );
-			return item;
+			return ( CurrencyEnums ) Enum.Parse ( typeof ( CurrencyEnums ), value );
 		}
 	}
 }

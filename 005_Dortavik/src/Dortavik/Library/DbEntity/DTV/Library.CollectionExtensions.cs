@@ -32,11 +32,9 @@ namespace Dortavik.Library.DbEntity.DTV
         {
             List<IdNameItem> list2 = new List<IdNameItem>();
 
-            IdNameItem item2;
             foreach (INamedItem item in list)
             {
-                item2 = new IdNameItem(item.ID, item.TEXT);
-                list2.Add(item2);
+                list2.Add(new IdNameItem(item.ID, item.TEXT));
             }
 
             return list2;
