@@ -65,12 +65,12 @@ namespace DrasaVo.Core.PriceDataViews
 
       public IEnumerator<PriceDataViewSymbol> GetEnumerator()
       {
-         return (IEnumerator<PriceDataViewSymbol>)SymbolList.GetEnumerator();
+         return SymbolList.GetEnumerator();
       }
 
       System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
       {
-         return (System.Collections.IEnumerator)SymbolList.GetEnumerator();
+         return SymbolList.GetEnumerator();
       }
    }
 }
