@@ -161,7 +161,7 @@ namespace DrasaVo.Tests
             Assert.False(App.AppSession.IsReady());
             Assert.False(App.AppSession.HasFilesToDownload(true));
 
-            u.a();
+            ServiceGateways.Initialize();
             Assert.Equal(ClientSideTypes.ServerHandler_WebException, Assert.Throws<SoapableException>(() => PriceDataServiceGateway.RequestTicket(new DownloadTicket())).ExType);
         }
     }

@@ -30,7 +30,7 @@ namespace AccountServices
             DrasaVo.Support.PriceDataStore.LoadFiles(true);
             ScriptRuleStore.ReloadRules();
             DataSourceStore.Load();
-            DrasaVo.Support.u.a();
+            DrasaVo.Support.ServiceGateways.Initialize();
             App.Security.ScriptPlayStore.Load();
             RefundRuleCache.Load();
             OrderFileStore.Initialize();

@@ -4,9 +4,9 @@ namespace DrasaVo.Support
     /// Start-up step that connects the price data and update services at the session's server
     /// address.
     /// </summary>
-    public static class u
+    public static class ServiceGateways
     {
-        public static void a()
+        public static void Initialize()
         {
             PriceDataServiceGateway.Initialize(App.AppSession.ServerAddress);
             UpdateServiceGateway.Initialize(App.AppSession.ServerAddress);
