@@ -289,27 +289,27 @@ namespace DrasaVo.BLL.Indicators
             switch (this.Logic)
             {
                 case AC_Logics.AcRises:
-                    return this.ValueAboveOrBelow(this.GBB(0), this.GBB(1));
+                    return this.ValueAboveOrBelow(this.GetExecutorValue(0), this.GetExecutorValue(1));
                 case AC_Logics.AcFalls:
-                    return this.ValueBelowOrAbove(this.GBB(0), this.GBB(1));
+                    return this.ValueBelowOrAbove(this.GetExecutorValue(0), this.GetExecutorValue(1));
                 case AC_Logics.AcIsHigherThanLevel:
-                    return this.ValueVsTwoLevelsScalar(this.GBB(0), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.ValueVsTwoLevelsScalar(this.GetExecutorValue(0), this.LevelLineForLong, this.LevelLineForShort);
                 case AC_Logics.AcIsLowerThanLevel:
-                    return this.InvertedTwoLevelsScalar(this.GBB(0), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.InvertedTwoLevelsScalar(this.GetExecutorValue(0), this.LevelLineForLong, this.LevelLineForShort);
                 case AC_Logics.AcCrossesLevelUpward:
-                    return this.CrossOverLevelsValues(this.GBB(0), this.GBB(1), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.CrossOverLevelsValues(this.GetExecutorValue(0), this.GetExecutorValue(1), this.LevelLineForLong, this.LevelLineForShort);
                 case AC_Logics.AcCrossesLevelDownward:
-                    return this.CrossUnderLevelsValues(this.GBB(0), this.GBB(1), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.CrossUnderLevelsValues(this.GetExecutorValue(0), this.GetExecutorValue(1), this.LevelLineForLong, this.LevelLineForShort);
                 case AC_Logics.AcChangesItsDirectionUpward:
-                    return this.ReversalUpValues(this.GBB(0), this.GBB(1), this.GBB(2));
+                    return this.ReversalUpValues(this.GetExecutorValue(0), this.GetExecutorValue(1), this.GetExecutorValue(2));
                 case AC_Logics.AcChangesItsDirectionDownward:
-                    return this.ReversalDownValues(this.GBB(0), this.GBB(1), this.GBB(2));
+                    return this.ReversalDownValues(this.GetExecutorValue(0), this.GetExecutorValue(1), this.GetExecutorValue(2));
                 default:
                     throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return this.mqlExecuter.iAC(null, this.TimeFrame, shift);
         }

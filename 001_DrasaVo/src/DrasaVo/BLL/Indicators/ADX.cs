@@ -395,7 +395,7 @@ namespace DrasaVo.BLL.Indicators
         }//protected override SignalDirection DoSignalInner(SignalDirection dir)
 
         /// <summary>
-        /// Reads ADX values through GBB by shift (0 is the current bar) rather than from ADXBuffer.
+        /// Reads ADX values through GetExecutorValue by shift (0 is the current bar) rather than from ADXBuffer.
         /// The reversal logics need three bars.
         /// </summary>
         protected override SignalDirection DoSignalBridge(SignalDirection dir)
@@ -405,30 +405,30 @@ namespace DrasaVo.BLL.Indicators
             switch (this.Logic)
             {
                 case ADX_Logics.AdxRises:
-                    return this.ValueAboveOrBelow(this.GBB(0, IndicatorSource.MODE_MAIN_ADX),
-                        this.GBB(1, IndicatorSource.MODE_MAIN_ADX));
+                    return this.ValueAboveOrBelow(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX),
+                        this.GetExecutorValue(1, IndicatorSource.MODE_MAIN_ADX));
                 case ADX_Logics.AdxFalls:
-                    return this.ValueBelowOrAbove(this.GBB(0, IndicatorSource.MODE_MAIN_ADX),
-                        this.GBB(1, IndicatorSource.MODE_MAIN_ADX));
+                    return this.ValueBelowOrAbove(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX),
+                        this.GetExecutorValue(1, IndicatorSource.MODE_MAIN_ADX));
 
                 case ADX_Logics.AdxIsHigherThanLevel:
-                    return this.ValueVsTwoLevelsScalar(this.GBB(0, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
+                    return this.ValueVsTwoLevelsScalar(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
 
                 case ADX_Logics.AdxIsLowerThanLevel:
-                    return this.InvertedTwoLevelsScalar(this.GBB(0, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
+                    return this.InvertedTwoLevelsScalar(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
 
                 case ADX_Logics.AdxCrossesLevelUpward:
-                    return this.CrossOverLevelsValues(this.GBB(0, IndicatorSource.MODE_MAIN_ADX), this.GBB(1, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
+                    return this.CrossOverLevelsValues(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX), this.GetExecutorValue(1, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
 
                 case ADX_Logics.AdxCrossesLevelDownward:
-                    return this.CrossUnderLevelsValues(this.GBB(0, IndicatorSource.MODE_MAIN_ADX), this.GBB(1, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
+                    return this.CrossUnderLevelsValues(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX), this.GetExecutorValue(1, IndicatorSource.MODE_MAIN_ADX), this.LevelLine, this.LevelLine);
 
 
                 case ADX_Logics.AdxChangesItsDirectionUpward:
-                    return this.ReversalUpValues(this.GBB(0, IndicatorSource.MODE_MAIN_ADX), this.GBB(1, IndicatorSource.MODE_MAIN_ADX), this.GBB(2, IndicatorSource.MODE_MAIN_ADX));
+                    return this.ReversalUpValues(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX), this.GetExecutorValue(1, IndicatorSource.MODE_MAIN_ADX), this.GetExecutorValue(2, IndicatorSource.MODE_MAIN_ADX));
 
                 case ADX_Logics.AdxChangesItsDirectionDownward:
-                    return this.ReversalDownValues(this.GBB(0, IndicatorSource.MODE_MAIN_ADX), this.GBB(1, IndicatorSource.MODE_MAIN_ADX), this.GBB(2, IndicatorSource.MODE_MAIN_ADX));
+                    return this.ReversalDownValues(this.GetExecutorValue(0, IndicatorSource.MODE_MAIN_ADX), this.GetExecutorValue(1, IndicatorSource.MODE_MAIN_ADX), this.GetExecutorValue(2, IndicatorSource.MODE_MAIN_ADX));
 
                 default:
                     throw new NotSupportedException();
@@ -436,7 +436,7 @@ namespace DrasaVo.BLL.Indicators
         }//protected override SignalDirection DoSignalBridge(SignalDirection dir)
 		
 		
-		private double GBB(int shift, IndicatorSource mode)
+		private double GetExecutorValue(int shift, IndicatorSource mode)
         {
             return mqlExecuter.iADX(null, this.TimeFrame,
                 this.ADXPeriod, this.ApplyTo, mode, shift);

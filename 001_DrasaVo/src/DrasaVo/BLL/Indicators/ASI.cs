@@ -266,17 +266,17 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case ASI_Logics.AsiRises:
-                    return ValueAboveOrBelow(GBB(0), GBB(1));
+                    return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
 
                 case ASI_Logics.AsiFalls:
-                    return ValueBelowOrAbove(GBB(0), GBB(1));
+                    return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
 
                 case ASI_Logics.AsiChangesItsDirectionUpward:
                     // The reversal rules compare three consecutive shifts, 0 through 2.
-                    return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 
                 case ASI_Logics.AsiChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 
                 default:
                     throw new NotSupportedException();
@@ -287,7 +287,7 @@ namespace DrasaVo.BLL.Indicators
         /// Buffer 0 of the custom "ASI" indicator at the given shift, on this indicator's timeframe
         /// with the same factor.
         /// </summary>
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iCustom(null, this.TimeFrame, "ASI", NormalizationFactor, 0, shift);
         }

@@ -272,13 +272,13 @@ namespace DrasaVo.BLL.Indicators
       switch (Logic)
       {
         case ATR_Logics.SafeIfAtrIsInLevels:
-          return BandWithPreviousSignalValues(GBB(0), Maximum, Minimum, dir);
+          return BandWithPreviousSignalValues(GetExecutorValue(0), Maximum, Minimum, dir);
         case ATR_Logics.SafeIfAtrRises:
-          if (ValueAboveOrBelow(GBB(0), GBB(1)) != default(SignalDirection))
+          if (ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1)) != default(SignalDirection))
             return SignalDirection.None2;
           return SignalDirection.USER_SIGNAL_SHORT;
         case ATR_Logics.SafeIfAtrFalls:
-          if (ValueBelowOrAbove(GBB(0), GBB(1)) != default(SignalDirection))
+          if (ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1)) != default(SignalDirection))
             return SignalDirection.None2;
           return SignalDirection.USER_SIGNAL_SHORT;
         default:
@@ -286,7 +286,7 @@ namespace DrasaVo.BLL.Indicators
       }
     }
 
-    private double GBB(int shift)
+    private double GetExecutorValue(int shift)
     {
       double value = mqlExecuter.iATR(null, TimeFrame, AtrPeriod, shift);
       return ResultsAsPip ? ToPoints(value) : value;

@@ -189,23 +189,23 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case AD_Logics.AdRises:
-                    return ValueAboveOrBelow(GBB(0), GBB(1));
+                    return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
 
                 case AD_Logics.AdFalls:
-                    return ValueBelowOrAbove(GBB(0), GBB(1));
+                    return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
 
                 case AD_Logics.AdChangesItsDirectionUpward:
-                    return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 
                 case AD_Logics.AdChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 
                 default:
                     throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iAD(null, this.TimeFrame, shift);
         }

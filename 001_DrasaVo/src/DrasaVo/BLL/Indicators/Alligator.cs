@@ -340,39 +340,39 @@ namespace DrasaVo.BLL.Indicators
             {
                 case Alligator_Logics.JawsAreBelowOthers:
                     return ValueVsTwoValues(
-                            GBB(0, LineKind.MODE_GATORJAW), GBB(0, LineKind.MODE_GATORLIPS), GBB(0, LineKind.MODE_GATORTEETH)
+                            GetExecutorValue(0, LineKind.MODE_GATORJAW), GetExecutorValue(0, LineKind.MODE_GATORLIPS), GetExecutorValue(0, LineKind.MODE_GATORTEETH)
                         );
                 case Alligator_Logics.LipsCrossesTeethUpward:
                     // A crossing needs the current and the previous bar of both lines, hence bars 0
                     // and 1.
                     return CrossOverValues(
-                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
-                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH)
+                            GetExecutorValue(0, LineKind.MODE_GATORLIPS), GetExecutorValue(1, LineKind.MODE_GATORLIPS),
+                            GetExecutorValue(0, LineKind.MODE_GATORTEETH), GetExecutorValue(1, LineKind.MODE_GATORTEETH)
                         );
                 case Alligator_Logics.LipsCrossesTeethDownward:
                     return CrossUnderValues(
-                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
-                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH)
+                            GetExecutorValue(0, LineKind.MODE_GATORLIPS), GetExecutorValue(1, LineKind.MODE_GATORLIPS),
+                            GetExecutorValue(0, LineKind.MODE_GATORTEETH), GetExecutorValue(1, LineKind.MODE_GATORTEETH)
                         );
                 case Alligator_Logics.LipsCrossesJawsUpward:
                     return CrossOverValues(
-                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
-                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
+                            GetExecutorValue(0, LineKind.MODE_GATORLIPS), GetExecutorValue(1, LineKind.MODE_GATORLIPS),
+                            GetExecutorValue(0, LineKind.MODE_GATORJAW), GetExecutorValue(1, LineKind.MODE_GATORJAW)
                         );
                 case Alligator_Logics.LipsCrossesJawsDownward:
                     return CrossUnderValues(
-                            GBB(0, LineKind.MODE_GATORLIPS), GBB(1, LineKind.MODE_GATORLIPS),
-                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
+                            GetExecutorValue(0, LineKind.MODE_GATORLIPS), GetExecutorValue(1, LineKind.MODE_GATORLIPS),
+                            GetExecutorValue(0, LineKind.MODE_GATORJAW), GetExecutorValue(1, LineKind.MODE_GATORJAW)
                         );
                 case Alligator_Logics.TeethCrossesJawsUpward:
                     return CrossOverValues(
-                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH),
-                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
+                            GetExecutorValue(0, LineKind.MODE_GATORTEETH), GetExecutorValue(1, LineKind.MODE_GATORTEETH),
+                            GetExecutorValue(0, LineKind.MODE_GATORJAW), GetExecutorValue(1, LineKind.MODE_GATORJAW)
                         );
                 case Alligator_Logics.TeethCrossesJawsDownward:
                     return CrossUnderValues(
-                            GBB(0, LineKind.MODE_GATORTEETH), GBB(1, LineKind.MODE_GATORTEETH),
-                            GBB(0, LineKind.MODE_GATORJAW), GBB(1, LineKind.MODE_GATORJAW)
+                            GetExecutorValue(0, LineKind.MODE_GATORTEETH), GetExecutorValue(1, LineKind.MODE_GATORTEETH),
+                            GetExecutorValue(0, LineKind.MODE_GATORJAW), GetExecutorValue(1, LineKind.MODE_GATORJAW)
                         );
                 default: throw new NotSupportedException();
             }
@@ -382,7 +382,7 @@ namespace DrasaVo.BLL.Indicators
         /// Every call passes all six period and shift settings, so the executer's Alligator matches
         /// this one; only mode and shift vary between calls.
         /// </summary>
-        private double GBB(int shift, LineKind mode)
+        private double GetExecutorValue(int shift, LineKind mode)
         {
             // The first argument is null, so the executer's default symbol is used.
             return mqlExecuter.iAlligator(null, TimeFrame, JawsPeriod, JawsShift,

@@ -259,7 +259,7 @@ namespace DrasaVo.BLL.Indicators
             }
         }
         /// <summary>
-        /// Evaluates the same logics on plain values read through GBB, with shift 0 newest, 1 and 2
+        /// Evaluates the same logics on plain values read through GetExecutorValue, with shift 0 newest, 1 and 2
         /// older.
         /// </summary>
         protected override SignalDirection DoSignalBridge(SignalDirection dir)
@@ -267,26 +267,26 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case Awesome_Logics.AoRises:
-                    return this.ValueAboveOrBelow(GBB(0), GBB(1));
+                    return this.ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
                 case Awesome_Logics.AoFalls:
-                    return this.ValueBelowOrAbove(GBB(0), GBB(1));
+                    return this.ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
                 case Awesome_Logics.AoIsHigherThanLevel:
-                    return this.ValueVsTwoLevelsScalar(GBB(0), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.ValueVsTwoLevelsScalar(GetExecutorValue(0), this.LevelLineForLong, this.LevelLineForShort);
                 case Awesome_Logics.AoIsLowerThanLevel:
-                    return this.InvertedTwoLevelsScalar(GBB(0), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.InvertedTwoLevelsScalar(GetExecutorValue(0), this.LevelLineForLong, this.LevelLineForShort);
                 case Awesome_Logics.AoCrossesLevelUpward:
-                    return this.CrossOverLevelsValues(GBB(0), GBB(1), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), this.LevelLineForLong, this.LevelLineForShort);
                 case Awesome_Logics.AoCrossesLevelDownward:
-                    return this.CrossUnderLevelsValues(GBB(0), GBB(1), this.LevelLineForLong, this.LevelLineForShort);
+                    return this.CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), this.LevelLineForLong, this.LevelLineForShort);
                 case Awesome_Logics.AoChangesItsDirectionUpward:
-                    return this.ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return this.ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 case Awesome_Logics.AoChangesItsDirectionDownward:
-                    return this.ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return this.ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 default:
                     throw new NotSupportedException();
             }
         }
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iAO((string)null, this.TimeFrame, shift);
         }

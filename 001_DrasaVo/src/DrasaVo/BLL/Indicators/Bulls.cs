@@ -283,58 +283,58 @@ namespace DrasaVo.BLL.Indicators
                 case Bulls_Logics.BpRises:
                     return
                         ValueAboveOrBelow(
-                            GBB(0),
-                            GBB(1));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1));
 
                 case Bulls_Logics.BpFalls:
                     return
                         ValueBelowOrAbove(
-                            GBB(0),
-                            GBB(1));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1));
 
                 case Bulls_Logics.BpIsHigherThanLevel:
                     return
                         ValueVsTwoLevelsScalar(
-                            GBB(0),
+                            GetExecutorValue(0),
                             LevelLineForLong,
                             LevelLineForShort);
 
                 case Bulls_Logics.BpIsLowerThanLevel:
                     return
                         InvertedTwoLevelsScalar(
-                            GBB(0),
+                            GetExecutorValue(0),
                             LevelLineForLong,
                             LevelLineForShort);
 
                 case Bulls_Logics.BpCrossesLevelUpward:
                     return
                         CrossOverLevelsValues(
-                            GBB(0),
-                            GBB(1),
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
                             LevelLineForLong,
                             LevelLineForShort);
 
                 case Bulls_Logics.BpCrossesLevelDownward:
                     return
                         CrossUnderLevelsValues(
-                            GBB(0),
-                            GBB(1),
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
                             LevelLineForLong,
                             LevelLineForShort);
 
                 case Bulls_Logics.BpChangesItsDirectionUpward:
                     return
                         ReversalUpValues(
-                            GBB(0),
-                            GBB(1),
-                            GBB(2));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
+                            GetExecutorValue(2));
 
                 case Bulls_Logics.BpChangesItsDirectionDownward:
                     return
                         ReversalDownValues(
-                            GBB(0),
-                            GBB(1),
-                            GBB(2));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
+                            GetExecutorValue(2));
 
                 default:
                     throw new System.NotSupportedException();
@@ -344,7 +344,7 @@ namespace DrasaVo.BLL.Indicators
         /// <summary>
         /// Reads the indicator value for the configured period and price at the given shift.
         /// </summary>
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return
                 mqlExecuter.iBullsPower(

@@ -305,28 +305,28 @@ namespace DrasaVo.BLL.Indicators
 
 		/// <summary>
 		/// This path takes the values from the executor's iCCI call instead of the local buffer,
-		/// with GBB(0) the newest bar.
+		/// with GetExecutorValue(0) the newest bar.
 		/// </summary>
 		protected override SignalDirection DoSignalBridge(SignalDirection dir)
 		{
 			switch (this.Logic)
 			{
 				case CCI_Logics.CciRises:
-					return ValueAboveOrBelow(GBB(0), GBB(1));
+					return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
 				case CCI_Logics.CciFalls:
-					return ValueBelowOrAbove(GBB(0), GBB(1));
+					return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
 				case CCI_Logics.CciIsHigherThanLevel:
-					return ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case CCI_Logics.CciIsLowerThanLevel:
-					return InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case CCI_Logics.CciCrossesLevelUpward:
-					return CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case CCI_Logics.CciCrossesLevelDownward:
-					return CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case CCI_Logics.CciChangesItsDirectionUpward:
-					return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+					return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				case CCI_Logics.CciChangesItsDirectionDownward:
-					return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+					return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				default:
 					throw new NotSupportedException();
 			}
@@ -337,7 +337,7 @@ namespace DrasaVo.BLL.Indicators
 
 		#region Private helper methods -----------------------------------------------
 
-		private double GBB(int shift)
+		private double GetExecutorValue(int shift)
 		{
 			return mqlExecuter.iCCI(null, this.TimeFrame, this.CCIPeriod, ApplyTo, shift);
 		}

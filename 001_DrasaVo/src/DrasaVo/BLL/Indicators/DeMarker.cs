@@ -276,21 +276,21 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case DeMarker_Logics.DemRises:
-                    return this.ValueAboveOrBelow(GBB(0), GBB(1));
+                    return this.ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
                 case DeMarker_Logics.DemFalls:
-                    return this.ValueBelowOrAbove(GBB(0), GBB(1));
+                    return this.ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
                 case DeMarker_Logics.DemIsHigherThanLevel:
-                    return this.ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+                    return this.ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
                 case DeMarker_Logics.DemIsLowerThanLevel:
-                    return this.InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+                    return this.InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
                 case DeMarker_Logics.DemCrossesLevelUpward:
-                    return this.CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+                    return this.CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
                 case DeMarker_Logics.DemCrossesLevelDownward:
-                    return this.CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+                    return this.CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
                 case DeMarker_Logics.DemChangesItsDirectionUpward:
-                    return this.ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return this.ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 case DeMarker_Logics.DemChangesItsDirectionDownward:
-                    return this.ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return this.ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 default:
                     throw new NotSupportedException();
             }
@@ -300,6 +300,6 @@ namespace DrasaVo.BLL.Indicators
         /// DeMarker value at the given shift for this timeframe and period, read through the
         /// executer. Shift 0 is the newest bar.
         /// </summary>
-        private double GBB(int shift) { return mqlExecuter.iDeMarker(null, TimeFrame, DeMarkerPeriod, shift); }
+        private double GetExecutorValue(int shift) { return mqlExecuter.iDeMarker(null, TimeFrame, DeMarkerPeriod, shift); }
     }
 }

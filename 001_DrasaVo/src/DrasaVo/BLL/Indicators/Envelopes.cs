@@ -169,7 +169,7 @@ namespace DrasaVo.BLL.Indicators
       plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Red);
       plotBuffers.SetDrawStyle(1, DrawType.DRAW_LINE, BufferStyle.STYLE_SOLID, 1, LineSettings.Blue);
       // Both bands are shifted the same way, so the shifted lines line up with the shift passed to
-      // iEnvelopes in GBB.
+      // iEnvelopes in GetExecutorValue.
       plotBuffers.SetShiftBar(0, MA_Shift);
       plotBuffers.SetShiftBar(1, MA_Shift);
       plotBuffers.SetStartIndex(Digits);
@@ -200,7 +200,7 @@ namespace DrasaVo.BLL.Indicators
       for (int i = 0; i < pos; i++)
       {
         // The average here is read with shift 0 on the chart's timeframe, so the buffers differ
-        // from GBB, which uses TimeFrame and MA_Shift. For example, with a deviation of 0.1 and an
+        // from GetExecutorValue, which uses TimeFrame and MA_Shift. For example, with a deviation of 0.1 and an
         // average of 1.2000, the upper band is 1.2012 and the lower band is 1.1988.
         ExtMapBufferUpper[i] = (1.0 + Deviation / 100) * mqlExecuter.iMA(null, BLL.MQLConstants.TIME_FRAMES.UserByChart, MA_Period, 0, MA_Method, Applied_Price, i);
         ExtMapBufferLower[i] = (1.0 - Deviation / 100) * mqlExecuter.iMA(null, BLL.MQLConstants.TIME_FRAMES.UserByChart, MA_Period, 0, MA_Method, Applied_Price, i);
@@ -241,23 +241,23 @@ namespace DrasaVo.BLL.Indicators
       switch (Logic)
       {
         case Envelopes_Logics.PriceIsHigherThanUpperBand:
-          return LineVsValueBands(GBB(0, BufferMode.MODE_UPPER), GBB(0, BufferMode.MODE_LOWER));
+          return LineVsValueBands(GetExecutorValue(0, BufferMode.MODE_UPPER), GetExecutorValue(0, BufferMode.MODE_LOWER));
         case Envelopes_Logics.PriceIsLowerThanLowerBand:
-          return InvertedLineVsValueBands(GBB(0, BufferMode.MODE_LOWER), GBB(0, BufferMode.MODE_UPPER));
+          return InvertedLineVsValueBands(GetExecutorValue(0, BufferMode.MODE_LOWER), GetExecutorValue(0, BufferMode.MODE_UPPER));
         case Envelopes_Logics.PriceCrossesUpperBandUpward:
-          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER), GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER));
+          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GetExecutorValue(0, BufferMode.MODE_UPPER), GetExecutorValue(1, BufferMode.MODE_UPPER), GetExecutorValue(0, BufferMode.MODE_LOWER), GetExecutorValue(1, BufferMode.MODE_LOWER));
         case Envelopes_Logics.PriceCrossesUpperBandDownward:
-          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER), GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER));
+          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GetExecutorValue(0, BufferMode.MODE_UPPER), GetExecutorValue(1, BufferMode.MODE_UPPER), GetExecutorValue(0, BufferMode.MODE_LOWER), GetExecutorValue(1, BufferMode.MODE_LOWER));
         case Envelopes_Logics.PriceCrossesLowerBandUpward:
-          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER), GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER));
+          return PriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GetExecutorValue(0, BufferMode.MODE_LOWER), GetExecutorValue(1, BufferMode.MODE_LOWER), GetExecutorValue(0, BufferMode.MODE_UPPER), GetExecutorValue(1, BufferMode.MODE_UPPER));
         case Envelopes_Logics.PriceCrossesLowerBandDownward:
-          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GBB(0, BufferMode.MODE_LOWER), GBB(1, BufferMode.MODE_LOWER), GBB(0, BufferMode.MODE_UPPER), GBB(1, BufferMode.MODE_UPPER));
+          return InvertedPriceVsValueBands(APPLY_PRICES.PRICE_CLOSE, GetExecutorValue(0, BufferMode.MODE_LOWER), GetExecutorValue(1, BufferMode.MODE_LOWER), GetExecutorValue(0, BufferMode.MODE_UPPER), GetExecutorValue(1, BufferMode.MODE_UPPER));
         default:
           throw new NotSupportedException();
       }
     }
 
-    private double GBB(int shift, BufferMode mode)
+    private double GetExecutorValue(int shift, BufferMode mode)
     {
       return mqlExecuter.iEnvelopes(null, TimeFrame, MA_Period, MA_Method, MA_Shift, Applied_Price, Deviation, mode, shift);
     }

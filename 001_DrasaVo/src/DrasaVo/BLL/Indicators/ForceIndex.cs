@@ -209,26 +209,26 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case ForceIndex_Logics.FiRises:
-                    return ValueAboveOrBelow(GBB(0), GBB(1));
+                    return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
                 case ForceIndex_Logics.FiFalls:
-                    return ValueBelowOrAbove(GBB(0), GBB(1));
+                    return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
                 case ForceIndex_Logics.FiIsHigherThanLevel:
-                    return ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+                    return ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
                 case ForceIndex_Logics.FiIsLowerThanLevel:
-                    return InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+                    return InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
                 case ForceIndex_Logics.FiCrossesLevelUpward:
-                    return CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+                    return CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
                 case ForceIndex_Logics.FiCrossesLevelDownward:
-                    return CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+                    return CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
                 case ForceIndex_Logics.FiChangesItsDirectionUpward:
-                    return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 case ForceIndex_Logics.FiChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 default: throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iForce(null, TimeFrame, ExtForcePeriod, ExtForceMAMethod, ExtForceAppliedPrice, shift);
         }

@@ -426,31 +426,31 @@ namespace DrasaVo.BLL.Indicators
             {
                 case MA_Logics.MaRises:
                     {
-                        return this.ValueAboveOrBelow(GBB(0), GBB(1));
+                        return this.ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
                     }
 
                 case MA_Logics.MaFalls:
                     {
-                        return this.ValueBelowOrAbove(GBB(0), GBB(1));
+                        return this.ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
                     }
 
                 case MA_Logics.PriceIsHigherThanMa:
                     {
-                        return this.PriceVsPercentBandsValues(GBB(0),
+                        return this.PriceVsPercentBandsValues(GetExecutorValue(0),
                             this.HasVerShift ? this.ShiftVer : 0,
                             this.HasVerShift ? -this.ShiftVer : 0);
                     }
 
                 case MA_Logics.PriceIsLowerThanMa:
                     {
-                        return this.InvertedPriceVsPercentBandsValues(GBB(0),
+                        return this.InvertedPriceVsPercentBandsValues(GetExecutorValue(0),
                             this.HasVerShift ? this.ShiftVer : 0,
                             this.HasVerShift ? -this.ShiftVer : 0);
                     }
 
                 case MA_Logics.PriceIsInSafeArea:
                     {
-                        return this.InsideEmaBandValues(GBB(0),
+                        return this.InsideEmaBandValues(GetExecutorValue(0),
                             this.ShiftVer,
                             -this.ShiftVer);
                     }
@@ -459,12 +459,12 @@ namespace DrasaVo.BLL.Indicators
                     {
                         // Three points are needed: the two most recent bars show the new
                         // direction, and the one before shows the old one.
-                        return this.ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                        return this.ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                     }
 
                 case MA_Logics.MaChangesItsDirectionDownward:
                     {
-                        return this.ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                        return this.ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                     }
 
                 default: throw new NotSupportedException();
@@ -477,7 +477,7 @@ namespace DrasaVo.BLL.Indicators
         /// <summary>
         /// Getting Bridge value for index
         /// </summary>
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             // Reads the same average through the executor's iMA, so bridge signals use MA_Period,
             // MA_Shift, method and price as the chart does.

@@ -283,27 +283,27 @@ namespace DrasaVo.BLL.Indicators
         {
             switch (this.Logic)
             {
-                case MACD_Logics.MacdRises: return this.ValueAboveOrBelow(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main));
-                case MACD_Logics.MacdFalls: return this.ValueBelowOrAbove(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main));
-                case MACD_Logics.MacdIsHigherThanLevel: return this.ValueVsTwoLevelsScalar(this.GBB(0, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
-                case MACD_Logics.MacdIsLowerThanLevel: return this.InvertedTwoLevelsScalar(this.GBB(0, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
-                case MACD_Logics.MacdCrossesLevelUpward: return this.CrossOverLevelsValues(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
-                case MACD_Logics.MacdCrossesLevelDownward: return this.CrossUnderLevelsValues(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
-                case MACD_Logics.MacdChangesItsDirectionUpward: return this.ReversalUpValues(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main), this.GBB(2, SignalMode.Main));
-                case MACD_Logics.MacdChangesItsDirectionDownward: return this.ReversalDownValues(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main), this.GBB(2, SignalMode.Main));
-                case MACD_Logics.MacdIsHigherThanSignal: return this.ValueVsValue(this.GBB(0, SignalMode.Main), this.GBB(0, SignalMode.Signal));
-                case MACD_Logics.MacdIsLowerThanSignal: return this.InvertedValueVsValue(this.GBB(0, SignalMode.Main), this.GBB(0, SignalMode.Signal));
-                case MACD_Logics.MacdCrossesSignalUpward: return this.CrossOverValues(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main), this.GBB(0, SignalMode.Signal), this.GBB(1, SignalMode.Signal));
-                case MACD_Logics.MacdCrossesSignalDownward: return this.CrossUnderValues(this.GBB(0, SignalMode.Main), this.GBB(1, SignalMode.Main), this.GBB(0, SignalMode.Signal), this.GBB(1, SignalMode.Signal));
-                case MACD_Logics.SignalIsHigherThanLevel: return this.ValueVsTwoLevelsScalar(this.GBB(0, SignalMode.Signal), this.LevelLineForLong, this.LevelLineForShort);
-                case MACD_Logics.SignalIsLowerThanLevel: return this.InvertedTwoLevelsScalar(this.GBB(0, SignalMode.Signal), this.LevelLineForLong, this.LevelLineForShort);
+                case MACD_Logics.MacdRises: return this.ValueAboveOrBelow(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main));
+                case MACD_Logics.MacdFalls: return this.ValueBelowOrAbove(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main));
+                case MACD_Logics.MacdIsHigherThanLevel: return this.ValueVsTwoLevelsScalar(this.GetExecutorValue(0, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
+                case MACD_Logics.MacdIsLowerThanLevel: return this.InvertedTwoLevelsScalar(this.GetExecutorValue(0, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
+                case MACD_Logics.MacdCrossesLevelUpward: return this.CrossOverLevelsValues(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
+                case MACD_Logics.MacdCrossesLevelDownward: return this.CrossUnderLevelsValues(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main), this.LevelLineForLong, this.LevelLineForShort);
+                case MACD_Logics.MacdChangesItsDirectionUpward: return this.ReversalUpValues(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main), this.GetExecutorValue(2, SignalMode.Main));
+                case MACD_Logics.MacdChangesItsDirectionDownward: return this.ReversalDownValues(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main), this.GetExecutorValue(2, SignalMode.Main));
+                case MACD_Logics.MacdIsHigherThanSignal: return this.ValueVsValue(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(0, SignalMode.Signal));
+                case MACD_Logics.MacdIsLowerThanSignal: return this.InvertedValueVsValue(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(0, SignalMode.Signal));
+                case MACD_Logics.MacdCrossesSignalUpward: return this.CrossOverValues(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main), this.GetExecutorValue(0, SignalMode.Signal), this.GetExecutorValue(1, SignalMode.Signal));
+                case MACD_Logics.MacdCrossesSignalDownward: return this.CrossUnderValues(this.GetExecutorValue(0, SignalMode.Main), this.GetExecutorValue(1, SignalMode.Main), this.GetExecutorValue(0, SignalMode.Signal), this.GetExecutorValue(1, SignalMode.Signal));
+                case MACD_Logics.SignalIsHigherThanLevel: return this.ValueVsTwoLevelsScalar(this.GetExecutorValue(0, SignalMode.Signal), this.LevelLineForLong, this.LevelLineForShort);
+                case MACD_Logics.SignalIsLowerThanLevel: return this.InvertedTwoLevelsScalar(this.GetExecutorValue(0, SignalMode.Signal), this.LevelLineForLong, this.LevelLineForShort);
                 default: throw new System.NotSupportedException();
             }
         }
         /// <summary>
         /// Indicator fonksiyon çağırıyor.
         /// </summary>
-        private double GBB(int shift, SignalMode mode)
+        private double GetExecutorValue(int shift, SignalMode mode)
         {
             // The null symbol and the MA method are not passed, so values come from the executor's
             // own MACD with the stored periods and price. Its values are prices, converted to

@@ -256,27 +256,27 @@ namespace DrasaVo.BLL.Indicators
       switch (Logic)
       {
         case MFI_Logics.MfiRises:
-          return ValueAboveOrBelow(GBB(0), GBB(1));
+          return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
         case MFI_Logics.MfiFalls:
-          return ValueBelowOrAbove(GBB(0), GBB(1));
+          return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
         case MFI_Logics.MfiIsHigherThanLevel:
-          return ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+          return ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
         case MFI_Logics.MfiIsLowerThanLevel:
-          return InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+          return InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
         case MFI_Logics.MfiCrossesLevelUpward:
-          return CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+          return CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
         case MFI_Logics.MfiCrossesLevelDownward:
-          return CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+          return CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
         case MFI_Logics.MfiChangesItsDirectionUpward:
-          return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+          return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
         case MFI_Logics.MfiChangesItsDirectionDownward:
-          return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+          return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
         default:
           throw new NotSupportedException();
       }
     }
 
-    private double GBB(int shift)
+    private double GetExecutorValue(int shift)
     {
       return mqlExecuter.iMFI(null, TimeFrame, ExtMFIPeriod, shift);
     }

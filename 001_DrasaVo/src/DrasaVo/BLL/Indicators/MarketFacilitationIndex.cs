@@ -266,19 +266,19 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case MarketFacilitationIndex_Logic.MfiRises:
-                    return ValueAboveOrBelow(GBB(0), GBB(1));
+                    return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
                 case MarketFacilitationIndex_Logic.MfiFalls:
-                    return ValueBelowOrAbove(GBB(0), GBB(1));
+                    return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
                 case MarketFacilitationIndex_Logic.MfiChangesItsDirectionUpward:
-                    return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 case MarketFacilitationIndex_Logic.MfiChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 default:
                     throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iBWMFI(null, TimeFrame, shift);
         }

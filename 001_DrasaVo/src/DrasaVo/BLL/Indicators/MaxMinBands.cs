@@ -20,7 +20,7 @@ namespace DrasaVo.BLL.Indicators
 
 
         /// <summary>
-        /// The numeric order of these modes is passed as an int to iGBB in GBB, so reordering them
+        /// The numeric order of these modes is passed as an int to iCustom in GetExecutorValue, so reordering them
         /// changes which line is requested.
         /// </summary>
         public enum MMB_MODES { 
@@ -469,41 +469,41 @@ namespace DrasaVo.BLL.Indicators
             switch (this.Logic)
             {
                 case MaxMinBands_Logics.PriceTouchesMax:
-                    return this.EqualsValueLevels(0, this.GBB(0, MMB_MODES.MAX), this.GBB(0, MMB_MODES.MIN));
+                    return this.EqualsValueLevels(0, this.GetExecutorValue(0, MMB_MODES.MAX), this.GetExecutorValue(0, MMB_MODES.MIN));
 
                 case MaxMinBands_Logics.PriceTouchesMin:
-                    return this.EqualsValueLevels(0, this.GBB(0, MMB_MODES.MIN), this.GBB(0, MMB_MODES.MAX));
+                    return this.EqualsValueLevels(0, this.GetExecutorValue(0, MMB_MODES.MIN), this.GetExecutorValue(0, MMB_MODES.MAX));
 
                 case MaxMinBands_Logics.PriceIsLowerThanSafeMin:
-                    return this.InvertedLineVsValueBands(this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(0, MMB_MODES.SAFE_MAX));
+                    return this.InvertedLineVsValueBands(this.GetExecutorValue(0, MMB_MODES.SAFE_MIN), this.GetExecutorValue(0, MMB_MODES.SAFE_MAX));
 
                 case MaxMinBands_Logics.PriceIsHigherThanSafeMax:
-                    return this.LineVsValueBands(this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN));
+                    return this.LineVsValueBands(this.GetExecutorValue(0, MMB_MODES.SAFE_MAX), this.GetExecutorValue(0, MMB_MODES.SAFE_MIN));
 
 
                 case MaxMinBands_Logics.PriceIsInSafeArea:
                     //eğer safe pip falan girilmişse
                     if (this.SafePip != 0 || this.SafePerc != 0)
                     {
-                        return this.InsideValueBand(0, this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN));
+                        return this.InsideValueBand(0, this.GetExecutorValue(0, MMB_MODES.SAFE_MAX), this.GetExecutorValue(0, MMB_MODES.SAFE_MIN));
                     }//if(this.SafePip != 0 || this.SafePerc != 0)
                     else //eğer safe pip falan girilmemişse
                     {
-                        return this.InsideValueBand(0, this.GBB(0, MMB_MODES.MAX), this.GBB(0, MMB_MODES.MIN));
+                        return this.InsideValueBand(0, this.GetExecutorValue(0, MMB_MODES.MAX), this.GetExecutorValue(0, MMB_MODES.MIN));
                     }
 
                 case MaxMinBands_Logics.PriceCrossesSafeMinUpward:
-                    return this.PriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN), this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX));
+                    return this.PriceVsValueBands(this.ApplyTo, this.GetExecutorValue(0, MMB_MODES.SAFE_MIN), this.GetExecutorValue(1, MMB_MODES.SAFE_MIN), this.GetExecutorValue(0, MMB_MODES.SAFE_MAX), this.GetExecutorValue(1, MMB_MODES.SAFE_MAX));
 
                 case MaxMinBands_Logics.PriceCrossesSafeMinDownward:
-                    return this.InvertedPriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN), this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX));
+                    return this.InvertedPriceVsValueBands(this.ApplyTo, this.GetExecutorValue(0, MMB_MODES.SAFE_MIN), this.GetExecutorValue(1, MMB_MODES.SAFE_MIN), this.GetExecutorValue(0, MMB_MODES.SAFE_MAX), this.GetExecutorValue(1, MMB_MODES.SAFE_MAX));
 
                 case MaxMinBands_Logics.PriceCrossesSafeMaxUpward:
-                    return this.PriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN));
+                    return this.PriceVsValueBands(this.ApplyTo, this.GetExecutorValue(0, MMB_MODES.SAFE_MAX), this.GetExecutorValue(1, MMB_MODES.SAFE_MAX), this.GetExecutorValue(0, MMB_MODES.SAFE_MIN), this.GetExecutorValue(1, MMB_MODES.SAFE_MIN));
 
 
                 case MaxMinBands_Logics.PriceCrossesSafeMaxDownward:
-                    return this.InvertedPriceVsValueBands(this.ApplyTo, this.GBB(0, MMB_MODES.SAFE_MAX), this.GBB(1, MMB_MODES.SAFE_MAX), this.GBB(0, MMB_MODES.SAFE_MIN), this.GBB(1, MMB_MODES.SAFE_MIN));
+                    return this.InvertedPriceVsValueBands(this.ApplyTo, this.GetExecutorValue(0, MMB_MODES.SAFE_MAX), this.GetExecutorValue(1, MMB_MODES.SAFE_MAX), this.GetExecutorValue(0, MMB_MODES.SAFE_MIN), this.GetExecutorValue(1, MMB_MODES.SAFE_MIN));
 
                 default:
                     throw new NotSupportedException();
@@ -514,7 +514,7 @@ namespace DrasaVo.BLL.Indicators
         #endregion //Signal
 
 
-        private double GBB(int shift, MMB_MODES mode)
+        private double GetExecutorValue(int shift, MMB_MODES mode)
         {
             return mqlExecuter.iCustom(null, this.TimeFrame,
                 "FT_MMB", this.MmbPeriod, this.SafePip, this.SafePerc,

@@ -212,27 +212,27 @@ namespace DrasaVo.BLL.Indicators
 			switch (Logic)
 			{
 				case Momentum_Logics.MRises:
-					return ValueAboveOrBelow(GBB(0), GBB(1));
+					return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
 				case Momentum_Logics.MFalls:
-					return ValueBelowOrAbove(GBB(0), GBB(1));
+					return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
 				case Momentum_Logics.MIsHigherThanLevel:
-					return ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MIsLowerThanLevel:
-					return InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MCrossesLevelUpward:
-					return CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MCrossesLevelDownward:
-					return CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MChangesItsDirectionUpward:
 					// Three consecutive values are needed to spot a change of direction.
-					return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+					return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				case Momentum_Logics.MChangesItsDirectionDownward:
-					return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+					return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				default: throw new NotSupportedException();
 			}
 		}
 
-		private double GBB(int shift)
+		private double GetExecutorValue(int shift)
 		{
 			return mqlExecuter.iMomentum((string)null, TimeFrame, MomPeriod, AppliedPrice, shift);
 		}

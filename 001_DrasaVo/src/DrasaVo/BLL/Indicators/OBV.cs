@@ -159,18 +159,18 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case OBV_Logics.ObvRises:
-                    return ValueAboveOrBelow(GBB(0), GBB(1));
+                    return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
                 case OBV_Logics.ObvFalls:
-                    return ValueBelowOrAbove(GBB(0), GBB(1));
+                    return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
                 case OBV_Logics.ObvChangesItsDirectionUpward:
-                    return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 case OBV_Logics.ObvChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+                    return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
                 default: throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iOBV(null, TimeFrame, ExtOBVAppliedPrice, shift);
         }

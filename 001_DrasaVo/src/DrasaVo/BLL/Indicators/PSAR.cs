@@ -334,14 +334,14 @@ namespace DrasaVo.BLL.Indicators
                 case PSAR_Logics.PriceIsHigherThanPsar:
                     // This takes the platform's own SAR value for the current bar, using the same
                     // TimeFrame, Step and Maximum.
-                    return InvertedValueVsLine(GBB(0));
+                    return InvertedValueVsLine(GetExecutorValue(0));
 
                 default:
                     throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return mqlExecuter.iSAR(null, TimeFrame, Step, Maximum, shift);
         }

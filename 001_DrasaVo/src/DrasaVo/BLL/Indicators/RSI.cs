@@ -251,21 +251,21 @@ namespace DrasaVo.BLL.Indicators
 			switch (this.Logic)
 			{
 				case RSI_Logics.RsiRises:
-					return ValueAboveOrBelow(GBB(0), GBB(1));
+					return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
 				case RSI_Logics.RsiFalls:
-					return ValueBelowOrAbove(GBB(0), GBB(1));
+					return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
 				case RSI_Logics.RsiIsHigherThanLevel:
-					return ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case RSI_Logics.RsiIsLowerThanLevel:
-					return InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case RSI_Logics.RsiCrossesLevelUpward:
-					return CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case RSI_Logics.RsiCrossesLevelDownward:
-					return CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case RSI_Logics.RsiChangesItsDirectionUpward:
-					return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+					return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				case RSI_Logics.RsiChangesItsDirectionDownward:
-					return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+					return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				default:
 					throw new NotSupportedException();
 			}
@@ -276,7 +276,7 @@ namespace DrasaVo.BLL.Indicators
 
 		#region Private helper methods -----------------------------------------------
 
-		private double GBB(int shift)
+		private double GetExecutorValue(int shift)
 		{
 			return mqlExecuter.iRSI(null, this.TimeFrame, this.RSIPeriod, ApplyTo, shift);
 		}

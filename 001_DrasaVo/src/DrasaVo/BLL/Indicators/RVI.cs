@@ -295,39 +295,39 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case RVI_Logics.RviRises:
-                    return ValueAboveOrBelow(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main));
+                    return ValueAboveOrBelow(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main));
                 case RVI_Logics.RviFalls:
-                    return ValueBelowOrAbove(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main));
+                    return ValueBelowOrAbove(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main));
                 case RVI_Logics.RviIsHigherThanLevel:
-                    return ValueVsTwoLevelsScalar(GBB(0, SignalMode.Main), LevelLineForLong, LevelLineForShort);
+                    return ValueVsTwoLevelsScalar(GetExecutorValue(0, SignalMode.Main), LevelLineForLong, LevelLineForShort);
                 case RVI_Logics.RviIsLowerThanLevel:
-                    return InvertedTwoLevelsScalar(GBB(0, SignalMode.Main), LevelLineForLong, LevelLineForShort);
+                    return InvertedTwoLevelsScalar(GetExecutorValue(0, SignalMode.Main), LevelLineForLong, LevelLineForShort);
                 case RVI_Logics.RviCrossesLevelUpward:
-                    return CrossOverLevelsValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), LevelLineForLong, LevelLineForShort);
+                    return CrossOverLevelsValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), LevelLineForLong, LevelLineForShort);
                 case RVI_Logics.RviCrossesLevelDownward:
-                    return CrossUnderLevelsValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), LevelLineForLong, LevelLineForShort);
+                    return CrossUnderLevelsValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), LevelLineForLong, LevelLineForShort);
                 case RVI_Logics.RviChangesItsDirectionUpward:
-                    return ReversalUpValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), GBB(2, SignalMode.Main));
+                    return ReversalUpValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), GetExecutorValue(2, SignalMode.Main));
                 case RVI_Logics.RviChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), GBB(2, SignalMode.Main));
+                    return ReversalDownValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), GetExecutorValue(2, SignalMode.Main));
                 case RVI_Logics.RviIsHigherThanSignal:
-                    return ValueVsValue(GBB(0, SignalMode.Main), GBB(0, SignalMode.Signal));
+                    return ValueVsValue(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal));
                 case RVI_Logics.RviIsLowerThanSignal:
-                    return InvertedValueVsValue(GBB(0, SignalMode.Main), GBB(0, SignalMode.Signal));
+                    return InvertedValueVsValue(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal));
                 case RVI_Logics.RviCrossesSignalUpward:
-                    return CrossOverValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal));
+                    return CrossOverValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal));
                 case RVI_Logics.RviCrossesSignalDownward:
-                    return CrossUnderValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal));
+                    return CrossUnderValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal));
                 case RVI_Logics.SignalIsHigherThanLevel:
-                    return ValueVsTwoLevelsScalar(GBB(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
+                    return ValueVsTwoLevelsScalar(GetExecutorValue(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
                 case RVI_Logics.SignalIsLowerThanLevel:
-                    return InvertedTwoLevelsScalar(GBB(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
+                    return InvertedTwoLevelsScalar(GetExecutorValue(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
                 default:
                     throw new NotSupportedException();
             }
         }
 
-        private double GBB(int shift, SignalMode mode)
+        private double GetExecutorValue(int shift, SignalMode mode)
         {
             // Shift 0 is the newest bar; mode picks the main or signal line.
             return mqlExecuter.iRVI(null, TimeFrame, ExtRVIPeriod, mode, shift);

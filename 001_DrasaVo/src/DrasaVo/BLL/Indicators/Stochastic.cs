@@ -339,29 +339,29 @@ namespace DrasaVo.BLL.Indicators
             switch (Logic)
             {
                 case STO_Logics.SlowDRises:
-                    return ValueAboveOrBelow(GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal));
+                    return ValueAboveOrBelow(GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal));
                 case STO_Logics.SlowDFalls:
-                    return ValueBelowOrAbove(GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal));
+                    return ValueBelowOrAbove(GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal));
                 case STO_Logics.SlowDIsHigherThanLevel:
-                    return ValueVsTwoLevelsScalar(GBB(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
+                    return ValueVsTwoLevelsScalar(GetExecutorValue(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
                 case STO_Logics.SlowDIsLowerThanLevel:
-                    return InvertedTwoLevelsScalar(GBB(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
+                    return InvertedTwoLevelsScalar(GetExecutorValue(0, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
                 case STO_Logics.SlowDCrossesLevelUpward:
-                    return CrossOverLevelsValues(GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
+                    return CrossOverLevelsValues(GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
                 case STO_Logics.SlowDCrossesLevelDownward:
-                    return CrossUnderLevelsValues(GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
+                    return CrossUnderLevelsValues(GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal), LevelLineForLong, LevelLineForShort);
                 case STO_Logics.SlowDChangesItsDirectionUpward:
-                    return ReversalUpValues(GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal), GBB(2, SignalMode.Signal));
+                    return ReversalUpValues(GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal), GetExecutorValue(2, SignalMode.Signal));
                 case STO_Logics.SlowDChangesItsDirectionDownward:
-                    return ReversalDownValues(GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal), GBB(2, SignalMode.Signal));
+                    return ReversalDownValues(GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal), GetExecutorValue(2, SignalMode.Signal));
                 case STO_Logics.KIsHigherThanSlowD:
-                    return ValueVsValue(GBB(0, SignalMode.Main), GBB(0, SignalMode.Signal));
+                    return ValueVsValue(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal));
                 case STO_Logics.KIsLowerThanSlowD:
-                    return InvertedValueVsValue(GBB(0, SignalMode.Main), GBB(0, SignalMode.Signal));
+                    return InvertedValueVsValue(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal));
                 case STO_Logics.KCrossesSlowDUpward:
-                    return CrossOverValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal));
+                    return CrossOverValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal));
                 case STO_Logics.KCrossesSlowDDownward:
-                    return CrossUnderValues(GBB(0, SignalMode.Main), GBB(1, SignalMode.Main), GBB(0, SignalMode.Signal), GBB(1, SignalMode.Signal));
+                    return CrossUnderValues(GetExecutorValue(0, SignalMode.Main), GetExecutorValue(1, SignalMode.Main), GetExecutorValue(0, SignalMode.Signal), GetExecutorValue(1, SignalMode.Signal));
                 default: throw new NotSupportedException();
             }
         }
@@ -369,7 +369,7 @@ namespace DrasaVo.BLL.Indicators
         /// <summary>
         /// Fetches a value of the main line or the signal line, chosen by mode, at the given shift.
         /// </summary>
-        private double GBB(int shift, SignalMode mode)
+        private double GetExecutorValue(int shift, SignalMode mode)
         {
             return mqlExecuter.iStochastic(null, TimeFrame, KPeriod, DPeriod, Slowing, MA_Method, PriceField, mode, shift);
         }

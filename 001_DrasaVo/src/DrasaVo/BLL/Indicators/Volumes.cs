@@ -195,35 +195,35 @@ namespace DrasaVo.BLL.Indicators
                 case Volumes_Logics.VRises:
                     return
                         ValueAboveOrBelow(
-                            GBB(0),
-                            GBB(1));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1));
 
                 case Volumes_Logics.VFalls:
                     return
                         ValueBelowOrAbove(
-                            GBB(0),
-                            GBB(1));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1));
 
                 case Volumes_Logics.VChangesItsDirectionUpward:
                     return
                         ReversalUpValues(
-                            GBB(0),
-                            GBB(1),
-                            GBB(2));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
+                            GetExecutorValue(2));
 
                 case Volumes_Logics.VChangesItsDirectionDownward:
                     return
                         ReversalDownValues(
-                            GBB(0),
-                            GBB(1),
-                            GBB(2));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
+                            GetExecutorValue(2));
 
                 default:
                     throw new System.NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return
                 mqlExecuter.iVolume(
