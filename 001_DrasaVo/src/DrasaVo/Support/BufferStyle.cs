@@ -1,26 +1,22 @@
 namespace DrasaVo.Support
 {
     /// <summary>
-    /// Line styles as MQL4's STYLE_* numbers; A is STYLE_EMPTY (-1), the "leave as is" default.
+    /// Line styles as MQL4's STYLE_* numbers; STYLE_EMPTY (-1) is the "leave as is" default.
     /// ValueConverters.ToDashStyle maps the drawn ones to a dash pattern.
     /// </summary>
     public enum BufferStyle
     {
-        A = -1,
-        None = A,
-        Empty = A,
-        STYLE_EMPTY = A,
-        a = 0,
-        Solid = a,
-        STYLE_SOLID = a,
+        STYLE_EMPTY = -1,
+        None = STYLE_EMPTY,
+        Empty = STYLE_EMPTY,
+        STYLE_SOLID = 0,
+        Solid = STYLE_SOLID,
         // A histogram is drawn by its draw type; its line is solid.
-        STYLE_HISTOGRAM = a,
-        B = 1,
-        STYLE_DASH = B,
-        b = 2,
-        Dot = b,
-        STYLE_DOT = b,
-        C = 3,
-        c = 4
+        STYLE_HISTOGRAM = STYLE_SOLID,
+        STYLE_DASH = 1,
+        STYLE_DOT = 2,
+        Dot = STYLE_DOT,
+        STYLE_DASHDOT = 3,
+        STYLE_DASHDOTDOT = 4
     }
 }

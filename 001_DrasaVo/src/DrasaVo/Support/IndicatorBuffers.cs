@@ -161,7 +161,7 @@ namespace DrasaVo.Support
         public BufferStyle GetLineStyle(int index)
         {
             if (index >= this.lineStyles.Count)
-                return BufferStyle.a;
+                return BufferStyle.STYLE_SOLID;
             return this.lineStyles[index];
         }
         public int GetLineWidth(int index)
@@ -295,18 +295,18 @@ namespace DrasaVo.Support
         /// A lineWidth of -1, from the default or from padding, is stored as it is and not replaced
         /// with 1.
         /// </summary>
-        public void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.A, int lineWidth = -1, LineSettings color = LineSettings.A)
+        public void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.STYLE_EMPTY, int lineWidth = -1, LineSettings color = LineSettings.A)
         {
             while ((this.drawTypes.Count - 1) < index)
             {
-                // Padded entries here take DrawType.A and BufferStyle.a, while the getters return
-                // DrawType.c and BufferStyle.a for indexes past the end.
+                // Padded entries here take DrawType.A and BufferStyle.STYLE_SOLID, while the getters return
+                // DrawType.c and BufferStyle.STYLE_SOLID for indexes past the end.
                 this.drawTypes.Add(DrawType.A);
             }
             this.drawTypes[index] = drawType;
             while ((this.lineStyles.Count - 1) < index)
             {
-                this.lineStyles.Add(BufferStyle.a);
+                this.lineStyles.Add(BufferStyle.STYLE_SOLID);
             }
             this.lineStyles[index] = lineStyle;
             while ((this.lineWidths.Count - 1) < index)

@@ -130,15 +130,15 @@ namespace DrasaVo.Support
         /// </summary>
         public static DashStyle ToDashStyle(BufferStyle lineStyle)
         {
-            // Only the five listed members map to a dash pattern; any other value, BufferStyle.A
+            // Only the five listed members map to a dash pattern; any other value, BufferStyle.STYLE_EMPTY
             // included, throws NotSupportedException.
             switch (lineStyle)
             {
-                case BufferStyle.a: return DashStyle.Solid;
-                case BufferStyle.b: return DashStyle.Dot;
-                case BufferStyle.B: return DashStyle.Dash;
-                case BufferStyle.C: return DashStyle.DashDot;
-                case BufferStyle.c: return DashStyle.DashDotDot;
+                case BufferStyle.STYLE_SOLID: return DashStyle.Solid;
+                case BufferStyle.STYLE_DOT: return DashStyle.Dot;
+                case BufferStyle.STYLE_DASH: return DashStyle.Dash;
+                case BufferStyle.STYLE_DASHDOT: return DashStyle.DashDot;
+                case BufferStyle.STYLE_DASHDOTDOT: return DashStyle.DashDotDot;
                 default: throw new NotSupportedException();
             }
         }
