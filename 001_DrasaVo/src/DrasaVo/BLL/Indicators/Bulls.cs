@@ -25,7 +25,7 @@ namespace DrasaVo.BLL.Indicators
         [Category("   (2) Indicator Parameters"), DisplayName("Apply To"), DefaultValue(MQLConstants.APPLY_PRICES.PRICE_CLOSE)]
         public MQLConstants.APPLY_PRICES ApplyTo { get; set; }
 
-        public override IndicatorCategory Category { get { return IndicatorCategory.B; } }
+        public override IndicatorCategory Category { get { return IndicatorCategory.Oscillator; } }
         public override string ShortName { get { return "Bulls"; } }
         public override string LongName { get { return "Bulls Power"; } }
 

@@ -13,7 +13,7 @@ namespace DrasaVo.BLL.Indicators
 	[Serializable]
 	public partial class Momentum : Indicator
 	{
-		public override IndicatorCategory Category { get { return IndicatorCategory.B; } }
+		public override IndicatorCategory Category { get { return IndicatorCategory.Oscillator; } }
 		public override string ShortName { get { return "Momentum"; } }
 		public override string LongName { get { return "Momentum"; } }
 		public override string BasePropDesc

@@ -13,7 +13,7 @@ namespace DrasaVo.BLL.Indicators
     [Serializable]
     public partial class StdDev : Indicator
     {
-        public override IndicatorCategory Category { get { return IndicatorCategory.a; } }
+        public override IndicatorCategory Category { get { return IndicatorCategory.Trend; } }
         public override string ShortName { get { return "StdDev"; } }
         public override string LongName { get { return "Standard Deviation"; } }
         public override string BasePropDesc

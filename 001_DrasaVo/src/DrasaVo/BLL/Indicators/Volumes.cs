@@ -20,7 +20,7 @@ namespace DrasaVo.BLL.Indicators
         [System.ComponentModel.Category("   (3) Signal Parameters"), System.ComponentModel.DisplayName("Logic"), System.ComponentModel.RefreshProperties(System.ComponentModel.RefreshProperties.All)]
         public Volumes_Logics Logic { get { return m_logic; } set { m_logic = value; } }
 
-        public override IndicatorCategory Category { get { return IndicatorCategory.b; } }
+        public override IndicatorCategory Category { get { return IndicatorCategory.Volume; } }
         public override string ShortName { get { return "Volumes"; } }
         public override string LongName { get { return "Volumes"; } }
 
