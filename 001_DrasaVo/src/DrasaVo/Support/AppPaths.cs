@@ -21,9 +21,9 @@ namespace DrasaVo.Support
 
         static string tempDirPath;
 
-        public static void SetRootFolder(string p)
+        public static void SetRootFolder(string rootFolder)
         {
-            dataDirPath = p;
+            dataDirPath = rootFolder;
         }
 
         /// <summary>
