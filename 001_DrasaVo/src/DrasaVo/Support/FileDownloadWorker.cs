@@ -92,7 +92,7 @@ namespace DrasaVo.Support
             fileStream.Write(data, 0, data.Length);
             // The offset moves forward only by the bytes actually received, so a failed chunk is
             // requested again at the same offset.
-            offset += (int)data.Length;
+            offset += data.Length;
           }
           catch (Exception ex)
           {

@@ -937,7 +937,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         /// </summary>
         private string BuildComment(int group, int toss, int stopLossPip)
         {
-            string groupText = Executor.DoubleToStr((double)group, 0);
+            string groupText = Executor.DoubleToStr(group, 0);
             while (Executor.StringLen(groupText) < _groupDigits)
                 groupText = StringTable.GetString235() + groupText;
 
@@ -1849,7 +1849,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 if (direction == SignalDirection.Buy) price = Executor.Ask();
                 else if (direction == SignalDirection.Sell) price = Executor.Bid();
 
-                if (_maxProfitMoneyForGroup > 0) return PriceForMoney(direction, (double)_maxProfitMoneyForGroup, 0d, lots, price);
+                if (_maxProfitMoneyForGroup > 0) return PriceForMoney(direction, _maxProfitMoneyForGroup, 0d, lots, price);
                 if (_trailingStopPip != 0) return 0d;
                 return PriceAtPips(price, direction, GetTakeProfitPip(0, false));
             }
@@ -1866,7 +1866,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
 
             if (_setInitialStops)
             {
-                if (_maxLossMoneyForGroup < 0) return PriceForMoney(direction, (double)_maxLossMoneyForGroup, 0d, lots, price);
+                if (_maxLossMoneyForGroup < 0) return PriceForMoney(direction, _maxLossMoneyForGroup, 0d, lots, price);
                 if (_martingaleEnabled) return 0d;
                 return PriceAtPips(price, direction, GetStopLossPip(0, true, false));
             }
@@ -1905,7 +1905,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         private double GetGroupTakeProfit(double lots, double profit, int toss)
         {
             if (_maxProfitMoneyForGroup > 0)
-                return PriceForMoney(Executor.OrderType(), (double)_maxProfitMoneyForGroup, profit, lots, Executor.OrderClosePrice());
+                return PriceForMoney(Executor.OrderType(), _maxProfitMoneyForGroup, profit, lots, Executor.OrderClosePrice());
             if (_trailingStopPip != 0) return 0d;
             return PriceAtPips(Executor.OrderOpenPrice(), Executor.OrderType(), GetTakeProfitPip(toss, false));
         }
@@ -1913,7 +1913,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         private double GetGroupStopLoss(double lots, double profit, int toss, bool hasPending)
         {
             if (_maxLossMoneyForGroup < 0)
-                return PriceForMoney(Executor.OrderType(), (double)_maxLossMoneyForGroup, profit, lots, Executor.OrderClosePrice());
+                return PriceForMoney(Executor.OrderType(), _maxLossMoneyForGroup, profit, lots, Executor.OrderClosePrice());
             // While a limit order is pending, the group carries no stop loss. The pending order's
             // level takes that role.
             if (hasPending) return 0d;
@@ -2115,10 +2115,10 @@ namespace DrasaVo.BLL.ExpertAdvisor
         private bool SetGlobalLock(int magic, int group, int toss, SignalDirection direction)
         {
             Executor.GlobalVariableSet(_globalLockFlagKey, 1d);
-            Executor.GlobalVariableSet(_globalLockMagicKey, (double)GetMagicBase());
-            Executor.GlobalVariableSet(_globalLockMagicNumberKey, (double)magic);
-            Executor.GlobalVariableSet(_globalLockGroupKey, (double)group);
-            Executor.GlobalVariableSet(_globalLockTossKey, (double)toss);
+            Executor.GlobalVariableSet(_globalLockMagicKey, GetMagicBase());
+            Executor.GlobalVariableSet(_globalLockMagicNumberKey, magic);
+            Executor.GlobalVariableSet(_globalLockGroupKey, group);
+            Executor.GlobalVariableSet(_globalLockTossKey, toss);
             Executor.GlobalVariableSet(_globalLockTimeKey, Executor.TimeCurrent());
 
             Log(FormatText(LogMessages.GlobalLockSet, Executor.Symbol(), group, toss));

@@ -288,7 +288,7 @@ namespace DrasaVo.BLL.Indicators
         }
         private double GetExecutorValue(int shift)
         {
-            return mqlExecuter.iAO((string)null, this.TimeFrame, shift);
+            return mqlExecuter.iAO(null, this.TimeFrame, shift);
         }
         #endregion
     }

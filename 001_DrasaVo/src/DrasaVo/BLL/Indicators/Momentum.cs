@@ -234,7 +234,7 @@ namespace DrasaVo.BLL.Indicators
 
 		private double GetExecutorValue(int shift)
 		{
-			return mqlExecuter.iMomentum((string)null, TimeFrame, MomPeriod, AppliedPrice, shift);
+			return mqlExecuter.iMomentum(null, TimeFrame, MomPeriod, AppliedPrice, shift);
 		}
 		#endregion Methods (base)
 	}

@@ -189,7 +189,7 @@ namespace DrasaVo.BLL.Indicators
             double dDeviation;
             while (i >= 0)
             {
-                dMaValue = mqlExecuter.iMA((string)null, MQLConstants.TIME_FRAMES.UserByChart, ExtStdDevPeriod, 0, ExtStdDevMAMethod, ExtStdDevAppliedPrice, i);
+                dMaValue = mqlExecuter.iMA(null, MQLConstants.TIME_FRAMES.UserByChart, ExtStdDevPeriod, 0, ExtStdDevMAMethod, ExtStdDevAppliedPrice, i);
                 dDeviation = 0.0;
                 for (j = 0; j < ExtStdDevPeriod; j++)
                 {

@@ -94,8 +94,8 @@ namespace DrasaVo.BLL.Indicators
                 plotBuffers.SetStartIndex(0);
                 plotBuffers.SetIndicatorName("Volumes");
                 plotBuffers.SetLabel(0, "Volumes");
-                plotBuffers.SetLabel(1, (string)null);
-                plotBuffers.SetLabel(2, (string)null);
+                plotBuffers.SetLabel(1, null);
+                plotBuffers.SetLabel(2, null);
                 plotBuffers.SetEmptyValue(1, 0.0d);
                 plotBuffers.SetEmptyValue(2, 0.0d);
             }
