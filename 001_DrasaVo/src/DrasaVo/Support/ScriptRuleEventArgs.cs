@@ -13,14 +13,14 @@ namespace DrasaVo.Support
             return this.rule;
         }
 
-        public void SetRule(DrasaVo.Core.Models.ScriptRule e)
+        public void SetRule(DrasaVo.Core.Models.ScriptRule rule)
         {
-            this.rule = e;
+            this.rule = rule;
         }
 
-        public ScriptRuleEventArgs(DrasaVo.Core.Models.ScriptRule e)
+        public ScriptRuleEventArgs(DrasaVo.Core.Models.ScriptRule rule)
         {
-            this.SetRule(e);
+            this.SetRule(rule);
         }
     }
 }
