@@ -67,7 +67,7 @@ namespace DrasaVo.Support
     /// <summary>
     /// Hashes the local file while the service hashes its copy; the two texts are compared.
     /// </summary>
-    protected void ThreadDelayer()
+    protected void ComputeLocalFileHash()
     {
       using (MD5 md5 = MD5.Create())
       using (FileStream stream = new FileStream(Source, FileMode.Open, FileAccess.Read))

@@ -116,16 +116,16 @@ namespace DrasaVo.Support
 
         ReportProgress(101);
 
-        // For service URLs that match this string, the delay and the hash call run one after the
+        // For service URLs that match this string, the local and the remote hash run one after the
         // other on this thread, with the default timeout.
         if (service.Url.ToLower().Contains(StringTable.GetString411()))
         {
-          ThreadDelayer();
+          ComputeLocalFileHash();
           remoteFileHash = service.CheckFileHash(transferID); 
         }
         else
         {
-          threadCheckFileHashCompleted = new Thread(ThreadDelayer);
+          threadCheckFileHashCompleted = new Thread(ComputeLocalFileHash);
           threadCheckFileHashCompleted.Start();
 
           service.Timeout = 600000; //10 minutes

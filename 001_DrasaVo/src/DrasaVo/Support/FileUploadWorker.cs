@@ -144,9 +144,9 @@ namespace DrasaVo.Support
       {
         //Check hash of the file.
         ReportProgress(101);
-        // ThreadDelayer runs alongside the remote hash call and is joined before the local and
+        // ComputeLocalFileHash runs alongside the remote hash call and is joined before the local and
         // remote hashes are compared.
-        threadCheckFileHashCompleted = new Thread(ThreadDelayer);
+        threadCheckFileHashCompleted = new Thread(ComputeLocalFileHash);
         threadCheckFileHashCompleted.Start();
 
         // The remote hash can take a long time, so the timeout is raised just for this call and
