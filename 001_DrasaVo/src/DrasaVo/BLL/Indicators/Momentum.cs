@@ -13,7 +13,7 @@ namespace DrasaVo.BLL.Indicators
 	[Serializable]
 	public partial class Momentum : Indicator
 	{
-		public override IndicatorCategory Category { get { return IndicatorCategory.B; } }
+		public override IndicatorCategory Category { get { return IndicatorCategory.Oscillator; } }
 		public override string ShortName { get { return "Momentum"; } }
 		public override string LongName { get { return "Momentum"; } }
 		public override string BasePropDesc
@@ -139,7 +139,7 @@ namespace DrasaVo.BLL.Indicators
 
 			// Styles and maps buffer 0 in that order; SetBuffer replaces MomBuffer with a new
 			// series.
-			plotBuffers.SetDrawStyle(0, DrawType.A, BufferStyle.a, 1, LineSettings.L);
+			plotBuffers.SetDrawStyle(0, DrawType.A, BufferStyle.STYLE_SOLID, 1, LineSettings.L);
 			plotBuffers.SetBuffer(0, ref MomBuffer);
 
 			string shortName = "Mom(" + MomPeriod + ")";
@@ -212,29 +212,29 @@ namespace DrasaVo.BLL.Indicators
 			switch (Logic)
 			{
 				case Momentum_Logics.MRises:
-					return ValueAboveOrBelow(GBB(0), GBB(1));
+					return ValueAboveOrBelow(GetExecutorValue(0), GetExecutorValue(1));
 				case Momentum_Logics.MFalls:
-					return ValueBelowOrAbove(GBB(0), GBB(1));
+					return ValueBelowOrAbove(GetExecutorValue(0), GetExecutorValue(1));
 				case Momentum_Logics.MIsHigherThanLevel:
-					return ValueVsTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return ValueVsTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MIsLowerThanLevel:
-					return InvertedTwoLevelsScalar(GBB(0), LevelLineForLong, LevelLineForShort);
+					return InvertedTwoLevelsScalar(GetExecutorValue(0), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MCrossesLevelUpward:
-					return CrossOverLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossOverLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MCrossesLevelDownward:
-					return CrossUnderLevelsValues(GBB(0), GBB(1), LevelLineForLong, LevelLineForShort);
+					return CrossUnderLevelsValues(GetExecutorValue(0), GetExecutorValue(1), LevelLineForLong, LevelLineForShort);
 				case Momentum_Logics.MChangesItsDirectionUpward:
 					// Three consecutive values are needed to spot a change of direction.
-					return ReversalUpValues(GBB(0), GBB(1), GBB(2));
+					return ReversalUpValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				case Momentum_Logics.MChangesItsDirectionDownward:
-					return ReversalDownValues(GBB(0), GBB(1), GBB(2));
+					return ReversalDownValues(GetExecutorValue(0), GetExecutorValue(1), GetExecutorValue(2));
 				default: throw new NotSupportedException();
 			}
 		}
 
-		private double GBB(int shift)
+		private double GetExecutorValue(int shift)
 		{
-			return mqlExecuter.iMomentum((string)null, TimeFrame, MomPeriod, AppliedPrice, shift);
+			return mqlExecuter.iMomentum(null, TimeFrame, MomPeriod, AppliedPrice, shift);
 		}
 		#endregion Methods (base)
 	}

@@ -13,7 +13,7 @@ namespace DrasaVo.BLL.Indicators
     [Serializable]
     public partial class StdDev : Indicator
     {
-        public override IndicatorCategory Category { get { return IndicatorCategory.a; } }
+        public override IndicatorCategory Category { get { return IndicatorCategory.Trend; } }
         public override string ShortName { get { return "StdDev"; } }
         public override string LongName { get { return "Standard Deviation"; } }
         public override string BasePropDesc
@@ -156,7 +156,7 @@ namespace DrasaVo.BLL.Indicators
             plotBuffers.SetBuffer(0, ref ExtStdDevBuffer);
 
             // SET PROPS
-            plotBuffers.SetDrawStyle(0, DrawType.A, BufferStyle.a, 1, LineSettings.k);
+            plotBuffers.SetDrawStyle(0, DrawType.A, BufferStyle.STYLE_SOLID, 1, LineSettings.k);
             plotBuffers.SetShiftBar(0, ExtStdDevShift);
             string shortName = "StdDev(" + ExtStdDevPeriod + ")";
             plotBuffers.SetIndicatorName(shortName);
@@ -189,7 +189,7 @@ namespace DrasaVo.BLL.Indicators
             double dDeviation;
             while (i >= 0)
             {
-                dMaValue = mqlExecuter.iMA((string)null, MQLConstants.TIME_FRAMES.UserByChart, ExtStdDevPeriod, 0, ExtStdDevMAMethod, ExtStdDevAppliedPrice, i);
+                dMaValue = mqlExecuter.iMA(null, MQLConstants.TIME_FRAMES.UserByChart, ExtStdDevPeriod, 0, ExtStdDevMAMethod, ExtStdDevAppliedPrice, i);
                 dDeviation = 0.0;
                 for (j = 0; j < ExtStdDevPeriod; j++)
                 {

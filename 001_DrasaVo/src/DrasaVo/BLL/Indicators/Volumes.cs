@@ -20,7 +20,7 @@ namespace DrasaVo.BLL.Indicators
         [System.ComponentModel.Category("   (3) Signal Parameters"), System.ComponentModel.DisplayName("Logic"), System.ComponentModel.RefreshProperties(System.ComponentModel.RefreshProperties.All)]
         public Volumes_Logics Logic { get { return m_logic; } set { m_logic = value; } }
 
-        public override IndicatorCategory Category { get { return IndicatorCategory.b; } }
+        public override IndicatorCategory Category { get { return IndicatorCategory.Volume; } }
         public override string ShortName { get { return "Volumes"; } }
         public override string LongName { get { return "Volumes"; } }
 
@@ -88,14 +88,14 @@ namespace DrasaVo.BLL.Indicators
                 plotBuffers.SetBuffer(0, ref ExtVolumesBuffer);
                 plotBuffers.SetBuffer(1, ref ExtVolumesUpBuffer);
                 plotBuffers.SetBuffer(2, ref ExtVolumesDownBuffer);
-                plotBuffers.SetDrawStyle(0, DrawType.c, BufferStyle.A, -1, LineSettings.A);
-                plotBuffers.SetDrawStyle(1, DrawType.B, BufferStyle.a, 1, LineSettings.b);
-                plotBuffers.SetDrawStyle(2, DrawType.B, BufferStyle.a, 1, LineSettings.B);
+                plotBuffers.SetDrawStyle(0, DrawType.c, BufferStyle.STYLE_EMPTY, -1, LineSettings.A);
+                plotBuffers.SetDrawStyle(1, DrawType.B, BufferStyle.STYLE_SOLID, 1, LineSettings.b);
+                plotBuffers.SetDrawStyle(2, DrawType.B, BufferStyle.STYLE_SOLID, 1, LineSettings.B);
                 plotBuffers.SetStartIndex(0);
                 plotBuffers.SetIndicatorName("Volumes");
                 plotBuffers.SetLabel(0, "Volumes");
-                plotBuffers.SetLabel(1, (string)null);
-                plotBuffers.SetLabel(2, (string)null);
+                plotBuffers.SetLabel(1, null);
+                plotBuffers.SetLabel(2, null);
                 plotBuffers.SetEmptyValue(1, 0.0d);
                 plotBuffers.SetEmptyValue(2, 0.0d);
             }
@@ -195,35 +195,35 @@ namespace DrasaVo.BLL.Indicators
                 case Volumes_Logics.VRises:
                     return
                         ValueAboveOrBelow(
-                            GBB(0),
-                            GBB(1));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1));
 
                 case Volumes_Logics.VFalls:
                     return
                         ValueBelowOrAbove(
-                            GBB(0),
-                            GBB(1));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1));
 
                 case Volumes_Logics.VChangesItsDirectionUpward:
                     return
                         ReversalUpValues(
-                            GBB(0),
-                            GBB(1),
-                            GBB(2));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
+                            GetExecutorValue(2));
 
                 case Volumes_Logics.VChangesItsDirectionDownward:
                     return
                         ReversalDownValues(
-                            GBB(0),
-                            GBB(1),
-                            GBB(2));
+                            GetExecutorValue(0),
+                            GetExecutorValue(1),
+                            GetExecutorValue(2));
 
                 default:
                     throw new System.NotSupportedException();
             }
         }
 
-        private double GBB(int shift)
+        private double GetExecutorValue(int shift)
         {
             return
                 mqlExecuter.iVolume(
