@@ -32,7 +32,7 @@ namespace DrasaVo.Tests
             string dir = Path.Combine(Path.GetTempPath(), "drasavo-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(dir, "local"));
             AppPaths.SetRootFolder(Path.Combine(dir, "root"));
-            AccountServices.K.a();
+            AccountServices.RootFolder.Create();
             Store.LoadFolderPaths();
             return dir;
         }

@@ -25,7 +25,7 @@ namespace AccountServices
             // The order is kept as written, since later stores may read what earlier ones load.
             App.AppSession.Initialize();
             LicenseManager.Initialize();
-            K.a();
+            RootFolder.Create();
             // The true flag loads the full set of price data files; StartWithKey passes false.
             DrasaVo.Support.PriceDataStore.LoadFiles(true);
             ScriptRuleStore.ReloadRules();
@@ -46,7 +46,7 @@ namespace AccountServices
             // their paths from it.
             AppPaths.SetRootFolder(_RootFolder);
             LangManager.Initialize();
-            K.a();
+            RootFolder.Create();
             DrasaVo.Support.PriceDataStore.LoadFiles(false);
             RefundRuleCache.Load();
             // The known types of the indicator lists that saved rules and settings hold.

@@ -7,9 +7,9 @@ namespace AccountServices
     /// Start-up step that creates the root folder just set, so the stores can write their files
     /// under it.
     /// </summary>
-    public static class K
+    public static class RootFolder
     {
-        public static void a()
+        public static void Create()
         {
             Directory.CreateDirectory(AppPaths.GetRootFilePath(null));
         }
