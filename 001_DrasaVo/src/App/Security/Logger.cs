@@ -11,7 +11,7 @@ namespace App.Security
 		/// </summary>
 		public static void Log(string property, string value)
 		{
-			B.A(AppPaths.GetRootFilePath(StringTable.GetString70()), property, value);
+			LogFile.AppendLine(AppPaths.GetRootFilePath(StringTable.GetString70()), property, value);
 		}
 	}
 }

@@ -6,9 +6,9 @@ namespace App.Security
     /// <summary>
     /// Writes Logger's property/value pairs, one tab-separated line each, after the file's earlier lines.
     /// </summary>
-    internal static class B
+    internal static class LogFile
     {
-        public static void A(string path, string property, string value)
+        public static void AppendLine(string path, string property, string value)
         {
             File.AppendAllText(path, property + "\t" + value + Environment.NewLine);
         }
