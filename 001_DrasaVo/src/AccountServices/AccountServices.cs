@@ -75,7 +75,7 @@ namespace AccountServices {
     /// <summary>
     /// A buffer's draw type, as MQL4's DRAW_* numbers: DRAW_LINE, DRAW_SECTION, DRAW_HISTOGRAM,
     /// DRAW_ARROW, DRAW_ZIGZAG and DRAW_NONE. The indicators name them in several ways; the
-    /// chart flags histograms (Panel2) and arrows (Panel3) and skips hidden buffers.
+    /// chart flags histograms and arrows and skips hidden buffers.
     /// </summary>
     public enum DrawType 
     {
@@ -96,17 +96,13 @@ namespace AccountServices {
 
         DRAW_LINE = Above,
         Line = Above,
-        A = Above,
         Section = Below,
         DRAW_HISTOGRAM = Crossing,
         Histogram = Crossing,
-        B = Crossing,
-        Panel2 = Crossing,
-        Panel3 = Touching,
+        DRAW_ARROW = Touching,
         DRAW_NONE = Outside,
         None = Outside,
         Hidden = Outside,
-        c = Outside,
     }
     
     public enum IndicatorSource

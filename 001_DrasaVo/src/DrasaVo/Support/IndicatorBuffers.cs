@@ -155,7 +155,7 @@ namespace DrasaVo.Support
         public DrawType GetDrawType(int index)
         {
             if (index >= this.drawTypes.Count)
-                return DrawType.c;
+                return DrawType.DRAW_NONE;
             return this.drawTypes[index];
         }
         public BufferStyle GetLineStyle(int index)
@@ -299,9 +299,9 @@ namespace DrasaVo.Support
         {
             while ((this.drawTypes.Count - 1) < index)
             {
-                // Padded entries here take DrawType.A and BufferStyle.a, while the getters return
-                // DrawType.c and BufferStyle.a for indexes past the end.
-                this.drawTypes.Add(DrawType.A);
+                // Padded entries here take DrawType.DRAW_LINE and BufferStyle.a, while the getters return
+                // DrawType.DRAW_NONE and BufferStyle.a for indexes past the end.
+                this.drawTypes.Add(DrawType.DRAW_LINE);
             }
             this.drawTypes[index] = drawType;
             while ((this.lineStyles.Count - 1) < index)

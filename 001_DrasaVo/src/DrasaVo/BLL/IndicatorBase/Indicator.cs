@@ -206,8 +206,8 @@ namespace DrasaVo.BLL.IndicatorBase
                 // Label, visibility, drawn flag and level always come from the current buffers,
                 // even when a saved plot was applied.
                 buffer.Label = this.plotBuffers.GetLabel(i);
-				buffer.Visible = this.plotBuffers.GetDrawType(i) == DrawType.Panel2;
-				buffer.IsDrawn = this.plotBuffers.GetDrawType(i) == DrawType.Panel3;
+				buffer.Visible = this.plotBuffers.GetDrawType(i) == DrawType.DRAW_HISTOGRAM;
+				buffer.IsDrawn = this.plotBuffers.GetDrawType(i) == DrawType.DRAW_ARROW;
 				buffer.SetLevel(this.plotBuffers.GetEmptyValue(i));
 
                 buffers.Add(buffer);

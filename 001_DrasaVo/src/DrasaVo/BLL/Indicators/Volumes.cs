@@ -88,9 +88,9 @@ namespace DrasaVo.BLL.Indicators
                 plotBuffers.SetBuffer(0, ref ExtVolumesBuffer);
                 plotBuffers.SetBuffer(1, ref ExtVolumesUpBuffer);
                 plotBuffers.SetBuffer(2, ref ExtVolumesDownBuffer);
-                plotBuffers.SetDrawStyle(0, DrawType.c, BufferStyle.A, -1, LineSettings.A);
-                plotBuffers.SetDrawStyle(1, DrawType.B, BufferStyle.a, 1, LineSettings.b);
-                plotBuffers.SetDrawStyle(2, DrawType.B, BufferStyle.a, 1, LineSettings.B);
+                plotBuffers.SetDrawStyle(0, DrawType.DRAW_NONE, BufferStyle.A, -1, LineSettings.A);
+                plotBuffers.SetDrawStyle(1, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.b);
+                plotBuffers.SetDrawStyle(2, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.B);
                 plotBuffers.SetStartIndex(0);
                 plotBuffers.SetIndicatorName("Volumes");
                 plotBuffers.SetLabel(0, "Volumes");
