@@ -132,7 +132,7 @@ namespace DrasaVo.Tests
         }
 
         /// <summary>
-        /// Too few bars give None2; no direction is answered by SignalType, and a SignalType that
+        /// Too few bars give NoSignal; no direction is answered by SignalType, and a SignalType that
         /// is no answer throws. Unconverted, an MA asks the runtime's iMA and answers as the
         /// converted one; indicators with no terminal function refuse that path.
         /// </summary>
@@ -143,10 +143,10 @@ namespace DrasaVo.Tests
             var gator = new Gator { SignalType = IndicatorSignalTypes.DirOrSafe };
             var ma = new MA();
             var runtime = IndicatorTests.Play(rsi, gator, ma);
-            Assert.Equal(SignalDirection.None2, rsi.ProcessSignal(SignalDirection.Buy));
+            Assert.Equal(SignalDirection.NoSignal, rsi.ProcessSignal(SignalDirection.Buy));
             Assert.Equal(SignalDirection.Safe, gator.ProcessSignal(SignalDirection.Buy));
             gator.SignalType = IndicatorSignalTypes.DirOrEmpty;
-            Assert.Equal(SignalDirection.None2, gator.ProcessSignal(SignalDirection.Buy));
+            Assert.Equal(SignalDirection.NoSignal, gator.ProcessSignal(SignalDirection.Buy));
             gator.SignalType = IndicatorSignalTypes.Buy;
             Assert.Throws<NotSupportedException>(() => gator.ProcessSignal(SignalDirection.Buy));
 
@@ -165,8 +165,8 @@ namespace DrasaVo.Tests
         }
 
         /// <summary>
-        /// Strict agreement skips Safe and gives None2 on a veto or a disagreement; a power vote
-        /// needs the threshold; CombineAgreeing skips None2; order-safe filters add no power.
+        /// Strict agreement skips Safe and gives NoSignal on a veto or a disagreement; a power vote
+        /// needs the threshold; CombineAgreeing skips NoSignal; order-safe filters add no power.
         /// </summary>
         [Fact]
         public void SignalCombiner_AgreesVotesAndVetoes()
@@ -177,20 +177,20 @@ namespace DrasaVo.Tests
             var rising = new ATR { Logic = ATR_Logics.SafeIfAtrRises };
             var falling = new ATR { Logic = ATR_Logics.SafeIfAtrFalls };
             IndicatorTests.Play(higher, higher2, lower, rising, falling);
-            var h = higher.ProcessSignal(SignalDirection.None2);
-            var pass = rising.ProcessSignal(SignalDirection.None2) == SignalDirection.Safe ? rising : falling;
+            var h = higher.ProcessSignal(SignalDirection.NoSignal);
+            var pass = rising.ProcessSignal(SignalDirection.NoSignal) == SignalDirection.Safe ? rising : falling;
             var veto = pass == rising ? falling : rising;
-            Assert.NotEqual(SignalDirection.None2, h);
-            Assert.Equal(SignalDirection.None2, veto.ProcessSignal(h));
+            Assert.NotEqual(SignalDirection.NoSignal, h);
+            Assert.Equal(SignalDirection.NoSignal, veto.ProcessSignal(h));
 
-            Assert.Equal(h, SignalCombiner.CombineWithThreshold(new List<Indicator> { pass, higher }, SignalDirection.None2));
-            Assert.Equal(SignalDirection.None2, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, lower }, SignalDirection.None2));
-            Assert.Equal(SignalDirection.None2, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, veto }, h));
+            Assert.Equal(h, SignalCombiner.CombineWithThreshold(new List<Indicator> { pass, higher }, SignalDirection.NoSignal));
+            Assert.Equal(SignalDirection.NoSignal, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, lower }, SignalDirection.NoSignal));
+            Assert.Equal(SignalDirection.NoSignal, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, veto }, h));
             Assert.Equal(h, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, lower, higher2, pass }, h, 2));
-            Assert.Equal(SignalDirection.None2, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, lower }, h, 2));
-            Assert.Equal(SignalDirection.None2, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, higher2, veto }, h, 1));
-            Assert.Equal(h, SignalCombiner.CombineAgreeing(new List<Indicator> { veto, higher }, SignalDirection.None2));
-            Assert.Equal(SignalDirection.None2, SignalCombiner.CombineAgreeing(new List<Indicator> { higher, lower }, h));
+            Assert.Equal(SignalDirection.NoSignal, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, lower }, h, 2));
+            Assert.Equal(SignalDirection.NoSignal, SignalCombiner.CombineWithThreshold(new List<Indicator> { higher, higher2, veto }, h, 1));
+            Assert.Equal(h, SignalCombiner.CombineAgreeing(new List<Indicator> { veto, higher }, SignalDirection.NoSignal));
+            Assert.Equal(SignalDirection.NoSignal, SignalCombiner.CombineAgreeing(new List<Indicator> { higher, lower }, h));
             Assert.Equal(3, SignalCombiner.SumBlockingPower(new List<Indicator> { higher, lower, higher2, pass }));
         }
 

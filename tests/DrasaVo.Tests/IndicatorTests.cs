@@ -271,7 +271,7 @@ namespace DrasaVo.Tests
 
         static SignalDirection Pick(bool buy, bool sell)
         {
-            return buy ? SignalDirection.Buy : sell ? SignalDirection.Sell : SignalDirection.None2;
+            return buy ? SignalDirection.Buy : sell ? SignalDirection.Sell : SignalDirection.NoSignal;
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace DrasaVo.Tests
             const double d = Point * 0.2;
             if (name.StartsWith("PriceIsHigherThan")) return Pick(close[0] > x0 + d, close[0] < s0 - d);
             if (name.StartsWith("PriceIsLowerThan")) return Pick(close[0] < s0 - d, close[0] > x0 + d);
-            if (name.EndsWith("InSafeArea")) return close[0] < x0 - d && close[0] > s0 + d ? SignalDirection.Safe : SignalDirection.None2;
+            if (name.EndsWith("InSafeArea")) return close[0] < x0 - d && close[0] > s0 + d ? SignalDirection.Safe : SignalDirection.NoSignal;
             if (name.StartsWith("PriceCrosses"))
             {
                 // The crossed band is named; the other band gives the opposite answer.
@@ -310,7 +310,7 @@ namespace DrasaVo.Tests
         /// Each logic, by its name, against the indicator's own line: its direction over the last
         /// bars, the level (put between the last two values, so that a cross is seen), the signal
         /// line, or the close against the line (or the upper and lower band). What is within the
-        /// margin of a fifth of a point gives no direction (None2).
+        /// margin of a fifth of a point gives no direction (NoSignal).
         /// </summary>
         [Theory, MemberData(nameof(Lines))]
         public void Logics_AnswerBuySellOrNoneAsTheLineMoves(string name, Func<Indicator> make, int line, int signalLine)
@@ -397,7 +397,7 @@ namespace DrasaVo.Tests
             Play(bars, 0, zigzag);
             Assert.Equal(new[] { 4, 19, 34, 49, 64 }, Enumerable.Range(0, N).Where(i => zigzag.GetBufferValue(0, i) != 0).ToArray());
             Assert.Equal(new[] { bars[1][4], bars[2][19] }, new[] { 4, 19 }.Select(i => zigzag.GetBufferValue(0, i)).ToArray());
-            Assert.Equal(SignalDirection.None2, zigzag.ProcessSignal(SignalDirection.Buy));
+            Assert.Equal(SignalDirection.NoSignal, zigzag.ProcessSignal(SignalDirection.Buy));
             Play(bars, 22, zigzag = new ZigZag());
             Assert.Equal(bars[2][22], zigzag.GetBufferValue(0, 0));
             Assert.Equal(SignalDirection.Buy, zigzag.ProcessSignal(SignalDirection.Buy));
@@ -456,7 +456,7 @@ namespace DrasaVo.Tests
         }
 
         /// <summary>
-        /// ATR and TTR only let trades go ahead (Safe) or block them (None2): inside the levels,
+        /// ATR and TTR only let trades go ahead (Safe) or block them (NoSignal): inside the levels,
         /// or while the line rises (falls). Outside the levels a direction passes when the last
         /// close moved that way.
         /// </summary>
@@ -476,10 +476,10 @@ namespace DrasaVo.Tests
                 type.GetProperty("Maximum").SetValue(filter, inside ? (int)x0 + 1 : (int)x0 / 2);
                 string name = logic.ToString();
                 bool safe = name.EndsWith("Levels") ? inside : name.EndsWith("Rises") ? x0 > x1 + d : x0 < x1 - d;
-                var expected = safe ? SignalDirection.Safe : name.EndsWith("Levels") && C[end] > C[end + 1] ? SignalDirection.Buy : SignalDirection.None2;
+                var expected = safe ? SignalDirection.Safe : name.EndsWith("Levels") && C[end] > C[end + 1] ? SignalDirection.Buy : SignalDirection.NoSignal;
                 Assert.True(expected == filter.ProcessSignal(SignalDirection.Buy), name + " at " + end);
                 if (name.EndsWith("Levels") && !inside)
-                    Assert.Equal(C[end] < C[end + 1] ? SignalDirection.Sell : SignalDirection.None2, filter.ProcessSignal(SignalDirection.Sell));
+                    Assert.Equal(C[end] < C[end + 1] ? SignalDirection.Sell : SignalDirection.NoSignal, filter.ProcessSignal(SignalDirection.Sell));
             }
         }
 

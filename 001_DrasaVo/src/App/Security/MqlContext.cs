@@ -231,7 +231,7 @@ namespace App.Security
         public virtual string OrderSymbol() { return null; }
         public virtual double OrderTakeProfit() { return 0; }
         public virtual int OrderTicket() { return 0; }
-        public virtual SignalDirection OrderType() { return SignalDirection.None2; }
+        public virtual SignalDirection OrderType() { return SignalDirection.NoSignal; }
 
         #endregion
 

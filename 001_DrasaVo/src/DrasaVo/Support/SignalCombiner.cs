@@ -56,9 +56,9 @@ namespace DrasaVo.Support
                     }
                     else
                     {
-                        // An order-safe indicator cannot add power, but its None2 vetoes the whole
+                        // An order-safe indicator cannot add power, but its NoSignal vetoes the whole
                         // combination at once.
-                        if (signal == SignalDirection.None2) return SignalDirection.None2;
+                        if (signal == SignalDirection.NoSignal) return SignalDirection.NoSignal;
                     }
                 }
                 // Both power counts toward each side. Buy is tested first, so if buy and sell both
@@ -66,13 +66,13 @@ namespace DrasaVo.Support
                 // gives Buy.
                 if (buyPower + bothPower >= threshold) return SignalDirection.Buy;
                 if (sellPower + bothPower >= threshold) return SignalDirection.Sell;
-                return SignalDirection.None2;
+                return SignalDirection.NoSignal;
 
             }
             else
             {
 
-                // This starts from the requested direction. If that is None2, the first signal
+                // This starts from the requested direction. If that is NoSignal, the first signal
                 // that is not Both sets the direction.
                 SignalDirection send = direction;
 
@@ -81,22 +81,22 @@ namespace DrasaVo.Support
                 {
                     SignalDirection signal = indicator.ProcessSignal(direction);
 
-                    // In this mode any None2 from any indicator vetoes the result.
-                    if (signal == SignalDirection.None2)
-                        return SignalDirection.None2;
+                    // In this mode any NoSignal from any indicator vetoes the result.
+                    if (signal == SignalDirection.NoSignal)
+                        return SignalDirection.NoSignal;
                     if (signal != SignalDirection.Both)
                     {
 
-                        if (send == SignalDirection.None2)
+                        if (send == SignalDirection.NoSignal)
                         {
                             send = signal;
                         }
 
                         // Any signal that differs from the direction already fixed makes the
-                        // result None2.
+                        // result NoSignal.
                         if (signal != send)
                         {
-                            return SignalDirection.None2;
+                            return SignalDirection.NoSignal;
                         }
                     }
                 }
@@ -108,8 +108,8 @@ namespace DrasaVo.Support
             }
         }
         /// <summary>
-        /// This is like strict agreement, except that None2 signals are skipped rather than
-        /// vetoing. Only conflicting Buy and Sell signals give None2.
+        /// This is like strict agreement, except that NoSignal signals are skipped rather than
+        /// vetoing. Only conflicting Buy and Sell signals give NoSignal.
         /// </summary>
         public static SignalDirection CombineAgreeing(List<Indicator> indicators, SignalDirection direction)
         {
@@ -117,15 +117,15 @@ namespace DrasaVo.Support
             foreach (Indicator indicator in indicators)
             {
                 SignalDirection signal = indicator.ProcessSignal(direction);
-                if (signal != SignalDirection.None2 && signal != SignalDirection.Both)
+                if (signal != SignalDirection.NoSignal && signal != SignalDirection.Both)
                 {
-                    if (combined == SignalDirection.None2)
+                    if (combined == SignalDirection.NoSignal)
                     {
                         combined = signal;
                     }
                     if (signal != combined)
                     {
-                        return SignalDirection.None2;
+                        return SignalDirection.NoSignal;
                     }
                 }
             }

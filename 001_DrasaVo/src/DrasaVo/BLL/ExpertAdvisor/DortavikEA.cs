@@ -153,7 +153,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         string _groupLotKeyPrefix = StringTable.GetString146();
         int[] _lastGroup = new int[2];
         int[] _lastTossCount = new int[2];
-        SignalDirection _lastDirection = SignalDirection.None2;
+        SignalDirection _lastDirection = SignalDirection.NoSignal;
         bool[] _doubledLot = new bool[2];
         bool[] _martingaleAllowed = new bool[2];
         double[] _worstPips = new double[2];
@@ -842,7 +842,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         {
             if (direction == SignalDirection.Buy) return SignalDirection.Sell;
             if (direction == SignalDirection.Sell) return SignalDirection.Buy;
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
         }
 
         private int OppositeIndex(int index)
@@ -1579,29 +1579,29 @@ namespace DrasaVo.BLL.ExpertAdvisor
         private SignalDirection GetTradeSignal(SignalDirection direction)
         {
             SignalDirection signal = GetStartSignal(direction);
-            if (signal == SignalDirection.None2) return SignalDirection.None2;
+            if (signal == SignalDirection.NoSignal) return SignalDirection.NoSignal;
 
             // With no wait period and separate indicators, the instant-close indicators also
             // filter the entry signal.
             if (_instantCloseEnabled && _instantCloseWaitHour == 0d && !_instantCloseByStartIndicators)
                 signal = GetInstantCloseSignal(signal, true);
 
-            if (direction == SignalDirection.None2)
+            if (direction == SignalDirection.NoSignal)
             {
-                if (signal == SignalDirection.None2)
+                if (signal == SignalDirection.NoSignal)
                 {
                     ShowStatus(LogMessages.NoSignal);
-                    return SignalDirection.None2;
+                    return SignalDirection.NoSignal;
                 }
                 // In alternating mode, a signal opposite to the expected next direction is
                 // dropped.
-                if (_oneBuyOneSell && _lastDirection != SignalDirection.None2 && _lastDirection != signal)
-                    return SignalDirection.None2;
+                if (_oneBuyOneSell && _lastDirection != SignalDirection.NoSignal && _lastDirection != signal)
+                    return SignalDirection.NoSignal;
             }
             else if (signal != direction)
             {
                 ShowStatus(FormatText(LogMessages.SignalMismatch, DirectionName(direction)));
-                return SignalDirection.None2;
+                return SignalDirection.NoSignal;
             }
             return signal;
         }
@@ -2219,7 +2219,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 }
                 else
                 {
-                    ProcessDirection(0, SignalDirection.None2);
+                    ProcessDirection(0, SignalDirection.NoSignal);
                 }
             }
             else
@@ -2510,7 +2510,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
                 }
 
                 direction = GetTradeSignal(direction);
-                if (direction != SignalDirection.None2)
+                if (direction != SignalDirection.NoSignal)
                 {
                     newLots = GetStartLot(direction, index);
                     if (newLots <= 0d)

@@ -281,7 +281,7 @@ namespace DrasaVo.BLL.IndicatorBase
 		}
 
         /// <summary>
-        /// The neutral result: None2 when the indicator is safe-or-empty, otherwise chosen by
+        /// The neutral result: NoSignal when the indicator is safe-or-empty, otherwise chosen by
         /// SignalType. Any other SignalType throws, so every comparison helper throws too.
         /// </summary>
         protected SignalDirection SignalNoDir
@@ -289,12 +289,12 @@ namespace DrasaVo.BLL.IndicatorBase
             get
             {
                 if (this.IsOrderTypeIsSafeOrEmpty == true)
-                    return SignalDirection.None2;
+                    return SignalDirection.NoSignal;
 
                 switch (SignalType)
                 {
                     case IndicatorSignalTypes.DirOrEmpty:
-                        return SignalDirection.None2;
+                        return SignalDirection.NoSignal;
                     case IndicatorSignalTypes.DirOrSafe:
                         return SignalDirection.Safe;
                     default:
@@ -957,7 +957,7 @@ namespace DrasaVo.BLL.IndicatorBase
         }
 
         /// <summary>
-        /// Only Safe or None2 are returned, never Buy or Sell, and SignalType is not used.
+        /// Only Safe or NoSignal are returned, never Buy or Sell, and SignalType is not used.
         /// </summary>
         protected SignalDirection InsideSeriesBand(int index, Series<double> UpperSeries, Series<double> LowerSeries)
         {
@@ -966,7 +966,7 @@ namespace DrasaVo.BLL.IndicatorBase
             if (this.mqlExecuter.CloseAt(0) < UpperSeries[index] - diff && this.mqlExecuter.CloseAt(0) > LowerSeries[index] + diff)
                 return SignalDirection.Safe;
 
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
         }
         protected SignalDirection InsideValueBand(int index, double upper, double lower)
         {
@@ -975,7 +975,7 @@ namespace DrasaVo.BLL.IndicatorBase
             if (this.mqlExecuter.CloseAt(0) < upper - diff && this.mqlExecuter.CloseAt(0) > lower + diff)
                 return SignalDirection.Safe;
 
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
         }
 
         /// <summary>
@@ -989,7 +989,7 @@ namespace DrasaVo.BLL.IndicatorBase
             if (this.mqlExecuter.CloseAt(0) < ApplyPercent(series[index], upper) - diff && this.mqlExecuter.CloseAt(0) > ApplyPercent(series[index], lower) + diff)
                 return SignalDirection.Safe;
 
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
         }
         protected SignalDirection InsideEmaBandValues(double val1, double upper, double lower)
         {
@@ -998,7 +998,7 @@ namespace DrasaVo.BLL.IndicatorBase
             if (this.mqlExecuter.CloseAt(0) < ApplyPercent(val1, upper) - diff && this.mqlExecuter.CloseAt(0) > ApplyPercent(val1, lower) + diff)
                 return SignalDirection.Safe;
 
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
         }
 
         /// <summary>
@@ -1059,7 +1059,7 @@ namespace DrasaVo.BLL.IndicatorBase
 
         /// <summary>
         /// The time frame is set before ReadyForSignal so the bar count belongs to this indicator's
-        /// time frame. Too few bars give None2, not SignalNoDir.
+        /// time frame. Too few bars give NoSignal, not SignalNoDir.
         /// </summary>
         public SignalDirection ProcessSignal(SignalDirection dir)
         {
@@ -1070,7 +1070,7 @@ namespace DrasaVo.BLL.IndicatorBase
                 if (this.ReadyForSignal)
                     return DoSignalInner(dir);
 
-                return SignalDirection.None2;
+                return SignalDirection.NoSignal;
 			}
 			return DoSignalBridge(dir);
 		}

@@ -1,7 +1,7 @@
 namespace DrasaVo.BLL.IndicatorBase
 {
     /// <summary>
-    /// What an indicator answers when it sees no direction: DirOrEmpty gives None2, which blocks
+    /// What an indicator answers when it sees no direction: DirOrEmpty gives NoSignal, which blocks
     /// the trade, and DirOrSafe gives Safe, which lets it go ahead. QuickTradePanel shows Buy as
     /// a buy tile.
     /// </summary>

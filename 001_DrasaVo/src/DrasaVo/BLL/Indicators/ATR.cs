@@ -242,7 +242,7 @@ namespace DrasaVo.BLL.Indicators
 
     /// <summary>
     /// A rising or falling check that returns any result other than the default means the condition
-    /// held. In that case the code returns None2, otherwise it returns USER_SIGNAL_SHORT.
+    /// held. In that case the code returns NoSignal, otherwise it returns USER_SIGNAL_SHORT.
     /// </summary>
     protected override SignalDirection DoSignalInner(SignalDirection dir)
     {
@@ -252,11 +252,11 @@ namespace DrasaVo.BLL.Indicators
           return BandWithPreviousSignal(0, AtrBuffer, Maximum, Minimum, dir);
         case ATR_Logics.SafeIfAtrRises:
           if (RisingVsPrevious(0, AtrBuffer) != default(SignalDirection))
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
           return SignalDirection.USER_SIGNAL_SHORT;
         case ATR_Logics.SafeIfAtrFalls:
           if (FallingVsPrevious(0, AtrBuffer) != default(SignalDirection))
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
           return SignalDirection.USER_SIGNAL_SHORT;
         default:
           throw new NotSupportedException();
@@ -275,11 +275,11 @@ namespace DrasaVo.BLL.Indicators
           return BandWithPreviousSignalValues(GBB(0), Maximum, Minimum, dir);
         case ATR_Logics.SafeIfAtrRises:
           if (ValueAboveOrBelow(GBB(0), GBB(1)) != default(SignalDirection))
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
           return SignalDirection.USER_SIGNAL_SHORT;
         case ATR_Logics.SafeIfAtrFalls:
           if (ValueBelowOrAbove(GBB(0), GBB(1)) != default(SignalDirection))
-            return SignalDirection.None2;
+            return SignalDirection.NoSignal;
           return SignalDirection.USER_SIGNAL_SHORT;
         default:
           throw new NotSupportedException();

@@ -226,15 +226,15 @@ namespace DrasaVo.BLL.Indicators
                 case TTR_Logics.SafeIfTtrIsInLevels:
                     return DoSignalForLevels(dir);
                 case TTR_Logics.SafeIfTtrRises:
-                    // Blocks with None2 unless the buffer rises against the previous bar; None
+                    // Blocks with NoSignal unless the buffer rises against the previous bar; None
                     // lets the trade go ahead.
                     if (RisingVsPrevious(0, TtrBuffer) != SignalDirection.Buy)
-                        return SignalDirection.None2;
+                        return SignalDirection.NoSignal;
                     else
                         return SignalDirection.None;
                 case TTR_Logics.SafeIfTtrFalls:
                     if (FallingVsPrevious(0, TtrBuffer) != SignalDirection.Buy)
-                        return SignalDirection.None2;
+                        return SignalDirection.NoSignal;
                     else
                         return SignalDirection.None;
                 default: throw new NotSupportedException();
