@@ -63,11 +63,11 @@ namespace AccountServices {
 
         /// <summary>
         /// Default arguments are copied into each call site at compile time, so changing
-        /// BufferStyle.A, -1 or LineSettings.A requires callers to be rebuilt.
+        /// BufferStyle.A, -1 or LineSettings.CLR_NONE requires callers to be rebuilt.
         /// </summary>
-        void ConfigureCondition(int id, DrawType iMAtype, BufferStyle ArglAppliedPrice = BufferStyle.A, int shift = -1, LineSettings arglVt = LineSettings.A);
+        void ConfigureCondition(int id, DrawType iMAtype, BufferStyle ArglAppliedPrice = BufferStyle.A, int shift = -1, LineSettings arglVt = LineSettings.CLR_NONE);
         
-        void ConfigureMode(BufferStyle ArglAppliedPrice, int shift, LineSettings arglVt = LineSettings.A);
+        void ConfigureMode(BufferStyle ArglAppliedPrice, int shift, LineSettings arglVt = LineSettings.CLR_NONE);
         
         void SetMultiplier(int id, double digits);
     }

@@ -174,7 +174,7 @@ namespace DrasaVo.Support
         public LineSettings GetPlotColor(int index)
         {
             if (index >= this.plotColors.Count)
-                return LineSettings.A;
+                return LineSettings.CLR_NONE;
             return this.plotColors[index];
         }
         #endregion IndicatorStyle
@@ -295,7 +295,7 @@ namespace DrasaVo.Support
         /// A lineWidth of -1, from the default or from padding, is stored as it is and not replaced
         /// with 1.
         /// </summary>
-        public void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.A, int lineWidth = -1, LineSettings color = LineSettings.A)
+        public void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.A, int lineWidth = -1, LineSettings color = LineSettings.CLR_NONE)
         {
             while ((this.drawTypes.Count - 1) < index)
             {
@@ -316,7 +316,7 @@ namespace DrasaVo.Support
             this.lineWidths[index] = lineWidth;
             while ((this.plotColors.Count - 1) < index)
             {
-                this.plotColors.Add(LineSettings.A);
+                this.plotColors.Add(LineSettings.CLR_NONE);
             }
             this.plotColors[index] = color;
         }
@@ -352,7 +352,7 @@ namespace DrasaVo.Support
         #endregion IndicatorHost
 
         #region IV
-        public void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.A)
+        public void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.CLR_NONE)
         {
             throw new NotSupportedException();
         }

@@ -79,44 +79,44 @@ namespace DrasaVo.Support
         }
 
         /// <summary>
-        /// Maps each LineSettings member to a System.Drawing colour; both A and a give black, and
+        /// Maps each LineSettings member to a System.Drawing colour; both CLR_NONE and Black give black, and
         /// any member not listed throws NotSupportedException.
         /// </summary>
         public static Color ToColor(LineSettings color)
         {
             switch (color)
             {
-                case LineSettings.A: return Color.Black;
-                case LineSettings.a: return Color.Black;
-                case LineSettings.B: return Color.Red;
-                case LineSettings.b: return Color.Green;
-                case LineSettings.C: return Color.Lime;
-                case LineSettings.c: return Color.Yellow;
-                case LineSettings.D: return Color.Purple;
-                case LineSettings.d: return Color.Gray;
-                case LineSettings.e: return Color.Blue;
-                case LineSettings.E: return Color.Pink;
-                case LineSettings.F: return Color.DeepSkyBlue;
+                case LineSettings.CLR_NONE: return Color.Black;
+                case LineSettings.Black: return Color.Black;
+                case LineSettings.Red: return Color.Red;
+                case LineSettings.Green: return Color.Green;
+                case LineSettings.Lime: return Color.Lime;
+                case LineSettings.Yellow: return Color.Yellow;
+                case LineSettings.Purple: return Color.Purple;
+                case LineSettings.Gray: return Color.Gray;
+                case LineSettings.Blue: return Color.Blue;
+                case LineSettings.Pink: return Color.Pink;
+                case LineSettings.DeepSkyBlue: return Color.DeepSkyBlue;
 
-                case LineSettings.f: return Color.SandyBrown;
-                case LineSettings.G: return Color.Thistle;
-                case LineSettings.g: return Color.RoyalBlue;
-                case LineSettings.H: return Color.LimeGreen;
-                case LineSettings.h: return Color.Goldenrod;
-                case LineSettings.I: return Color.DarkOrange;
-                case LineSettings.i: return Color.LightSeaGreen;
-                case LineSettings.J: return Color.SaddleBrown;
-                case LineSettings.j: return Color.DarkBlue;
-                case LineSettings.K: return Color.Khaki;
-                case LineSettings.k: return Color.MediumSeaGreen;
-                case LineSettings.L: return Color.DodgerBlue;
-                case LineSettings.l: return Color.Wheat;
-                case LineSettings.M: return Color.YellowGreen;
-                case LineSettings.m: return Color.Silver;
-                case LineSettings.N: return Color.SkyBlue;
-                case LineSettings.n: return Color.Aqua;
-                case LineSettings.O: return Color.LightSkyBlue;
-                case LineSettings.o: return Color.Plum;
+                case LineSettings.SandyBrown: return Color.SandyBrown;
+                case LineSettings.Thistle: return Color.Thistle;
+                case LineSettings.RoyalBlue: return Color.RoyalBlue;
+                case LineSettings.LimeGreen: return Color.LimeGreen;
+                case LineSettings.Goldenrod: return Color.Goldenrod;
+                case LineSettings.DarkOrange: return Color.DarkOrange;
+                case LineSettings.LightSeaGreen: return Color.LightSeaGreen;
+                case LineSettings.SaddleBrown: return Color.SaddleBrown;
+                case LineSettings.DarkBlue: return Color.DarkBlue;
+                case LineSettings.Khaki: return Color.Khaki;
+                case LineSettings.MediumSeaGreen: return Color.MediumSeaGreen;
+                case LineSettings.DodgerBlue: return Color.DodgerBlue;
+                case LineSettings.Wheat: return Color.Wheat;
+                case LineSettings.YellowGreen: return Color.YellowGreen;
+                case LineSettings.Silver: return Color.Silver;
+                case LineSettings.SkyBlue: return Color.SkyBlue;
+                case LineSettings.Aqua: return Color.Aqua;
+                case LineSettings.LightSkyBlue: return Color.LightSkyBlue;
+                case LineSettings.Plum: return Color.Plum;
                 case LineSettings.Magenta: return Color.Magenta;
                 case LineSettings.Maroon: return Color.Maroon;
                 case LineSettings.RGB_TEAL: return Color.Teal;

@@ -144,7 +144,7 @@ namespace DrasaVo.BLL.Indicators
                 plotBuffers.ReserveBuffers(2);
                 plotBuffers.SetBuffer(0, ref BullsBuffer);
                 plotBuffers.SetBuffer(1, ref TempBuffer);
-                plotBuffers.SetDrawStyle(0, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.m);
+                plotBuffers.SetDrawStyle(0, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.Silver);
                 plotBuffers.SetStartIndex(Digits);
                 var name = "Bulls(" + BullsPeriod + ")";
                 plotBuffers.SetIndicatorName(name);

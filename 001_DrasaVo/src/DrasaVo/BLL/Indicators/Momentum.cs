@@ -139,7 +139,7 @@ namespace DrasaVo.BLL.Indicators
 
 			// Styles and maps buffer 0 in that order; SetBuffer replaces MomBuffer with a new
 			// series.
-			plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.a, 1, LineSettings.L);
+			plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.a, 1, LineSettings.DodgerBlue);
 			plotBuffers.SetBuffer(0, ref MomBuffer);
 
 			string shortName = "Mom(" + MomPeriod + ")";

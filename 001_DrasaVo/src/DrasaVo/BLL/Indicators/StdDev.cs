@@ -156,7 +156,7 @@ namespace DrasaVo.BLL.Indicators
             plotBuffers.SetBuffer(0, ref ExtStdDevBuffer);
 
             // SET PROPS
-            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.a, 1, LineSettings.k);
+            plotBuffers.SetDrawStyle(0, DrawType.DRAW_LINE, BufferStyle.a, 1, LineSettings.MediumSeaGreen);
             plotBuffers.SetShiftBar(0, ExtStdDevShift);
             string shortName = "StdDev(" + ExtStdDevPeriod + ")";
             plotBuffers.SetIndicatorName(shortName);

@@ -88,9 +88,9 @@ namespace DrasaVo.BLL.Indicators
                 plotBuffers.SetBuffer(0, ref ExtVolumesBuffer);
                 plotBuffers.SetBuffer(1, ref ExtVolumesUpBuffer);
                 plotBuffers.SetBuffer(2, ref ExtVolumesDownBuffer);
-                plotBuffers.SetDrawStyle(0, DrawType.DRAW_NONE, BufferStyle.A, -1, LineSettings.A);
-                plotBuffers.SetDrawStyle(1, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.b);
-                plotBuffers.SetDrawStyle(2, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.B);
+                plotBuffers.SetDrawStyle(0, DrawType.DRAW_NONE, BufferStyle.A, -1, LineSettings.CLR_NONE);
+                plotBuffers.SetDrawStyle(1, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.Green);
+                plotBuffers.SetDrawStyle(2, DrawType.DRAW_HISTOGRAM, BufferStyle.a, 1, LineSettings.Red);
                 plotBuffers.SetStartIndex(0);
                 plotBuffers.SetIndicatorName("Volumes");
                 plotBuffers.SetLabel(0, "Volumes");
