@@ -20,7 +20,7 @@ namespace AccountServices
             AppPaths.SetRootFolder(StringTable.GetString265());
         }
         /// <summary>initializes all caches and stores.</summary>
-        public static void Shutdown()
+        public static void LoadStores()
         {
             // The order is kept as written, since later stores may read what earlier ones load.
             App.AppSession.Initialize();
