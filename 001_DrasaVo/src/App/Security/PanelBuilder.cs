@@ -10,24 +10,24 @@ namespace App.Security
 		/// </summary>
 		protected override int BuildRows()
 		{
-			B(new object[] { StringTable.GetString46(), A(am(), 12) });
-			B(new object[] { StringTable.GetString47(), A(am(), 11) });
-			B(new object[] { StringTable.GetString48(), A(am(), 13) });
-			B(new object[] { StringTable.GetString49(), A(am(), 14) });
-			B(new object[] { StringTable.GetString50(), A(am(), 26) });
-			B(new object[] { StringTable.GetString51(), A(am(), 18) });
-			B(new object[] { StringTable.GetString52(), A(am(), 19) });
-			B(new object[] { StringTable.GetString53(), A(am(), 15) });
-			B(new object[] { StringTable.GetString54(), A(am(), 23) });
-			B(new object[] { StringTable.GetString55(), A(am(), 24) });
-			B(new object[] { StringTable.GetString56(), A(am(), 25) });
-			B(new object[] { StringTable.GetString57(), A(am(), 16) });
-			B(new object[] { StringTable.GetString58(), A(am(), 17) });
-			B(new object[] { StringTable.GetString59(), A(am(), 27) });
-			B(new object[] { StringTable.GetString60(), A(am(), 28) });
-			B(new object[] { StringTable.GetString61(), A(am(), 29) });
-			B(new object[] { StringTable.GetString62(), A(am(), 30) });
-			B(new object[] { StringTable.GetString63(), A(am(), 33) });
+			Print(new object[] { StringTable.GetString46(), MarketInfo(Symbol(), 12) });
+			Print(new object[] { StringTable.GetString47(), MarketInfo(Symbol(), 11) });
+			Print(new object[] { StringTable.GetString48(), MarketInfo(Symbol(), 13) });
+			Print(new object[] { StringTable.GetString49(), MarketInfo(Symbol(), 14) });
+			Print(new object[] { StringTable.GetString50(), MarketInfo(Symbol(), 26) });
+			Print(new object[] { StringTable.GetString51(), MarketInfo(Symbol(), 18) });
+			Print(new object[] { StringTable.GetString52(), MarketInfo(Symbol(), 19) });
+			Print(new object[] { StringTable.GetString53(), MarketInfo(Symbol(), 15) });
+			Print(new object[] { StringTable.GetString54(), MarketInfo(Symbol(), 23) });
+			Print(new object[] { StringTable.GetString55(), MarketInfo(Symbol(), 24) });
+			Print(new object[] { StringTable.GetString56(), MarketInfo(Symbol(), 25) });
+			Print(new object[] { StringTable.GetString57(), MarketInfo(Symbol(), 16) });
+			Print(new object[] { StringTable.GetString58(), MarketInfo(Symbol(), 17) });
+			Print(new object[] { StringTable.GetString59(), MarketInfo(Symbol(), 27) });
+			Print(new object[] { StringTable.GetString60(), MarketInfo(Symbol(), 28) });
+			Print(new object[] { StringTable.GetString61(), MarketInfo(Symbol(), 29) });
+			Print(new object[] { StringTable.GetString62(), MarketInfo(Symbol(), 30) });
+			Print(new object[] { StringTable.GetString63(), MarketInfo(Symbol(), 33) });
 
 			// (2) return
 			return 0;

@@ -8,8 +8,7 @@ namespace App.Security
 	/// <summary>
 	/// Base of the MQL4 scripts (TradeReport, TradeGuard, PanelBuilder). Attach joins the script's
 	/// init, start and deinit to a context's handlers; the MQL4 calls the scripts make, with MQL4's
-	/// int codes, are answered by that context. TradeGuard and PanelBuilder call some of them under
-	/// short names.
+	/// int codes, are answered by that context.
 	/// </summary>
 	public abstract class RenderBase
 	{
@@ -111,26 +110,6 @@ namespace App.Security
 		protected int StrToInteger(string value) { return Executor.StrToInteger(value); }
 		protected string DoubleToStr(double value, int digits) { return Executor.DoubleToStr(value, digits); }
 		protected double MathPow(double base_number, double exponent) { return Executor.MathPow(base_number, exponent); }
-
-		#endregion
-
-		#region Short names (TradeGuard, PanelBuilder)
-
-		protected int ai() { return OrdersTotal(); }
-		protected bool B(int index, int select, int pool) { return OrderSelect(index, select, pool); }
-		protected int aL() { return OrderType(); }
-		protected bool A(int ticket, double lots, double price, int slippage) { return OrderClose(ticket, lots, price, slippage); }
-		protected int ak() { return OrderTicket(); }
-		protected double ae() { return OrderLots(); }
-		protected double aC() { return OrderClosePrice(); }
-		protected bool g(int ticket) { return OrderDelete(ticket); }
-		protected int P() { return GetLastError(); }
-		protected string i(int errorCode) { return ErrorDescription(errorCode); }
-		protected void B(params object[] prmts) { Print(prmts); }
-		protected string b(params object[] prmts) { return StringConcatenate(prmts); }
-		protected int A(string text, string caption, int flags) { return MessageBox(text, caption, flags); }
-		protected string am() { return Symbol(); }
-		protected double A(string symbol, int type) { return MarketInfo(symbol, type); }
 
 		#endregion
 	}

@@ -10,8 +10,8 @@ namespace App.Security
 		private bool IsPrimaryMode()
 		{
 			{
-				if (this.aL() == 0 ||
-					this.aL() == 1)
+				if (this.OrderType() == 0 ||
+					this.OrderType() == 1)
 				{
 					return
 						true;
@@ -31,23 +31,23 @@ namespace App.Security
 
 				// Bars are walked from the oldest index down to 0, and only the first bar that
 				// passes both checks writes a row.
-				for (int bar = ai() - 1; bar >= 0; bar--)
+				for (int bar = OrdersTotal() - 1; bar >= 0; bar--)
 				{
 					// (1/2) find shift
-					if (this.B(bar, 0, 0))
+					if (this.OrderSelect(bar, 0, 0))
 					{
 						if (IsPrimaryMode())
 						{
-							if (!A(ak(), ae(), aC(), 5))
+							if (!OrderClose(OrderTicket(), OrderLots(), OrderClosePrice(), 5))
 							{
-								index = P();
+								index = GetLastError();
 
 								// (1/3) set values
-								B(new object[] { StringTable.GetString16(), i(index) });
+								Print(new object[] { StringTable.GetString16(), ErrorDescription(index) });
 
 								// (2/3) set label
-								A(
-									b(new object[] { StringTable.GetString16(), i(index) }),
+								MessageBox(
+									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(index) }),
 									caption,
 									16);
 
@@ -57,16 +57,16 @@ namespace App.Security
 						}
 						else
 						{
-							if (!g(ak()))
+							if (!OrderDelete(OrderTicket()))
 							{
-								index = P();
+								index = GetLastError();
 
 								// (1/3) set values
-								B(new object[] { StringTable.GetString16(), i(index) });
+								Print(new object[] { StringTable.GetString16(), ErrorDescription(index) });
 
 								// (2/3) set label
-								A(
-									b(new object[] { StringTable.GetString16(), i(index) }),
+								MessageBox(
+									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(index) }),
 									caption,
 									16);
 
