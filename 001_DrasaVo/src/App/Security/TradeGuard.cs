@@ -5,9 +5,9 @@ namespace App.Security
 	public class TradeGuard : PanelBuilderBase
 	{
 		/// <summary>
-		/// Modes 0 and 1 use the full check; every other mode uses the single-argument check.
+		/// Types 0 and 1 (OP_BUY, OP_SELL) are market orders, closed; every other type is pending, deleted.
 		/// </summary>
-		private bool IsPrimaryMode()
+		private bool IsMarketOrder()
 		{
 			{
 				if (this.OrderType() == 0 ||
@@ -27,27 +27,27 @@ namespace App.Security
 		protected override int BuildRows()
 		{
 			{
-				int index;
+				int error;
 
-				// Bars are walked from the oldest index down to 0, and only the first bar that
-				// passes both checks writes a row.
-				for (int bar = OrdersTotal() - 1; bar >= 0; bar--)
+				// Orders are walked from the last position down to 0, and only the first order that
+				// fails to close or delete writes a row.
+				for (int position = OrdersTotal() - 1; position >= 0; position--)
 				{
 					// (1/2) find shift
-					if (this.OrderSelect(bar, 0, 0))
+					if (this.OrderSelect(position, 0, 0))
 					{
-						if (IsPrimaryMode())
+						if (IsMarketOrder())
 						{
 							if (!OrderClose(OrderTicket(), OrderLots(), OrderClosePrice(), 5))
 							{
-								index = GetLastError();
+								error = GetLastError();
 
 								// (1/3) set values
-								Print(new object[] { StringTable.GetString16(), ErrorDescription(index) });
+								Print(new object[] { StringTable.GetString16(), ErrorDescription(error) });
 
 								// (2/3) set label
 								MessageBox(
-									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(index) }),
+									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(error) }),
 									caption,
 									16);
 
@@ -59,14 +59,14 @@ namespace App.Security
 						{
 							if (!OrderDelete(OrderTicket()))
 							{
-								index = GetLastError();
+								error = GetLastError();
 
 								// (1/3) set values
-								Print(new object[] { StringTable.GetString16(), ErrorDescription(index) });
+								Print(new object[] { StringTable.GetString16(), ErrorDescription(error) });
 
 								// (2/3) set label
 								MessageBox(
-									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(index) }),
+									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(error) }),
 									caption,
 									16);
 
