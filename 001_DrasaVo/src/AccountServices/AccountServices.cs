@@ -41,35 +41,35 @@ namespace AccountServices {
 
     public interface IndicatorHost {
         
-        void SetPeriod(int intParam);
+        void ReserveBuffers(int count);
         
-        int GetPeriod();
+        int GetCurrentIndex();
         
-        void SetLevel(int intParam);
+        void SetStartIndex(int index);
         
-        void SetSource(string name);
+        void SetIndicatorName(string name);
         
-        void SetRange(int id, int startIndex);
+        void SetDrawDigits(int index, int digits);
 
-        bool TryReadSeries(int id, ref DrasaVo.Core.MQ4.Series<double> seriesParam);
+        bool SetBuffer(int index, ref DrasaVo.Core.MQ4.Series<double> buffer);
         
-        void SetWindow(int id, int startIndex);
+        void SetFirstBar(int index, int bar);
         
-        void SetThreshold(int id, double doubleParam);
+        void SetEmptyValue(int index, double value);
         
-        void SetName(int id, string name);
+        void SetLabel(int index, string label);
 
-        void ResetRange(int id, int startIndex);
+        void SetShiftBar(int index, int shift);
 
         /// <summary>
         /// Default arguments are copied into each call site at compile time, so changing
         /// BufferStyle.A, -1 or LineSettings.CLR_NONE requires callers to be rebuilt.
         /// </summary>
-        void ConfigureCondition(int id, DrawType iMAtype, BufferStyle ArglAppliedPrice = BufferStyle.A, int shift = -1, LineSettings arglVt = LineSettings.CLR_NONE);
+        void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.A, int lineWidth = -1, LineSettings color = LineSettings.CLR_NONE);
         
-        void ConfigureMode(BufferStyle ArglAppliedPrice, int shift, LineSettings arglVt = LineSettings.CLR_NONE);
+        void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.CLR_NONE);
         
-        void SetMultiplier(int id, double digits);
+        void SetLevelValue(int index, double value);
     }
     
     /// <summary>

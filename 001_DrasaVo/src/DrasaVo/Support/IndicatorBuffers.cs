@@ -336,19 +336,19 @@ namespace DrasaVo.Support
 
         #region IndicatorHost
         // The host interface names the same MQL4 functions in the same order.
-        void IndicatorHost.SetPeriod(int count) { this.ReserveBuffers(count); }
-        int IndicatorHost.GetPeriod() { return this.GetCurrentIndex(); }
-        void IndicatorHost.SetLevel(int digits) { this.SetStartIndex(digits); }
-        void IndicatorHost.SetSource(string name) { this.SetIndicatorName(name); }
-        void IndicatorHost.SetRange(int index, int code) { this.SetDrawDigits(index, code); }
-        bool IndicatorHost.TryReadSeries(int index, ref Series<double> buffer) { return this.SetBuffer(index, ref buffer); }
-        void IndicatorHost.SetWindow(int index, int bar) { this.SetFirstBar(index, bar); }
-        void IndicatorHost.SetThreshold(int index, double value) { this.SetEmptyValue(index, value); }
-        void IndicatorHost.SetName(int index, string label) { this.SetLabel(index, label); }
-        void IndicatorHost.ResetRange(int index, int shift) { this.SetShiftBar(index, shift); }
-        void IndicatorHost.ConfigureCondition(int index, DrawType drawType, BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetDrawStyle(index, drawType, lineStyle, lineWidth, color); }
-        void IndicatorHost.ConfigureMode(BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetStyleLevel(lineStyle, lineWidth, color); }
-        void IndicatorHost.SetMultiplier(int index, double value) { this.SetLevelValue(index, value); }
+        void IndicatorHost.ReserveBuffers(int count) { this.ReserveBuffers(count); }
+        int IndicatorHost.GetCurrentIndex() { return this.GetCurrentIndex(); }
+        void IndicatorHost.SetStartIndex(int index) { this.SetStartIndex(index); }
+        void IndicatorHost.SetIndicatorName(string name) { this.SetIndicatorName(name); }
+        void IndicatorHost.SetDrawDigits(int index, int digits) { this.SetDrawDigits(index, digits); }
+        bool IndicatorHost.SetBuffer(int index, ref Series<double> buffer) { return this.SetBuffer(index, ref buffer); }
+        void IndicatorHost.SetFirstBar(int index, int bar) { this.SetFirstBar(index, bar); }
+        void IndicatorHost.SetEmptyValue(int index, double value) { this.SetEmptyValue(index, value); }
+        void IndicatorHost.SetLabel(int index, string label) { this.SetLabel(index, label); }
+        void IndicatorHost.SetShiftBar(int index, int shift) { this.SetShiftBar(index, shift); }
+        void IndicatorHost.SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetDrawStyle(index, drawType, lineStyle, lineWidth, color); }
+        void IndicatorHost.SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetStyleLevel(lineStyle, lineWidth, color); }
+        void IndicatorHost.SetLevelValue(int index, double value) { this.SetLevelValue(index, value); }
         #endregion IndicatorHost
 
         #region IV
