@@ -25,7 +25,7 @@ namespace AccountServices
     {
         #region event processing.
         /// <summary>raised when a ticket is ready and its download starts.</summary>
-        private static EventHandler<DownloadTicketEventArgs> DownloadFinished;
+        private static EventHandler<DownloadTicketEventArgs> DownloadStarted;
         /// <summary>raised when a ticket has no more files and is removed.</summary>
         private static EventHandler<DownloadTicketEventArgs> NoMoreFileReadyToDownload;
         /// <summary>raised with the files of a newly requested ticket.</summary>
@@ -33,30 +33,29 @@ namespace AccountServices
         /// <summary>raised when the download state of a file changes.</summary>
         private static EventHandler<DownloadEventArgs> DownloadStateChanged;
         /// <summary>
-        /// Each event has its own add and remove pair; the overloads are told apart only by handler
-        /// type.
+        /// Each event has its own add and remove pair.
         /// </summary>
         private static EventHandler<ExceptionEventArgs> ExceptionRaised;
 
         public static void AddDownloadStarted(EventHandler<DownloadTicketEventArgs> _Handler)
-        { DownloadFinished += _Handler; }
+        { DownloadStarted += _Handler; }
         public static void RemoveDownloadStarted(EventHandler<DownloadTicketEventArgs> _Handler)
-        { DownloadFinished -= _Handler; }
+        { DownloadStarted -= _Handler; }
         public static void AddDownloadRemoved(EventHandler<DownloadTicketEventArgs> _Handler)
         { NoMoreFileReadyToDownload += _Handler; }
         public static void RemoveDownloadRemoved(EventHandler<DownloadTicketEventArgs> _Handler)
         { NoMoreFileReadyToDownload -= _Handler; }
-        public static void AddDownloadStarted(EventHandler<PriceDataFilesEventArgs> _Handler)
+        public static void AddProcessPriceDataFiles(EventHandler<PriceDataFilesEventArgs> _Handler)
         { ProcessPriceDataFiles += _Handler; }
-        public static void RemoveDownloadStarted(EventHandler<PriceDataFilesEventArgs> _Handler)
+        public static void RemoveProcessPriceDataFiles(EventHandler<PriceDataFilesEventArgs> _Handler)
         { ProcessPriceDataFiles -= _Handler; }
-        public static void AddDownloadStarted(EventHandler<DownloadEventArgs> _Handler)
+        public static void AddDownloadStateChanged(EventHandler<DownloadEventArgs> _Handler)
         { DownloadStateChanged += _Handler; }
-        public static void RemoveDownloadStarted(EventHandler<DownloadEventArgs> _Handler)
+        public static void RemoveDownloadStateChanged(EventHandler<DownloadEventArgs> _Handler)
         { DownloadStateChanged -= _Handler; }
-        public static void AddDownloadStarted(EventHandler<ExceptionEventArgs> _Handler)
+        public static void AddExceptionRaised(EventHandler<ExceptionEventArgs> _Handler)
         { ExceptionRaised += _Handler; }
-        public static void RemoveDownloadStarted(EventHandler<ExceptionEventArgs> _Handler)
+        public static void RemoveExceptionRaised(EventHandler<ExceptionEventArgs> _Handler)
         { ExceptionRaised -= _Handler; }
         #endregion
 
@@ -224,7 +223,7 @@ namespace AccountServices
                         // nothing is fetched now.
                         if (sDownloadTicketReady.Ready)
                         {
-                            OnInvokeDownloadFinished(sDownloadTicketReady);
+                            OnInvokeDownloadStarted(sDownloadTicketReady);
                             EntryListExtensions.AddUnique(DownloadFileHistories, false, sDownloadTicketReady.Files[0].Folder, sDownloadTicketReady.Files[0].Symbol);
                             DownloadMoreFile(sDownloadTicketReady, sDownloadTicketReady.Files[0]);
                         }
@@ -361,9 +360,9 @@ namespace AccountServices
         #endregion
         #region event firing
         /// <summary>raised when a ticket is ready.</summary>
-        private static void OnInvokeDownloadFinished(DownloadTicket mDownloadTicket)
+        private static void OnInvokeDownloadStarted(DownloadTicket mDownloadTicket)
         {
-            if (DownloadFinished != null) { DownloadFinished(null, new DownloadTicketEventArgs(mDownloadTicket)); }
+            if (DownloadStarted != null) { DownloadStarted(null, new DownloadTicketEventArgs(mDownloadTicket)); }
         }
         /// <summary>removes the ticket and raises the event.</summary>
         private static void OnInvokeNoMoreFileReady(DownloadTicket mDownloadTicket)

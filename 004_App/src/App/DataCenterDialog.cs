@@ -167,7 +167,7 @@ namespace App
             cmbImpFltrFolder.SelectedIndex = 0;
             this.LoadInstalled();
 
-            DownloadManager.AddDownloadStarted(new EventHandler<AccountServices.DownloadEventArgs>(this.DownloadProgressChanged));
+            DownloadManager.AddDownloadStateChanged(new EventHandler<AccountServices.DownloadEventArgs>(this.DownloadProgressChanged));
             new Thread(delegate()
             {
                 try
@@ -183,7 +183,7 @@ namespace App
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            DownloadManager.RemoveDownloadStarted(new EventHandler<AccountServices.DownloadEventArgs>(this.DownloadProgressChanged));
+            DownloadManager.RemoveDownloadStateChanged(new EventHandler<AccountServices.DownloadEventArgs>(this.DownloadProgressChanged));
             base.OnFormClosed(e);
         }
 

@@ -38,7 +38,7 @@ namespace App
 
             this.SetupSmiKeys();
             this.UpdateTitle();
-            DownloadManager.AddDownloadStarted(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
+            DownloadManager.AddExceptionRaised(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
 
             // Zero means no size is saved yet: the form keeps its own.
             Size saved = new Size(SettingsStore.GetWindowWidth(), SettingsStore.GetWindowHeight());
@@ -50,7 +50,7 @@ namespace App
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            DownloadManager.RemoveDownloadStarted(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
+            DownloadManager.RemoveExceptionRaised(new EventHandler<ExceptionEventArgs>(this.__drasaVoExceptionHandler));
 
             // The size of the normal window, also when it closes maximized.
             Size size = this.WindowState == FormWindowState.Normal ? this.Size : this.RestoreBounds.Size;
