@@ -61,7 +61,7 @@ namespace AccountServices
 
         #region data
         /// <summary> number of failures after which the service stops.</summary>
-        private const int MAX_THREAD = 5;
+        private const int MAX_FAILURES = 5;
 
         /// <summary> call object.</summary>
         private static BackgroundWorker _BackgroundWorker;
@@ -153,7 +153,7 @@ namespace AccountServices
                 }
 
                 //too many failures, service ends
-                if (_ExceptionCount > MAX_THREAD) return;
+                if (_ExceptionCount > MAX_FAILURES) return;
 
                 //call service info none time, processing
                 bool isExisting = App.AppSession.HasFilesToDownload(true);
@@ -340,7 +340,7 @@ namespace AccountServices
                         OnInvokeDownloadState(rDownloadTicket, rPriceDataFile, DownloadStates.Error, true);
                         // Past the limit the chain stops: an exception is raised and no next file
                         // is requested.
-                        if (_ExceptionCount > MAX_THREAD)
+                        if (_ExceptionCount > MAX_FAILURES)
                         { OnInvokeException(rDownloadTicket, exc); }
                         else
                         { DownloadNextFile(); }
