@@ -15,6 +15,6 @@ namespace AccountServices
         { return _TimeSpan.TotalSeconds; }
         /// <summary>DateTime from seconds.</summary>
         public static DateTime SecondsToDateTime(double _TotalSecond)
-        { return new DateTime((long)(_TotalSecond * 10000000)); }
+        { return new DateTime((long)(_TotalSecond * TICKS_PER_SECOND)); }
     }
 }
