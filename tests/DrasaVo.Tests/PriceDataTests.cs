@@ -104,9 +104,9 @@ namespace DrasaVo.Tests
             // time, open, low, high, close, volume as the .hst record stores them.
             string path = TestRoot.WriteHst("history.hst", 4, new[] { 1331114400d, 1.30004, 1.29, 1.32, 1.31, 17 }, new[] { 1331118000d, 1.31, 1.30, 1.33, 1.325, 9 });
             App.Security.OrderRecord header = PriceRecordParser.ReadHeader(path);
-            Assert.Equal("EURUSD", header.Comment);
+            Assert.Equal("EURUSD", header.Symbol);
             Assert.Equal(TimeSpan.FromHours(1), header.Duration);
-            Assert.Equal(4, header.Slippage);
+            Assert.Equal(4, header.Digits);
 
             var bars = PriceRecordParser.ReadBars(path);
             Assert.Equal(2, bars.Count);

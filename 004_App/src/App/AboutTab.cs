@@ -62,9 +62,9 @@ namespace App
             {
                 OrderRecord header = PriceRecordParser.ReadHeader(path);
                 BarCollection read = PriceRecordParser.ReadBars(path);
-                read.TimeFrame = (TimeFrames)header.OrderType;
+                read.TimeFrame = (TimeFrames)header.Period;
                 this.bars = read;
-                this.instrument = new Instrument() { Digits = header.Slippage, TickSize = Math.Pow(10, -header.Slippage) };
+                this.instrument = new Instrument() { Digits = header.Digits, TickSize = Math.Pow(10, -header.Digits) };
             }
             catch (Exception ex)
             {

@@ -3,7 +3,8 @@ using System;
 namespace App.Security
 {
 	/// <summary>
-	/// A plain data holder; no field is validated or cross-checked.
+	/// The header of an MT4 history (.hst) file, as PriceRecordParser.ReadHeader reads it; a plain
+	/// data holder, no field is validated or cross-checked.
 	/// </summary>
 	public class OrderRecord
 	{
@@ -13,17 +14,25 @@ namespace App.Security
 		}
 
 		/// <summary>
-		/// The order ticket
+		/// The file format version
 		/// </summary>
-		private long ticket;
+		private long version;
 
 		/// <summary>
-		/// The order ticket
+		/// The file format version
 		/// </summary>
-		public long Ticket
+		public long Version
 		{
-			get { return ticket; }
-			set { ticket = value; }
+			get { return version; }
+			set { version = value; }
+		}
+
+		private string copyright;
+
+		public string Copyright
+		{
+			get { return copyright; }
+			set { copyright = value; }
 		}
 
 		private string symbol;
@@ -34,20 +43,12 @@ namespace App.Security
 			set { symbol = value; }
 		}
 
-		private string comment;
+		private int period;
 
-		public string Comment
+		public int Period
 		{
-			get { return comment; }
-			set { comment = value; }
-		}
-
-		private int orderType;
-
-		public int OrderType
-		{
-			get { return orderType; }
-			set { orderType = value; }
+			get { return period; }
+			set { period = value; }
 		}
 
 		/// <summary>
@@ -61,28 +62,28 @@ namespace App.Security
 			set { duration = value; }
 		}
 
-		private int slippage;
+		private int digits;
 
-		public int Slippage
+		public int Digits
 		{
-			get { return slippage; }
-			set { slippage = value; }
+			get { return digits; }
+			set { digits = value; }
 		}
 
-		private int retries;
+		private int timeSign;
 
-		public int Retries
+		public int TimeSign
 		{
-			get { return retries; }
-			set { retries = value; }
+			get { return timeSign; }
+			set { timeSign = value; }
 		}
 
-		private int magic;
+		private int lastSync;
 
-		public int Magic
+		public int LastSync
 		{
-			get { return magic; }
-			set { magic = value; }
+			get { return lastSync; }
+			set { lastSync = value; }
 		}
 	}
 }

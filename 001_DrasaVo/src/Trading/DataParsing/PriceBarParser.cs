@@ -174,27 +174,27 @@ namespace Trading.DataParsing
         /// </summary>
         public static OrderRecord ReadHeader(string filePath)
         {
-            OrderRecord pdss;
+            OrderRecord header;
             try
             {
                 using (FileStream streamdata = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
-                    pdss = new OrderRecord();
+                    header = new OrderRecord();
                     BinaryReader binreaderdata = new BinaryReader(streamdata, Encoding.ASCII);
-                    pdss.Ticket = binreaderdata.ReadInt32();
-                    pdss.Symbol = new string(binreaderdata.ReadChars(64)).TrimEnd(new char[1]);
-                    pdss.Comment = new string(binreaderdata.ReadChars(12)).TrimEnd(new char[1]);
-                    pdss.OrderType = binreaderdata.ReadInt32();
-                    // The value read as OrderType is also taken as a period length in minutes.
-                    pdss.Duration = TimeSpan.FromMinutes(pdss.OrderType);
-                    pdss.Slippage = binreaderdata.ReadInt32();
-                    pdss.Retries = binreaderdata.ReadInt32();
-                    pdss.Magic = binreaderdata.ReadInt32();
-                    // Files whose header value is outside 1 to 6 are rejected as invalid price
+                    header.Version = binreaderdata.ReadInt32();
+                    header.Copyright = new string(binreaderdata.ReadChars(64)).TrimEnd(new char[1]);
+                    header.Symbol = new string(binreaderdata.ReadChars(12)).TrimEnd(new char[1]);
+                    header.Period = binreaderdata.ReadInt32();
+                    // The period in minutes is also kept as a TimeSpan.
+                    header.Duration = TimeSpan.FromMinutes(header.Period);
+                    header.Digits = binreaderdata.ReadInt32();
+                    header.TimeSign = binreaderdata.ReadInt32();
+                    header.LastSync = binreaderdata.ReadInt32();
+                    // Files whose digits are outside 1 to 6 are rejected as invalid price
                     // files.
-                    if (pdss.Slippage<1 || pdss.Slippage>6)
+                    if (header.Digits<1 || header.Digits>6)
                         throw new ClientSideException(ClientSideTypes.Bar_Corrupted);
-                    return pdss;
+                    return header;
                 }
             }
             catch (Exception ex)
