@@ -62,8 +62,7 @@ namespace App.Security
             // sixth character is ignored.
             string _Base = lpSymbol.Substring(0, 3);
             string _Quote = lpSymbol.Substring(3, 3);
-            string[] _Symbols = new string[] { _Base, _Quote };
-            return _Symbols;
+            return new string[] { _Base, _Quote };
         }
         /// <summary>translate a known code.</summary>
         /// <param name="lpSymbol">origin code.</param>
