@@ -14,17 +14,17 @@ namespace AccountServices
         /// <summary>
         /// init handler.
         /// </summary>
-        private PriceSeries firstSeries;
+        private PriceSeries initHandler;
 
         /// <summary>
         /// start handler, run on each tick.
         /// </summary>
-        private PriceSeries secondSeries;
+        private PriceSeries startHandler;
 
         /// <summary>
         /// deinit handler.
         /// </summary>
-        private PriceSeries thirdSeries;
+        private PriceSeries deinitHandler;
 
         #region "Indicator Buffers"
 
@@ -35,8 +35,8 @@ namespace AccountServices
         {
             // Getter and setter add no logic; derived classes may override these to supply their
             // own handlers.
-            get { return firstSeries; }
-            set { firstSeries = value; }
+            get { return initHandler; }
+            set { initHandler = value; }
         }
 
         /// <summary>
@@ -44,8 +44,8 @@ namespace AccountServices
         /// </summary>
         public override PriceSeries StartHandler
         {
-            get { return secondSeries; }
-            set { secondSeries = value; }
+            get { return startHandler; }
+            set { startHandler = value; }
         }
 
         /// <summary>
@@ -53,8 +53,8 @@ namespace AccountServices
         /// </summary>
         public override PriceSeries DeinitHandler
         {
-            get { return thirdSeries; }
-            set { thirdSeries = value; }
+            get { return deinitHandler; }
+            set { deinitHandler = value; }
         }
 
         #endregion
