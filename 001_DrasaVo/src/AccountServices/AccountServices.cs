@@ -41,41 +41,41 @@ namespace AccountServices {
 
     public interface IndicatorHost {
         
-        void SetPeriod(int intParam);
+        void ReserveBuffers(int count);
         
-        int GetPeriod();
+        int GetCurrentIndex();
         
-        void SetLevel(int intParam);
+        void SetStartIndex(int index);
         
-        void SetSource(string name);
+        void SetIndicatorName(string name);
         
-        void SetRange(int id, int startIndex);
+        void SetDrawDigits(int index, int digits);
 
-        bool TryReadSeries(int id, ref DrasaVo.Core.MQ4.Series<double> seriesParam);
+        bool SetBuffer(int index, ref DrasaVo.Core.MQ4.Series<double> buffer);
         
-        void SetWindow(int id, int startIndex);
+        void SetFirstBar(int index, int bar);
         
-        void SetThreshold(int id, double doubleParam);
+        void SetEmptyValue(int index, double value);
         
-        void SetName(int id, string name);
+        void SetLabel(int index, string label);
 
-        void ResetRange(int id, int startIndex);
+        void SetShiftBar(int index, int shift);
 
         /// <summary>
         /// Default arguments are copied into each call site at compile time, so changing
-        /// BufferStyle.STYLE_EMPTY, -1 or LineSettings.A requires callers to be rebuilt.
+        /// BufferStyle.STYLE_EMPTY, -1 or LineSettings.CLR_NONE requires callers to be rebuilt.
         /// </summary>
-        void ConfigureCondition(int id, DrawType iMAtype, BufferStyle ArglAppliedPrice = BufferStyle.STYLE_EMPTY, int shift = -1, LineSettings arglVt = LineSettings.A);
+        void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.STYLE_EMPTY, int lineWidth = -1, LineSettings color = LineSettings.CLR_NONE);
         
-        void ConfigureMode(BufferStyle ArglAppliedPrice, int shift, LineSettings arglVt = LineSettings.A);
+        void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.CLR_NONE);
         
-        void SetMultiplier(int id, double digits);
+        void SetLevelValue(int index, double value);
     }
     
     /// <summary>
     /// A buffer's draw type, as MQL4's DRAW_* numbers: DRAW_LINE, DRAW_SECTION, DRAW_HISTOGRAM,
     /// DRAW_ARROW, DRAW_ZIGZAG and DRAW_NONE. The indicators name them in several ways; the
-    /// chart flags histograms (Panel2) and arrows (Panel3) and skips hidden buffers.
+    /// chart flags histograms and arrows and skips hidden buffers.
     /// </summary>
     public enum DrawType 
     {
@@ -96,17 +96,13 @@ namespace AccountServices {
 
         DRAW_LINE = Above,
         Line = Above,
-        A = Above,
         Section = Below,
         DRAW_HISTOGRAM = Crossing,
         Histogram = Crossing,
-        B = Crossing,
-        Panel2 = Crossing,
-        Panel3 = Touching,
+        DRAW_ARROW = Touching,
         DRAW_NONE = Outside,
         None = Outside,
         Hidden = Outside,
-        c = Outside,
     }
     
     public enum IndicatorSource

@@ -20,12 +20,12 @@ namespace AccountServices
             AppPaths.SetRootFolder(StringTable.GetString265());
         }
         /// <summary>initializes all caches and stores.</summary>
-        public static void Shutdown()
+        public static void LoadStores()
         {
             // The order is kept as written, since later stores may read what earlier ones load.
             App.AppSession.Initialize();
             LicenseManager.Initialize();
-            K.a();
+            RootFolder.Create();
             // The true flag loads the full set of price data files; StartWithKey passes false.
             DrasaVo.Support.PriceDataStore.LoadFiles(true);
             ScriptRuleStore.ReloadRules();
@@ -46,7 +46,7 @@ namespace AccountServices
             // their paths from it.
             AppPaths.SetRootFolder(_RootFolder);
             LangManager.Initialize();
-            K.a();
+            RootFolder.Create();
             DrasaVo.Support.PriceDataStore.LoadFiles(false);
             RefundRuleCache.Load();
             // The known types of the indicator lists that saved rules and settings hold.

@@ -5,13 +5,13 @@ namespace App.Security
 	public class TradeGuard : PanelBuilderBase
 	{
 		/// <summary>
-		/// Modes 0 and 1 use the full check; every other mode uses the single-argument check.
+		/// Types 0 and 1 (OP_BUY, OP_SELL) are market orders, closed; every other type is pending, deleted.
 		/// </summary>
-		private bool IsPrimaryMode()
+		private bool IsMarketOrder()
 		{
 			{
-				if (this.aL() == 0 ||
-					this.aL() == 1)
+				if (this.OrderType() == 0 ||
+					this.OrderType() == 1)
 				{
 					return
 						true;
@@ -27,27 +27,27 @@ namespace App.Security
 		protected override int BuildRows()
 		{
 			{
-				int index;
+				int error;
 
-				// Bars are walked from the oldest index down to 0, and only the first bar that
-				// passes both checks writes a row.
-				for (int bar = ai() - 1; bar >= 0; bar--)
+				// Orders are walked from the last position down to 0, and only the first order that
+				// fails to close or delete writes a row.
+				for (int position = OrdersTotal() - 1; position >= 0; position--)
 				{
 					// (1/2) find shift
-					if (this.B(bar, 0, 0))
+					if (this.OrderSelect(position, 0, 0))
 					{
-						if (IsPrimaryMode())
+						if (IsMarketOrder())
 						{
-							if (!A(ak(), ae(), aC(), 5))
+							if (!OrderClose(OrderTicket(), OrderLots(), OrderClosePrice(), 5))
 							{
-								index = P();
+								error = GetLastError();
 
 								// (1/3) set values
-								B(new object[] { StringTable.GetString16(), i(index) });
+								Print(new object[] { StringTable.GetString16(), ErrorDescription(error) });
 
 								// (2/3) set label
-								A(
-									b(new object[] { StringTable.GetString16(), i(index) }),
+								MessageBox(
+									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(error) }),
 									caption,
 									16);
 
@@ -57,16 +57,16 @@ namespace App.Security
 						}
 						else
 						{
-							if (!g(ak()))
+							if (!OrderDelete(OrderTicket()))
 							{
-								index = P();
+								error = GetLastError();
 
 								// (1/3) set values
-								B(new object[] { StringTable.GetString16(), i(index) });
+								Print(new object[] { StringTable.GetString16(), ErrorDescription(error) });
 
 								// (2/3) set label
-								A(
-									b(new object[] { StringTable.GetString16(), i(index) }),
+								MessageBox(
+									StringConcatenate(new object[] { StringTable.GetString16(), ErrorDescription(error) }),
 									caption,
 									16);
 

@@ -155,7 +155,7 @@ namespace DrasaVo.Support
         public DrawType GetDrawType(int index)
         {
             if (index >= this.drawTypes.Count)
-                return DrawType.c;
+                return DrawType.DRAW_NONE;
             return this.drawTypes[index];
         }
         public BufferStyle GetLineStyle(int index)
@@ -174,7 +174,7 @@ namespace DrasaVo.Support
         public LineSettings GetPlotColor(int index)
         {
             if (index >= this.plotColors.Count)
-                return LineSettings.A;
+                return LineSettings.CLR_NONE;
             return this.plotColors[index];
         }
         #endregion IndicatorStyle
@@ -295,13 +295,13 @@ namespace DrasaVo.Support
         /// A lineWidth of -1, from the default or from padding, is stored as it is and not replaced
         /// with 1.
         /// </summary>
-        public void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.STYLE_EMPTY, int lineWidth = -1, LineSettings color = LineSettings.A)
+        public void SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle = BufferStyle.STYLE_EMPTY, int lineWidth = -1, LineSettings color = LineSettings.CLR_NONE)
         {
             while ((this.drawTypes.Count - 1) < index)
             {
-                // Padded entries here take DrawType.A and BufferStyle.STYLE_SOLID, while the getters return
-                // DrawType.c and BufferStyle.STYLE_SOLID for indexes past the end.
-                this.drawTypes.Add(DrawType.A);
+                // Padded entries here take DrawType.DRAW_LINE and BufferStyle.STYLE_SOLID, while the getters return
+                // DrawType.DRAW_NONE and BufferStyle.STYLE_SOLID for indexes past the end.
+                this.drawTypes.Add(DrawType.DRAW_LINE);
             }
             this.drawTypes[index] = drawType;
             while ((this.lineStyles.Count - 1) < index)
@@ -316,7 +316,7 @@ namespace DrasaVo.Support
             this.lineWidths[index] = lineWidth;
             while ((this.plotColors.Count - 1) < index)
             {
-                this.plotColors.Add(LineSettings.A);
+                this.plotColors.Add(LineSettings.CLR_NONE);
             }
             this.plotColors[index] = color;
         }
@@ -336,23 +336,23 @@ namespace DrasaVo.Support
 
         #region IndicatorHost
         // The host interface names the same MQL4 functions in the same order.
-        void IndicatorHost.SetPeriod(int count) { this.ReserveBuffers(count); }
-        int IndicatorHost.GetPeriod() { return this.GetCurrentIndex(); }
-        void IndicatorHost.SetLevel(int digits) { this.SetStartIndex(digits); }
-        void IndicatorHost.SetSource(string name) { this.SetIndicatorName(name); }
-        void IndicatorHost.SetRange(int index, int code) { this.SetDrawDigits(index, code); }
-        bool IndicatorHost.TryReadSeries(int index, ref Series<double> buffer) { return this.SetBuffer(index, ref buffer); }
-        void IndicatorHost.SetWindow(int index, int bar) { this.SetFirstBar(index, bar); }
-        void IndicatorHost.SetThreshold(int index, double value) { this.SetEmptyValue(index, value); }
-        void IndicatorHost.SetName(int index, string label) { this.SetLabel(index, label); }
-        void IndicatorHost.ResetRange(int index, int shift) { this.SetShiftBar(index, shift); }
-        void IndicatorHost.ConfigureCondition(int index, DrawType drawType, BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetDrawStyle(index, drawType, lineStyle, lineWidth, color); }
-        void IndicatorHost.ConfigureMode(BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetStyleLevel(lineStyle, lineWidth, color); }
-        void IndicatorHost.SetMultiplier(int index, double value) { this.SetLevelValue(index, value); }
+        void IndicatorHost.ReserveBuffers(int count) { this.ReserveBuffers(count); }
+        int IndicatorHost.GetCurrentIndex() { return this.GetCurrentIndex(); }
+        void IndicatorHost.SetStartIndex(int index) { this.SetStartIndex(index); }
+        void IndicatorHost.SetIndicatorName(string name) { this.SetIndicatorName(name); }
+        void IndicatorHost.SetDrawDigits(int index, int digits) { this.SetDrawDigits(index, digits); }
+        bool IndicatorHost.SetBuffer(int index, ref Series<double> buffer) { return this.SetBuffer(index, ref buffer); }
+        void IndicatorHost.SetFirstBar(int index, int bar) { this.SetFirstBar(index, bar); }
+        void IndicatorHost.SetEmptyValue(int index, double value) { this.SetEmptyValue(index, value); }
+        void IndicatorHost.SetLabel(int index, string label) { this.SetLabel(index, label); }
+        void IndicatorHost.SetShiftBar(int index, int shift) { this.SetShiftBar(index, shift); }
+        void IndicatorHost.SetDrawStyle(int index, DrawType drawType, BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetDrawStyle(index, drawType, lineStyle, lineWidth, color); }
+        void IndicatorHost.SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color) { this.SetStyleLevel(lineStyle, lineWidth, color); }
+        void IndicatorHost.SetLevelValue(int index, double value) { this.SetLevelValue(index, value); }
         #endregion IndicatorHost
 
         #region IV
-        public void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.A)
+        public void SetStyleLevel(BufferStyle lineStyle, int lineWidth, LineSettings color = LineSettings.CLR_NONE)
         {
             throw new NotSupportedException();
         }
