@@ -13,17 +13,17 @@ namespace App
     /// type of the default; a value never written gives the default. Every write goes straight to
     /// the file, and every read comes from it.
     /// </summary>
-    internal static class m
+    internal static class SettingsFile
     {
         private const string FileName = "settings.xml";
         private static readonly object sync = new object();
 
-        public static T A<T>(string key, T defaultValue)
+        public static T Read<T>(string key, T defaultValue)
         {
-            return A(key, defaultValue, null);
+            return Read(key, defaultValue, null);
         }
 
-        public static T A<T>(string key, T defaultValue, string section)
+        public static T Read<T>(string key, T defaultValue, string section)
         {
             XElement value;
             lock (sync)
@@ -35,15 +35,15 @@ namespace App
             return (T)Convert.ChangeType(value.Value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), CultureInfo.InvariantCulture);
         }
 
-        public static void a(string key, object value)
+        public static void Write(string key, object value)
         {
-            a(key, value, null);
+            Write(key, value, null);
         }
 
         /// <summary>
         /// A null value removes the key.
         /// </summary>
-        public static void a(string key, object value, string section)
+        public static void Write(string key, object value, string section)
         {
             lock (sync)
             {
