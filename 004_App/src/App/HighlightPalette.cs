@@ -36,19 +36,19 @@ namespace App
         }
 
         /// <summary>Text colour of a rule's description.</summary>
-        public static Color A()
+        public static Color GetDescriptionColor()
         {
             return Color.DimGray;
         }
 
         /// <summary>Text colour of a money box that takes withdrawals.</summary>
-        public static Color a()
+        public static Color GetMoneyBoxColor()
         {
             return Color.SteelBlue;
         }
 
         /// <summary>Back colour by sign: light red below zero (a rule's error), else light green.</summary>
-        public static Color a(double value)
+        public static Color GetSignBackColor(double value)
         {
             return value < 0d ? Color.MistyRose : Color.Honeydew;
         }

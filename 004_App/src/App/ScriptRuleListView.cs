@@ -202,7 +202,7 @@ namespace App
                 // One point smaller than the list font so long descriptions fit in the 50-pixel
                 // rows.
                 e.SubItem.Font = new Font(base.Font.FontFamily, base.Font.Size - 1f);
-                e.SubItem.ForeColor = HighlightPalette.A();
+                e.SubItem.ForeColor = HighlightPalette.GetDescriptionColor();
             }
             else if (e.Column == MoneyBoxColumn)
             {
@@ -211,7 +211,7 @@ namespace App
                 // same condition.
                 if (rule.WithdrawalEnabled == true)
                 {
-                    e.SubItem.ForeColor = HighlightPalette.a();
+                    e.SubItem.ForeColor = HighlightPalette.GetMoneyBoxColor();
                 }
             }
             else if (e.Column == EquityColumn)
@@ -243,7 +243,7 @@ namespace App
                 // text chosen in GetStatusAspect.
                 if (rule.TempEx != null)
                 {
-                    e.SubItem.BackColor = HighlightPalette.a(-1d);
+                    e.SubItem.BackColor = HighlightPalette.GetSignBackColor(-1d);
                 }
                 else if (rule.IsPlaying)
                 {
