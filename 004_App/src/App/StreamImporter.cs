@@ -13,7 +13,7 @@ namespace App
     /// </summary>
     public static class StreamImporter
     {
-        public static void A(Stream stream)
+        public static void Import(Stream stream)
         {
             // No stream bundled: nothing to import.
             if (stream == null)
