@@ -20,7 +20,7 @@ namespace App
         {
             this.lvRefundRules.LoadRefundRules(RefundRuleCache.GetRules());
             // The list comes back with nothing selected, so no rule is held for an update.
-            this.rr = null;
+            this.selectedRule = null;
         }
 
         /// <summary>
@@ -43,11 +43,11 @@ namespace App
         /// </summary>
         private void btnUpdate_Click(object sender, System.EventArgs e)
         {
-            if (this.rr == null || !this.CheckControls())
+            if (this.selectedRule == null || !this.CheckControls())
                 return;
 
-            this.FillRefundRule(this.rr);
-            RefundRuleCache.Add(this.rr);
+            this.FillRefundRule(this.selectedRule);
+            RefundRuleCache.Add(this.selectedRule);
             this.LoadRefundRules();
         }
 

@@ -14,7 +14,7 @@ namespace App
         private Panel pnlEditor;
         private Button btnAdd;
         private Button btnUpdate;
-        private RefundRule rr;
+        private RefundRule selectedRule;
         private IContainer components;
         #endregion
 
@@ -146,10 +146,10 @@ namespace App
         {
             // Keeps the selected rule for later updates; with no selection the field is null and
             // the editor is cleared, so an update has no rule to work on.
-            this.rr = this.lvRefundRules.SelectedRule;
-            if (this.rr != null)
+            this.selectedRule = this.lvRefundRules.SelectedRule;
+            if (this.selectedRule != null)
             {
-                this.ShowItem(this.rr);
+                this.ShowItem(this.selectedRule);
             }
             else
             {
