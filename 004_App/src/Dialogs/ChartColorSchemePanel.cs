@@ -38,34 +38,34 @@ namespace Dialogs
             // Fixed one-hour sample series for the live preview; each bar is open, high, low,
             // close, then volume.
             _barCollection = new BarCollection( TimeFrames.H1 );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc0 ), 1.3352, 1.3359, 1.3330, 1.3346, 411 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc1 ), 1.3345, 1.3350, 1.3331, 1.3333, 292 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc2 ), 1.3332, 1.3338, 1.3323, 1.3329, 332 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc3 ), 1.3330, 1.3342, 1.3330, 1.3338, 195 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc4 ), 1.3339, 1.3348, 1.3329, 1.3348, 257 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc5 ), 1.3349, 1.3353, 1.3334, 1.3344, 418 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc6 ), 1.3343, 1.3366, 1.3331, 1.3361, 409 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc7 ), 1.3360, 1.3403, 1.3360, 1.3395, 937 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc8 ), 1.3396, 1.3458, 1.3391, 1.3415, 1259 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc9 ), 1.3414, 1.3417, 1.3354, 1.3369, 1047 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc10 ), 1.3370, 1.3383, 1.3348, 1.3377, 914 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc11 ), 1.3376, 1.3381, 1.3361, 1.3361, 611 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc12 ), 1.3362, 1.3362, 1.3321, 1.3346, 923 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc13 ), 1.3348, 1.3385, 1.3340, 1.3363, 1110 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc14 ), 1.3364, 1.3375, 1.3343, 1.3374, 1171 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc15 ), 1.3375, 1.3404, 1.3354, 1.3363, 1184 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc16 ), 1.3362, 1.3372, 1.3315, 1.3328, 1110 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc17 ), 1.3327, 1.3360, 1.3324, 1.3349, 723 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc18 ), 1.3347, 1.3357, 1.3339, 1.3349, 374 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc19 ), 1.3348, 1.3375, 1.3348, 1.3359, 334 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc20 ), 1.3360, 1.3380, 1.3355, 1.3375, 322 ) );
-            _barCollection.Add( new PriceBar( DateTime.Parse( StvSimulator.Bc21 ), 1.3374, 1.3390, 1.3374, 1.3389, 265 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar0 ), 1.3352, 1.3359, 1.3330, 1.3346, 411 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar1 ), 1.3345, 1.3350, 1.3331, 1.3333, 292 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar2 ), 1.3332, 1.3338, 1.3323, 1.3329, 332 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar3 ), 1.3330, 1.3342, 1.3330, 1.3338, 195 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar4 ), 1.3339, 1.3348, 1.3329, 1.3348, 257 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar5 ), 1.3349, 1.3353, 1.3334, 1.3344, 418 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar6 ), 1.3343, 1.3366, 1.3331, 1.3361, 409 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar7 ), 1.3360, 1.3403, 1.3360, 1.3395, 937 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar8 ), 1.3396, 1.3458, 1.3391, 1.3415, 1259 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar9 ), 1.3414, 1.3417, 1.3354, 1.3369, 1047 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar10 ), 1.3370, 1.3383, 1.3348, 1.3377, 914 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar11 ), 1.3376, 1.3381, 1.3361, 1.3361, 611 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar12 ), 1.3362, 1.3362, 1.3321, 1.3346, 923 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar13 ), 1.3348, 1.3385, 1.3340, 1.3363, 1110 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar14 ), 1.3364, 1.3375, 1.3343, 1.3374, 1171 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar15 ), 1.3375, 1.3404, 1.3354, 1.3363, 1184 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar16 ), 1.3362, 1.3372, 1.3315, 1.3328, 1110 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar17 ), 1.3327, 1.3360, 1.3324, 1.3349, 723 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar18 ), 1.3347, 1.3357, 1.3339, 1.3349, 374 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar19 ), 1.3348, 1.3375, 1.3348, 1.3359, 334 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar20 ), 1.3360, 1.3380, 1.3355, 1.3375, 322 ) );
+            _barCollection.Add( new PriceBar( DateTime.Parse( PreviewBarTimes.Bar21 ), 1.3374, 1.3390, 1.3374, 1.3389, 265 ) );
             
             // Two closed buy orders, one at a loss and one at a profit, so the preview shows both
             // the profit-order and loss-order colors.
             _orders = new List<SPOrder>();
-            _orders.Add( new SPOrder() { OrderType = OrderType.Buy, OpenedDatetime = DateTime.Parse( StvSimulator.Bc8 ), OpenedPrice = 1.3458, IsClosed = true, ClosedDatetime = DateTime.Parse( StvSimulator.Bc20 ), ClosedPrice = 1.3375, ProfitAmount = -1.0 } );
-            _orders.Add( new SPOrder() { OrderType = OrderType.Buy, OpenedDatetime = DateTime.Parse( StvSimulator.Bc16 ), OpenedPrice = 1.3315, IsClosed = true, ClosedDatetime = DateTime.Parse( StvSimulator.Bc20 ), ClosedPrice = 1.3375, ProfitAmount = 1.0 } );
+            _orders.Add( new SPOrder() { OrderType = OrderType.Buy, OpenedDatetime = DateTime.Parse( PreviewBarTimes.Bar8 ), OpenedPrice = 1.3458, IsClosed = true, ClosedDatetime = DateTime.Parse( PreviewBarTimes.Bar20 ), ClosedPrice = 1.3375, ProfitAmount = -1.0 } );
+            _orders.Add( new SPOrder() { OrderType = OrderType.Buy, OpenedDatetime = DateTime.Parse( PreviewBarTimes.Bar16 ), OpenedPrice = 1.3315, IsClosed = true, ClosedDatetime = DateTime.Parse( PreviewBarTimes.Bar20 ), ClosedPrice = 1.3375, ProfitAmount = 1.0 } );
             
             _previewControl.BarCollection = _barCollection;
             _previewControl.Orders = _orders;
