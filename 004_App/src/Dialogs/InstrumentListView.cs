@@ -60,7 +60,7 @@ namespace Dialogs
             {
                 ListViewItem item = new ListViewItem( instrument.Symbol );
                 // Lot size uses the whole-number format; the other numbers use their default text.
-                item.SubItems.Add( instrument.LotSize.ToString( StvGlobal.Number0Format ) );
+                item.SubItems.Add( instrument.LotSize.ToString( ListFormats.Number0Format ) );
                 item.SubItems.Add( instrument.LotMin.ToString() );
                 item.SubItems.Add( instrument.LotStep.ToString() );
                 item.SubItems.Add( instrument.LotMax.ToString() );

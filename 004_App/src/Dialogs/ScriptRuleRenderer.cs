@@ -124,7 +124,7 @@ namespace Dialogs
             if( rs.TempEx != null )
             { rank = LangManager.Current.OlvScriptRules_Error; }
             else if( rs.IsPlaying )
-            { rank = rs.ProgressPercentage.ToString( StvGlobal.PercentFormat ) + StvGlobal.PercentOnLowText; }
+            { rank = rs.ProgressPercentage.ToString( ListFormats.PercentFormat ) + ListFormats.PercentSign; }
             else if( rs.IsQueued )
             { rank = LangManager.Current.OlvScriptRules_OnQueue; }
             else if( rs.LastScriptPlay != null )
