@@ -118,27 +118,27 @@ namespace App
                 yield return rule;
             }
         }
-        public void SetRules(List<ScriptRule> p0)
+        public void SetRules(List<ScriptRule> rules)
         {
-            // The list is copied to an array, so later changes to p0 do not reach the view until
+            // The list is copied to an array, so later changes to rules do not reach the view until
             // SetRules or RefreshRules is called again.
-            this.SetObjects(p0.ToArray());
+            this.SetObjects(rules.ToArray());
         }
-        public void AddRule(ScriptRule p0)
+        public void AddRule(ScriptRule rule)
         {
-            this.AddObject(p0);
+            this.AddObject(rule);
             // Scrolls so the newly added rule is on screen.
-            this.EnsureModelVisible(p0);
+            this.EnsureModelVisible(rule);
         }
-        public void RemoveRule(ScriptRule p0)
+        public void RemoveRule(ScriptRule rule)
         {
-            this.RemoveObject(p0);
+            this.RemoveObject(rule);
         }
-        public void RefreshRules(List<ScriptRule> p0)
+        public void RefreshRules(List<ScriptRule> rules)
         {
             // Scans every row for each rule, so cost grows as rules times rows; rules whose ID is
             // not shown are skipped rather than added.
-            foreach (ScriptRule rule in p0)
+            foreach (ScriptRule rule in rules)
             {
                 foreach (BrightIdeasSoftware.OLVListItem item in this.Items)
                 {
@@ -151,34 +151,34 @@ namespace App
                 }
             }
         }
-        public void ReplaceRule(ScriptRule p0)
+        public void ReplaceRule(ScriptRule rule)
         {
             foreach (BrightIdeasSoftware.OLVListItem item in this.Items)
             {
                 // Assumes every row object is a ScriptRule; any other row type makes ruleRow null
                 // and throws on the ID comparison.
                 var ruleRow = item.RowObject as ScriptRule;
-                if (ruleRow.ScriptRuleID == p0.ScriptRuleID)
+                if (ruleRow.ScriptRuleID == rule.ScriptRuleID)
                 {
                     // Every row with a matching ID is swapped to the new object, so duplicate IDs
-                    // all point at p0; an ID not in the list changes nothing and adds no row.
-                    item.RowObject = p0;
+                    // all point at rule; an ID not in the list changes nothing and adds no row.
+                    item.RowObject = rule;
                     this.RefreshItem(item);
                 }
             }
         }
-        public void ApplyTextFilter(string p0)
+        public void ApplyTextFilter(string text)
         {
-            BrightIdeasSoftware.TextMatchFilter p1 = BrightIdeasSoftware.TextMatchFilter.Contains(this, new string[]
+            BrightIdeasSoftware.TextMatchFilter filter = BrightIdeasSoftware.TextMatchFilter.Contains(this, new string[]
 			{
-				p0
+				text
 			});
             //این قطعه کد باعث میشود مثلا هر کجا عبارت مورد نظر آمده هایلایت شود و بقیه متن تغییر چندانی نکند
-            base.DefaultRenderer = new HighlightTextRenderer(p1);
+            base.DefaultRenderer = new HighlightTextRenderer(filter);
             // The same matcher both hides rows that lack the text and drives the highlight
             // renderer, so filtered rows and highlighted words always agree. An empty string
             // builds a filter that matches every row.
-            base.AdditionalFilter = p1;
+            base.AdditionalFilter = filter;
         }
         protected override void OnFormatCell(FormatCellEventArgs e)
         {
@@ -255,9 +255,9 @@ namespace App
                 }
             }
         }
-        private static object GetCurrentDateAspect(object p0)
+        private static object GetCurrentDateAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             // Queued rules show the empty value even with an old result, because that result
             // belongs to a previous run and would be stale once the new run starts.
             if (rule.LastScriptPlay != null && !rule.IsQueued)
@@ -269,9 +269,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetOrdersAspect(object p0)
+        private static object GetOrdersAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 return String.Format(StringTable.GetString168(), rule.LastScriptPlay.OpenedPosCount.ToString(), rule.LastScriptPlay.ClosedPosCount.ToString());
@@ -281,9 +281,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetTotalSpreadAspect(object p0)
+        private static object GetTotalSpreadAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 return rule.LastScriptPlay.TotalSpread.ToString(StringTable.GetString169());
@@ -293,9 +293,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetMoneyBoxAspect(object p0)
+        private static object GetMoneyBoxAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 if (rule.WithdrawalEnabled == true)
@@ -312,9 +312,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetEquityAspect(object p0)
+        private static object GetEquityAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 return String.Format(StringTable.GetString170(), rule.LastScriptPlay.CurrentEquity, rule.LastScriptPlay.CurrentBalance);
@@ -324,9 +324,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetMaxEquityAspect(object p0)
+        private static object GetMaxEquityAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 return String.Format(StringTable.GetString171(), rule.LastScriptPlay.EquityMaximum, rule.LastScriptPlay.EquityMinimum);
@@ -336,9 +336,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetDrawdownAspect(object p0)
+        private static object GetDrawdownAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 // Drawdown ratio is stored as a fraction, so 0.125 is shown as 12.5.
@@ -349,9 +349,9 @@ namespace App
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetDurationAspect(object p0)
+        private static object GetDurationAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 // Elapsed simulated time from the data source start to the current simulated date,
@@ -366,21 +366,21 @@ namespace App
                 return null;
             }
         }
-        private static string DurationToString(object p0)
+        private static string DurationToString(object value)
         {
             // Only a TimeSpan is formatted; null and anything else fall back to the empty value.
-            if (p0 is TimeSpan)
+            if (value is TimeSpan)
             {
-                return LangHelper.Duration((TimeSpan)p0, false);
+                return LangHelper.Duration((TimeSpan)value, false);
             }
             else
             {
                 return LangHelper.EmptyValue;
             }
         }
-        private static object GetDailyProfitAspect(object p0)
+        private static object GetDailyProfitAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.LastScriptPlay != null && !rule.IsQueued)
             {
                 return rule.ProfitPerDay;
@@ -392,9 +392,9 @@ namespace App
                 return double.NaN;
             }
         }
-        private static object GetStatusAspect(object p0)
+        private static object GetStatusAspect(object rowObject)
         {
-            ScriptRule rule = p0 as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             if (rule.TempEx != null)
             {
                 return LangManager.Current.OlvScriptRules_Error;
