@@ -22,7 +22,7 @@ namespace Charting
         /// <summary>
         /// Index 0 is ItemObjectsDrawingMargin and index 1 is TabPageItemsBetweenSpacing.
         /// </summary>
-        static readonly int[] Ints;
+        static readonly int[] Spacings;
 
         static AvastRenderer()
         {
@@ -46,7 +46,7 @@ namespace Charting
 				Color.Black, // MouseOverTabPageItemForeColor 
             };
 
-            Ints = new int[]
+            Spacings = new int[]
             {
                 6, // ItemObjectsDrawingMargin
 				2 // TabPageItemsBetweenSpacing
@@ -56,7 +56,7 @@ namespace Charting
         #region Çizim Metotları
 
         // Köşeleri yuvarlatılmış yolu oluştur
-        private GraphicsPath Drwobject(Rectangle rect, int radius)
+        private GraphicsPath CreateRoundedPath(Rectangle rect, int radius)
         {
             return B.ChangeTracker.RoundedRectangle(rect, radius);
         }
@@ -79,7 +79,7 @@ namespace Charting
             rect.Height -= 1;
 
 			// İlgili rect'imizin kırpma işlemlerinden sonra hazırlanmış hali.
-			using (var _graph = Drwobject(rect, 8))
+			using (var _graph = CreateRoundedPath(rect, 8))
             {
 				// Alanın arka planının çizilmesi.
 				using (Brush _brush = new SolidBrush(Color.White))
@@ -173,9 +173,9 @@ namespace Charting
             }
         }
 
-		public override int ItemObjectsDrawingMargin => Ints[0];
+		public override int ItemObjectsDrawingMargin => Spacings[0];
 
-		public override int TabPageItemsBetweenSpacing => Ints[1];
+		public override int TabPageItemsBetweenSpacing => Spacings[1];
 
 		public override Color BackColor => Colors[0];
 
