@@ -17,22 +17,22 @@ namespace Charting
 
         public static Bitmap AddImage()
         {
-            return ChartResources.ResourceBitmap01();
+            return ChartResources.AddBitmap();
         }
 
         public static Bitmap EditImage()
         {
-            return ChartResources.ResourceBitmap02();
+            return ChartResources.EditBitmap();
         }
 
         public static Bitmap DeleteImage()
         {
-            return ChartResources.ResourceBitmap03();
+            return ChartResources.DeleteBitmap();
         }
 
         public static Bitmap TabHighlightImage()
         {
-            return ChartResources.ResourceBitmap04();
+            return ChartResources.TabHighlightBitmap();
         }
     }
 }

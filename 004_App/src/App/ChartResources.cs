@@ -49,7 +49,7 @@ namespace App {
         /// Each call fetches the image again through the manager. Callers that need the image many
         /// times should keep the result rather than call this repeatedly.
         /// </summary>
-        internal static global::System.Drawing.Bitmap ResourceBitmap01() {
+        internal static global::System.Drawing.Bitmap AddBitmap() {
             // GetObject returns null when no entry has this name, and the cast then yields a null
             // Bitmap. A callee that puts the result straight into Image gets no picture rather
             // than an exception. An entry of another type makes the cast throw
@@ -58,17 +58,17 @@ namespace App {
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap02() {
+        internal static global::System.Drawing.Bitmap EditBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString305(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap03() {
+        internal static global::System.Drawing.Bitmap DeleteBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString306(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap04() {
+        internal static global::System.Drawing.Bitmap TabHighlightBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString307(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
@@ -91,7 +91,7 @@ namespace App {
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap08() {
+        internal static global::System.Drawing.Bitmap DataCenterBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString311(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
@@ -165,12 +165,12 @@ namespace App {
         /// The only Icon entry in this class. The cast fails if the stored entry is a plain bitmap,
         /// so the resource type must stay an icon.
         /// </summary>
-        internal static global::System.Drawing.Icon ResourceIcon22() {
+        internal static global::System.Drawing.Icon MainFormIcon() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString325(), resourceCulture);
             return ((global::System.Drawing.Icon)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap23() {
+        internal static global::System.Drawing.Bitmap ExitBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString326(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
@@ -193,7 +193,7 @@ namespace App {
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap27() {
+        internal static global::System.Drawing.Bitmap ImportPriceDataBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString330(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
@@ -218,22 +218,22 @@ namespace App {
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap32() {
+        internal static global::System.Drawing.Bitmap AboutLogoBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString335(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap33() {
+        internal static global::System.Drawing.Bitmap SplashLogoBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString336(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap34() {
+        internal static global::System.Drawing.Bitmap MainFormBackgroundBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString337(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap35() {
+        internal static global::System.Drawing.Bitmap AboutAppBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString338(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
@@ -248,17 +248,17 @@ namespace App {
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap38() {
+        internal static global::System.Drawing.Bitmap ImportMTOrdersBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString341(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap39() {
+        internal static global::System.Drawing.Bitmap WebsiteBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString342(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap40() {
+        internal static global::System.Drawing.Bitmap InstrumentsBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString343(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }
@@ -308,7 +308,7 @@ namespace App {
         /// GetStream returns null if the name is missing. The caller owns the stream and should
         /// dispose it when done.
         /// </summary>
-        internal static System.IO.UnmanagedMemoryStream ResourceStream49() {
+        internal static System.IO.UnmanagedMemoryStream BundledPriceDataStream() {
             // Uses the same culture as the image lookups, so a culture-specific satellite copy of
             // this stream, if present, takes precedence.
             return Resources.GetStream(global::App.StringTables.StringTable.GetString352(), resourceCulture);
@@ -354,7 +354,7 @@ namespace App {
             return ((global::System.Drawing.Bitmap)(obj));
         }
         
-        internal static global::System.Drawing.Bitmap ResourceBitmap58() {
+        internal static global::System.Drawing.Bitmap ExceptionBitmap() {
             object obj = Resources.GetObject(global::App.StringTables.StringTable.GetString361(), resourceCulture);
             return ((global::System.Drawing.Bitmap)(obj));
         }

@@ -78,7 +78,7 @@ namespace App
             // 
             // picLogo
             // 
-            this.picLogo.Image = ChartResources.ResourceBitmap33();
+            this.picLogo.Image = ChartResources.SplashLogoBitmap();
             this.picLogo.Location = new Point(73, 46);
             this.picLogo.Name = StringTable.GetString689();
             this.picLogo.Size = new Size(403, 57);

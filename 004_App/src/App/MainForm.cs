@@ -69,7 +69,7 @@ namespace App
 			this.InitText();
 
 			this.smiIndicators.Visible = false;
-			this.Icon = ChartResources.ResourceIcon22();
+			this.Icon = ChartResources.MainFormIcon();
 			this.Text = ProductInfo.GetProductVersion();
 			SettingsStore.SetEnableLogging(false);
 			this.smiCheckForUpdate.Visible = false;
@@ -204,7 +204,7 @@ namespace App
 				// visible. When shown, it stays for 30 seconds.
 				if (this.panExceptions.Visible)
 				{
-					this.picExceptions.Image = ChartResources.ResourceBitmap58();
+					this.picExceptions.Image = ChartResources.ExceptionBitmap();
 					this.lblExceptionMsg.Text = LangHelper.ExceptionMsg(e.Ex);
 					this.panExceptions.RevealForSeconds(30);
 				}
@@ -470,7 +470,7 @@ namespace App
 			// 
 			// smiExit
 			// 
-			this.smiExit.Image = ChartResources.ResourceBitmap23();
+			this.smiExit.Image = ChartResources.ExitBitmap();
 			this.smiExit.Name = "smiExit";
 			this.smiExit.Size = new System.Drawing.Size(92, 22);
 			this.smiExit.Text = "Exit";
@@ -504,7 +504,7 @@ namespace App
 			// 
 			// smiDataCenter
 			// 
-			this.smiDataCenter.Image = ChartResources.ResourceBitmap08();
+			this.smiDataCenter.Image = ChartResources.DataCenterBitmap();
 			this.smiDataCenter.Name = "smiDataCenter";
 			this.smiDataCenter.ShortcutKeys = Keys.F2;
 			this.smiDataCenter.Size = new System.Drawing.Size(180, 22);
@@ -513,7 +513,7 @@ namespace App
 			// 
 			// smiInstruments
 			// 
-			this.smiInstruments.Image = ChartResources.ResourceBitmap40();
+			this.smiInstruments.Image = ChartResources.InstrumentsBitmap();
 			this.smiInstruments.Name = "smiInstruments";
 			this.smiInstruments.ShortcutKeys = Keys.F3;
 			this.smiInstruments.Size = new System.Drawing.Size(180, 22);
@@ -552,7 +552,7 @@ namespace App
 			// 
 			// smiImportPriceData
 			// 
-			this.smiImportPriceData.Image = ChartResources.ResourceBitmap27();
+			this.smiImportPriceData.Image = ChartResources.ImportPriceDataBitmap();
 			this.smiImportPriceData.Name = "smiImportPriceData";
 			this.smiImportPriceData.Size = new System.Drawing.Size(212, 22);
 			this.smiImportPriceData.Text = "Price Data (Norm. Tick CSV)";
@@ -560,7 +560,7 @@ namespace App
 			// 
 			// smiImportMTOrders
 			// 
-			this.smiImportMTOrders.Image = ChartResources.ResourceBitmap38();
+			this.smiImportMTOrders.Image = ChartResources.ImportMTOrdersBitmap();
 			this.smiImportMTOrders.Name = "smiImportMTOrders";
 			this.smiImportMTOrders.Size = new System.Drawing.Size(212, 22);
 			this.smiImportMTOrders.Text = "MetaTrader Orders (HTML)...";
@@ -610,7 +610,7 @@ namespace App
 			// 
 			// smiGoToWebsite
 			// 
-			this.smiGoToWebsite.Image = ChartResources.ResourceBitmap39();
+			this.smiGoToWebsite.Image = ChartResources.WebsiteBitmap();
 			this.smiGoToWebsite.Name = "smiGoToWebsite";
 			this.smiGoToWebsite.Size = new System.Drawing.Size(229, 22);
 			this.smiGoToWebsite.Text = "charting-product.example (Website)";
@@ -630,7 +630,7 @@ namespace App
 			// 
 			// smiAboutApp
 			// 
-			this.smiAboutApp.Image = ChartResources.ResourceBitmap35();
+			this.smiAboutApp.Image = ChartResources.AboutAppBitmap();
 			this.smiAboutApp.Name = "smiAboutApp";
 			this.smiAboutApp.Size = new System.Drawing.Size(229, 22);
 			this.smiAboutApp.Text = "About DrasaVo";
@@ -701,7 +701,7 @@ namespace App
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			this.BackgroundImage = ChartResources.ResourceBitmap34();
+			this.BackgroundImage = ChartResources.MainFormBackgroundBitmap();
 			this.BackgroundImageLayout = ImageLayout.Zoom;
 			this.ClientSize = new System.Drawing.Size(1012, 634);
 			this.Controls.Add(this.twpsMain);

@@ -5,7 +5,7 @@ namespace App
         public static void Run()
         {
             // Hands the bundled resource stream to the importer on the calling thread.
-            StreamImporter.Import(ChartResources.ResourceStream49());
+            StreamImporter.Import(ChartResources.BundledPriceDataStream());
         }
     }
 }
