@@ -72,16 +72,16 @@ namespace Dialogs
 
         public void DrawScriptRule( Graphics g, Rectangle r, Object rowObject, ObjectListView olv, OLVListItem item )
         {
-            // Assumes every row is a ScriptRule; any other row object makes rs null and the fill
+            // Assumes every row is a ScriptRule; any other row object makes rule null and the fill
             // below throws.
-            ScriptRule rs = rowObject as ScriptRule;
+            ScriptRule rule = rowObject as ScriptRule;
             r.Inflate( -2, -2 );
             GraphicsPath path = ChangeTracker.RoundedRectangle( (RectangleF) r, 20.0F );
             // Playing wins over queued, and queued wins over the default fill.
-            g.FillPath( rs.IsPlaying ? PlayingFillBrush : (rs.IsQueued ? QueuedFillBrush : DefaultFillBrush), path );
+            g.FillPath( rule.IsPlaying ? PlayingFillBrush : (rule.IsQueued ? QueuedFillBrush : DefaultFillBrush), path );
             g.DrawPath( item.Selected ? SelectedBorderPen : DarkBorderPen, path );
             // Two red outlines, 1 and 2 pixels inside the border, mark an endless-margin rule.
-            if( rs.EndlessMargin )
+            if( rule.EndlessMargin )
             {
                 Rectangle margin = r;
                 margin.Inflate( -1, -1 );
@@ -102,50 +102,50 @@ namespace Dialogs
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
 
-            var rank = rs.Rank.ToString();
-            var r_0 = r;
+            var text = rule.Rank.ToString();
+            var rankRect = r;
             // The rank badge is 60 pixels wide; its height follows the measured rank text.
-            r_0.Width = 60;
+            rankRect.Width = 60;
             
-            using( Font f_0 = new Font( olv.Font.FontFamily, olv.Font.Size + 3 ) )
+            using( Font font = new Font( olv.Font.FontFamily, olv.Font.Size + 3 ) )
             {
-                measure = g.MeasureString( rank, f_0, r_0.Width, sf );
-                r_0.Height = (int) measure.Height;
-                path = ChangeTracker.RoundedRectangle( (RectangleF) r_0, 15.0F );
+                measure = g.MeasureString( text, font, rankRect.Width, sf );
+                rankRect.Height = (int) measure.Height;
+                path = ChangeTracker.RoundedRectangle( (RectangleF) rankRect, 15.0F );
                 g.FillPath( item.Selected ? SelectedRankFillBrush : RankFillBrush, path );
-                g.DrawString( rank, f_0, RankTextBrush, r_0, sf );
+                g.DrawString( text, font, RankTextBrush, rankRect, sf );
             }
 
             //Status
             sf.Alignment = StringAlignment.Far;
             // Status priority: error, then playing percent, then queued, then played or loaded;
             // with none of these nothing is drawn.
-            rank = null;
-            if( rs.TempEx != null )
-            { rank = LangManager.Current.OlvScriptRules_Error; }
-            else if( rs.IsPlaying )
-            { rank = rs.ProgressPercentage.ToString( ListFormats.PercentFormat ) + ListFormats.PercentSign; }
-            else if( rs.IsQueued )
-            { rank = LangManager.Current.OlvScriptRules_OnQueue; }
-            else if( rs.LastScriptPlay != null )
-            { rank = rs.LastScriptPlay.IsNewPlayed ? LangManager.Current.OlvScriptRules_Played : LangManager.Current.OlvScriptRules_Loaded; }
-            if( !string.IsNullOrEmpty( rank ) )
+            text = null;
+            if( rule.TempEx != null )
+            { text = LangManager.Current.OlvScriptRules_Error; }
+            else if( rule.IsPlaying )
+            { text = rule.ProgressPercentage.ToString( ListFormats.PercentFormat ) + ListFormats.PercentSign; }
+            else if( rule.IsQueued )
+            { text = LangManager.Current.OlvScriptRules_OnQueue; }
+            else if( rule.LastScriptPlay != null )
+            { text = rule.LastScriptPlay.IsNewPlayed ? LangManager.Current.OlvScriptRules_Played : LangManager.Current.OlvScriptRules_Loaded; }
+            if( !string.IsNullOrEmpty( text ) )
             {
                 // Status and category share the row right of the badge; status is right-aligned
                 // and category left-aligned.
-                var r_1 = r_0;
-                r_1.X += r_0.Width + 5;
-                ExpandH( ref r_1, r );
-                g.DrawString( rank, olv.Font, DetailTextBrush, r_1, sf );
+                var statusRect = rankRect;
+                statusRect.X += rankRect.Width + 5;
+                ExpandRight( ref statusRect, r );
+                g.DrawString( text, olv.Font, DetailTextBrush, statusRect, sf );
             }
 
             //Category
             sf.Alignment = StringAlignment.Near;
-            rank = rs.Category;
-            var r_2 = r_0;
-            r_2.X += r_0.Width + 5;
-            ExpandH( ref r_2, r );
-            g.DrawString( rank, olv.Font, CategoryTextBrush, r_2, sf );
+            text = rule.Category;
+            var categoryRect = rankRect;
+            categoryRect.X += rankRect.Width + 5;
+            ExpandRight( ref categoryRect, r );
+            g.DrawString( text, olv.Font, CategoryTextBrush, categoryRect, sf );
 
             //Equity
             sf.LineAlignment = StringAlignment.Near;
@@ -154,91 +154,91 @@ namespace Dialogs
             // Tracks the widest right-column value so the indicator text to the left never
             // overlaps it.
             var extraWidth = 0;
-            rank = StringExtensions.RemoveLineBreaksWithSpace( ScriptRuleListView.EquityColumn.GetStringValue( rs ) );
-            var r_3 = r_2;
-            using( var f_0 = new Font( olv.Font, FontStyle.Bold ) )
+            text = StringExtensions.RemoveLineBreaksWithSpace( ScriptRuleListView.EquityColumn.GetStringValue( rule ) );
+            var equityRect = categoryRect;
+            using( var font = new Font( olv.Font, FontStyle.Bold ) )
             {
-                measure = g.MeasureString( rank, f_0, r.Width, sf );
+                measure = g.MeasureString( text, font, r.Width, sf );
 
                 // Equity sits 5 pixels below the first row and is right-aligned to the tile edge;
                 // favorites get a highlighted background.
-                r_3.Y += r_2.Height + 5;
-                r_3.Height = (int) measure.Height;
-                r_3.Width = (int) measure.Width + 5;
-                r_3.X = r.Width + r.X - r_3.Width;
-                extraWidth = Math.Max( extraWidth, r_3.Width );
-                if( rs.IsFavorite )
+                equityRect.Y += categoryRect.Height + 5;
+                equityRect.Height = (int) measure.Height;
+                equityRect.Width = (int) measure.Width + 5;
+                equityRect.X = r.Width + r.X - equityRect.Width;
+                extraWidth = Math.Max( extraWidth, equityRect.Width );
+                if( rule.IsFavorite )
                 {
-                    using( var b_1 = new SolidBrush( HighlightPalette.GetFavoriteColor() ) )
+                    using( var favoriteBrush = new SolidBrush( HighlightPalette.GetFavoriteColor() ) )
                     {
-                        g.FillRectangle( b_1, r_3 );
+                        g.FillRectangle( favoriteBrush, equityRect );
                     }
                 }
-                g.DrawString( rank, f_0, DetailTextBrush, r_3, sf );
+                g.DrawString( text, font, DetailTextBrush, equityRect, sf );
             }
            
             //Maximum Dd
-            rank = StringExtensions.RemoveLineBreaksWithSpace( ScriptRuleListView.DrawdownColumn.GetStringValue( rs ) );
-            var r_4 = r_3;
+            text = StringExtensions.RemoveLineBreaksWithSpace( ScriptRuleListView.DrawdownColumn.GetStringValue( rule ) );
+            var drawdownRect = equityRect;
             
-            measure = g.MeasureString( rank, olv.Font, r.Width, sf );
+            measure = g.MeasureString( text, olv.Font, r.Width, sf );
 
             // Each right-column line moves down by its own measured height plus 5 pixels and runs
             // to the bottom of the tile.
-            r_4.Y += (int) measure.Height + 5;
-            r_4.Height = r.Height - r_4.Y + r.Y;
-            r_4.Width = (int) measure.Width + 5;
-            r_4.X = r.Width + r.X - r_4.Width;
-            extraWidth = Math.Max( extraWidth, r_4.Width );
-            g.DrawString( rank, olv.Font, DetailTextBrush, r_4, sf );
+            drawdownRect.Y += (int) measure.Height + 5;
+            drawdownRect.Height = r.Height - drawdownRect.Y + r.Y;
+            drawdownRect.Width = (int) measure.Width + 5;
+            drawdownRect.X = r.Width + r.X - drawdownRect.Width;
+            extraWidth = Math.Max( extraWidth, drawdownRect.Width );
+            g.DrawString( text, olv.Font, DetailTextBrush, drawdownRect, sf );
 
             //Duration
-            rank = ScriptRuleListView.DurationColumn.GetStringValue( rs );
-            var r_5 = r_4;
+            text = ScriptRuleListView.DurationColumn.GetStringValue( rule );
+            var durationRect = drawdownRect;
 
-            measure = g.MeasureString( rank, olv.Font, r.Width, sf );
+            measure = g.MeasureString( text, olv.Font, r.Width, sf );
 
-            r_5.Y += (int) measure.Height + 5;
-            r_5.Height = r.Height - r_5.Y + r.Y;
-            r_5.Width = (int) measure.Width + 5;
-            r_5.X = r.Width + r.X - r_5.Width;
-            extraWidth = Math.Max( extraWidth, r_5.Width );
-            g.DrawString( rank, olv.Font, DetailTextBrush, r_5, sf );
+            durationRect.Y += (int) measure.Height + 5;
+            durationRect.Height = r.Height - durationRect.Y + r.Y;
+            durationRect.Width = (int) measure.Width + 5;
+            durationRect.X = r.Width + r.X - durationRect.Width;
+            extraWidth = Math.Max( extraWidth, durationRect.Width );
+            g.DrawString( text, olv.Font, DetailTextBrush, durationRect, sf );
 
             //AverageProfitPerDay
-            using( var b_0 = new SolidBrush( HighlightPalette.GetProfitColor( rs.ProfitPerDay ) ) )
+            using( var profitBrush = new SolidBrush( HighlightPalette.GetProfitColor( rule.ProfitPerDay ) ) )
             {
-                rank = ScriptRuleListView.DailyProfitColumn.GetStringValue( rs );
-                var r_6 = r_5;
-                using( var f_0 = new Font( olv.Font.FontFamily, olv.Font.Size + 3, FontStyle.Bold ) )
+                text = ScriptRuleListView.DailyProfitColumn.GetStringValue( rule );
+                var profitRect = durationRect;
+                using( var font = new Font( olv.Font.FontFamily, olv.Font.Size + 3, FontStyle.Bold ) )
                 {
-                    measure = g.MeasureString( rank, f_0, r.Width, sf );
+                    measure = g.MeasureString( text, font, r.Width, sf );
 
-                    r_6.Y += (int) measure.Height + 5;
-                    r_6.Height = r.Height - r_6.Y + r.Y;
-                    r_6.Width = (int) measure.Width + 5;
-                    r_6.X = r.Width + r.X - r_6.Width;
-                    extraWidth = Math.Max( extraWidth, r_6.Width );
-                    g.DrawString( rank, f_0, b_0, r_6, sf );
+                    profitRect.Y += (int) measure.Height + 5;
+                    profitRect.Height = r.Height - profitRect.Y + r.Y;
+                    profitRect.Width = (int) measure.Width + 5;
+                    profitRect.X = r.Width + r.X - profitRect.Width;
+                    extraWidth = Math.Max( extraWidth, profitRect.Width );
+                    g.DrawString( text, font, profitBrush, profitRect, sf );
                 }
             }
 
             //Entry/exit indicator
             sf.Alignment = StringAlignment.Near;
-            rank = rs.EAIndicators;
-            var r_7 = r_3;
-            r_7.X = r.X;
+            text = rule.EAIndicators;
+            var indicatorsRect = equityRect;
+            indicatorsRect.X = r.X;
             // Indicators fill from the left edge to the widest right-column value and down to the
             // bottom.
-            r_7.Width = r.Width - extraWidth;
-            Expand( ref r_7, r );
-            g.DrawString( rank, olv.Font, DetailTextBrush, r_7, sf );
+            indicatorsRect.Width = r.Width - extraWidth;
+            ExpandDown( ref indicatorsRect, r );
+            g.DrawString( text, olv.Font, DetailTextBrush, indicatorsRect, sf );
         }
 
         /// <summary>
         /// Stretches r1 so its right edge meets r2's right edge.
         /// </summary>
-        private void ExpandH( ref Rectangle r1, Rectangle r2 )
+        private void ExpandRight( ref Rectangle r1, Rectangle r2 )
         {
             r1.Width = r2.Width - r1.X + r2.X;
         }
@@ -246,7 +246,7 @@ namespace Dialogs
         /// <summary>
         /// Stretches r1 so its bottom edge meets r2's bottom edge.
         /// </summary>
-        private void Expand( ref Rectangle r1, Rectangle r2 )
+        private void ExpandDown( ref Rectangle r1, Rectangle r2 )
         {
             r1.Height = r2.Height - r1.Y + r2.Y;
         }
