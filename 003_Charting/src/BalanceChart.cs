@@ -30,7 +30,7 @@ namespace Charting
             {
                 // The X value is stored as an XL date for the date axis. The arguments go in high,
                 // low, open, close order.
-                spl.Add(XDate.DateTimeToXLDate(bar.Datetime), bar.High, bar.Low, bar.Open, bar.Close, (double)bar.Volume);
+                spl.Add(XDate.DateTimeToXLDate(bar.Datetime), bar.High, bar.Low, bar.Open, bar.Close, bar.Volume);
             }
 
             // Each call adds another curve, and earlier curves stay on the pane.

@@ -116,7 +116,7 @@ namespace Charting
 			//
 			//ctrlAlt_FToolStripMenuItem
 			//
-			ctrlAlt_FToolStripMenuItem.Image = (System.Drawing.Image)IconLibrary.AddImage();
+			ctrlAlt_FToolStripMenuItem.Image = IconLibrary.AddImage();
 			ctrlAlt_FToolStripMenuItem.Name = StringTable.StringAt61();
 			ctrlAlt_FToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			ctrlAlt_FToolStripMenuItem.Text = StringTable.StringAt62();
@@ -130,7 +130,7 @@ namespace Charting
 			//ctrlAlt_EToolStripMenuItem
 			//
 			ctrlAlt_EToolStripMenuItem.Font = new System.Drawing.Font(StringTable.StringAt60(), 9f, System.Drawing.FontStyle.Bold);
-			ctrlAlt_EToolStripMenuItem.Image = (System.Drawing.Image)IconLibrary.EditImage();
+			ctrlAlt_EToolStripMenuItem.Image = IconLibrary.EditImage();
 			ctrlAlt_EToolStripMenuItem.Name = StringTable.StringAt110();
 			ctrlAlt_EToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			ctrlAlt_EToolStripMenuItem.Text = StringTable.StringAt111();
@@ -138,7 +138,7 @@ namespace Charting
 			//
 			//ctrlAlt_DToolStripMenuItem
 			//
-			ctrlAlt_DToolStripMenuItem.Image = (System.Drawing.Image)IconLibrary.DeleteImage();
+			ctrlAlt_DToolStripMenuItem.Image = IconLibrary.DeleteImage();
 			ctrlAlt_DToolStripMenuItem.Name = StringTable.StringAt112();
 			ctrlAlt_DToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			ctrlAlt_DToolStripMenuItem.Text = StringTable.StringAt113();

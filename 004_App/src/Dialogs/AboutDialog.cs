@@ -137,7 +137,7 @@ namespace Dialogs
             // 
             // picLogo
             // 
-            this.picLogo.Image = ((System.Drawing.Image)(ChartResources.AboutLogoBitmap()));
+            this.picLogo.Image = ChartResources.AboutLogoBitmap();
             this.picLogo.Location = new System.Drawing.Point(12, 20);
             this.picLogo.Name = StringTable.GetLogoPictureName();
             this.picLogo.Size = new System.Drawing.Size(64, 64);

@@ -76,7 +76,7 @@ namespace Dialogs
             // below throws.
             ScriptRule rule = rowObject as ScriptRule;
             r.Inflate( -2, -2 );
-            GraphicsPath path = ChangeTracker.RoundedRectangle( (RectangleF) r, 20.0F );
+            GraphicsPath path = ChangeTracker.RoundedRectangle( r, 20.0F );
             // Playing wins over queued, and queued wins over the default fill.
             g.FillPath( rule.IsPlaying ? PlayingFillBrush : (rule.IsQueued ? QueuedFillBrush : DefaultFillBrush), path );
             g.DrawPath( item.Selected ? SelectedBorderPen : DarkBorderPen, path );
@@ -85,9 +85,9 @@ namespace Dialogs
             {
                 Rectangle margin = r;
                 margin.Inflate( -1, -1 );
-                g.DrawPath( EndlessMarginPen, ChangeTracker.RoundedRectangle( (RectangleF) margin, 20.0F ) );
+                g.DrawPath( EndlessMarginPen, ChangeTracker.RoundedRectangle( margin, 20.0F ) );
                 margin.Inflate( -1, -1 );
-                g.DrawPath( EndlessMarginPen, ChangeTracker.RoundedRectangle( (RectangleF) margin, 20.0F ) );
+                g.DrawPath( EndlessMarginPen, ChangeTracker.RoundedRectangle( margin, 20.0F ) );
             }
 
             // Clips to the tile so text cannot spill into neighbouring items.
@@ -111,7 +111,7 @@ namespace Dialogs
             {
                 measure = g.MeasureString( text, font, rankRect.Width, sf );
                 rankRect.Height = (int) measure.Height;
-                path = ChangeTracker.RoundedRectangle( (RectangleF) rankRect, 15.0F );
+                path = ChangeTracker.RoundedRectangle( rankRect, 15.0F );
                 g.FillPath( item.Selected ? SelectedRankFillBrush : RankFillBrush, path );
                 g.DrawString( text, font, RankTextBrush, rankRect, sf );
             }
