@@ -126,7 +126,7 @@ namespace App
         {
             BeginUpdate();
 
-            PlotSeries W1 = null;
+            PlotSeries dSeries = null;
 
             bool bold = false;
             foreach (PlotSeries col in _ColoredBuffers)
@@ -136,7 +136,7 @@ namespace App
                 bold = !bold;
                 if (bold)
                 {
-                    W1 = col;
+                    dSeries = col;
                 }
                 
                 for (int i = 0; i < Items.Count; i++)
@@ -149,7 +149,7 @@ namespace App
                     // Marks an M cell red when it differs from its D partner by more than 0.00001.
                     // The index i is only checked against the M buffer's length, not against the D
                     // buffer's.
-                    if (!bold && Math.Abs(col.Values[i] - W1.Values[i]) > 0.00001)
+                    if (!bold && Math.Abs(col.Values[i] - dSeries.Values[i]) > 0.00001)
                     {
                         SetSubItemBackColor(i, col.ChartIndicator, Color.Red);
                     }
