@@ -10,24 +10,24 @@ namespace Charting
     /// </summary>
     public partial class QuickTradePanel
     {
-        private Indicator TheInstanceOrder;
+        private Indicator TheShownIndicator;
 
         public QuickTradePanel(IndicatorListPanel TheParent, Indicator TheIndicator)
         {
             InitializeComponent();
             SetThisUpContexLanguage();
             this.TheParent = TheParent;
-            SetOrder(TheIndicator);
+            SetIndicator(TheIndicator);
         }
 
         public Indicator Base
         {
-            get { return TheInstanceOrder; }
+            get { return TheShownIndicator; }
         }
 
-        private void SetOrder(Indicator TheIndicator)
+        private void SetIndicator(Indicator TheIndicator)
         {
-            TheInstanceOrder = TheIndicator;
+            TheShownIndicator = TheIndicator;
             TextBoxTimeFrame.Text = TheIndicator.TimeFrame.ToString();
             TextBoxSymbol.Text = TheIndicator.ShortName;
             TextBoxSide.Text = TheIndicator.IsOrderTypeIsSafeOrEmpty ? TheIndicator.__SignalTypeForSafeOrEmpty : TheIndicator.SignalType.ToString();
@@ -37,7 +37,7 @@ namespace Charting
 
         private void ctrlAlt_CToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ClipboardHelper.SetList(new List<Indicator> { TheInstanceOrder });
+            ClipboardHelper.SetList(new List<Indicator> { TheShownIndicator });
         }
     }
 }

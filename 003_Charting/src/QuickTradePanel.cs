@@ -197,9 +197,9 @@ namespace Charting
 			if (this.Enabled) {
 				// Enabled tiles take a colour from the order: safe-or-empty first, then Buy, else
 				// sell. Disabled tiles are always dark gray, whatever the order holds.
-				if (this.TheInstanceOrder.IsOrderTypeIsSafeOrEmpty)
+				if (this.TheShownIndicator.IsOrderTypeIsSafeOrEmpty)
 					base.BackColor = TheIsSafeColor;
-				else if (this.TheInstanceOrder.SignalType == DrasaVo.BLL.IndicatorBase.IndicatorSignalTypes.Buy)
+				else if (this.TheShownIndicator.SignalType == DrasaVo.BLL.IndicatorBase.IndicatorSignalTypes.Buy)
 					base.BackColor = TheBuyColor;
 				else
 					base.BackColor = TheSellColor;
@@ -227,8 +227,8 @@ namespace Charting
 		{
 			// The order is passed by ref because the editor may swap in a new instance; the tile
 			// is only redrawn and the parent only notified when editing reports success.
-			if (FormUtils.TryEditItem(ref this.TheInstanceOrder)) {
-				this.SetOrder(this.TheInstanceOrder);
+			if (FormUtils.TryEditItem(ref this.TheShownIndicator)) {
+				this.SetIndicator(this.TheShownIndicator);
 				this.TheParent.NotifyChanged();
 			}
 		}
@@ -259,8 +259,8 @@ namespace Charting
 
 		private void SelectedItem_DoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (FormUtils.TryEditItem(ref this.TheInstanceOrder)) {
-				this.SetOrder(this.TheInstanceOrder);
+			if (FormUtils.TryEditItem(ref this.TheShownIndicator)) {
+				this.SetIndicator(this.TheShownIndicator);
 				this.TheParent.NotifyChanged();
 			}
 		}
