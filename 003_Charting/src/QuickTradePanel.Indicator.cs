@@ -15,7 +15,7 @@ namespace Charting
         public QuickTradePanel(IndicatorListPanel TheParent, Indicator TheIndicator)
         {
             InitializeComponent();
-            SetThisUpContexLanguage();
+            SetContextMenuLanguage();
             this.TheParent = TheParent;
             SetIndicator(TheIndicator);
         }

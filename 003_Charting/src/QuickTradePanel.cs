@@ -180,7 +180,7 @@ namespace Charting
 			contextMenuStrip1.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
-		private void SetThisUpContexLanguage()
+		private void SetContextMenuLanguage()
 		{
 			// Skipped in the designer, where the language manager is not available.
 			if (System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime)
