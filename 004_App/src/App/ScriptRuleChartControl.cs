@@ -48,7 +48,7 @@ namespace App {
         /// <summary>
         /// Rules last handed to LoadScriptRules. Stays null until the first call.
         /// </summary>
-        private IEnumerable<ScriptRule> pointsSrcs;
+        private IEnumerable<ScriptRule> scriptRules;
 
         public ScriptRuleChartControl()
         {
@@ -301,9 +301,9 @@ namespace App {
             lblLoading.Text = LangManager.Current.General_Loading;
         }
 
-        public void LoadScriptRules(IEnumerable<ScriptRule> s)
+        public void LoadScriptRules(IEnumerable<ScriptRule> rules)
         {
-            pointsSrcs = s;
+            scriptRules = rules;
 
             OptionsChanged();
         }
@@ -455,13 +455,13 @@ namespace App {
         private void OptionsChanged()
         {
             lstDetails.Visible = tsbDetailList.Checked;
-            if (pointsSrcs == null)
+            if (scriptRules == null)
                 return;
 
             if (chartSelectMode == ViewMode.Lines)
             {
                 zedChart.ResetCurves();
-                foreach (ScriptRule rule in pointsSrcs)
+                foreach (ScriptRule rule in scriptRules)
                     if (rule.LastScriptPlay != null)
                         zedChart.ShowScriptPlay(rule.Rank, rule.LastScriptPlay.GroupList, tsbMoneyBox.Checked);
                 zedChart.Refresh();
@@ -471,7 +471,7 @@ namespace App {
                 zedChartBasket.ResetCurves();
                 zedChartBasket.SetTimeFrame(tickTimeFrame);
                 List<BalanceBar> details = new List<BalanceBar>();
-                foreach (ScriptRule rule in pointsSrcs)
+                foreach (ScriptRule rule in scriptRules)
                     if (rule.LastScriptPlay != null)
                     {
                         List<BalanceBar> bars = BalanceCalculator.BuildBalanceBars(rule.LastScriptPlay, tickTimeFrame, tsbMoneyBox.Checked);
