@@ -266,7 +266,7 @@ namespace App
 				this.tabRefunds_Click(sender, e);
 		}
 
-		private void sinstrument_Click(object sender, EventArgs e)
+		private void smiInstruments_Click(object sender, EventArgs e)
 		{
 			InstrumentsDialog.Show();
 		}
@@ -518,7 +518,7 @@ namespace App
 			this.smiInstruments.ShortcutKeys = Keys.F3;
 			this.smiInstruments.Size = new System.Drawing.Size(180, 22);
 			this.smiInstruments.Text = "Instruments";
-			this.smiInstruments.Click += new EventHandler(this.sinstrument_Click);
+			this.smiInstruments.Click += new EventHandler(this.smiInstruments_Click);
 			// 
 			// smiBrokerRefunds
 			// 
