@@ -14,7 +14,7 @@ namespace App
     /// List view that shows price bars in seven fixed columns, followed by pairs of indicator
     /// buffer columns, one D and one M for each buffer.
     /// </summary>
-    public class IndicatorListView : IFileSelector
+    public class IndicatorListView : ListViewBase
     {
         List<PlotSeries> _ColoredBuffers;
         Color RowColor = System.Drawing.Color.Beige;

@@ -8,7 +8,7 @@ namespace App
     using System.Collections.Generic;
     using System.Windows.Forms;
 
-    public class PriceDataFileListView : IFileSelector
+    public class PriceDataFileListView : ListViewBase
     {
         #region سازنده
 

@@ -10,7 +10,7 @@ namespace App
     /// List view of refund rules, with a minimum lot and a money-per-lot column for each of the
     /// three levels V1 to V3.
     /// </summary>
-    public class RefundRuleListView : IFileSelector
+    public class RefundRuleListView : ListViewBase
     {
         protected override void SetColumes()
         {

@@ -12,7 +12,7 @@ namespace Dialogs
     /// Lists instrument trading parameters, one row per instrument, with the Instrument object kept
     /// in each row's Tag.
     /// </summary>
-    public class InstrumentListView : IFileSelector
+    public class InstrumentListView : ListViewBase
     {
         private static Color modifiedColor = Color.Honeydew;
 

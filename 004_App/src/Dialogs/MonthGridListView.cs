@@ -13,7 +13,7 @@ namespace Dialogs
     /// <summary>
     /// Grid showing which months or years each folder and symbol has data for.
     /// </summary>
-    public class MonthGridListView : IFileSelector
+    public class MonthGridListView : ListViewBase
     {
         protected override void SetColumes()
         {

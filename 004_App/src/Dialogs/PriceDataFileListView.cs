@@ -12,7 +12,7 @@ namespace Dialogs
     /// <summary>
     /// List view of price data files with symbol, year/month, data count and download state.
     /// </summary>
-    public class PriceDataFileListView : IFileSelector
+    public class PriceDataFileListView : ListViewBase
     {
         protected override void SetColumes()
         {

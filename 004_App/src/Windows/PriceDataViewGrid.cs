@@ -11,7 +11,7 @@ namespace DrasaVo.Core.Windows
     /// Grid of a price data view: a checkable row per folder and symbol, a column per month of the
     /// view's years, and in each cell the month's download state.
     /// </summary>
-    public class PriceDataViewGrid : IFileSelector
+    public class PriceDataViewGrid : ListViewBase
     {
         private PriceDataViewCollection view;
 

@@ -4,14 +4,14 @@ namespace Dialogs
     using System.Windows.Forms;
 
     /// <summary>
-    /// Base of the program's plain list views (a ListView class despite the I): Details view with
+    /// Base of the program's plain list views: Details view with
     /// full-row selection, columns from the hook a subclass overrides, and cell helpers.
     /// </summary>
-    public abstract class IFileSelector : ListView
+    public abstract class ListViewBase : ListView
     {
         private Font _boldFont;
 
-        protected IFileSelector()
+        protected ListViewBase()
         {
             this.View = View.Details;
             this.FullRowSelect = true;
