@@ -324,7 +324,7 @@ namespace App
         void cmsImported_Opening(object sender, CancelEventArgs e)
         {
             // Deleting needs at least one selected imported file.
-            deleteSelectedToolStripMenuItem.Enabled = ((ListViewBase)gridDataImported).AnySelected();
+            deleteSelectedToolStripMenuItem.Enabled = gridDataImported.AnySelected();
         }
         #endregion
 
