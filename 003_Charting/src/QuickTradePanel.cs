@@ -116,7 +116,7 @@ namespace Charting
 			//
 			//ctrlAlt_FToolStripMenuItem
 			//
-			ctrlAlt_FToolStripMenuItem.Image = (System.Drawing.Image)IconLibrary.AddImage();
+			ctrlAlt_FToolStripMenuItem.Image = IconLibrary.AddImage();
 			ctrlAlt_FToolStripMenuItem.Name = StringTable.StringAt61();
 			ctrlAlt_FToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			ctrlAlt_FToolStripMenuItem.Text = StringTable.StringAt62();
@@ -130,7 +130,7 @@ namespace Charting
 			//ctrlAlt_EToolStripMenuItem
 			//
 			ctrlAlt_EToolStripMenuItem.Font = new System.Drawing.Font(StringTable.StringAt60(), 9f, System.Drawing.FontStyle.Bold);
-			ctrlAlt_EToolStripMenuItem.Image = (System.Drawing.Image)IconLibrary.EditImage();
+			ctrlAlt_EToolStripMenuItem.Image = IconLibrary.EditImage();
 			ctrlAlt_EToolStripMenuItem.Name = StringTable.StringAt110();
 			ctrlAlt_EToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			ctrlAlt_EToolStripMenuItem.Text = StringTable.StringAt111();
@@ -138,7 +138,7 @@ namespace Charting
 			//
 			//ctrlAlt_DToolStripMenuItem
 			//
-			ctrlAlt_DToolStripMenuItem.Image = (System.Drawing.Image)IconLibrary.DeleteImage();
+			ctrlAlt_DToolStripMenuItem.Image = IconLibrary.DeleteImage();
 			ctrlAlt_DToolStripMenuItem.Name = StringTable.StringAt112();
 			ctrlAlt_DToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			ctrlAlt_DToolStripMenuItem.Text = StringTable.StringAt113();
@@ -180,7 +180,7 @@ namespace Charting
 			contextMenuStrip1.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
-		private void SetThisUpContexLanguage()
+		private void SetContextMenuLanguage()
 		{
 			// Skipped in the designer, where the language manager is not available.
 			if (System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime)
@@ -197,9 +197,9 @@ namespace Charting
 			if (this.Enabled) {
 				// Enabled tiles take a colour from the order: safe-or-empty first, then Buy, else
 				// sell. Disabled tiles are always dark gray, whatever the order holds.
-				if (this.TheInstanceOrder.IsOrderTypeIsSafeOrEmpty)
+				if (this.TheShownIndicator.IsOrderTypeIsSafeOrEmpty)
 					base.BackColor = TheIsSafeColor;
-				else if (this.TheInstanceOrder.SignalType == DrasaVo.BLL.IndicatorBase.IndicatorSignalTypes.Buy)
+				else if (this.TheShownIndicator.SignalType == DrasaVo.BLL.IndicatorBase.IndicatorSignalTypes.Buy)
 					base.BackColor = TheBuyColor;
 				else
 					base.BackColor = TheSellColor;
@@ -227,8 +227,8 @@ namespace Charting
 		{
 			// The order is passed by ref because the editor may swap in a new instance; the tile
 			// is only redrawn and the parent only notified when editing reports success.
-			if (FormUtils.TryEditItem(ref this.TheInstanceOrder)) {
-				this.SetOrder(this.TheInstanceOrder);
+			if (FormUtils.TryEditItem(ref this.TheShownIndicator)) {
+				this.SetIndicator(this.TheShownIndicator);
 				this.TheParent.NotifyChanged();
 			}
 		}
@@ -259,8 +259,8 @@ namespace Charting
 
 		private void SelectedItem_DoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (FormUtils.TryEditItem(ref this.TheInstanceOrder)) {
-				this.SetOrder(this.TheInstanceOrder);
+			if (FormUtils.TryEditItem(ref this.TheShownIndicator)) {
+				this.SetIndicator(this.TheShownIndicator);
 				this.TheParent.NotifyChanged();
 			}
 		}
