@@ -58,7 +58,7 @@ namespace Charting
         // Köşeleri yuvarlatılmış yolu oluştur
         private GraphicsPath CreateRoundedPath(Rectangle rect, int radius)
         {
-            return B.ChangeTracker.RoundedRectangle(rect, radius);
+            return App.ChangeTracker.RoundedRectangle(rect, radius);
         }
 
 		#endregion

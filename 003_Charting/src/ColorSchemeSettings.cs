@@ -9,7 +9,7 @@ using DrasaVo.UI.Graph;
 using NeoTabControlLibrary;
 using NeoTabControlLibrary.CommonObjects;
 using Dortavik.Library.Utils;
-using B;
+using App;
 using DrasaVo.BLL;
 using Localization;
 

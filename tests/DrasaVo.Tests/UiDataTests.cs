@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using App;
-using B;
 using Charting;
 using Dialogs;
 using Dortavik.Library.WinUI;

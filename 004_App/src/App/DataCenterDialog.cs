@@ -17,7 +17,6 @@ using Dortavik.Library.CoreEx;
 using Dortavik.Library.CoreEx.WinUI;
 using DrasaVo.Core;
 using DrasaVo.Core.Interfaces;
-using B;
 using Dialogs;
 
 

@@ -27,7 +27,7 @@ namespace App
             // این روش برای ایجاد فرم با کادر گوشه گرد می باشد
             // The rounded region is built from a path, which also works where Gdi32 is missing;
             // corners of 5 pixels across, as the native call drew them.
-            this.Region = new Region(B.ChangeTracker.RoundedRectangle(new Rectangle(0, 0, this.Width, this.Height), 2.5f));
+            this.Region = new Region(ChangeTracker.RoundedRectangle(new Rectangle(0, 0, this.Width, this.Height), 2.5f));
             // The version label is set after the designer text so it overrides the placeholder.
             lblVersion.Text = Dialogs.Program.AppVersion;
         }

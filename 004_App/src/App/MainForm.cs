@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using App.StringTables;
-using B;
 using Dialogs;
 using DrasaVo.Core.Exceptions;
 using DrasaVo.Core.Languages;

@@ -7,7 +7,6 @@ using Dortavik.Library.Utils;
 using DrasaVo.Core.Exceptions;
 using DrasaVo.Core.Languages;
 using Dialogs;
-using B;
 
 namespace App
 {

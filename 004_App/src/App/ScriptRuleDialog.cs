@@ -13,7 +13,6 @@ using DrasaVo.Core.Trading;
 using Dortavik.Library.CoreEx;
 using DrasaVo.Core.DbObjects;
 using App.StringTables;
-using B;
 
 namespace App
 {

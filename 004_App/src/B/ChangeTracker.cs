@@ -12,7 +12,7 @@ using DrasaVo.Core.Models;
 using Trading.DataParsing;
 using PriceDataStore = DrasaVo.Support.PriceDataStore;
 
-namespace B
+namespace App
 {
     /// <summary>
     /// The program's own import of price data and whether it changed the price data, and the

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-namespace B
+namespace App
 {
     /// <summary>
     /// The product's name and version, as the window titles show them.

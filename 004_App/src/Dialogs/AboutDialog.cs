@@ -4,7 +4,6 @@ using DrasaVo.BLL;
 using DrasaVo.Core.Languages;
 using App;
 using App.StringTables;
-using B;
 
 namespace Dialogs
 {

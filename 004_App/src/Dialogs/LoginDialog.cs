@@ -5,7 +5,6 @@ using System.Threading;
 using DrasaVo.BLL;
 using DrasaVo.Core.Languages;
 using App;
-using B;
 
 namespace Dialogs
 {

@@ -1,7 +1,6 @@
 namespace Dialogs
 {
     using App;
-    using B;
     using BrightIdeasSoftware;
     using DrasaVo.Core;
     using DrasaVo.Core.Languages;
