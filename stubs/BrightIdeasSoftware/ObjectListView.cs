@@ -1,5 +1,5 @@
 // Stand-in: a small working replacement for the ObjectListView library (namespace BrightIdeasSoftware),
-// which NuGet does not serve. Written for DrasaVo from its callers in 003_Charting and 004_App, with only
+// which NuGet does not serve. Written for DrasaVo from its callers in Charting, App and Dialogs, with only
 // the members they use: a Windows Forms ListView that shows model objects, one row per object.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in: part of a small working replacement for the NeoTabControlLibrary tab control, which NuGet
-// does not serve. Written for DrasaVo from its callers (the two add-in renderers in 003_Charting);
+// does not serve. Written for DrasaVo from its callers (the two add-in renderers in Charting);
 // only the members they use.
 using System;
 using System.Drawing;

@@ -17,7 +17,7 @@ using static DrasaVo.Tests.TestUi;
 namespace DrasaVo.Tests
 {
     /// <summary>
-    /// The program's start, login, main window and settings (004). The services' address is a
+    /// The program's start, login, main window and settings. The services' address is a
     /// closed port on this machine; the data folders are TestRoot's.
     /// </summary>
     [Collection("DataRoot")]

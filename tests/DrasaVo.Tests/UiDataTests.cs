@@ -24,7 +24,7 @@ using Store = App.Security.PriceDataStore;
 namespace DrasaVo.Tests
 {
     /// <summary>
-    /// The data commands of the main window (004), behind the gate: Data Center, the price data
+    /// The data commands of the main window, behind the gate: Data Center, the price data
     /// import, Instruments and Broker Refunds, each opened as its menu opens it. The services'
     /// address is a closed port on this machine; the data folders are TestRoot's.
     /// </summary>

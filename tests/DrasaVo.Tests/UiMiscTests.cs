@@ -22,7 +22,7 @@ using S = Text.StringTable;
 namespace DrasaVo.Tests
 {
     /// <summary>
-    /// The main window's other commands (004), behind the gate: Options, About, the calculation
+    /// The main window's other commands, behind the gate: Options, About, the calculation
     /// test, the update, the MetaTrader order import and runner. The services' address is a
     /// closed port on this machine; the data folders are TestRoot's.
     /// </summary>

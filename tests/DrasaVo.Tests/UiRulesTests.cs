@@ -24,7 +24,7 @@ using PriceChart = App.PriceChart;
 namespace DrasaVo.Tests
 {
     /// <summary>
-    /// The data-sources tab (004): its data source and rule dialogs, the category rename and a
+    /// The data-sources tab: its data source and rule dialogs, the category rename and a
     /// rule's tab, behind the gate (a session open), on stores in TestRoot's folders.
     /// </summary>
     [Collection("DataRoot")]
