@@ -129,6 +129,18 @@ namespace DrasaVo.Tests
         }
 
         [Fact]
+        public void DortavikEA_DoubledGroupsMartingaleTossUsesTheLotMultiplier()
+        {
+            Load(@"<DoubleLotEnabled>true</DoubleLotEnabled><DoubleLotMultiplier>3</DoubleLotMultiplier>
+  <DoubleLotIndicators><Indicator xsi:type=""PreviousBarComparer""><TimeFrame>PERIOD_M1</TimeFrame></Indicator></DoubleLotIndicators>
+  <MartingaleEnabled>true</MartingaleEnabled><OpenFirstLimitInstantly>true</OpenFirstLimitInstantly>");
+            // The double-lot indicator agrees with the buy: the group starts on 3 lots, and the
+            // factor-1 toss keeps that lot.
+            Feed(0, 1.3, 1.3001, 1.3002);
+            Assert.Equal(new[] { 3d, 3d }, account.OpenedOrders.Select(o => o.Lot));
+        }
+
+        [Fact]
         public void MqlExpertAdvisor_RaisesTickEventsFromTheTerminal()
         {
             var replies = new Dictionary<string, string>

@@ -1386,8 +1386,8 @@ namespace DrasaVo.BLL.ExpertAdvisor
             }
 
             double result = _multipliers[toss - 1];
-            // A group that started on a doubled lot keeps a doubled lot for every martingale toss.
-            if (_doubledLot[index]) result *= 2d;
+            // A group that started on a doubled lot scales every martingale toss by the lot multiplier.
+            if (_doubledLot[index]) result *= _doubleLotMultiplier;
             return result;
         }
 
