@@ -51,9 +51,11 @@ namespace Charting
             {
                 // Each wheel notch changes the visible X range by one unit either way. Scrolling
                 // one way widens the view and the other narrows it, for example from 10 to 11 or
-                // 9.
-                if (e.Delta > 0) ca.AxisX.ScaleView.Size = ca.AxisX.ScaleView.Size + 1;
-                else ca.AxisX.ScaleView.Size = ca.AxisX.ScaleView.Size - 1;
+                // 9; a view of one unit or less narrows no further. Before any zoom the size is
+                // automatic (NaN), so the first notch starts from the range shown.
+                double size = double.IsNaN(ca.AxisX.ScaleView.Size) ? ca.AxisX.ScaleView.ViewMaximum - ca.AxisX.ScaleView.ViewMinimum : ca.AxisX.ScaleView.Size;
+                if (e.Delta > 0) ca.AxisX.ScaleView.Size = size + 1;
+                else if (size > 1) ca.AxisX.ScaleView.Size = size - 1;
             }
             base.OnMouseWheel(e);
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Charting;
 using DrasaVo.BLL.IndicatorBase;
@@ -124,6 +125,18 @@ namespace DrasaVo.Tests
                     chart.DrawToBitmap(image, new Rectangle(0, 0, 600, 400));
                     Assert.True(HasColor(image, Color.Red));
                 }
+
+                // The wheel starts from the nine hours shown: a notch up widens the view by a day,
+                // and notches down narrow it again, but not once a day or less is shown.
+                var view = chart.ChartAreas[0].AxisX.ScaleView;
+                foreach (int delta in new[] { 120, -120, -120 })
+                {
+                    typeof(PriceChart).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.None, 0, 300, 200, delta) });
+                    if (delta > 0)
+                        Assert.Equal(1.375, view.Size, 6);
+                }
+                Assert.Equal(0.375, view.Size, 6);
 
                 chart.Clear();
                 chart.LoadArrays(new BarArrays());

@@ -85,6 +85,20 @@ namespace DrasaVo.Tests
         }
 
         [Fact]
+        public void DortavikEA_RefusedFirstOrderIsLoggedAndTriedAgain()
+        {
+            // 7.6875 lots fit the 10000 of margin at an ask of 1.3004, but the order goes out
+            // rounded to 7.69 lots, which do not: the account refuses it, and the advisor logs
+            // that and tries again on the next tick, whose ask leaves room for 7.69 lots.
+            Load().StartLot = 7.6875;
+            Feed(0, 1.3, 1.3001, 1.3002);
+            Assert.Empty(account.OpenedOrders);
+            Assert.Contains(runtime.GetLogLines(), line => line.EndsWith(LogMessages.OrderOpenFailed));
+            base.Feed(3, 1.3003, 1.3003);
+            Assert.Equal(7.69, account.OpenedOrders.Single().Lot);
+        }
+
+        [Fact]
         public void DortavikEA_TrailingStopClosesTheGroupItself()
         {
             Load("<TrailingStopPip>30</TrailingStopPip>");

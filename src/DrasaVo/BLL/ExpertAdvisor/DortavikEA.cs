@@ -2128,7 +2128,7 @@ namespace DrasaVo.BLL.ExpertAdvisor
         private bool ReleaseGlobalLock()
         {
             int group = ToInt(Executor.GlobalVariableGet(_globalLockGroupKey));
-            Executor.GlobalVariableDel(_globalLockKey);
+            Executor.GlobalVariableDel(_globalLockFlagKey);
 
             Log(FormatText(LogMessages.GlobalLockReleased, Executor.Symbol(), group));
             return true;
@@ -2558,8 +2558,8 @@ namespace DrasaVo.BLL.ExpertAdvisor
                     }
                     else
                     {
-                        // Failing to open the first order throws instead of being retried.
-                        throw new NotSupportedException(LogMessages.OrderOpenFailed);
+                        // The failure is logged and the group is tried again on a later tick.
+                        Log(LogMessages.OrderOpenFailed);
                     }
                 }
             }
